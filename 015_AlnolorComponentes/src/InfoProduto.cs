@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Forms;
+
+namespace Alnolor.Componentes
+{
+    public class InfoProduto
+    {
+        /// <summary>
+        /// Returns the last folder name of the startup path. For example, C:\Apps\Balanca gives
+        /// "Balanca".
+        /// </summary>
+        public static string GetNomeProduto()
+        {
+            string[] dadosProduto;
+
+            dadosProduto = Application.StartupPath.Split('\\');
+            return dadosProduto[dadosProduto.Length - 1];
+        }
+
+        public static string AreaSalvacaoDadosComum()
+        {
+            return Application.StartupPath;
+        }
+    }
+}

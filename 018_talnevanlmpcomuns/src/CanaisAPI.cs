@@ -1,0 +1,35 @@
+namespace talnevan.lmp.comuns
+{
+    public class CanaisAPI
+    {
+        public static bool DebugAPI = false;
+        public static string CanalBackupAPI_DEBUG = "function";
+        public static string CanalBackupAPI_DEV = "function";
+        public static string CanalBackupAPI_HOMOLOG = "function";
+        public static string CanalBackupAPI_OFICIAL = "function";
+
+        /// <summary>
+        /// Only the exact strings "DEV" and "HOMOLOG" pick their own channel. Any other value,
+        /// including lowercase or null, falls to the official channel. The DEBUG channel is never
+        /// returned from here.
+        /// </summary>
+        public static string PortalFunctionsBackup(string ambiente)
+        {
+            string urlSite = CanalBackupAPI_OFICIAL;
+            switch (ambiente)
+            {
+                case "DEV":
+                    urlSite = CanalBackupAPI_DEV;
+                    break;
+                case "HOMOLOG":
+                    urlSite = CanalBackupAPI_HOMOLOG;
+                    break;
+                default:
+                    urlSite = CanalBackupAPI_OFICIAL;
+                    break;
+            }
+
+            return urlSite;
+        }
+    }
+}
