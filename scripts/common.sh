@@ -1,5 +1,7 @@
 # Shared by test.sh and start.sh: installing what the programs need and starting the stand-ins in stubs/.
 RAIZ=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
+DADOS="$RAIZ/.data"
+PIDS_STANDINS=()
 
 instala_dependencias() {
   local faltam=()
@@ -12,6 +14,24 @@ instala_dependencias() {
   fi
 }
 
-# Stand-ins: none yet.
-inicia_standins() { :; }
-para_standins() { :; }
+# Waits until something listens on 127.0.0.1:$1 (at most 30 s).
+espera_porta() {
+  for _ in $(seq 1 60); do
+    (exec 3<>/dev/tcp/127.0.0.1/"$1") 2>/dev/null && return 0
+    sleep 0.5
+  done
+  echo "stand-in on port $1 did not start" >&2; return 1
+}
+
+# The cloud stand-in (stubs/Cloud) on 127.0.0.1:8091, on a fresh copy of its data folder in .data/cloud.
+inicia_cloud() {
+  local dll="$RAIZ/stubs/Cloud/bin/Debug/CloudStandIn.dll"
+  [ -f "$dll" ] || dotnet build "$RAIZ/stubs/Cloud/Cloud.csproj" -nologo -v q || return 1
+  rm -rf "$DADOS/cloud"; mkdir -p "$DADOS"; cp -r "$RAIZ/stubs/Cloud/dados" "$DADOS/cloud"
+  dotnet "$dll" 8091 "$DADOS/cloud" > "$DADOS/cloud.log" 2>&1 &
+  PIDS_STANDINS+=($!)
+  espera_porta 8091
+}
+
+inicia_standins() { inicia_cloud; }
+para_standins() { [ ${#PIDS_STANDINS[@]} -eq 0 ] || kill "${PIDS_STANDINS[@]}" 2>/dev/null; wait 2>/dev/null; true; }

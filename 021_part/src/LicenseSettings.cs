@@ -1,7 +1,7 @@
 /// <summary>
 /// Static state for license data. Every field is hidden from debugger views.
 /// </summary>
-public static class LicenseSettings
+public static partial class LicenseSettings
 {
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     private static bool cachedFlag;
