@@ -15,6 +15,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using cloud.zalvivik.comuns.portable.Helper;
 using cloud.zalvivik.comuns.portable.Implementation;
 using cloud.zalvivik.comuns.portable.TO;
@@ -366,6 +367,11 @@ namespace cloud.zalvivik.comuns.portable.Static
             return ret;
         }
 
+        public static Task<ResultCallApi> ExecPostAPIAsync(string api, object objParaEnviar, int tentativas, int timeOutEmSegundos = 100, bool anonymous = true, bool tokenDeProduto = false, string portal = "", ProxySettingsTO proxySettings = null)
+        {
+            return Task.Run(() => ExecPostAPI(api, objParaEnviar, tentativas, timeOutEmSegundos, anonymous, tokenDeProduto, portal, proxySettings));
+        }
+
         /// <summary>
         /// Sends a GET with the key in the header named apiKeyName and the serialised object as a
         /// JSON body. The retry and error rules are the same as in ExecPostAPI.
@@ -453,7 +459,7 @@ namespace cloud.zalvivik.comuns.portable.Static
             string u = urlBase;
             if (urlBase.ToUpper().StartsWith("HTTP://"))
             {
-                u = "https://" + u.Substring(5);
+                u = "https:" + u.Substring(5);
             }
 
             string nova;
@@ -572,6 +578,11 @@ namespace cloud.zalvivik.comuns.portable.Static
             return ret;
         }
 
+        public static Task<ResultCallApi> ExecGetAPIAsync(string api, int tentativas, int timeOutEmSegundos = 100, bool retornoTipoJson = true, ProxySettingsTO proxySettings = null)
+        {
+            return Task.Run(() => ExecGetAPI(api, tentativas, timeOutEmSegundos, retornoTipoJson, proxySettings));
+        }
+
         public static ResultCallApi ExecGetApiComToken(string api, int tentativas, string url, bool anonymous = false, ProxySettingsTO proxySettings = null, int timeOutEmSegundos = 100, bool retornoTipoJson = true)
         {
             ResultCallApi ret = new ResultCallApi
@@ -669,12 +680,12 @@ namespace cloud.zalvivik.comuns.portable.Static
         /// Serialises to JSON, gzips the UTF-8 bytes and encodes the result in base64;
         /// UnzipObjFromBase64 reverses the three steps.
         /// </summary>
-        public static string ZipObjToBase64(object o)
+        public static string ZipObjToBase64(this object o)
         {
             return ByteToBase64(Zip(JsonConvert.SerializeObject(o)));
         }
 
-        public static T UnzipObjFromBase64<T>(string base64Str)
+        public static T UnzipObjFromBase64<T>(this string base64Str)
         {
             T ret = default(T);
             bool sucesso = false;
@@ -768,7 +779,7 @@ namespace cloud.zalvivik.comuns.portable.Static
         /// <summary>
         /// Retorna string.Empty caso o parâmetro seja NULL
         /// </summary>
-        public static string NullAsString(string valor)
+        public static string NullAsString(this string valor)
         {
             if (valor == null)
             {
@@ -781,7 +792,7 @@ namespace cloud.zalvivik.comuns.portable.Static
         /// <summary>
         /// Retorna DbNull caso o parâmetro seja NULL
         /// </summary>
-        public static object NullAsDBNull(object valor)
+        public static object NullAsDBNull(this object valor)
         {
             if (valor == null)
             {
@@ -1085,7 +1096,7 @@ namespace cloud.zalvivik.comuns.portable.Static
             sw.Stop();
         }
 
-        public static int ComparaVersoesApp(string versaoA, string versaoB)
+        public static int ComparaVersoesApp(this string versaoA, string versaoB)
         {
             int ret = -1;
             if (versaoA.IndexOf('.') > 0 && versaoB.IndexOf('.') > 0)
@@ -1185,7 +1196,7 @@ namespace cloud.zalvivik.comuns.portable.Static
 
         #region Utils
 
-        public static byte[] ConvertStringToByteList(string dado)
+        public static byte[] ConvertStringToByteList(this string dado)
         {
             byte[] retorno = new byte[0];
 
@@ -1298,7 +1309,7 @@ namespace cloud.zalvivik.comuns.portable.Static
             }
         }
 
-        public static object DBNullAsNull(object p_valor)
+        public static object DBNullAsNull(this object p_valor)
         {
             if (p_valor == DBNull.Value)
             {
@@ -1323,7 +1334,7 @@ namespace cloud.zalvivik.comuns.portable.Static
             }
         }
 
-        public static string DBNullAsString(object p_valor)
+        public static string DBNullAsString(this object p_valor)
         {
             if (p_valor == DBNull.Value)
             {
@@ -1544,7 +1555,7 @@ namespace cloud.zalvivik.comuns.portable.Static
             }
         }
 
-        public static DateTime? DBNullAsDateTimeNullable(object p_valor)
+        public static DateTime? DBNullAsDateTimeNullable(this object p_valor)
         {
             // A plain null is not DBNull, so it becomes DateTime.MinValue through
             // Convert.ToDateTime, not null.

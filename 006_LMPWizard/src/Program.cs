@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using cloud.zalvivik.comuns.portable.Static;
-using tbr.iot.cloud.prix.core.Enums;
+using priralix.iot.cloud.prix.core.Enums;
 using talnevan.lmp.comuns.Config;
 using talnevan.lmp.comuns;
 using talnevan.lmp.comuns.Enums;

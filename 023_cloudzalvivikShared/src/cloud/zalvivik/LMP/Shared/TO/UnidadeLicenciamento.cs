@@ -1,0 +1,8 @@
+using System;
+
+namespace cloud.zalvivik.LMP.Shared.TO
+{
+    public class UnidadeLicenciamento
+    {
+    }
+}

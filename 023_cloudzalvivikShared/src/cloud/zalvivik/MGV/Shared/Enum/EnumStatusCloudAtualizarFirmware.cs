@@ -1,0 +1,7 @@
+namespace cloud.zalvivik.MGV.Shared.Enum
+{
+    public enum EnumStatusCloudAtualizarFirmware
+    {
+        Recebido
+    }
+}

@@ -1,0 +1,8 @@
+namespace cloud.zalvivik.comuns.Enums
+{
+    public enum EnumCadastros
+    {
+        Produto,
+        Setor
+    }
+}

@@ -1,0 +1,6 @@
+namespace cloud.zalvivik.comuns.Enums
+{
+    public enum EnumSituacaoCobrancaAssinatura
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace cloud.zalvivik.comuns.Enums
+{
+    public enum EnumTipoIdioma
+    {
+        Ingles
+    }
+}
