@@ -6,7 +6,7 @@ namespace MIT_MAN
     {
         public string Texto { get; set; }
 
-        public Alnolor.MIT.Comuns.GradeLight.TipoConteudoLight Valor { get; set; }
+        public Alnolor.MIT.MobileLib.GradeLight.TipoConteudoLight Valor { get; set; }
 
         /// <summary>
         /// ComboBox displays items via ToString, so this sets the listed text.

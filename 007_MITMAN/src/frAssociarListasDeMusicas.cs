@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.VO;
 using MIT_MAN.Properties;
 

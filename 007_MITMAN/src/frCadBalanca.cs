@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using Alnolor.MIT.Comuns.VO;

@@ -11,7 +11,9 @@ using MIT_MAN.Controles.ProvedoresDeValidacao;
 using Alnolor.Componentes;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.GradeLight;
+using Alnolor.MIT.MobileLib.GradeLight;
 using Alnolor.MIT.Comuns.Telas;
 using Alnolor.MIT.Comuns.VO;
 

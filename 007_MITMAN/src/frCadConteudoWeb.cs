@@ -4,7 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.VO;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -559,7 +561,7 @@ namespace MIT_MAN
 			RemovePastaTemporaria();
 
 			//Verifica se a midia e playlist que o conteúdo está inserido estão ativos segurando as mudanças
-			Alnolor.MIT.Comuns.MITPlayerLight.AtualizaMitPeloConteudoStatic(FconteudoWebNegocio.Entidade.Sequencial, Alnolor.MIT.Comuns.GradeLight.TipoConteudoLight.Web);
+			Alnolor.MIT.Comuns.MITPlayerLight.AtualizaMitPeloConteudoStatic(FconteudoWebNegocio.Entidade.Sequencial, Alnolor.MIT.MobileLib.GradeLight.TipoConteudoLight.Web);
 			ValidaExibicaoConteudoLinks(); //valida se o link informado pode gerar erro de exibição
 			navegacao.CancelaProximaAcao = true;
 		}
@@ -603,7 +605,7 @@ namespace MIT_MAN
 
 		private void navegacao_OnBotaoExcluirPressionado(object sender, EventArgs e)
 		{
-			TratamentoUIComuns.TrataDependenciaMidiaNaExclusao(this.Cursor, navegacao, "Conteúdo Web", Alnolor.MIT.Comuns.GradeLight.TipoConteudoLight.Web, FconteudoWebNegocio.Entidade.Sequencial);
+			TratamentoUIComuns.TrataDependenciaMidiaNaExclusao(this.Cursor, navegacao, "Conteúdo Web", Alnolor.MIT.MobileLib.GradeLight.TipoConteudoLight.Web, FconteudoWebNegocio.Entidade.Sequencial);
 		}
 
 		private void btnImportar_Click(object sender, EventArgs e)

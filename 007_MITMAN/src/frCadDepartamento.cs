@@ -12,7 +12,9 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.Telas;
 using Alnolor.MIT.Comuns.VO;
 

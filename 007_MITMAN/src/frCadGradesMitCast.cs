@@ -7,14 +7,17 @@ using System.Linq;
 using System.Windows.Forms;
 using MIT_MAN.Controles;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.GradeLight;
+using Alnolor.MIT.MobileLib.GradeLight;
 using Alnolor.MIT.Comuns.Telas;
-using Alnolor.MIT.Comuns.Implementation;
+using Alnolor.MIT.MobileLib.Implementation;
 using MIT_MAN.Properties;
 using Alnolor.Componentes;
 using System.Reflection;
-using GradeLight = Alnolor.MIT.Comuns.GradeLight;
+using GradeLight = Alnolor.MIT.MobileLib.GradeLight;
 
 namespace MIT_MAN
 {
@@ -655,9 +658,9 @@ namespace MIT_MAN
             // The list is rebuilt from the constructor and again on load. Clearing it first avoids
             // listing each model twice.
             cbModelo.Items.Clear();
-            foreach (var val in Enum.GetValues(typeof(Alnolor.MIT.Comuns.Enumerates.ModeloGrade)))
+            foreach (var val in Enum.GetValues(typeof(Alnolor.MIT.MobileLib.Enumerates.ModeloGrade)))
             {
-                var modeloGrade = (Alnolor.MIT.Comuns.Enumerates.ModeloGrade)val;
+                var modeloGrade = (Alnolor.MIT.MobileLib.Enumerates.ModeloGrade)val;
                 bool ehModeloDeGrade = Enumerador.RecuperaSeModeloEhDoMITLight(modeloGrade);
                 if (ehModeloDeGrade)
                 {
@@ -1018,7 +1021,7 @@ namespace MIT_MAN
             this.ucModelo1.CorContorno = System.Drawing.Color.Black;
             this.ucModelo1.EspessuraContorno = 2;
             this.ucModelo1.Location = new System.Drawing.Point(14, 103);            
-            this.ucModelo1.Modelo = new Alnolor.MIT.Comuns.GradeLight.Modelo() { Descricao = "Modelo X", DimensaoPreview = new Size(0,0), DimensaoTela = new Size(0,0), EnumModelo = 0, Fonte = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold), FonteConteudoAssociado = new System.Drawing.Font("Arial", 6F, System.Drawing.FontStyle.Regular), Regioes = null };
+            this.ucModelo1.Modelo = new Alnolor.MIT.MobileLib.GradeLight.Modelo() { Descricao = "Modelo X", DimensaoPreview = new Size(0,0), DimensaoTela = new Size(0,0), EnumModelo = 0, Fonte = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold), FonteConteudoAssociado = new System.Drawing.Font("Arial", 6F, System.Drawing.FontStyle.Regular), Regioes = null };
             this.ucModelo1.Name = "ucModelo1";
             this.ucModelo1.Size = new System.Drawing.Size(375, 253);
             this.ucModelo1.TabIndex = 1;

@@ -208,7 +208,7 @@ namespace MIT_MAN
             midiaVO1.Local = null;
             midiaVO1.Ordem = 0;
             midiaVO1.Sequencial = 0;
-            midiaVO1.Tipo = Alnolor.MIT.Comuns.Enumerates.TipoMidia.Imagem;
+            midiaVO1.Tipo = Alnolor.MIT.MobileLib.Enumerates.TipoMidia.Imagem;
             this.midia.Entidade = midiaVO1;
             this.midia.Filtro = null;
             this.midia.GroupBy = null;

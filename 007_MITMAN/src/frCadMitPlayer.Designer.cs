@@ -232,7 +232,7 @@ namespace MIT_MAN
             mitVO1.ListaBalancasAssociadas = null;
             mitVO1.NomeDeptoMitPlayer = null;
             mitVO1.PausaListaMusica = false;
-            mitVO1.PosicaoDisplay = Alnolor.MIT.Comuns.Enumerates.PosicaoDisplayEnum.Posicao1;
+            mitVO1.PosicaoDisplay = Alnolor.MIT.MobileLib.Enumerates.PosicaoDisplayEnum.Posicao1;
             mitVO1.Programacao = null;
             mitVO1.ReiniciarProgramacaoPosTermino = false;
             mitVO1.Sequencial = 0;

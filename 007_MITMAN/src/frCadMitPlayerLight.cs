@@ -11,10 +11,13 @@ using System.Windows.Forms;
 using MIT_MAN.Controles;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Controller;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.GradeLight;
-using Alnolor.MIT.Comuns.Implementation;
+using Alnolor.MIT.MobileLib.GradeLight;
+using Alnolor.MIT.MobileLib.Implementation;
 using Alnolor.MIT.Comuns.Telas;
 using Alnolor.MIT.Comuns.VO;
 using System.Net.NetworkInformation;
@@ -1620,7 +1623,7 @@ namespace MIT_MAN
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            Alnolor.MIT.Comuns.GradeLight.Modelo modelo1 = new Alnolor.MIT.Comuns.GradeLight.Modelo();
+            Alnolor.MIT.MobileLib.GradeLight.Modelo modelo1 = new Alnolor.MIT.MobileLib.GradeLight.Modelo();
             Alnolor.MIT.Comuns.VO.MitPlayerLightVO mitPlayerLightVO1 = new Alnolor.MIT.Comuns.VO.MitPlayerLightVO();
             this.txtMacAddress = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
@@ -2014,7 +2017,7 @@ namespace MIT_MAN
             modelo1.Descricao = "Modelo X";
             modelo1.DimensaoPreview = new System.Drawing.Size(0, 0);
             modelo1.DimensaoTela = new System.Drawing.Size(0, 0);
-            modelo1.EnumModelo = ((Alnolor.MIT.Comuns.Enumerates.ModeloGrade)(0));
+            modelo1.EnumModelo = ((Alnolor.MIT.MobileLib.Enumerates.ModeloGrade)(0));
             modelo1.Fonte = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
             modelo1.FonteConteudoAssociado = new System.Drawing.Font("Arial", 6F);
             modelo1.Regioes = null;
@@ -2115,7 +2118,7 @@ namespace MIT_MAN
             mitPlayerLightVO1.NomeDeptoMitPlayer = null;
             mitPlayerLightVO1.OcultarTituloTecladoBalanca = false;
             mitPlayerLightVO1.PopUpSenhaZonaUnica = 0;
-            mitPlayerLightVO1.PosicaoDisplay = Alnolor.MIT.Comuns.Enumerates.PosicaoDisplayEnum.POSICAO1;
+            mitPlayerLightVO1.PosicaoDisplay = Alnolor.MIT.MobileLib.Enumerates.PosicaoDisplayEnum.POSICAO1;
             mitPlayerLightVO1.Sequencial = 0;
             mitPlayerLightVO1.TipoMITLight = ((Alnolor.MIT.Comuns.Enumerates.EnumTipoMITLight)(0));
             mitPlayerLightVO1.UltimaRequisicao = new System.DateTime(((long)(0)));

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Telas;
 
 namespace MIT_MAN

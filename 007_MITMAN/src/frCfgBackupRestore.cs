@@ -7,6 +7,7 @@ using Alnolor.Componentes;
 using Alnolor.Componentes.Enum;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.MIT.Comuns.Negocio;
 using Alnolor.MIT.Comuns.VO;

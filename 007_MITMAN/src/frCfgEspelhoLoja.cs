@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns.Extensoes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Telas;
 using MIT_MAN.Properties;
 using Alnolor.MIT.Comuns.Helpers;

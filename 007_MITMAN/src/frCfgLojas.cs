@@ -7,9 +7,11 @@ using System.Reflection;
 
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Telas;
 using Alnolor.MIT.Comuns.VO;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns.Dao;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns.Telas;
 using Alnolor.MGV6.Formularios.Controles;

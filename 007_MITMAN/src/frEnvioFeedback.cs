@@ -5,7 +5,8 @@ using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
-using Alnolor.MIT.Comuns.Implementation;
+using Alnolor.MIT.MobileLib;
+using Alnolor.MIT.MobileLib.Implementation;
 using Alnolor.MIT.Comuns.TO;
 
 namespace MIT_MAN

@@ -7,7 +7,9 @@ using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.VO;
 
 namespace MIT_MAN

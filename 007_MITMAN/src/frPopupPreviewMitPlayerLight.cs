@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Helpers;
 
 namespace MIT_MAN

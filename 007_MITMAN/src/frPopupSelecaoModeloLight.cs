@@ -7,11 +7,14 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using Alnolor.MIT.Comuns.GradeLight;
-using Alnolor.MIT.Comuns.Implementation;
+using Alnolor.MIT.MobileLib.GradeLight;
+using Alnolor.MIT.MobileLib.Implementation;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Helpers;
 using System.Reflection;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.VO;
 using Newtonsoft.Json;
 

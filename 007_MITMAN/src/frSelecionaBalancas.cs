@@ -5,7 +5,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.Telas;
 using Alnolor.MIT.Comuns.VO;
 

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Controller;
 using Alnolor.MIT.MobileLib;
 

@@ -9,6 +9,7 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.MIT.Comuns.TO;
 using Alnolor.MIT.Comuns.VO;

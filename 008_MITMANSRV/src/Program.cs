@@ -1,5 +1,6 @@
 using MIT_MAN_SRV.Controller;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using System;
 using System.Diagnostics;
 using System.ServiceProcess;

@@ -1,4 +1,5 @@
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.Componentes.Logger;
 using System;
 using System.ServiceProcess;

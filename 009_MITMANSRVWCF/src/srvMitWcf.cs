@@ -11,7 +11,9 @@ using System.Threading;
 using Alnolor.Componentes;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.Helpers;
 
 namespace MIT_MAN_SRV_WCF

@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.GradeLight;
+using Alnolor.MIT.MobileLib.GradeLight;
 using Alnolor.MIT.Comuns.TO;
 using Alnolor.MIT.Comuns.VO;
-using Alnolor.MIT.Comuns.VO.Integracao;
+using Alnolor.MIT.MobileLib.Integracao;
 
 namespace MIT_MAN_WCF
 {

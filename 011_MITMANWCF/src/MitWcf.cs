@@ -14,16 +14,19 @@ using System.Threading;
 using System.Web;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.Extensions;
 using Alnolor.MIT.Comuns.GradeLight;
+using Alnolor.MIT.MobileLib.GradeLight;
 using Alnolor.MIT.Comuns.Helper;
 using Alnolor.MIT.Comuns.Helpers;
-using Alnolor.MIT.Comuns.Implementation;
-using Alnolor.MIT.Comuns.Integracao;
+using Alnolor.MIT.MobileLib.Implementation;
+using Alnolor.MIT.MobileLib.Integracao;
 using Alnolor.MIT.Comuns.TO;
 using Alnolor.MIT.Comuns.VO;
-using Alnolor.MIT.Comuns.VO.Integracao;
+using Alnolor.MIT.MobileLib.Integracao;
 using Alnolor.MIT.MobileLib.TO;
 using Alnolor.MIT.MobileLib.VO;
 using Alnolor.MIT.Player.Enumerates;
@@ -838,7 +841,7 @@ namespace MIT_MAN_WCF
         /// <param name="sessao"></param>
         /// <param name="sequencialConteudo"></param>
         /// <returns></returns>
-        public string RetornaUrlMidiaCastProV1(string sessao, int sequencialConteudo, Alnolor.MIT.Comuns.GradeLight.TipoConteudoLight tipoConteudo, out int idArquivo)
+        public string RetornaUrlMidiaCastProV1(string sessao, int sequencialConteudo, Alnolor.MIT.MobileLib.GradeLight.TipoConteudoLight tipoConteudo, out int idArquivo)
         {
             idArquivo = 0;
             string macAddress = string.Empty;
@@ -2434,10 +2437,10 @@ namespace MIT_MAN_WCF
                         else
                             dados = dp.Entidade.DadosConfiguracaoModelo;
 
-                        var dadosConfiguracaoModelo = (List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>)FuncoesGerais.DeserializaDeJSON(dados, typeof(List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>));
+                        var dadosConfiguracaoModelo = (List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>)FuncoesGerais.DeserializaDeJSON(dados, typeof(List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>));
                         var senhas = dadosConfiguracaoModelo.FindAll(c => c.TipoConteudo == (int)TipoConteudoLight.SENHA);
-                        List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao> senha = null;
-                        retorno.DadosSenha = new List<Alnolor.MIT.Comuns.GradeLight.Regiao.ConteudoCustomizado>();
+                        List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao> senha = null;
+                        retorno.DadosSenha = new List<Alnolor.MIT.MobileLib.GradeLight.Regiao.ConteudoCustomizado>();
                         if (senhas.Find(obj => obj.ConteudoCustomizado.Exists(s => s.TipoConteudo == (int)TipoConteudoSenha.SENHA)) != null)
                             senha = senhas.FindAll(obj => obj.ConteudoCustomizado.Exists(s => s.TipoConteudo == (int)TipoConteudoSenha.SENHA));
                         if (senha != null)
@@ -2540,7 +2543,7 @@ namespace MIT_MAN_WCF
         }
 
 
-        private ModeloMITLightVO ModeloParaVO(Alnolor.MIT.Comuns.GradeLight.Modelo modelo)
+        private ModeloMITLightVO ModeloParaVO(Alnolor.MIT.MobileLib.GradeLight.Modelo modelo)
         {
             var retorno = new ModeloMITLightVO();
             retorno.Descricao = modelo.Descricao;
@@ -2842,7 +2845,7 @@ namespace MIT_MAN_WCF
         /// <param name="sessao"></param>
         /// <param name="sequencialConteudo"></param>
         /// <returns></returns>
-        public string RetornaUrlMidia(string sessao, int sequencialConteudo, Alnolor.MIT.Comuns.GradeLight.TipoConteudoLight tipoConteudo, out int idArquivo)
+        public string RetornaUrlMidia(string sessao, int sequencialConteudo, Alnolor.MIT.MobileLib.GradeLight.TipoConteudoLight tipoConteudo, out int idArquivo)
         {
             idArquivo = 0;
             string macAddress = string.Empty;
@@ -3373,8 +3376,8 @@ namespace MIT_MAN_WCF
                 {
                     string cnx = this.ConexaoLojaDoMitPlayerW(macAddress);
                     MitPlayerLightVO playerW = this.ObtemMitPlayerLightPeloMacAddress(cnx, macAddress);
-                    List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao> regioes = (List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>)FuncoesGerais.DeserializaDeJSON(playerW.DadosConfiguracaoModelo, typeof(List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>));
-                    List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao> regioesParaGuardar = new List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>();
+                    List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao> regioes = (List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>)FuncoesGerais.DeserializaDeJSON(playerW.DadosConfiguracaoModelo, typeof(List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>));
+                    List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao> regioesParaGuardar = new List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>();
                     foreach (var regiao in regioes)
                     {
                         //Adiciona na lista de regiões para guardar regiões para ser retirada uma região especificada
@@ -3383,7 +3386,7 @@ namespace MIT_MAN_WCF
                         else
                         {
                             int nOrdem = 1;
-                            List<Alnolor.MIT.Comuns.GradeLight.Regiao.ConteudoCustomizado> conteudoReorganizado = new List<Alnolor.MIT.Comuns.GradeLight.Regiao.ConteudoCustomizado>();
+                            List<Alnolor.MIT.MobileLib.GradeLight.Regiao.ConteudoCustomizado> conteudoReorganizado = new List<Alnolor.MIT.MobileLib.GradeLight.Regiao.ConteudoCustomizado>();
                             foreach (var conteudo in regiao.ConteudoCustomizado)
                             {
                                 if (conteudo.Ordem != ordem)
@@ -3511,7 +3514,7 @@ namespace MIT_MAN_WCF
 
             foreach (MitPlayerLightVO mitSimilar in listaMITsPlayerW)
             {
-                var regioesMitSimilar = (List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>)FuncoesGerais.DeserializaDeJSON(mitSimilar.DadosConfiguracaoModelo, typeof(List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>));
+                var regioesMitSimilar = (List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>)FuncoesGerais.DeserializaDeJSON(mitSimilar.DadosConfiguracaoModelo, typeof(List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>));
                 var senhasMitSimilar = regioesMitSimilar.FindAll(c => c.TipoConteudo == (int)TipoConteudoLight.SENHA);
 
                 foreach (var senha in senhasMitSimilar)

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.VO;
 
 namespace MIT_MAN.Atualizacoes

@@ -1,6 +1,8 @@
 using System;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 
 namespace MIT_MAN.Atualizacoes
 {

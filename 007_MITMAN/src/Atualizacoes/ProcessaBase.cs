@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 
 namespace MIT_MAN.Atualizacoes
 {

@@ -5,8 +5,10 @@ using System.IO;
 using System.Threading;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.BD_SQL.Tabela;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 
 namespace MIT_MAN.Atualizacoes
 {

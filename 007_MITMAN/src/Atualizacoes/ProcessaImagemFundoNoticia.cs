@@ -1,10 +1,12 @@
 using System;
 
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using System.IO;
 using Alnolor.MIT.Comuns.BD_SQL.Tabela;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Threading;

@@ -1,11 +1,13 @@
 using System;
 
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using System.IO;
 using Alnolor.MIT.Comuns.BD_SQL.Tabela;
 using Alnolor.Componentes;
 using System.Diagnostics;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using System.Data.SqlClient;
 using System.Threading;
 using System.Data;

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 
 namespace MIT_MAN.Atualizacoes
 {

@@ -4,7 +4,9 @@ using System.Data.SqlClient;
 using System.Reflection;
 using System.Windows.Forms;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.VO;
 
 namespace MIT_MAN.ControleAcesso

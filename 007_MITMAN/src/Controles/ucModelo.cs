@@ -5,8 +5,9 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using Alnolor.MIT.Comuns.GradeLight;
+using Alnolor.MIT.MobileLib.GradeLight;
 using System.Text;
-using Alnolor.MIT.Comuns.Implementation;
+using Alnolor.MIT.MobileLib.Implementation;
 using MIT_MAN.Properties;
 
 namespace MIT_MAN.Controles
@@ -236,7 +237,7 @@ namespace MIT_MAN.Controles
                     // only when SequencialConteudo is above 0.
                     if (sizeConteudo.Width > regiao.AreaFisicaPreview.Width)
                     {
-                        if (Modelo.EnumModelo == Alnolor.MIT.Comuns.Enumerates.ModeloGrade.TRES_ZONAS_QUADRADO_SIMU_IMAGEM)
+                        if (Modelo.EnumModelo == Alnolor.MIT.MobileLib.Enumerates.ModeloGrade.TRES_ZONAS_QUADRADO_SIMU_IMAGEM)
                         {
                             textoConteudo = "Informações...";
                             sizeConteudo = graphics.MeasureString(textoConteudo, regiao.FonteConteudoAssociado);

@@ -1,5 +1,6 @@
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using System;
 using System.Collections.Concurrent;
 using System.Threading;

@@ -15,8 +15,11 @@ using System.Threading;
 using Alnolor.Componentes;
 using Alnolor.Componentes.Eventos;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
+using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.GradeLight;
+using Alnolor.MIT.MobileLib.GradeLight;
 using Alnolor.MIT.Comuns.Helper;
 using Alnolor.MIT.Comuns.Negocio;
 using Alnolor.MIT.Comuns.VO;
@@ -3994,7 +3997,7 @@ namespace MIT_MAN_SRV.Controller
                 configModelo = mitLight.DadosConfiguracaoModelo;
             }
 
-            var gradesComConteudoCustomizadoSenha = (FuncoesGerais.DeserializaDeJSON(configModelo, typeof(List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>)) as List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>)
+            var gradesComConteudoCustomizadoSenha = (FuncoesGerais.DeserializaDeJSON(configModelo, typeof(List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>)) as List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>)
                 .FindAll(c => c.TipoConteudo == 12)
                 .FindAll(obj => obj.ConteudoCustomizado.Exists(s => s.TipoConteudo == 5));
 
@@ -4070,7 +4073,7 @@ namespace MIT_MAN_SRV.Controller
 
             foreach (var cfg in configModelo)
             {
-                var gradesComConteudoCustomizadoSenha = (FuncoesGerais.DeserializaDeJSON(cfg, typeof(List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>)) as List<Alnolor.MIT.Comuns.GradeLight.Regiao.DadosAssociadosRegiao>)
+                var gradesComConteudoCustomizadoSenha = (FuncoesGerais.DeserializaDeJSON(cfg, typeof(List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>)) as List<Alnolor.MIT.MobileLib.GradeLight.Regiao.DadosAssociadosRegiao>)
                     .FindAll(c => c.TipoConteudo == 12)
                     .FindAll(obj => obj.ConteudoCustomizado.Exists(s => s.TipoConteudo == 5));
 

@@ -102,11 +102,13 @@ namespace Alnolor.MIT.MobileLib.Enumerates
          GradeComRodape(true), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(false)]
         Modelo17 = 17,
+        MODELOLIGHT_17 = Modelo17,
         [Zonas(2), GradeRotacionada(true), GradeComSenha(true),
          GradeComDataHora(false), GradeComPrevisaoTempo(false),
          GradeComRodape(true), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(false)]
         Modelo18 = 18,
+        MODELOLIGHT_18 = Modelo18,
         /// <summary>
         /// Weather forecast is always paired here with date and time, a ticket zone and a footer.
         /// Layouts 19, 20 and 21 have identical attributes and differ only by their number.
@@ -121,11 +123,13 @@ namespace Alnolor.MIT.MobileLib.Enumerates
          GradeComRodape(true), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(false)]
         Modelo20 = 20,
+        MODELOLIGHT_20 = Modelo20,
         [Zonas(2), GradeRotacionada(false), GradeComSenha(true),
          GradeComDataHora(true), GradeComPrevisaoTempo(true),
          GradeComRodape(true), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(false)]
         Modelo21 = 21,
+        MODELOLIGHT_21 = Modelo21,
         /// <summary>
         /// Date and time in the header is a separate flag from GradeComDataHora; layouts 22 and 26
         /// carry the same set of attributes.
@@ -140,6 +144,7 @@ namespace Alnolor.MIT.MobileLib.Enumerates
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(true), VideoWall(false)]
         Modelo23 = 23,
+        MODELOLIGHT_23 = Modelo23,
         /// <summary>
         /// Seven zones is the largest count in this enum; it occurs only together with multiple
         /// ticket queues.
@@ -149,6 +154,7 @@ namespace Alnolor.MIT.MobileLib.Enumerates
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(true), VideoWall(false)]
         Modelo24 = 24,
+        MODELOLIGHT_24 = Modelo24,
         [Zonas(2), GradeRotacionada(false), GradeComSenha(false),
          GradeComDataHora(false), GradeComPrevisaoTempo(false),
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
@@ -198,11 +204,13 @@ namespace Alnolor.MIT.MobileLib.Enumerates
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(true)]
         Modelo33 = 33,
+        MODELOLIGHT_33 = Modelo33,
         [GradeRotacionada(true), Zonas(5), GradeComSenha(true),
          GradeComDataHora(false), GradeComPrevisaoTempo(false),
          GradeComRodape(true), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(true)]
         Modelo34 = 34,
+        MODELOLIGHT_34 = Modelo34,
         [GradeRotacionada(false), Zonas(5), GradeComSenha(true),
          GradeComDataHora(false), GradeComPrevisaoTempo(false),
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
@@ -213,6 +221,7 @@ namespace Alnolor.MIT.MobileLib.Enumerates
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(true), VideoWall(false)]
         Modelo36 = 36,
+        MODELOLIGHT_36 = Modelo36,
         /// <summary>
         /// Layouts 37, 38 and 39 have identical attributes and differ only by their number.
         /// </summary>
@@ -221,16 +230,19 @@ namespace Alnolor.MIT.MobileLib.Enumerates
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(true)]
         Modelo37 = 37,
+        MODELOLIGHT_37 = Modelo37,
         [GradeRotacionada(false), Zonas(3), GradeComSenha(false),
          GradeComDataHora(false), GradeComPrevisaoTempo(false),
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(true)]
         Modelo38 = 38,
+        MODELOLIGHT_38 = Modelo38,
         [GradeRotacionada(false), Zonas(3), GradeComSenha(false),
          GradeComDataHora(false), GradeComPrevisaoTempo(false),
          GradeComRodape(false), GradeComDataHoraCabecalho(false),
          ModeloDoMITLight(true), MultiplasSenha(false), VideoWall(true)]
         Modelo39 = 39,
+        MODELOLIGHT_39 = Modelo39,
         //modelos do totem
         [GradeRotacionada(false), Zonas(2), ModeloDoTotem(true)]
         ModeloT1 = 1001,
@@ -239,6 +251,16 @@ namespace Alnolor.MIT.MobileLib.Enumerates
         [GradeRotacionada(false), Zonas(2), ModeloDoTotem(true)]
         ModeloT3 = 1003,
         [GradeRotacionada(false), Zonas(2), ModeloDoTotem(true)]
-        ModeloT4 = 1004
+        ModeloT4 = 1004,
+        // Modelos citados pelas telas sem tabela de zonas nem atributos aqui: valores novos.
+        Obsoleto_LIGHT_SENHA_P_PLUS_1 = 40,
+        Obsoleto_LIGHT_SENHA_P_PLUS_2 = 41,
+        Obsoleto_LIGHT_SENHA_P_PLUS_3 = 42,
+        MITLIGHT_SENHA_P_PLUS_HIBRIDO = 43,
+        LIGHT_SENHA_SUP_INF_1 = 44,
+        LIGHT_SENHA_SUP_INF_2 = 45,
+        TRES_ZONAS_QUADRADO_SIMU_IMAGEM = 46,
+        MitBar_1080_43 = 47,
+        MitBar_768_169 = 48
     }
 }

@@ -9,6 +9,7 @@ namespace Alnolor.MIT.MobileLib.Enumerates
         Posicao1 = 1,
         Posicao2 = 2,
         Posicao3 = 3,
-        Posicao4 = 4
+        Posicao4 = 4,
+        POSICAO1 = Posicao1
     }
 }

@@ -6,6 +6,7 @@ namespace Alnolor.MIT.MobileLib.Enumerates
     public enum TipoConteudoWebEnum
     {
         Local = 0,
-        Link = 1
+        Link = 1,
+        ConteudoLocal = Local
     }
 }

@@ -10,6 +10,21 @@ namespace Alnolor.MIT.MobileLib.Enumerates
         LocalRodape = 1,
         RSSTelaCheia = 2,
         RSSRodape = 3,
-        RSSPrevisaoDoTempo = 4
+        RSSPrevisaoDoTempo = 4,
+        NoticiaLocalTelaCheia = LocalTelaCheia,
+        NoticiaLocalRodape = LocalRodape,
+        NoticiaRSSTelaCheia = RSSTelaCheia,
+        RSS = RSSTelaCheia,
+        NoticiaRSSRodape = RSSRodape,
+        NoticiaRSSPrevisaoDoTempo = RSSPrevisaoDoTempo,
+        ClimaTempoRSS = RSSPrevisaoDoTempo,
+        Comunicado = 5,
+        Noticia = 6,
+        Texto = 7,
+        TextoAutomatico = 8,
+        TextoAutomaticoBackground = 9,
+        ImagemFundo = 10,
+        DiaSemanaImagemFundo = 11,
+        Atualizacao = 12
     }
 }

@@ -8,6 +8,7 @@ namespace Alnolor.MIT.MobileLib.Enumerates
     {
         Lento = 300,
         Normal = 200,
-        Rapido = 100
+        Rapido = 100,
+        CASTPROV2 = Normal
     }
 }

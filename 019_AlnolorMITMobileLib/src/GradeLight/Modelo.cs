@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using Alnolor.MIT.MobileLib.Enumerates;
-using Alnolor.MIT.MobileLib.Business.SerializersHelpers;
 
 namespace Alnolor.MIT.MobileLib.GradeLight
 {
@@ -47,6 +46,43 @@ namespace Alnolor.MIT.MobileLib.GradeLight
                         r.DimensaoTela = value;
                 }
                 dimensaoTela = value;
+            }
+        }
+
+        System.Drawing.Font fonte;
+        System.Drawing.Font fonteConteudoAssociado;
+
+        /// <summary>
+        /// Fonte da descrição das regiões; repassada às regiões já existentes, como DimensaoPreview.
+        /// </summary>
+        public System.Drawing.Font Fonte
+        {
+            get { return fonte; }
+            set
+            {
+                if (Regioes != null && Regioes.Count > 0)
+                {
+                    foreach (Regiao r in Regioes)
+                        r.Fonte = value;
+                }
+                fonte = value;
+            }
+        }
+
+        /// <summary>
+        /// Fonte do conteúdo associado às regiões; repassada às regiões já existentes.
+        /// </summary>
+        public System.Drawing.Font FonteConteudoAssociado
+        {
+            get { return fonteConteudoAssociado; }
+            set
+            {
+                if (Regioes != null && Regioes.Count > 0)
+                {
+                    foreach (Regiao r in Regioes)
+                        r.FonteConteudoAssociado = value;
+                }
+                fonteConteudoAssociado = value;
             }
         }
 

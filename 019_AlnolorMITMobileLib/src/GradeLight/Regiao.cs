@@ -1,8 +1,6 @@
 using Newtonsoft.Json;
 using System.ComponentModel;
 using System.Drawing;
-using Alnolor.MIT.MobileLib.Business.SerializersHelpers;
-using Alnolor.MIT.MobileLib.Business.Utils;
 using Alnolor.MIT.MobileLib.Implementation;
 
 namespace Alnolor.MIT.MobileLib.GradeLight
@@ -59,6 +57,9 @@ namespace Alnolor.MIT.MobileLib.GradeLight
 
         public Size DimensaoPreview { get; set; }
         public Size DimensaoTela { get; set; }
+
+        public Font Fonte { get; set; }
+        public Font FonteConteudoAssociado { get; set; }
 
         public class DadosAssociadosRegiao : Implementation.DadosAssociadosRegiao
         {

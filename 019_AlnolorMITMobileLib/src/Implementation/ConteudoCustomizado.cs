@@ -52,5 +52,11 @@ namespace Alnolor.MIT.MobileLib.Implementation
         public bool ExibePopupZonaUnica { get; set; }
 
         public int ZonaUnicaSelecionada { get; set; }
+
+        public bool HabilitaExibicaoTipoEspecificoDeSenha { get; set; }
+
+        public string PrefixoTipoEspecificoSenha { get; set; }
+
+        public int TipoDeSenhaParaSerExibido { get; set; }
     }
 }

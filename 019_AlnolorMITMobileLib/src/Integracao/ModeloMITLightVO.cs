@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Alnolor.MIT.MobileLib.Enumerates;
-using Alnolor.MIT.MobileLib.VO.Integracao;
 
 namespace Alnolor.MIT.MobileLib.Integracao
 {

@@ -1,6 +1,7 @@
 using Alnolor.Componentes;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Controles;
 using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.MIT.Comuns.TO;

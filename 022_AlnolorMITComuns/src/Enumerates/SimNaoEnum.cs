@@ -1,0 +1,11 @@
+namespace Alnolor.MIT.Comuns.Enumerates
+{
+    /// <summary>
+    /// Sim ou não.
+    /// </summary>
+    public enum SimNaoEnum
+    {
+        Nao = 0,
+        Sim = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace Alnolor.MIT.Comuns.Enumerates
+{
+    /// <summary>
+    /// Tipo de tabela de preços.
+    /// </summary>
+    public enum TipoTabelaPrecoEnum
+    {
+        Precos = 0
+    }
+}

@@ -1,0 +1,10 @@
+
+namespace Alnolor.MIT.Comuns.VO
+{
+    /// <summary>
+    /// Senha anterior de um usuário.
+    /// </summary>
+    public class HistoricoSenhasUsuarioVO : PadraoVO
+    {
+    }
+}
