@@ -1,0 +1,157 @@
+--VERSAO=7.0.97
+-- ============================================================================
+-- ATUALIZAR_GLOBAL.SQL: atualização do banco global (MIT7_CENTRAL).
+-- Roda na conexão do próprio banco global: FuncoesBanco.AtualizaBancoGlobal (007 frSplash, 020 frMainUpdate)
+-- e 020 frMainUpdate.Processa para a loja de código -1. Cria o que falta e grava a versão em tbUpdConfigura.
+-- Os lotes terminam numa linha GO.
+-- ============================================================================
+
+-- ============================================================================
+-- Tabelas de sistema (Alnolor.Componentes)
+-- ============================================================================
+
+-- ============================================================================
+-- Tabelas de sistema (Alnolor.Componentes)
+-- ============================================================================
+
+-- tbUpdConfigura: versão do banco. 007 frCadMidias/frCadNoticias/frCadCartaz/frCadConteudoWeb/
+-- frCadDepartamento/FrCadGrades exportam a tabela (ListaRegistros("*","tbUpdConfigura","","cfu_versao"));
+-- 015 Constantes (tbUpdConfigura, CMP_CFU_TIPO, CMP_CFU_VERSAO); FuncoesBanco.VersaoBanco lê a linha CFU_TIPO = 'BD'.
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbUpdConfigura')
+BEGIN
+CREATE TABLE [dbo].[tbUpdConfigura] (
+    [CFU_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
+    [CFU_TIPO] [varchar](20) NOT NULL,
+    [CFU_VERSAO] [varchar](20) NOT NULL,
+    [CFU_DATA] [datetime] NULL,
+    CONSTRAINT [PK_tbUpdConfigura] PRIMARY KEY CLUSTERED ([CFU_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
+-- tbCategoriaLog: 007 frCategLog (Tabela/Chave CLG_SEQUENCIAL, CamposPesquisaAvancada CLG_DESCRICAO);
+-- 015 Logger/NVSLogAplicacao (CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR). CLG_SEQUENCIAL = valor de CategoriaLogAplicacao.
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbCategoriaLog')
+BEGIN
+CREATE TABLE [dbo].[tbCategoriaLog] (
+    [CLG_SEQUENCIAL] [int] NOT NULL,
+    [CLG_DESCRICAO] [varchar](100) NULL,
+    [CLG_EXIBE_MSG] [bit] NULL,
+    [CLG_QTDE_DIAS_ANTES_APAGAR] [int] NULL,
+    CONSTRAINT [PK_tbCategoriaLog] PRIMARY KEY CLUSTERED ([CLG_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
+-- tbLogAplicacao: 015 Logger/NVSLogAplicacao (Tabela "tbLogAplicacao", Chave LAP_SEQUENCIAL, INSERT e ApagaLog),
+-- Constantes TB_LOG_APLICACAO_*; LoggerApp.GeraLogBD das partes MIT.
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbLogAplicacao')
+BEGIN
+CREATE TABLE [dbo].[tbLogAplicacao] (
+    [LAP_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
+    [LAP_DATA] [datetime] NOT NULL,
+    [LAP_INFO] [text] NULL,
+    [CLG_SEQUENCIAL] [int] NOT NULL,
+    [LAP_USER] [int] NULL,
+    [LAP_REFERENCIA] [varchar](100) NULL,
+    [LAP_PERIFERICO] [int] NULL,
+    CONSTRAINT [PK_tbLogAplicacao] PRIMARY KEY CLUSTERED ([LAP_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
+-- ============================================================================
+-- Tabelas do banco global (MIT7_CENTRAL)
+-- ============================================================================
+
+-- tbCfgEspelhoLoja: CfgEspelhoLoja no banco global (007 frCfgEspelhoLoja, frCfgCadastroEspelho, frSincronizacaoLojaPrincipal:
+-- Tabela "tbCfgEspelhoLoja", Chave/Ordem CEL_SEQUENCIAL, StringConexao = FuncoesBanco.ObtemConnectionStringGlobal()).
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbCfgEspelhoLoja')
+BEGIN
+CREATE TABLE [dbo].[tbCfgEspelhoLoja] (
+    [CEL_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
+    [CEL_LOJA_PRINCIPAL] [int] NULL,
+    [CEL_LOJAS_GLOBAL_SELECIONADAS] [varchar](MAX) NULL,
+    [CEL_CADASTROS_PARA_ESPELHAMENTO] [varchar](MAX) NULL,
+    [CEL_CAMPOS_PARA_IGNORAR] [varchar](MAX) NULL,
+    [CEL_HABILITA_REPLICACAO_LOJA_PRINCIPAL] [bit] NULL,
+    [CEL_HABILITA_ATUALIZACAO_MANUAL] [bit] NULL,
+    [CEL_HABILITA_ATUALIZACAO_POR_INTERVALO] [bit] NULL,
+    [CEL_HABILITA_ATUALIZACAO_SIMULTANEA] [bit] NULL,
+    [CEL_NUMERO_LOJAS_ATUALIZACAO] [int] NULL,
+    [CEL_INTERVALO_EM_MIN] [int] NULL,
+    [CEL_INTERVALO_EM_MIN_ATIVO] [bit] NULL,
+    [CEL_INTERVALO_VARIAVEL_ATIVO] [bit] NULL,
+    [CEL_TEMPO_PRIMEIRO_INTERVALO] [int] NULL,
+    [CEL_TEMPO_SEGUNDO_INTERVALO] [int] NULL,
+    [CEL_TEMPO_TERCEIRO_INTERVALO] [int] NULL,
+    [CEL_DATA] [datetime] NULL,
+    CONSTRAINT [PK_tbCfgEspelhoLoja] PRIMARY KEY CLUSTERED ([CEL_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
+-- tbArquivoMidiaNativa: ArquivoMidiaNativa no banco global (007 frPopupSelecaoModeloLight: SelecionaMidiaPorTipo,
+-- ARQ_DESCRICAO/ARQ_SEQUENCIAL, Localiza ARQ_SEQUENCIAL; 011 MitWcf: Localiza ARQ_SEQUENCIAL, Entidade Descricao/Conteudo/MD5,
+-- ObtemMidiaNativaPorDescricao, SelecionaMidiaNativaComMarcaDaguaPorId).
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbArquivoMidiaNativa')
+BEGIN
+CREATE TABLE [dbo].[tbArquivoMidiaNativa] (
+    [ARQ_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
+    [ARQ_DESCRICAO] [varchar](260) NULL,
+    [ARQ_TIPO] [int] NULL,
+    [ARQ_CONTEUDO] [varbinary](MAX) NULL,
+    [ARQ_CONTEUDO_MARCA_DAGUA] [varbinary](MAX) NULL,
+    [ARQ_MD5] [varchar](50) NULL,
+    [ARQ_DATA] [datetime] NULL,
+    CONSTRAINT [PK_tbArquivoMidiaNativa] PRIMARY KEY CLUSTERED ([ARQ_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
+-- ============================================================================
+-- Registros iniciais
+-- ============================================================================
+
+-- Categorias de log (valores de Alnolor.Componentes.Logger.CategoriaLogAplicacao).
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 1)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (1, N'Execução da aplicação', 0, 60);
+END
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 2)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (2, N'Exceção de serviço', 0, 60);
+END
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 3)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (3, N'Exceção genérica', 0, 60);
+END
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 4)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (4, N'Erro de tolerância', 0, 60);
+END
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 5)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (5, N'Erro de web service', 0, 60);
+END
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 6)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (6, N'Erro de periférico', 0, 60);
+END
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 7)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (7, N'Exceção de comunicação', 0, 60);
+END
+IF NOT EXISTS (SELECT * FROM tbCategoriaLog WHERE CLG_SEQUENCIAL = 8)
+BEGIN
+    INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_DESCRICAO, CLG_EXIBE_MSG, CLG_QTDE_DIAS_ANTES_APAGAR) VALUES (8, N'Exceção de exclusão (chave estrangeira)', 0, 60);
+END
+GO
+
+-- ============================================================================
+-- Versão do banco: FuncoesBanco.VersaoBanco lê CFU_VERSAO da linha CFU_TIPO = 'BD' de tbUpdConfigura;
+-- o 020 (frMainUpdate.Processa) pula o banco cuja versão é igual à da linha --VERSAO= do ATUALIZAR.SQL.
+-- ============================================================================
+DELETE FROM tbUpdConfigura WHERE CFU_TIPO = 'BD';
+INSERT INTO tbUpdConfigura (CFU_TIPO, CFU_VERSAO, CFU_DATA) VALUES ('BD', '7.0.97', GETDATE());
+GO
