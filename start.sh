@@ -12,12 +12,12 @@ case "$programa" in
      exe=001_AtualizaDesinstalador/bin/Debug/AtualizaDesinstalador.exe; tipo=console ;;
   021|UpdateLmpService) proj=021_part/UpdateLmpService.csproj
      exe=021_part/bin/Debug/UpdateLmpService.exe; tipo=console; standins=inicia_cloud ;;
-  cloud) proj=stubs/Cloud/Cloud.csproj; exe=; tipo=standin ;;
-  *) echo "usage: ./start.sh <program> [args]   programs: 001 021 cloud"; exit 2 ;;
+  cloud|sql) proj=; exe=; tipo=standin ;;
+  *) echo "usage: ./start.sh <program> [args]   programs: 001 021 cloud sql"; exit 2 ;;
 esac
 instala_dependencias || exit 1
 export MONO_IOMAP=all
-if [ "$tipo" = standin ]; then inicia_cloud && echo "cloud stand-in on http://127.0.0.1:8091 (Ctrl+C stops it)" && wait; exit; fi
+if [ "$tipo" = standin ]; then inicia_$programa && echo "$programa stand-in running (Ctrl+C stops it)" && wait; exit; fi
 [ -f "$exe" ] || dotnet build "$proj" -nologo -v q || exit 1
 trap para_standins EXIT
 $standins || exit 1

@@ -33,5 +33,15 @@ inicia_cloud() {
   espera_porta 8091
 }
 
-inicia_standins() { inicia_cloud; }
+# The SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433, on a fresh data folder in .data/sql.
+inicia_sql() {
+  local dll="$RAIZ/stubs/SqlServer/bin/Debug/SqlServerStandIn.dll"
+  [ -f "$dll" ] || dotnet build "$RAIZ/stubs/SqlServer/SqlServer.csproj" -nologo -v q || return 1
+  rm -rf "$DADOS/sql"; mkdir -p "$DADOS/sql"
+  dotnet "$dll" --data "$DADOS/sql" --port 1433 > "$DADOS/sql.log" 2>&1 &
+  PIDS_STANDINS+=($!)
+  espera_porta 1433
+}
+
+inicia_standins() { inicia_sql && inicia_cloud; }
 para_standins() { [ ${#PIDS_STANDINS[@]} -eq 0 ] || kill "${PIDS_STANDINS[@]}" 2>/dev/null; wait 2>/dev/null; true; }
