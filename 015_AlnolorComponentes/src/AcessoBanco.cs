@@ -10,7 +10,7 @@ namespace Alnolor.Componentes
     /// Aqui existem as funções ou procedimentos necessárias para trabalhar
     /// com qualquer tipo de objeto ou dados de um banco de dados
     /// </summary>
-    public class AcessoBanco : System.ComponentModel.Component
+    public partial class AcessoBanco : System.ComponentModel.Component
     {
         /// <summary>
         /// Variável que determina se a conexão é fechada ao final de cada comando.

@@ -15,6 +15,11 @@ namespace Alnolor.Componentes
         int HandleRockey2;
 
         /// <summary>
+        /// Tipo de hardkey do servidor (servidor de licenças): não vale como hardkey local.
+        /// </summary>
+        public const byte HardKeyCommerceServer = 16;
+
+        /// <summary>
         /// Protótipo da função que verifica se a Hard Key existe no programa
         /// Esta função verifica todas as portas disponíveis para determinar
         /// se a HK existe na máquina ou não. Caso a HK esteja na máquina, o

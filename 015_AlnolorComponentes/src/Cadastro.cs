@@ -6,7 +6,7 @@ namespace Alnolor.Componentes
     /// Classe derivada da classe AcessoBanco, posterior a ela na hierarquia de classes para
     /// operações de cadastro em banco de dados
     /// </summary>
-    public abstract class Cadastro : AcessoBanco
+    public abstract partial class Cadastro : AcessoBanco
     {
        
         #region Variáveis/Propriedades

@@ -16,7 +16,7 @@ namespace Alnolor.Componentes
     /// Base for record forms that save, load and delete one entity inside a SQL Server transaction
     /// and report failures as translated message codes through OnErroCadastro instead of throwing.
     /// </summary>
-    public abstract class CadastroBase : Cadastro
+    public abstract partial class CadastroBase : Cadastro
     {
         #region Eventos
 
@@ -263,6 +263,7 @@ namespace Alnolor.Componentes
             }
 
             base.MensagemErroCadastro = CustomTraducao.Objeto.TraduzTag(cod);
+            UltimoErroOcorrido = err;
 
             if (OnErroCadastro != null) OnErroCadastro(cod, new EventArgs());
         }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Alnolor.Componentes
 {
-	public class CheckBanco : System.ComponentModel.Component
+	public partial class CheckBanco : System.ComponentModel.Component
 	{
 		/// <summary>
 		/// Caminho do arquivo da configuração do banco de dados
@@ -313,6 +313,7 @@ namespace Alnolor.Componentes
 			frConfig.NomedoArquivoINI = NomedoArquivoINI;
 			frConfig.NomedoArquivoXML = NomedoArquivoXML;
 			frConfig.LocalArquivosConfiguracao = LocalArquivosConfiguracao;
+			frConfig.TipoConexao = FTipoConexao;
 
 			frConfig.Text = TextoCampo(	frConfig.Text, CaptionTelaConfiguracao);
 

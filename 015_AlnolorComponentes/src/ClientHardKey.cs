@@ -350,7 +350,7 @@ namespace Alnolor.Componentes
 	/// <summary>
 	/// Summary description for ClientHardKey.
 	/// </summary>
-	public class ClientHardKey : HardKey
+	public partial class ClientHardKey : HardKey
 	{
 		public PTOLClientTCP client
 		{
@@ -375,7 +375,7 @@ namespace Alnolor.Componentes
 			// These settings must match the server framing, or replies never pass as valid data.
 			client.PTOL.ComCriptografia = true;
 			client.PTOL.NumBytesOpCode = 2;
-			client.PTOL.Chave = "XXXX";
+			client.PTOL.Chave = "<CHAVE_PROTOCOLO>"; // the same key as the licence server (004)
 			client.OnDadosValidos += new DadosProntosPTOLEventHandler(NaChegadaDeDadosValidos);
 		}
 

@@ -205,6 +205,7 @@ namespace Alnolor.Componentes
                 // Read may return fewer bytes than were requested. QtdBytes tells handlers how
                 // much of buffer is valid.
                 int Lidos = _ConexaoSerial.Read(buffer, 0, QtdBytes);
+                StatisticsDownUp.SomaRecebidoCOM(Lidos);
                 if (OnDadosProntos != null)
                 {
                     DadosProtocoloEventArgs Dados = new DadosProtocoloEventArgs();
@@ -269,7 +270,10 @@ namespace Alnolor.Componentes
             {
                 case MeioComunicacao.Serial:
                     if (_ConexaoSerial != null)
+                    {
                         _ConexaoSerial.Write(DadoDestino, 0, Bytes);
+                        StatisticsDownUp.SomaEnviadoCOM(Bytes);
+                    }
                     return true;
 
                 case MeioComunicacao.EthernetClient:
@@ -885,7 +889,7 @@ namespace Alnolor.Componentes
         }
     }
 
-    public class Protocolo : System.ComponentModel.Component
+    public partial class Protocolo : System.ComponentModel.Component
     {
         public event System.EventHandler OnErroTratamentoProtocolo;
 
@@ -924,7 +928,10 @@ namespace Alnolor.Componentes
                     {
                         try
                         {
-                            byte[] DadoAux = dadosFila[0];
+                            byte[] DadoAux;
+                            // The socket thread adds to the queue while this thread drains it.
+                            lock (dadosFila)
+                                DadoAux = dadosFila[0];
 
                             if (DadoAux != null)
                             {
@@ -937,7 +944,9 @@ namespace Alnolor.Componentes
                             // The head item is removed even when maquina throws. That exception
                             // then leaves both loops, ends the thread and raises
                             // OnErroTratamentoProtocolo.
-                            dadosFila.RemoveAt(0);
+                            lock (dadosFila)
+                                if (dadosFila.Count > 0)
+                                    dadosFila.RemoveAt(0);
                         }
                     }
                     System.Threading.Thread.Sleep(5);
@@ -987,7 +996,8 @@ namespace Alnolor.Componentes
         /// </summary>
         public int TrataDados(byte[] Dados)
         {
-            dadosFila.Add(Dados);
+            lock (dadosFila)
+                dadosFila.Add(Dados);
 
             if (ThreadProtocolo == null)
             {

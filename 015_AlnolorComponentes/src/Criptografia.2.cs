@@ -5,7 +5,7 @@ namespace Alnolor.Componentes
     /// settings text. Chave must have at least 4 characters, and only the first 4 are used, each
     /// cast to a byte.
     /// </summary>
-    public class Criptografia
+    public partial class Criptografia
     {
         private byte[] FDadoOperacao;
 

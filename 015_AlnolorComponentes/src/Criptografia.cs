@@ -2,11 +2,8 @@ using System;
 
 namespace Alnolor.Componentes
 {
-    class Criptografia
+    public partial class Criptografia
     {
-        private byte[] FDadoOperacao;
-        private byte[] FResultadoOperacao;
-        private String FChave;
 
         const String Vetor_H = "0123456789ABCDEF";
         private Byte[] Vetor_E;
@@ -26,24 +23,6 @@ namespace Alnolor.Componentes
         
 
 
-        public byte[] DadoOperacao
-        {
-            get { return FDadoOperacao; }
-            set { FDadoOperacao = value; }
-        }
-
-        public byte[] ResultadoOperacao
-        {
-            get { return FResultadoOperacao; }
-            set { FResultadoOperacao = value; }
-        }
-
-        public String Chave
-        {
-            get { return FChave; }
-            set { FChave = value; }
-        }
-        
         public Criptografia()
         {
             ListaDefault();
@@ -298,14 +277,8 @@ namespace Alnolor.Componentes
  
         }
 
-       public void Descriptografa()
-        {
-            int ValorDado;
-            ValorDado = StringParaHex(FDadoOperacao, out ValorDado);
-            Chave = FChave.ToString().PadLeft(4,'9');
-            Hexa_Decimal(Chave);
-            Decripta();
-        } 
+       // Descriptografa (hex text, via StringParaHex/Hexa_Decimal/Decripta) is built once, in the
+       // form callers use: bool Descriptografa() in Criptografia.2.cs.
 
 
        private int StringParaHex(byte[] HexString, out int Retorno)

@@ -90,6 +90,12 @@ namespace Alnolor.Componentes
 	public struct ErroCheckSumEventArgs
 	{
 		private string _EnderecoRemetente;
+		private Exception _Excecao;
+		public Exception Excecao
+		{
+			get { return _Excecao; }
+			set { _Excecao = value; }
+		}
 		private byte[] FDadoPronto;
 		private int FQtdBytes;
 		private string FOpcode;

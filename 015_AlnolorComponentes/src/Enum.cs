@@ -83,7 +83,25 @@ namespace Alnolor.Componentes
         snInsercaoEdicao = 0,
         snVazio = 1,
         snSair = 2,
-        snNavegacao = 3
+        snNavegacao = 3,
+        // Other names the screens use for the same states (read from how each screen tests them):
+        // a screen validates fields unless browsing, and allows import only when browsing or empty.
+        Inserindo = snInsercaoEdicao,
+        Vazio = snVazio,
+        Enceramento = snVazio,
+        Visualizando = snVazio,
+        Edicao = snVazio,
+        OperQuery = snVazio,
+        Navegacao = snNavegacao,
+        Visualizacao = snNavegacao,
+        Consulta = snNavegacao,
+        Consultando = snNavegacao,
+        Novo = snNavegacao,
+        Inclusao = snNavegacao,
+        Alterando = snNavegacao,
+        Editando = snNavegacao,
+        Ignorar = snNavegacao,
+        Outro = snNavegacao
     }
 
     /// <summary>

@@ -21,6 +21,7 @@ namespace Alnolor.Componentes
         }
 
         int ContadorENQ = 0;
+        private const byte ENQ = 0x05;
 
         private void AguardaENQ(byte valByte)
         {

@@ -21,5 +21,14 @@ namespace Alnolor.Componentes
         {
             return Application.StartupPath;
         }
+
+        /// <summary>
+        /// Área comum de dados usada para trocar arquivos entre os programas (a mesma de
+        /// AreaSalvacaoDadosComum).
+        /// </summary>
+        public static string AreaSalvacaoDadosComumInterop()
+        {
+            return AreaSalvacaoDadosComum();
+        }
     }
 }

@@ -3,7 +3,7 @@ using System.Resources;
 
 namespace Alnolor.Componentes
 {
-    public class LocalHardKey : HardKey
+    public partial class LocalHardKey : HardKey
     {
         InfoHardKey infoHK;
 

@@ -11,7 +11,7 @@ namespace Alnolor.Componentes
     /// Buttons are enabled per StatusNavegacao, and the host is notified through the events below.
     /// Every action silently does nothing while Cadastro is null.
     /// </summary>
-    public class Navegacao : System.Windows.Forms.UserControl
+    public partial class Navegacao : System.Windows.Forms.UserControl
     {
         Cadastro FCadastro;
 
@@ -302,6 +302,12 @@ namespace Alnolor.Componentes
 
         private void btnExcluir_Click(object sender, EventArgs e)
         {
+            // A screen that handles the deletion itself (dependency checks) gets the click.
+            if (OnBotaoExcluirPressionado != null)
+            {
+                OnBotaoExcluirPressionado(this, e);
+                return;
+            }
             // Deletion runs only on an explicit Yes. The message and caption come from properties
             // that may be null, in which case MessageBox shows empty text.
             if (MessageBox.Show(MensagemExcluir, CaptionExcluir, MessageBoxButtons.YesNo) == DialogResult.Yes)
@@ -378,6 +384,7 @@ namespace Alnolor.Componentes
                     ControlaPanel();
 
                     VerificaQuantidadeRegistros();
+                    if (AposExcluir != null) AposExcluir(this, new EventArgs());
                 }
             }
         }
@@ -471,6 +478,12 @@ namespace Alnolor.Componentes
                 if (ConfigBotoesNavegacao.botaoExcluir == false) btnExcluir.Enabled = false;
                 if (ConfigBotoesNavegacao.botaoIgnorar == false) btnIgnorar.Enabled = false;
                 if (ConfigBotoesNavegacao.botaoSair == false) btnSair.Enabled = false;
+            }
+            if (ModoReadOnly)
+            {
+                btnSalvar.Enabled = false;
+                btnIncluir.Enabled = false;
+                btnExcluir.Enabled = false;
             }
         }
 

@@ -11,7 +11,7 @@ namespace Alnolor.Componentes
     /// Component that runs a SQL script file batch by batch over one connection, replacing
     /// placeholders before each batch and writing a log beside the script only when a batch fails.
     /// </summary>
-    public class ScriptExec : System.ComponentModel.Component
+    public partial class ScriptExec : System.ComponentModel.Component
     {
         private String FArquivoScript;
         private Boolean FShowProgress = false;
@@ -77,8 +77,10 @@ namespace Alnolor.Componentes
         /// </summary>
         private String GetScript()
         {
+            if (!String.IsNullOrEmpty(ConteudoScript))
+              return ConteudoScript;
             if( System.IO.File.Exists(ArquivoScript) )
-              return System.IO.File.ReadAllText(ArquivoScript, Encoding.Default);
+              return System.IO.File.ReadAllText(ArquivoScript, UtilizaEncodingUTF8 ? Encoding.UTF8 : Encoding.Default);
             else
               return "";
         }
@@ -106,11 +108,14 @@ namespace Alnolor.Componentes
                 pastaArqLog += "outPutExecSQL.txt";
             }
             catch { }
+            if (!String.IsNullOrEmpty(ArquivoLog))
+                pastaArqLog = ArquivoLog;
 
 
             LastException = null; // Neste metodo vou usar FLastException ao encontrar um erro
             Boolean Result = false;
-            frGauge Gauge = new frGauge();
+            frGauge Gauge = ShowProgress ? new frGauge() : null;
+            lotesExecutados = 0;
             // Splits at any line that starts with GO, case-insensitive, so a line such as "GOTO"
             // or "Government" also splits the script there.
             System.Text.RegularExpressions.Regex oRegEx =
@@ -168,6 +173,7 @@ namespace Alnolor.Componentes
                         // incrementa exibicao de progresso
                         if (ShowProgress)
                             Gauge.Incrementa();
+                        InformaProgresso(arrSql.Length);
                     }
                 }
                 catch (SqlException ex)

@@ -23,7 +23,7 @@ namespace Alnolor.Componentes
         /// Returns null when the enum field has no StringValueAttribute. A value that is not a
         /// named member makes GetField return null and throws.
         /// </summary>
-        public static string GetStringValue(Enum value)
+        public static string GetStringValue(System.Enum value)
         {
             Type type = value.GetType();
             System.Reflection.FieldInfo fi = type.GetField(value.ToString());

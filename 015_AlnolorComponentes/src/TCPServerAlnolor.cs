@@ -10,7 +10,7 @@ using Alnolor.Componentes;
 
 namespace Alnolor.Componentes
 {
-    public class TCPServerAlnolor : System.ComponentModel.Component
+    public partial class TCPServerAlnolor : System.ComponentModel.Component
     {
         private object locker = new object();
 
@@ -237,6 +237,8 @@ namespace Alnolor.Componentes
                         clienteTCP.OnErroClient -= new System.EventHandler(client_OnErroClient);
                         clienteTCP.OnErroClient += new System.EventHandler(client_OnErroClient);
                         clienteTCP.Inicializa(_ServerTCP.AcceptTcpClient());
+                        if (!PermiteIpRepetido)
+                            RemoveConexoesMesmoIP(clienteTCP.IP);
                         // Each client keeps the disconnect timeout in effect at accept time; later
                         // changes to TimeOutParaDesconectarCliente apply only to new clients.
                         DadosCliente cliente = new DadosCliente(_timeOutParaDesconectarCliente, clienteTCP);

@@ -61,6 +61,17 @@ namespace Alnolor.Componentes
             Enabled = true;
         }
 
+        private int _Porta = 8880;
+
+        /// <summary>
+        /// Atende a descoberta na porta UDP informada (Start() usa 8880)
+        /// </summary>
+        public void Start(int porta)
+        {
+            _Porta = porta;
+            Start();
+        }
+
         public void Stop()
         {
             Enabled = false;
@@ -96,7 +107,7 @@ namespace Alnolor.Componentes
                 {
                     // Listens on UDP port 8880 on every local address. The socket is created once
                     // and reused across passes.
-                    if (socketUdp == null) socketUdp = new UdpClient(new IPEndPoint(IPAddress.Any, 8880));
+                    if (socketUdp == null) socketUdp = new UdpClient(new IPEndPoint(IPAddress.Any, _Porta));
                     if (socketUdp.Available > 0)
                     {
                         IPEndPoint iep = new IPEndPoint(IPAddress.Any, 0);

@@ -64,6 +64,11 @@ namespace Alnolor.Componentes
             oZipStream.Close();
         }
 
+        public static void AddToZipFile(string ZipOrigem, List<string> Arquivos)
+        {
+            AddToZipFile(ZipOrigem, Arquivos, string.Empty, null);
+        }
+
         public static void AddToZipFile(string ZipOrigem, List<string> Arquivos, string password, AtualizaProgressBarDelegate metodo)
         {
             // Defaults to storing each file under its full path.
@@ -141,6 +146,11 @@ namespace Alnolor.Componentes
         /// as files need them. Entries that would land outside outputFolder are skipped without
         /// error.
         /// </summary>
+        public static void UnZipFiles(string zipPathAndFile, string outputFolder, string password, bool deleteZipFile, bool ReplaceFiles, bool ExtractFullPath)
+        {
+            UnZipFiles(zipPathAndFile, outputFolder, password, deleteZipFile, ReplaceFiles, ExtractFullPath, null);
+        }
+
         public static void UnZipFiles(string zipPathAndFile, string outputFolder, string password, bool deleteZipFile, bool ReplaceFiles, bool ExtractFullPath, AtualizaProgressBarDelegate metodo)
         {
             ZipInputStream s = new ZipInputStream(File.OpenRead(zipPathAndFile));

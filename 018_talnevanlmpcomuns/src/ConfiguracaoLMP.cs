@@ -137,7 +137,7 @@ namespace talnevan.lmp.comuns
         }
 
         /// <summary>
-        /// Upserts the row found by DispositivoPrincipal = "1" in each licence's database. Items
+        /// Upserts the row found by Principal = "1" in each licence's database. Items
         /// without a connection string are skipped.
         /// </summary>
         private void RegistraDadosNoBanco()
@@ -149,7 +149,7 @@ namespace talnevan.lmp.comuns
                     using (DispositivoIoTNegocio negocio = new DispositivoIoTNegocio())
                     {
                         negocio.StringConexao = item.StringConexao;
-                        bool alterou = negocio.Localiza("DispositivoPrincipal", "1");
+                        bool alterou = negocio.Localiza("Principal", "1");
                         if (!alterou)
                         {
                             negocio.Novo();
@@ -190,6 +190,11 @@ namespace talnevan.lmp.comuns
         /// Any failure is logged and swallowed, which can leave properties partly loaded. If the
         /// LMP key is missing, nothing changes.
         /// </summary>
+        public void Le()
+        {
+            CarregaDoRegistro();
+        }
+
         public void CarregaDoRegistro()
         {
             try
@@ -282,7 +287,7 @@ namespace talnevan.lmp.comuns
             using (DispositivoIoTNegocio negocio = new DispositivoIoTNegocio())
             {
                 negocio.StringConexao = dadoLicenca.StringConexao;
-                bool alterou = negocio.Localiza("DispositivoPrincipal", "1");
+                bool alterou = negocio.Localiza("Principal", "1");
                 if (alterou)
                 {
                     negocio.Entidade.FalhaComunicao = false;
@@ -304,7 +309,7 @@ namespace talnevan.lmp.comuns
                 using (DispositivoIoTNegocio negocio = new DispositivoIoTNegocio())
                 {
                     negocio.StringConexao = dadoLicenca.StringConexao;
-                    bool alterou = negocio.Localiza("DispositivoPrincipal", "1");
+                    bool alterou = negocio.Localiza("Principal", "1");
                     if (alterou)
                     {
                         negocio.Entidade.ValidadeDataHora = containerLicencas.Vigencia;

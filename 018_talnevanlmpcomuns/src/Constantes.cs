@@ -42,6 +42,10 @@ namespace talnevan.lmp.comuns
         public const string SOFTWARE_EASYLINK = "ELWB";
         public const string CODIGO_EASYLINK = "00";
 
+        // Licença das balanças (código de estoque e software comparados por LicencasHK.InsereBalanca)
+        public const string BANTOL_INFBAN07_NUMERO_ESTOQUE = "INFBAN07";
+        public const string BANTOL_INFBAN07_NOME_SOFTWARE = "BANTOL";
+
         // Tratamento de Log
         public const string MASCARA_DATA_COMPLETA = "dd/mm/yyyy hh:nn:ss";
 
@@ -89,6 +93,15 @@ namespace talnevan.lmp.comuns
         /// <summary>
         /// These are static fields, not constants, so they can be reassigned at run time.
         /// </summary>
+        /// <summary>
+        /// Canais da cloud (priralix.iot.cloud.prix.core.Constantes.Canais) pelo nome Constantes.Canais.
+        /// </summary>
+        public static class Canais
+        {
+            public static string CanalAdministrativo(string ambiente) => priralix.iot.cloud.prix.core.Constantes.Canais.CanalAdministrativo(ambiente);
+            public static string CanalCloudPrix(string ambiente) => priralix.iot.cloud.prix.core.Constantes.Canais.CanalCloudPrix(ambiente);
+        }
+
         public struct PedidoResultado
         {
             public static char RESULTADO_OK = '1';

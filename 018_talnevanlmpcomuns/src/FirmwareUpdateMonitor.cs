@@ -8,12 +8,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 using cloud.zalvivik.comuns.portable.Static;
-using tbr.iot.cloud.prix.core.API;
-using tbr.iot.cloud.prix.core.Enums;
+using priralix.iot.cloud.prix.core.API;
+using priralix.iot.cloud.prix.core.Enums;
 using talnevan.lmp.comuns;
 using talnevan.lmp.comuns.Enums;
 
-using tbr.iot.cloud.prix.core.TOs;
+using priralix.iot.cloud.prix.core.TOs;
 using talnevan.lmp.comuns.Log;
 using talnevan.lmp.comuns.Negocio;
 using talnevan.lmp.comuns.TOs;
@@ -75,7 +75,7 @@ internal sealed class FirmwareUpdateMonitor : LicenseBase
 
         talnevan.lmp.comuns.ConfiguracaoLMP cLMP = new talnevan.lmp.comuns.ConfiguracaoLMP();
         cLMP.CarregaDoRegistro();
-        ApiMGVCall.Portal = tbr.iot.cloud.prix.core.Constantes.Canais.CanalMGV(cLMP.AmbienteIoT);
+        ApiMGVCall.Portal = priralix.iot.cloud.prix.core.Constantes.Canais.CanalMGV(cLMP.AmbienteIoT);
 
         if (talnevan.lmp.comuns.LMPIni.DebugAttFirmware)
         {
@@ -542,7 +542,7 @@ internal sealed class FirmwareUpdateMonitor : LicenseBase
 
         talnevan.lmp.comuns.ConfiguracaoLMP cLMP = new talnevan.lmp.comuns.ConfiguracaoLMP();
         cLMP.CarregaDoRegistro();
-        LMPApiCall.PortalAdministrativo = tbr.iot.cloud.prix.core.Constantes.Canais.CanalAdministrativo(cLMP.AmbienteIoT);
+        LMPApiCall.PortalAdministrativo = priralix.iot.cloud.prix.core.Constantes.Canais.CanalAdministrativo(cLMP.AmbienteIoT);
         ApiCallAdministrativo.PortalAdministrativo = LMPApiCall.PortalAdministrativo;
 
 

@@ -14,6 +14,8 @@ namespace Alnolor.Componentes.Enum
         /// Se foi enviado o sinal corretamente
         /// </summary>
         SucessoNoEnvio=0,
+        OK = SucessoNoEnvio,
+        RetornoOk = SucessoNoEnvio,
         /// <summary>
         /// Falha no envio
         /// </summary>

@@ -44,6 +44,24 @@ namespace Alnolor.Componentes.Logger
             }
         }
 
+        /// <summary>
+        /// Mensagem do log (o mesmo que InfoLog)
+        /// </summary>
+        public String Mensagem
+        {
+            get { return _InfoLog; }
+            set { _InfoLog = value; }
+        }
+
+        /// <summary>
+        /// Categoria do log como CategoriaLogAplicacao (o mesmo que Categoria)
+        /// </summary>
+        public CategoriaLogAplicacao Tipo
+        {
+            get { return (CategoriaLogAplicacao)_Categoria; }
+            set { _Categoria = (int)value; }
+        }
+
         public DateTime DataRegistro
         {
             get { return _DataRegistro; }

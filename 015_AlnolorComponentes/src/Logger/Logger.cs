@@ -9,7 +9,7 @@ namespace Alnolor.Componentes.Logger
     /// <summary>
     /// Classe para a geração e controle sobre as informações de Log no módulo.
     /// </summary>
-    public class Logger
+    public partial class Logger
     {
         private static String FStringConexao = String.Empty;
         public static bool TentaSalvarNoEventViewer { get { return FTentaSalvarNoEventViewer; } set { FTentaSalvarNoEventViewer = value; } }
@@ -191,7 +191,7 @@ namespace Alnolor.Componentes.Logger
         {
             try
             {
-                String NomeProduto = InfoProduto.GetNomeProduto();
+                String NomeProduto = String.IsNullOrEmpty(NomeAplicacao) ? InfoProduto.GetNomeProduto() : NomeAplicacao;
 
                 if (!EventLog.SourceExists(NomeProduto))
                     EventLog.CreateEventSource(NomeProduto, "Application");
@@ -217,6 +217,8 @@ namespace Alnolor.Componentes.Logger
             try
             {
                 String msg = String.Format("{0} - Categoria {1}: {2}", DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"), (int)categoria, mensagem);
+                if (!String.IsNullOrEmpty(VersaoApp))
+                    msg += " - Versão: " + VersaoApp;
                 
                 if (periferico != null)
                     msg += " - Periférico: " + Metodos.NullAsString(periferico);
@@ -236,6 +238,8 @@ namespace Alnolor.Componentes.Logger
                     writer = System.IO.File.CreateText(arquivoLog);
                     writer.Close();
                 }
+                if (RealizaLimpezaLogsAoLogar)
+                    ApagaArquivosLogAntigos(arquivoLog);
                 writer = System.IO.File.AppendText(arquivoLog);
                 writer.WriteLine(msg);
 

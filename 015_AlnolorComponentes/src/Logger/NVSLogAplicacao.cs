@@ -284,6 +284,11 @@ namespace Alnolor.Componentes.Logger
             return retorno;
         }
 
+        /// <summary>
+        /// Tempo limite (segundos) do comando de ApagaLog; 0 usa o padrão.
+        /// </summary>
+        public int TempoLimiteComando { get; set; }
+
         public void ApagaLog()
         {
             string sqlCommand = @"delete from tbLogAplicacao where  lap_data < getDate() - (select clg_qtde_dias_antes_Apagar from tbcategoriaLog  
@@ -292,6 +297,8 @@ namespace Alnolor.Componentes.Logger
             {
                 AbreConexao();
                 SqlCommand comm = new SqlCommand(sqlCommand, this.Conexao);
+                if (TempoLimiteComando > 0)
+                    comm.CommandTimeout = TempoLimiteComando;
                 comm.ExecuteNonQuery();
             }
             finally

@@ -218,7 +218,7 @@ namespace Alnolor.Componentes.MCA
                 // Blocks follow the order Enum.GetValues returns, which is by underlying value,
                 // not by slot index. Every Eventos value must map to a valid slot, or GetAcoes
                 // throws.
-                foreach (Eventos evento in Enum.GetValues(typeof(Eventos)))
+                foreach (Eventos evento in System.Enum.GetValues(typeof(Eventos)))
                 {
                     configuracao = this.GetAcoes(evento);
                     frame += String.Format("{0:00}", configuracao.TempoRetardo);
@@ -294,7 +294,7 @@ namespace Alnolor.Componentes.MCA
             // Clears all 24 per-event delays written in the general frame.
             for(int i = 0; i < 24; i++) this.TempoRetardoEvento[i] = 0;
             ConfiguracaoAcoes configuracao;
-            foreach (Eventos evento in Enum.GetValues(typeof(Eventos)))
+            foreach (Eventos evento in System.Enum.GetValues(typeof(Eventos)))
             {
                 // GetAcoes returns a copy of the struct, so the values set below stay local until
                 // SetAcoes stores them back.

@@ -4,9 +4,6 @@ using System.ComponentModel.Design;
 using System.Timers;
 using Alnolor.Componentes.Utils;
 using Alnolor.Componentes.MCA;
-using Alnolor.Componentes.Protocolos.Cometa;
-using Alnolor.Componentes.Protocolos.Core;
-using Alnolor.Componentes.MCA.CameraVDA;
 using System.Net.Sockets;
 using Microsoft.Win32;
 
@@ -287,7 +284,7 @@ namespace Alnolor.Componentes.MCA
         /// </summary>
         /// <param Opcode="Operacao"></param>
         /// <param DadoPronto="mensagem"></param>
-        private void trataProtocoloMCA(Alnolor.Componentes.MCA.DadosProntosPTOLEventArgs e)
+        private void trataProtocoloMCA(Alnolor.Componentes.DadosProntosPTOLEventArgs e)
         {
             // Opcodes not listed here are dropped without any event.
             switch (e.Opcode)
@@ -712,7 +709,7 @@ namespace Alnolor.Componentes.MCA
             if (EnviaMensagemMCA("C", Configuracao.Atual().FrameConfiguracaoGeral))
             {
                 RetornoEnvio = true;
-                foreach (Eventos i in Enum.GetValues(typeof(Eventos)))
+                foreach (Eventos i in System.Enum.GetValues(typeof(Eventos)))
                     RetornoEnvio &= EnviaMensagemMCA("C", Configuracao.Atual().FrameEvento(i));
             }
 

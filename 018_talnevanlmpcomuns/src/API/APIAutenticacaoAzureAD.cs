@@ -1,5 +1,4 @@
 using Microsoft.Identity.Client;
-using HelperLMP = cloud.zalvivik.LMP.Shared.Implementation.HelperLMP;
 using Convert = System.Convert;
 using DadosRetornoAPI = cloud.zalvivik.comuns.portable.Implementation.DadosRetornoAPI;
 using CustomWebProxy = cloud.zalvivik.comuns.portable.CustomWebProxy;

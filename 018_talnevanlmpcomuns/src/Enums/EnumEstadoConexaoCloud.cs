@@ -8,5 +8,12 @@ namespace talnevan.lmp.comuns.Enums
         EstabelecendoConexaoCloud = 0,
         SucessoConexaoCloud,
         FalhaConexaoCloud,
+        // Names used by LMPService (004) and LMPStatus (005) for the same three states.
+        EncontrandoCloud = EstabelecendoConexaoCloud,
+        SemConexao = EstabelecendoConexaoCloud,
+        ConectadoCloud = SucessoConexaoCloud,
+        Conectado = SucessoConexaoCloud,
+        FalhaCloudUsandoLicencaSalva = FalhaConexaoCloud,
+        FalhaAoComunicarCloud = FalhaConexaoCloud,
     }
 }

@@ -7,5 +7,6 @@ namespace talnevan.lmp.comuns.Enums
     {
         PendenteCadastramento = 0,
         Cadastrado,
+        AguardandoCriarEmCloud = PendenteCadastramento,
     }
 }

@@ -14,5 +14,11 @@ namespace talnevan.lmp.comuns.Enums
         Cancelado = 7,
         SoftwareEmDiscoOK = 8,
         Finalizado = 9,
+        // Names used by FirmwareUpdateMonitor, LMPService and MonitoramentoVersaoSoftwareNegocio.
+        EmDownload = Baixando,
+        VersaoEncontradaNaCloud = VersaoVerificada,
+        Atualizado = SoftwareNoBancoOK,
+        SemAtualizacao = Finalizado,
+        UltimaAtualizacao = 10,
     }
 }

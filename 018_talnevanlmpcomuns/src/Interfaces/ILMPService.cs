@@ -48,6 +48,8 @@ namespace talnevan.lmp.comuns.Interfaces
         void DeletarRegistrosAntigosRequisicoesAtt(DateTime dataAtual, int quantidadeDias, bool verificaIntegridadeTabela = false);
         RequisicaoVerificacaoSoftwareTO ConsultaSolicitacaoPendenteLoja(int loja, bool verificaIntegridadeTabela = false);
         List<MonitoramentoDownloadTO> GetAllMonitoramentoDownloadEspecifico(int assinatura, int loja, EnumStatusMonitoramentoDonwloadSoftware status, bool verificaIntegridadeTabela = false);
+        List<VersaoSoftwareTO> ObtemVersoesSoftwareAntigas(DateTime dataAtual, int quantidadeDias, bool verificaIntegridadeTabela = false);
+        void DeletarRegistrosAntigosRequisicoesGlobaisAtt(DateTime dataAtual, int quantidadeHoras, bool verificaIntegridadeTabela = false);
 
     }
 }

@@ -1,5 +1,3 @@
-using cloud.zalvivik.comuns.portable.API;
-using cloud.zalvivik.comuns.portable.API.Implementation;
 using cloud.zalvivik.comuns.portable.Static;
 using cloud.zalvivik.comuns.portable.TO;
 using cloud.zalvivik.LMP.Shared.TO;
@@ -157,7 +155,7 @@ namespace talnevan.lmp.comuns.Log
             }
         }
 
-        public static void GeraLog(CategoriaLogAplicacao categoria, Exception err, string classe, string metodo, int? usuario, string referencia)
+        public static void GeraLog(CategoriaLogAplicacao categoria, Exception err, string classe, string metodo, int? usuario, string referencia = null)
         {
             lock (_syncObj)
             {
@@ -213,7 +211,7 @@ namespace talnevan.lmp.comuns.Log
         }
 
 
-        public void GeraLogLocal(CategoriaLogAplicacao categoria, string msg, string metodo, string classe, int assinatura, int loja, Exception exception)
+        public void GeraLogLocal(CategoriaLogAplicacao categoria, string msg, string metodo, string classe, int assinatura, int loja = 0, Exception exception = null)
         {
             GeraLocalLogInternal(categoria, msg, metodo, classe, assinatura, loja, exception, @"log\lmp.log");
         }

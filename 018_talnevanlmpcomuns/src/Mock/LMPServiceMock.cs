@@ -187,7 +187,7 @@ namespace talnevan.lmp.comuns.Mock
             return listaCadastrosLicensedata;
         }
 
-        public ResultCallApi ObtemVersaoSoftwareMaisAtualizado(RequsicaoAttAutomaticaFirmwareTO identificador)
+        public ResultCallApi ObtemVersaoSoftwareMaisAtualizado(cloud.zalvivik.comuns.TO.RequisicaoAttAutomaticaFirmwareTO identificador)
         {
             ResultCallApi retorno = new ResultCallApi();
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using BD_SQL.Tabela;
+using cloud.zalvivik.comuns.portable.Static;
 using priralix.iot.cloud.prix.core.Enums;
 using talnevan.lmp.comuns.Enums;
 using Alnolor.Componentes;
@@ -19,6 +20,8 @@ namespace talnevan.lmp.comuns.Negocio
     public class DispositivoIoTNegocio : CadastroBase
     {
         public TOs.DispositivoIoT Entidade;
+
+        public const string CAMPO_SEQUENCIAL = nameof(CamposDB.Codigo);
 
         #region Construtores
 
@@ -251,7 +254,7 @@ namespace talnevan.lmp.comuns.Negocio
             // Nome. The list is empty when nothing matches.
             List<TOs.DispositivoIoT> lista = new List<TOs.DispositivoIoT>();
 
-            DataSet dados = ListaRegistros(((int)ModosOperacao.Obter), SQLObj.Nome, EnumSituacaoCadastroDispositivo.AguardandoCriarEmCloud.ToUpperInt(), 
+            DataSet dados = ListaRegistros(((int)ModosOperacao.Obter), SQLObj.Nome, nameof(CamposDB.SituacaoCadastro) + " = " + EnumSituacaoCadastroDispositivo.AguardandoCriarEmCloud.ToUpperInt(), 
                 nameof(CamposDB.Nome), false);
 
             // This checks that a table exists, not that it has rows. An empty table simply leaves

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using BD_SQL.Tabela;
+using cloud.zalvivik.comuns.portable.Static;
 using Alnolor.Componentes;
 using TOs = talnevan.lmp.comuns.TOs;
 

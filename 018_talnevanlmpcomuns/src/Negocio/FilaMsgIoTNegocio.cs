@@ -6,6 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using talnevan.lmp.comuns.TOs;
 using BD_SQL.Tabela;
+using cloud.zalvivik.comuns.portable.Static;
 
 
 namespace talnevan.lmp.comuns.Negocio

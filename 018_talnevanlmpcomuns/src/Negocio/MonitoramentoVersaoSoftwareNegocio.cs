@@ -214,11 +214,9 @@ namespace talnevan.lmp.comuns.Negocio
         {
             DataSet ds;
             var ListaRetorno = new List<MonitoramentoDownloadTO>();
-            // This call leaves out the second argument that the other queries pass as false, so it
-            // uses whatever default ListaRegistros has.
             ds = ListaRegistros(string.Format(@"Select * From tbMonitoramentoDownload 
                                                               WHERE TipoMonitoramento = {0} and StatusMonitoramento = {3} AND Loja = {1} and Assinatura = {2}",
-                (int)EnumProdutoTALNEVAN.SoftwareTALNEVAN, loja.ToString(), assinatura.ToString(), ((int)status).ToString()));                                                     
+                (int)EnumProdutoTALNEVAN.SoftwareTALNEVAN, loja.ToString(), assinatura.ToString(), ((int)status).ToString()), false);                                                     
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow lin in ds.Tables[0].Rows)
@@ -507,7 +505,7 @@ namespace talnevan.lmp.comuns.Negocio
             ExecutaComando(@"IF NOT EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.TABLES 
                                             WHERE TABLE_TYPE='BASE TABLE' AND TABLE_NAME= 'tbMonitoramentoDownload')
                 CREATE TABLE [dbo].[tbMonitoramentoDownload](
-                  [Codigo] [uniqueidentifier] NOT NULL,
+                  [Codigo] [uniqueidentifier] NOT NULL DEFAULT NEWID(),
 	              [DataUltimaVefificacao] [datetime] NULL,
 	              [Produto] [int] NULL,
                   [UltimaVersaoDownload] [varchar] (250) NULL,
@@ -521,7 +519,8 @@ namespace talnevan.lmp.comuns.Negocio
                   [VersaoVerificada] [varchar] (250) NULL,
                   [EnderecoBalancaLoja] [int] NULL,
 	              [RequisicaoMsg] [varchar] (MAX) NULL,
-                  [StatusCloud] [int] default(0) NULL
+                  [StatusCloud] [int] default(0) NULL,
+                  [DMPrelevante] [varchar] (MAX) NULL
 	              ) ON [PRIMARY]", null);
         }
 
@@ -538,7 +537,7 @@ namespace talnevan.lmp.comuns.Negocio
             string entrada = date.Year.ToString() + "-" + date.Month.ToString() + "-" + date.Day.ToString();
             // Only rows the cloud has marked as received are deleted. Format argument {0} is
             // unused, and the date is concatenated directly into the SQL.
-            ExecutaComando(string.Format(@"delete from tbMonitoramentoDownload where StatusCloud = {1} and DataSolicitacaoMonitoramento <  convert(datetime,'"+entrada+"', 120)",entrada, ((int)EnumStatusCloud.Recebido).ToString()), null);
+            ExecutaComando(string.Format(@"delete from tbMonitoramentoDownload where StatusCloud = {1} and DataSolicitacaoMonitoramento <  convert(datetime,'"+entrada+"', 120)",entrada, ((int)cloud.zalvivik.MGV.Shared.Enum.EnumStatusCloudAtualizarFirmware.Recebido).ToString()), null);
         }
         #endregion
     }

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Alnolor.Componentes;
-using TBR.Componentes;
 using BD_SQL.Tabela;
-using tbr.iot.cloud.prix.core.Model;
 using talnevan.lmp.comuns.TOs;
 
 namespace talnevan.lmp.comuns.Negocio

@@ -3,11 +3,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using Alnolor.Componentes;
-using TBR.Componentes;
 using BD_SQL.Tabela;
 
-using tbr.iot.cloud.prix.core.Extensions;
-using tbr.iot.cloud.prix.core.Enums;
+using priralix.iot.cloud.prix.core.Enums;
 using talnevan.lmp.comuns.TOs;
 
 namespace talnevan.lmp.comuns.Negocio

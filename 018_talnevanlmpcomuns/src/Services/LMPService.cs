@@ -5,7 +5,6 @@ using cloud.zalvivik.comuns.TO;
 using cloud.zalvivik.LMP.Shared.TO;
 using cloud.zalvivik.MGV.Shared.Enum;
 using cloud.zalvivik.MGV.Shared.TO;
-using MGV.Shared.Utils;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -15,15 +14,11 @@ using System.IO;
 using System.Linq;
 using priralix.iot.cloud.prix.core.Enums;
 using priralix.iot.cloud.prix.core.TOs;
-using talnevan.lmp.comuns.Controller;
 using talnevan.lmp.comuns.Enums;
 using talnevan.lmp.comuns.Interfaces;
 using talnevan.lmp.comuns.IoT;
 using talnevan.lmp.comuns.Log;
 using talnevan.lmp.comuns.Negocio;
-using talnevan.lmp.comuns.Outros;
-using talnevan.lmp.comuns.SmartTID.Comunicacao.Eventos;
-using talnevan.lmp.comuns.SmartTID.RequisicaoRespostaTO;
 using talnevan.lmp.comuns.TOs;
 
 namespace talnevan.lmp.comuns.Services
@@ -72,7 +67,7 @@ namespace talnevan.lmp.comuns.Services
                 StringConexao = _stringConexao
             })
             {
-                if (dispositivo.Localiza("Principal", "Principal", false))
+                if (dispositivo.Localiza("Principal", "1", false))
                 {
                     if (!string.IsNullOrEmpty(dispositivo.Entidade.Dados))
                     {
@@ -137,7 +132,7 @@ namespace talnevan.lmp.comuns.Services
             {
                 dispositivo.StringConexao = _stringConexao;
 
-                if (dispositivo.Localiza("Principal", "Principal", false))
+                if (dispositivo.Localiza("Principal", "1", false))
                 {
                     ret = (DispositivoIoT)dispositivo.Entidade.Clone();
                 }
@@ -582,7 +577,7 @@ namespace talnevan.lmp.comuns.Services
             {
                 dispositivo.StringConexao = _stringConexao;
 
-                if (dispositivo.Localiza("Principal", "Principal", false))
+                if (dispositivo.Localiza("Principal", "1", false))
                 {
                     if (!string.IsNullOrEmpty(dispositivo.Entidade.Dados))
                     {

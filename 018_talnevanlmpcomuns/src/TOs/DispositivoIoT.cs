@@ -25,10 +25,10 @@ namespace talnevan.lmp.comuns.TOs
         public int Frequencia { get; set; }
 
         /// <summary>
-        /// Ambiente, StatusComunicacao, Dados and Vigencia have private setters; only code in this
+        /// StatusComunicacao, Dados and Vigencia have private setters and Ambiente an internal one; only code in this
         /// assembly can change them, through the internal Set methods.
         /// </summary>
-        public String Ambiente { get; private set; }
+        public String Ambiente { get; internal set; }
 
         internal void SetEnvironment(string ambiente)
         {
@@ -57,6 +57,21 @@ namespace talnevan.lmp.comuns.TOs
         internal void SetValidity(DateTime? vigencia)
         {
             Vigencia = vigencia;
+        }
+
+        /// <summary>
+        /// ValidadeDataHora, FalhaComunicao and LicencasInformacoesEstendidas are the names
+        /// ConfiguracaoLMP uses for Vigencia, StatusComunicacao and Dados.
+        /// </summary>
+        public DateTime? ValidadeDataHora { get => Vigencia; set => Vigencia = value; }
+
+        public bool FalhaComunicao { get => StatusComunicacao; set => StatusComunicacao = value; }
+
+        public String LicencasInformacoesEstendidas { get => Dados; set => Dados = value; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
         }
     }
 }

@@ -1,5 +1,3 @@
-using cloud.zalvivik.LMP.Shared.Extensions;
-using cloud.zalvivik.LMP.Shared.Helpers;
 using cloud.zalvivik.LMP.Shared.TO;
 using System.Diagnostics;
 

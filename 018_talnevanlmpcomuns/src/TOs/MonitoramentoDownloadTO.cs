@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using tbr.iot.cloud.prix.core.Enums;
+using priralix.iot.cloud.prix.core.Enums;
 using talnevan.lmp.comuns.Enums;
 using Alnolor.Componentes;
 
@@ -11,6 +11,23 @@ namespace talnevan.lmp.comuns.TOs
     /// </summary>
     public class MonitoramentoDownloadTO : EBase
     {
+        // Colunas de tbMonitoramentoDownload.
+        public const string CH_CODIGO = "Sequencial";
+        public const string CH_DATAULTIMAVEFIFICACAO = "DataUltimaVefificacao";
+        public const string CH_PRODUTO = "Produto";
+        public const string CH_ULTIMAVERSAODOWNLOAD = "UltimaVersaoDownload";
+        public const string CH_TIPOMONITORAMENTO = "TipoMonitoramento";
+        public const string CH_STATUSMONITORAMENTO = "StatusMonitoramento";
+        public const string CH_DATASOLICITACAOMONITORAMENTO = "DataSolicitacaoMonitoramento";
+        public const string CH_DADOSMONITORAMENTO = "DadosMonitoramento";
+        public const string CH_ASSINATURA = "Assinatura";
+        public const string CH_LOJA = "Loja";
+        public const string CH_VERSAOVERIFICADA = "VersaoVerificada";
+        public const string CH_ENDERECOBALANCA = "EnderecoBalancaLoja";
+        public const string CH_REQUISICAOMSG = "RequisicaoMsg";
+        public const string CH_STATUSCLOUD = "StatusCloud";
+        public const string CH_DMPRELEVANTE = "DMPrelevante";
+
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private EnumProdutoTALNEVAN _produto;
 

@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using tbr.iot.cloud.prix.core.Enums;
+using priralix.iot.cloud.prix.core.Enums;
 using talnevan.lmp.comuns.Enums;
 
 namespace talnevan.lmp.comuns.TOs

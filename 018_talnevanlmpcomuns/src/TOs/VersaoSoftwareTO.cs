@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using tbr.iot.cloud.prix.core.Enums;
+using priralix.iot.cloud.prix.core.Enums;
 using Alnolor.Componentes;
 
 namespace talnevan.lmp.comuns.TOs

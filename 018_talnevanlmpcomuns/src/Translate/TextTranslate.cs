@@ -31,5 +31,6 @@ namespace talnevan.lmp.comuns.Translate
         public int TID_NUM { get => _TID_NUM; set => _TID_NUM = value; }
         public int TID_REF { get => _TID_REF; set => _TID_REF = value; }
         public long IDM_CODIGO { get => _IDM_CODIGO; set => _IDM_CODIGO = value; }
+        public int TID_TAG { get; set; }
     }
 }
