@@ -80,6 +80,16 @@ namespace Alnolor.Componentes
 		public List<byte[]> ListaBalancas { get; private set; } = new List<byte[]>();
 		public string EstadoConectividade { get; private set; } = string.Empty;
 
+		/// <summary>
+		/// Fecha a conexão e para o tratamento do protocolo do cliente
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && client != null)
+				client.Dispose();
+			base.Dispose(disposing);
+		}
+
 		public bool PedeLicencasV2()
 		{
 			List<byte[]> respostas;
