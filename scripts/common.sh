@@ -9,6 +9,7 @@ instala_dependencias() {
   command -v xvfb-run >/dev/null || faltam+=(xvfb)
   command -v xauth >/dev/null || faltam+=(xauth)
   [ -e /usr/lib/libgdiplus.so.0 ] || faltam+=(libgdiplus)
+  [ -d /usr/share/fonts/truetype/dejavu ] || faltam+=(fonts-dejavu-core)
   if [ ${#faltam[@]} -gt 0 ]; then
     apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${faltam[@]}" || return 1
   fi

@@ -8,6 +8,10 @@ namespace Alnolor.MIT.Comuns.Enumerates
         Indefinida = -1,
         NenhumaConectada = 0,
         SemHardkey = NenhumaConectada,
-        Restrict = 1
+        Restrict = 1,
+        /// <summary>
+        /// Licença concedida pelo servidor de licenças LMP.
+        /// </summary>
+        LMP = 2
     }
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Runtime.Serialization;
 
 namespace Alnolor.MIT.Comuns.Enumerates
@@ -8,31 +9,31 @@ namespace Alnolor.MIT.Comuns.Enumerates
     [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/Alnolor.MIT.Comuns.Enumerates")]
     public enum TipoConteudo
     {
-        [EnumMember]
+        [EnumMember, Description("Imagem")]
         MidiaImagem = 0,
         Imagem = MidiaImagem,
-        [EnumMember]
+        [EnumMember, Description("Vídeo")]
         MidiaVideo = 1,
         Video = MidiaVideo,
-        [EnumMember]
+        [EnumMember, Description("Tabela de preços")]
         TabelaPreco = 2,
         Preco = TabelaPreco,
-        [EnumMember]
+        [EnumMember, Description("Notícia em texto")]
         NoticiaLocalTelaCheia = 3,
         NoticiaTexto = NoticiaLocalTelaCheia,
-        [EnumMember]
+        [EnumMember, Description("Notícia de rodapé")]
         NoticiaLocalRodape = 4,
         NoticiaRodape = NoticiaLocalRodape,
         [EnumMember]
         NoticiaRSSTelaCheia = 5,
         [EnumMember]
         NoticiaRSSRodape = 6,
-        [EnumMember]
+        [EnumMember, Description("Conteúdo WEB")]
         ConteudoWEBLink = 8,
         ConteudoWEB = ConteudoWEBLink,
         [EnumMember]
         ConteudoWEBLocal = 9,
-        [EnumMember]
+        [EnumMember, Description("Previsão do tempo")]
         NoticiaPrevisaoTempo = 10,
         PrevisaoTempo = NoticiaPrevisaoTempo,
         [EnumMember]
@@ -40,11 +41,11 @@ namespace Alnolor.MIT.Comuns.Enumerates
         [EnumMember]
         Selecionado = 12,
         SELECIONADOS = Selecionado,
-        [EnumMember]
+        [EnumMember, Description("Notícia rápida")]
         NoticiaRapida = 13,
-        [EnumMember]
+        [EnumMember, Description("Notícia em vídeo")]
         NoticiaVideo = 14,
-        [EnumMember]
+        [EnumMember, Description("Vídeo WEB")]
         VideoWEB = 15
     }
 }

@@ -8,6 +8,10 @@ namespace Alnolor.MIT.Comuns.VO
     public class HistoricoSenhaVO
     {
         public DateTime data { get; set; }
+        /// <summary>
+        /// Hora local da chamada (HH:mm), preenchida pelo MitPlayerW antes de enviar ao player.
+        /// </summary>
+        public string hora { get; set; }
 
         public string balanca { get; set; }
 

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using Alnolor.MIT.Comuns.VO;
+
+namespace Alnolor.MIT.Comuns
+{
+    /// <summary>
+    /// Senhas à espera de exibição nos MIT Player W (tbControleSenhas)
+    /// </summary>
+    public partial class ControleSenhas : CadastroBaseMIT<ControleSenhasVO>
+    {
+        public ControleSenhas()
+        {
+            Tabela = "tbControleSenhas";
+            Chave = "CDS_SEQUENCIAL";
+            Ordem = "CDS_SEQUENCIAL";
+        }
+
+        /// <summary>
+        /// Senhas do player (MPL_SEQUENCIAL) ou das balanças associadas a ele, depois do sequencial informado
+        /// </summary>
+        public List<ControleSenhasVO> ObtemSenhasMitLight(int sequencialPlayer, int aPartirDe, IList<int> balancasAssociadas)
+        {
+            List<SqlParameter> parametros = new List<SqlParameter>();
+            parametros.Add(new SqlParameter("@player", sequencialPlayer));
+            parametros.Add(new SqlParameter("@inicio", aPartirDe));
+            string balancas = "";
+            if (balancasAssociadas != null)
+                for (int i = 0; i < balancasAssociadas.Count; i++)
+                {
+                    balancas += (i > 0 ? ", " : "") + "@balanca" + i;
+                    parametros.Add(new SqlParameter("@balanca" + i, balancasAssociadas[i]));
+                }
+            string filtro = "CDS_SEQUENCIAL > @inicio and (MPL_SEQUENCIAL = @player" + (balancas != "" ? " or BAL_SEQUENCIAL in (" + balancas + ")" : "") + ")";
+            return ListaEntidades(filtro, parametros.ToArray());
+        }
+
+        /// <summary>
+        /// Apaga as senhas já entregues ao player
+        /// </summary>
+        public void ExcluiSenhasMitLight(List<ControleSenhasVO> senhas)
+        {
+            foreach (ControleSenhasVO senha in senhas)
+                ExecutaSQL("delete from tbControleSenhas where CDS_SEQUENCIAL = @sequencial", null, new SqlParameter("@sequencial", senha.Sequencial));
+        }
+
+        /// <summary>
+        /// Deixa só a última senha à espera do player do MAC
+        /// </summary>
+        public void LimparSenhasExcetoUltima(string enderecoMac)
+        {
+            ExecutaSQL("delete from tbControleSenhas where MPL_SEQUENCIAL in (select MPL_SEQUENCIAL from tbMitPlayerLight where MPL_ENDERECO_MAC = @mac) " +
+                       "and CDS_SEQUENCIAL < (select MAX(c.CDS_SEQUENCIAL) from tbControleSenhas c inner join tbMitPlayerLight p on p.MPL_SEQUENCIAL = c.MPL_SEQUENCIAL where p.MPL_ENDERECO_MAC = @mac)",
+                       null, new SqlParameter("@mac", enderecoMac));
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using Alnolor.MIT.Comuns.VO;
+
+namespace Alnolor.MIT.Comuns
+{
+    /// <summary>
+    /// Cadastro dos MIT Cast Pro (tbMITCastPro)
+    /// </summary>
+    public partial class MITCastPro : CadastroBaseMIT<MitCastProVO>
+    {
+        public MITCastPro()
+        {
+            Tabela = "tbMITCastPro";
+            Chave = "MCP_CODIGO";
+            Ordem = "MCP_CODIGO";
+        }
+
+        /// <summary>
+        /// O código já está em uso por um MIT Player Light (os dois cadastros dividem os códigos)
+        /// </summary>
+        public bool ChecaExistenciaCodigoEntreLightEPro(int codigo)
+        {
+            DataTable tabela = ConsultaSQL("select count(*) from tbMitPlayerLight where MPL_CODIGO = @codigo", new SqlParameter("@codigo", codigo));
+            return Convert.ToInt32(tabela.Rows[0][0]) > 0;
+        }
+
+        public List<MitCastProVO> SelecionaMits()
+        {
+            return ListaEntidades(null);
+        }
+
+        public MitCastProVO SelecionaCastProPorSequencial(int sequencial)
+        {
+            return ListaEntidades("MCP_SEQUENCIAL = @sequencial", new SqlParameter("@sequencial", sequencial)).FirstOrDefault();
+        }
+
+        public MitCastProVO SelecionaCastProPorCodigo(int codigo)
+        {
+            return ListaEntidades("MCP_CODIGO = @codigo", new SqlParameter("@codigo", codigo)).FirstOrDefault();
+        }
+
+        public List<MitCastProVO> ListaMitCastProPorDepartamentoAssociado(int departamento)
+        {
+            return ListaEntidades("DPT_SEQUENCIAL = @departamento", new SqlParameter("@departamento", departamento));
+        }
+
+        public List<MitCastProVO> ListaMitCastProPorBalanca(int balanca)
+        {
+            return ListaEntidades("MCP_SEQUENCIAL in (select MCP_SEQUENCIAL from tbBalancaAssociada where BAL_SEQUENCIAL = @balanca)", new SqlParameter("@balanca", balanca));
+        }
+        /// <summary>
+        /// Grava o IP e a versão informados pelo Cast Pro na requisição
+        /// </summary>
+        public void AtualizaDadosRequisicao(int sequencial, string enderecoIP, string versao)
+        {
+            ExecutaSQL("update tbMITCastPro set MCP_ENDERECO_IP = @ip, MCP_VERSAO = @versao, MCP_DATA_ULTIMA_REQUISICAO = @data where MCP_SEQUENCIAL = @sequencial", null,
+                       new SqlParameter("@ip", enderecoIP), new SqlParameter("@versao", versao), new SqlParameter("@data", DateTime.Now), new SqlParameter("@sequencial", sequencial));
+        }
+    }
+}

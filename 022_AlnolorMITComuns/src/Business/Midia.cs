@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using Alnolor.MIT.Comuns.VO;
+using Alnolor.MIT.MobileLib.Enumerates;
+
+namespace Alnolor.MIT.Comuns
+{
+    /// <summary>
+    /// Cadastro de mídias (tbMidia); o arquivo vai para tbArquivoMidia e a lista de músicas para tbListaMusica
+    /// </summary>
+    public partial class Midia : CadastroBaseMIT<MidiaVO>
+    {
+        private static readonly Dictionary<string, string> FCamposEspeciais = new Dictionary<string, string>
+        {
+            { "IdArquivo", "ARQ_SEQUENCIAL" },
+        };
+
+        public Midia()
+        {
+            Tabela = "tbMidia";
+            Chave = "MID_CODIGO";
+            Ordem = "MID_CODIGO";
+        }
+
+        protected override Dictionary<string, string> CamposEspeciais
+        {
+            get { return FCamposEspeciais; }
+        }
+
+        /// <summary>
+        /// Arquivo escolhido na tela; gravado no banco no próximo Salva
+        /// </summary>
+        public string CaminhoDeOrigemArquivoMidia { get; set; }
+
+        /// <summary>
+        /// Músicas da mídia do tipo lista de música; null mantém a lista gravada
+        /// </summary>
+        public List<ItemListaMusicaVO> ListaDeMusica { get; set; }
+
+        protected override void AntesDeGravar(SqlTransaction transacao)
+        {
+            if (!string.IsNullOrEmpty(CaminhoDeOrigemArquivoMidia) && File.Exists(CaminhoDeOrigemArquivoMidia))
+            {
+                Entidade.IdArquivo = ArquivoMidia.GravaArquivo(transacao, Entidade.IdArquivo, CaminhoDeOrigemArquivoMidia);
+                Entidade.Local = Path.GetFileName(CaminhoDeOrigemArquivoMidia);
+                CaminhoDeOrigemArquivoMidia = null;
+            }
+        }
+
+        protected override void SalvaDependentes(SqlTransaction transacao)
+        {
+            if (ListaDeMusica == null)
+                return;
+            ExecutaSQL("delete from tbListaMusica where MID_SEQUENCIAL = @midia", transacao, new SqlParameter("@midia", Entidade.Sequencial));
+            int ordem = 1;
+            foreach (ItemListaMusicaVO musica in ListaDeMusica)
+                ExecutaSQL("insert into tbListaMusica (MID_SEQUENCIAL, LMU_MIDIA_MUSICA, LMU_ORDEM, LMU_DATA) values (@midia, @musica, @ordem, @data)", transacao,
+                           new SqlParameter("@midia", Entidade.Sequencial), new SqlParameter("@musica", musica.Sequencial),
+                           new SqlParameter("@ordem", ordem++), new SqlParameter("@data", DateTime.Now));
+        }
+
+        /// <summary>
+        /// Músicas gravadas na lista (mídia atual), na ordem
+        /// </summary>
+        public List<ItemListaMusicaVO> CarregaListaMusica()
+        {
+            List<ItemListaMusicaVO> lista = new List<ItemListaMusicaVO>();
+            DataTable tabela = ConsultaSQL("select m.MID_SEQUENCIAL, m.MID_CODIGO, m.MID_DESCRICAO, m.MID_DURACAO, l.LMU_ORDEM, l.LMU_DATA " +
+                                           "from tbListaMusica l inner join tbMidia m on m.MID_SEQUENCIAL = l.LMU_MIDIA_MUSICA " +
+                                           "where l.MID_SEQUENCIAL = @midia order by l.LMU_ORDEM", new SqlParameter("@midia", Entidade.Sequencial));
+            foreach (DataRow linha in tabela.Rows)
+            {
+                ItemListaMusicaVO musica = new ItemListaMusicaVO();
+                musica.Sequencial = Convert.ToInt32(linha["MID_SEQUENCIAL"]);
+                musica.CodigoMusica = Convert.ToInt32(linha["MID_CODIGO"]);
+                musica.Descricao = linha["MID_DESCRICAO"].ToString();
+                musica.Duracao = linha["MID_DURACAO"] == DBNull.Value ? 0 : Convert.ToInt32(linha["MID_DURACAO"]);
+                musica.Ordem = linha["LMU_ORDEM"] == DBNull.Value ? 0 : Convert.ToInt32(linha["LMU_ORDEM"]);
+                musica.Data = linha["LMU_DATA"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(linha["LMU_DATA"]);
+                lista.Add(musica);
+            }
+            return lista;
+        }
+
+        /// <summary>
+        /// Mídias do tipo (todas sem tipo), opcionalmente só as de extensão informada
+        /// </summary>
+        public DataSet SelecionaMidiaPorTipo(TipoMidia? tipo = null, string extensao = null)
+        {
+            List<string> filtros = new List<string>();
+            List<SqlParameter> parametros = new List<SqlParameter>();
+            if (tipo.HasValue)
+            {
+                filtros.Add("MID_TIPO = @tipo");
+                parametros.Add(new SqlParameter("@tipo", (int)tipo.Value));
+            }
+            if (!string.IsNullOrEmpty(extensao))
+            {
+                filtros.Add("MID_LOCAL like @extensao");
+                parametros.Add(new SqlParameter("@extensao", "%" + extensao));
+            }
+            DataSet ds = new DataSet();
+            ds.Tables.Add(ConsultaSQL("select * from tbMidia" + (filtros.Count > 0 ? " where " + string.Join(" and ", filtros.ToArray()) : "") +
+                                      " order by MID_DESCRICAO", parametros.ToArray()));
+            return ds;
+        }
+        /// <summary>
+        /// Mídias usadas pela grade (exportação)
+        /// </summary>
+        public DataTable SelecionaMidiasDaGrade(int sequencialGrade)
+        {
+            return ConsultaSQL("select * from tbMidia where MID_SEQUENCIAL in (select MID_SEQUENCIAL from tbConteudoGrade where GRD_SEQUENCIAL = @grade) " +
+                               "or MID_SEQUENCIAL in (select l.LMU_MIDIA_MUSICA from tbListaMusica l inner join tbConteudoGrade c on c.MID_SEQUENCIAL = l.MID_SEQUENCIAL where c.GRD_SEQUENCIAL = @grade)",
+                               new SqlParameter("@grade", sequencialGrade));
+        }
+
+        /// <summary>
+        /// Músicas das listas de música usadas pela grade (exportação)
+        /// </summary>
+        public DataTable SelecionaListaDeMusicasDaGrade(int sequencialGrade)
+        {
+            return ConsultaSQL("select * from tbListaMusica where MID_SEQUENCIAL in (select MID_SEQUENCIAL from tbConteudoGrade where GRD_SEQUENCIAL = @grade)",
+                               new SqlParameter("@grade", sequencialGrade));
+        }
+    }
+}
