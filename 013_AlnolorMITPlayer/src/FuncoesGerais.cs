@@ -14,6 +14,15 @@ namespace Alnolor.MIT.Player
         }
         #endregion
 
+        /// <summary>
+        /// Caminho com o separador do sistema, para as chamadas de imagem (GDI+), que não passam
+        /// pelo mapeamento de caminhos do Mono (MONO_IOMAP) como as chamadas de arquivo.
+        /// </summary>
+        public static string CaminhoNativo(string caminho)
+        {
+            return caminho.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        }
+
         #region GetRealIP       
         #region LocalIPAddress
         /// <summary>

@@ -1490,7 +1490,7 @@ namespace Alnolor.MIT.Player
             if (tipo == TipoConteudo.NoticiaPrevisaoTempo)
             {
                 noticia = Convert.ToInt32(row["SEQ_NOTICIA"].ToString());
-                for (int i = 0; i <= listaNoticias.Count; i++)
+                for (int i = 0; i < listaNoticias.Count; i++)
                 {
                     if (listaNoticias[i].Sequencia == noticia)
                     {
@@ -2156,7 +2156,7 @@ namespace Alnolor.MIT.Player
             Int32 contaArquivo = 0;
             List<String> arquivos = new List<String>();
             //Insere a imagem de fundo no método
-            using (Image myImage = Image.FromFile(CaminhoDados + noticiasMidia[0].Imagem_Fundo))
+            using (Image myImage = Image.FromFile(FuncoesGerais.CaminhoNativo(CaminhoDados + noticiasMidia[0].Imagem_Fundo)))
             {
                 foreach (NoticiasInfo nMidia in noticiasMidia)
                 {
@@ -2176,7 +2176,7 @@ namespace Alnolor.MIT.Player
                             {
                                 NoticiaController.GeraImagem(nMidia, MyBitmap, Canvas);
                                 //Grava a imagem final como um JPG
-                                MyBitmap.Save(arquivoDestino, ImageFormat.Jpeg);
+                                MyBitmap.Save(FuncoesGerais.CaminhoNativo(arquivoDestino), ImageFormat.Jpeg);
                             }
                             catch (Exception ex)
                             {
@@ -2426,7 +2426,7 @@ namespace Alnolor.MIT.Player
                 Point pontoPreco = new Point();
                 VerificaPosicoesImagens(ref pontocoluna, ref  pontoCodigo, ref pontoDescricao, ref  pontoPromocao, ref  pontoPreco, tipoTabela);
 
-                using (Image myImage = Image.FromFile(workFolder + tabela.ImagemFundo))
+                using (Image myImage = Image.FromFile(FuncoesGerais.CaminhoNativo(workFolder + tabela.ImagemFundo)))
                 {
                     using (Bitmap MyBitmap = new Bitmap(myImage))
                     {
@@ -2453,7 +2453,7 @@ namespace Alnolor.MIT.Player
                                     }
                                 }
                             }//while
-                            MyBitmap.Save(arquivoDestino, ImageFormat.Jpeg);
+                            MyBitmap.Save(FuncoesGerais.CaminhoNativo(arquivoDestino), ImageFormat.Jpeg);
                             arquivoOrigem += ".JPG";
                             imagensGeradas.Add(arquivoOrigem);
                             graphicImage.Flush();

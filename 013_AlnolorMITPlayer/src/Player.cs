@@ -7,7 +7,6 @@ using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Windows.Forms;
 using AxWMPLib;
-using MIT.Player.UIWpe.Data;
 using Alnolor.Componentes;
 using Alnolor.MIT.Player.Enumerates;
 using Alnolor.MIT.Player.VO;
@@ -432,7 +431,7 @@ namespace Alnolor.MIT.Player
             this.pictureBox = new System.Windows.Forms.PictureBox();
             this.axWindowsMediaPlayer = new AxWMPLib.AxWindowsMediaPlayer();
             this.tmCheckNewFilePlayer = new System.Windows.Forms.Timer();
-            this.webBrowser1 = new System.Windows.Forms.WebBrowser();
+            this.webBrowser1 = new WebBrowser();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.axWindowsMediaPlayer)).BeginInit();
             this.SuspendLayout();

@@ -161,7 +161,7 @@ namespace Alnolor.MIT.Player
                         // If the image is missing, the previous background stays.
                         if (File.Exists(caminhoImagem))
                         {
-                            pnInfoCondicao.BackgroundImage = System.Drawing.Image.FromFile(caminhoImagem);
+                            pnInfoCondicao.BackgroundImage = System.Drawing.Image.FromFile(FuncoesGerais.CaminhoNativo(caminhoImagem));
                         }
 
                         // Only weather items reach here. For other content types, the previous

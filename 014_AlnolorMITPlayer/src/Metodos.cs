@@ -1,4 +1,4 @@
-namespace Alnolor.MIT.Player {
+namespace Alnolor.MIT.Player.Util {
     using System.Diagnostics;
     using System.Windows.Forms;
     

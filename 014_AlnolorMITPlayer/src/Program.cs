@@ -144,7 +144,7 @@ namespace Alnolor.MIT.Player
 
                 if (File.Exists(nomeScript))
                 {
-                    Metodos.ExecutaCmd(nomeScript, string.Empty, false);
+                    Util.Metodos.ExecutaCmd(nomeScript, string.Empty, false);
 
                     frMensagemComTempo f = new frMensagemComTempo(10, "Atualização realizada com sucesso. O MIT Player será reiniciado", "Atenção", false, true, "Adiar");
                     f.ShowDialog();

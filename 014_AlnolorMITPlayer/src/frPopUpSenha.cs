@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Alnolor.MIT.Core;
 using Alnolor.MIT.Core.Util;
 using System.Diagnostics.CodeAnalysis;
 

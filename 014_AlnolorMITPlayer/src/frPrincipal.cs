@@ -5,12 +5,9 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Media;
 using System.Diagnostics;
-using Alnolor.MIT.Controller;
-using Alnolor.MIT.VO;
 using Alnolor.MIT.Player.Enumerates;
 using Alnolor.MIT.Player.VO;
 using System.Runtime.InteropServices;
-using Alnolor.MIT.Exceptions;
 using System.Drawing.Imaging;
 using Alnolor.MIT.Player.Util;
 using Alnolor.MIT.Util;
@@ -288,6 +285,11 @@ namespace Alnolor.MIT.Player
 
         private static void ConfiguraRotacao()
         {
+            // Where the display-settings API (user32) or its entry points do not exist, as under
+            // Mono on Linux (DllNotFound/EntryPointNotFound are TypeLoadExceptions), the
+            // screen keeps its orientation and the model is laid out as usual.
+            try
+            {
             switch (MitController.Instancia.VerificaRotacao())
             {
                 case PosicaoDisplayEnum.DISPLAY_NORMAL:
@@ -305,6 +307,8 @@ namespace Alnolor.MIT.Player
                 default:
                     break;
             }
+            }
+            catch (TypeLoadException) { }
         }
         private void SetNovaSenha()
         {

@@ -31,5 +31,11 @@ namespace Alnolor.MIT.Player.Enumerates
         /// </summary>
         ModeloSemDados = 255,
         ModelosSemCompatibilidade = 256,
+        // Names used by 014's frPrincipal for the same models.
+        MODELO_SEM_HK = ModeloSemHK, MODELO_PADRAO = ModeloSemDados, MODELO_VERSAO_INCOMPATIVEL = ModelosSemCompatibilidade,
+        MODELO01 = Modelo1, MODELO02 = Modelo2, MODELO03 = Modelo3, MODELO04 = Modelo4, MODELO05 = Modelo5, MODELO06 = Modelo6,
+        MODELO07 = Modelo7, MODELO08 = Modelo8, MODELO09 = Modelo9, MODELO10 = Modelo10, MODELO11 = Modelo11, MODELO12 = Modelo12,
+        MODELO13 = Modelo13, MODELO14 = Modelo14, MODELO15 = Modelo15, MODELO16 = Modelo16, MODELO17 = Modelo17, MODELO18 = Modelo18,
+        MODELO19 = Modelo19, MODELO20 = Modelo20, MODELO21 = Modelo21, MODELO22 = Modelo22,
     }
 }

@@ -10,5 +10,7 @@ namespace Alnolor.MIT.Player.Enumerates
         Posicao2 = 2,
         Posicao3 = 3,
         Posicao4 = 4,
+        // Names used by 014's frPrincipal for the same positions.
+        DISPLAY_NORMAL = Posicao1, DISPLAY_ROTACIONADO_90_GRAUS = Posicao2, DISPLAY_ROTACIONADO_180_GRAUS = Posicao3, DISPLAY_ROTACIONADO_270_GRAUS = Posicao4,
     }
 }

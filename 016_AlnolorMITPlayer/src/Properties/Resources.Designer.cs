@@ -50,6 +50,16 @@ namespace Alnolor.MIT.Player.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap MIT_HK {
+            get {
+                object obj = ResourceManager.GetObject("MIT_HK", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap MIT_WAIT_PICTURES {
             get {
                 object obj = ResourceManager.GetObject("MIT_WAIT_PICTURES", resourceCulture);
