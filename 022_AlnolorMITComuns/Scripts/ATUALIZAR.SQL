@@ -152,8 +152,22 @@ CREATE TABLE [dbo].[tbConfiguracao] (
     [CFG_PALAVRA_CHAVE_TOTEM] [varchar](100) NULL,
     [CFG_URL_GERADA] [varchar](500) NULL,
     [CFG_CONTROLE_ACESSO] [bit] NULL,
+    [CFG_PROVEDOR_SENHA] [int] NULL,
+    [CFG_DELAY_SENHA] [int] NULL,
     CONSTRAINT [PK_tbConfiguracao] PRIMARY KEY CLUSTERED ([CFG_SEQUENCIAL])
 ) ON [PRIMARY];
+END
+GO
+
+-- tbConfiguracao: provedor e atraso da senha (008 LojaController ProvedorSenha/DelaySenha) nos bancos criados antes.
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'tbConfiguracao' AND COLUMN_NAME = 'CFG_PROVEDOR_SENHA')
+BEGIN
+    ALTER TABLE [dbo].[tbConfiguracao] ADD [CFG_PROVEDOR_SENHA] [int] NULL;
+END
+GO
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'tbConfiguracao' AND COLUMN_NAME = 'CFG_DELAY_SENHA')
+BEGIN
+    ALTER TABLE [dbo].[tbConfiguracao] ADD [CFG_DELAY_SENHA] [int] NULL;
 END
 GO
 

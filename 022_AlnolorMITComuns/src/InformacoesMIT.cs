@@ -39,9 +39,18 @@ namespace Alnolor.MIT.Comuns
             }
         }
 
+        /// <summary>
+        /// Conexão do BD.XML da área comum (a mesma de CheckBanco.ConfiguracaoAtual, sem criar a tela de
+        /// configuração, que os serviços não têm como exibir)
+        /// </summary>
         public static string LojaLogadaConnectionString
         {
-            get { return new CheckBanco().ConfiguracaoAtual(); }
+            get
+            {
+                InfoBanco info = new InfoBanco();
+                info.Inicializa(InfoProduto.AreaSalvacaoDadosComum());
+                return info.ConexaoConfigurada();
+            }
         }
 
         public static int ObtemIdUserLogado()

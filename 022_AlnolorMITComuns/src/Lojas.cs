@@ -10,13 +10,13 @@ using Alnolor.MIT.Comuns.VO;
 namespace Alnolor.MIT.Comuns
 {
     /// <summary>
-    /// Lojas cadastradas no MIT Manager. O arquivo de lojas (Lojas.xml, na área comum de dados) guarda uma
+    /// Lojas cadastradas no MIT Manager. O arquivo de lojas (LOJAS.LST, na área comum de dados) guarda uma
     /// linha por loja (Codigo, Nome, Configuracao = o BD.XML da loja); a loja de código -1 é o banco global.
     /// A loja logada é a que está no BD.XML da área comum (SalvaBDXML), que o CheckBanco lê.
     /// </summary>
     public class Lojas
     {
-        public const string NOME_ARQUIVO_LOJAS = "Lojas.xml";
+        public const string NOME_ARQUIVO_LOJAS = "LOJAS.LST";
         public const string NOME_ARQUIVO_CFG_MIT_MANAGER = "CfgMitManager.xml";
         public const int CODIGO_LOJA_GLOBAL = -1;
 
@@ -112,7 +112,9 @@ namespace Alnolor.MIT.Comuns
                 to.Codigo = string.Format("{0:0000}", loja.Codigo);
                 to.CodigoInt = loja.Codigo;
                 to.DescricaoTO = loja.Nome;
-                to.StringConexaoSenhaDesmascarada = loja.Configuracao;
+                InfoBanco info = new InfoBanco();
+                info.CarregaDeString(loja.Configuracao);
+                to.StringConexaoSenhaDesmascarada = info.SalvaAsString(false);
                 lista.Add(to);
             }
             return lista;

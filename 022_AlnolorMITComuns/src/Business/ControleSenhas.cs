@@ -55,5 +55,34 @@ namespace Alnolor.MIT.Comuns
                        "and CDS_SEQUENCIAL < (select MAX(c.CDS_SEQUENCIAL) from tbControleSenhas c inner join tbMitPlayerLight p on p.MPL_SEQUENCIAL = c.MPL_SEQUENCIAL where p.MPL_ENDERECO_MAC = @mac)",
                        null, new SqlParameter("@mac", enderecoMac));
         }
+        /// <summary>
+        /// Última senha chamada no departamento e nos players ligados a ele
+        /// </summary>
+        public void AtualizaUltimaSenhaPorDepto(int departamento, string mensagem, string historicoSenha)
+        {
+            ExecutaSQL("update tbDepartamento set DPT_ULTIMA_MSG_SENHA = @mensagem where DPT_SEQUENCIAL = @departamento", null,
+                       new SqlParameter("@mensagem", mensagem), new SqlParameter("@departamento", departamento));
+            ExecutaSQL("update tbMitPlayerLight set MPL_ULTIMA_MSG_SENHA = @mensagem, MPL_HISTORICO_SENHA = @historico where DPT_SEQUENCIAL = @departamento", null,
+                       new SqlParameter("@mensagem", mensagem), new SqlParameter("@historico", (object)historicoSenha ?? DBNull.Value), new SqlParameter("@departamento", departamento));
+        }
+
+        public void AtualizaHistoricoSenha(int sequencialPlayer, string historicoSenha)
+        {
+            ExecutaSQL("update tbMitPlayerLight set MPL_HISTORICO_SENHA = @historico where MPL_SEQUENCIAL = @player", null,
+                       new SqlParameter("@historico", (object)historicoSenha ?? DBNull.Value), new SqlParameter("@player", sequencialPlayer));
+        }
+
+        /// <summary>
+        /// Última senha e histórico do player (MIT Player W ou Cast Pro)
+        /// </summary>
+        public void AtualizaUltimaSenhaPorMIT(int sequencialPlayer, string mensagem, string historicoSenha, Alnolor.MIT.Comuns.Enumerates.TipoMITPlayer tipoPlayer)
+        {
+            if (tipoPlayer == Alnolor.MIT.Comuns.Enumerates.TipoMITPlayer.MITCastPro)
+                ExecutaSQL("update tbMITCastPro set MCP_HISTORICO_SENHA = @historico where MCP_SEQUENCIAL = @player", null,
+                           new SqlParameter("@historico", (object)historicoSenha ?? DBNull.Value), new SqlParameter("@player", sequencialPlayer));
+            else
+                ExecutaSQL("update tbMitPlayerLight set MPL_ULTIMA_MSG_SENHA = @mensagem, MPL_HISTORICO_SENHA = @historico where MPL_SEQUENCIAL = @player", null,
+                           new SqlParameter("@mensagem", mensagem), new SqlParameter("@historico", (object)historicoSenha ?? DBNull.Value), new SqlParameter("@player", sequencialPlayer));
+        }
     }
 }

@@ -17,5 +17,23 @@ namespace Alnolor.MIT.Comuns
             Chave = "ITN_CODIGO";
             Ordem = "ITN_CODIGO";
         }
+        /// <summary>
+        /// Data da alteração de item mais recente
+        /// </summary>
+        public DateTime ObtemDataItemMaisAtualizado()
+        {
+            DataTable tabela = ConsultaSQL("select MAX(ITN_DATA) from tbItem");
+            return (DateTime)ConverteValor(tabela.Rows[0][0], typeof(DateTime));
+        }
+
+        /// <summary>
+        /// Data da alteração mais recente entre os itens da tabela de preço (TPR_SEQUENCIAL)
+        /// </summary>
+        public DateTime ObtemDataItemMaisAtualizadoFromTabela(int sequencialTabela)
+        {
+            DataTable tabela = ConsultaSQL("select MAX(I.ITN_DATA) from tbItem I inner join tbItemTabelaPreco IT on IT.ITN_SEQUENCIAL = I.ITN_SEQUENCIAL where IT.TPR_SEQUENCIAL = @tabela",
+                                           new SqlParameter("@tabela", sequencialTabela));
+            return (DateTime)ConverteValor(tabela.Rows[0][0], typeof(DateTime));
+        }
     }
 }

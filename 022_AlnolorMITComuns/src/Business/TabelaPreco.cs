@@ -31,5 +31,20 @@ namespace Alnolor.MIT.Comuns
             return ConsultaSQL("select * from tbTabelaPreco where TPR_SEQUENCIAL in (select TPR_SEQUENCIAL from tbConteudoGrade where GRD_SEQUENCIAL = @grade)",
                                new SqlParameter("@grade", sequencialGrade));
         }
+        /// <summary>
+        /// Quantidade de itens da tabela de preço (TPR_SEQUENCIAL)
+        /// </summary>
+        public int ObtemQtdLinhasTabela(int sequencialTabela)
+        {
+            DataTable tabela = ConsultaSQL("select count(*) from tbItemTabelaPreco where TPR_SEQUENCIAL = @tabela", new SqlParameter("@tabela", sequencialTabela));
+            return Convert.ToInt32(tabela.Rows[0][0]);
+        }
+
+        public bool ValidaExistenciaTabela(int sequencialTabela, string stringConexao)
+        {
+            StringConexao = stringConexao;
+            DataTable tabela = ConsultaSQL("select count(*) from tbTabelaPreco where TPR_SEQUENCIAL = @tabela", new SqlParameter("@tabela", sequencialTabela));
+            return Convert.ToInt32(tabela.Rows[0][0]) > 0;
+        }
     }
 }
