@@ -12,10 +12,16 @@ case "$programa" in
      exe=001_AtualizaDesinstalador/bin/Debug/AtualizaDesinstalador.exe; tipo=console ;;
   021|UpdateLmpService) proj=021_part/UpdateLmpService.csproj
      exe=021_part/bin/Debug/UpdateLmpService.exe; tipo=console; standins=inicia_cloud ;;
+  004|LMPService) proj=004_LMPService/LMPService.csproj
+     exe=004_LMPService/bin/Debug/LMPService.exe; tipo=servico; standins=inicia_standins ;;
+  005|LMPStatus) proj=005_LMPStatus/LMPStatus.csproj
+     exe=005_LMPStatus/bin/Debug/LMPStatus.exe; tipo=gui; standins=inicia_cloud ;;
+  006|LMPWizard) proj=006_LMPWizard/LMPWizard.csproj
+     exe=006_LMPWizard/bin/Debug/LMPWizard.exe; tipo=gui; standins=inicia_cloud ;;
   013|014|player|AlnolorMITPlayer) proj=014_AlnolorMITPlayer/AlnolorMITPlayer.csproj
      exe=014_AlnolorMITPlayer/bin/Debug/AlnolorMITPlayer.exe; tipo=gui ;;
   cloud|sql) proj=; exe=; tipo=standin ;;
-  *) echo "usage: ./start.sh <program> [args]   programs: 001 021 player cloud sql"; exit 2 ;;
+  *) echo "usage: ./start.sh <program> [args]   programs: 001 004 005 006 021 player cloud sql"; exit 2 ;;
 esac
 instala_dependencias || exit 1
 export MONO_IOMAP=all
@@ -25,7 +31,10 @@ trap para_standins EXIT
 $standins || exit 1
 exe=$(cd "$(dirname "$exe")" && pwd)/$(basename "$exe")
 cd "$(dirname "$exe")"   # the programs read their files beside the exe
-if [ "$tipo" = gui ] && [ -z "${DISPLAY:-}" ]; then
+if [ "$tipo" = servico ]; then   # a Windows service, in the foreground under mono-service
+  mkdir -p "$DADOS"; rm -f "$DADOS/$programa.lock"
+  MONO_REGISTRY_PATH="$PWD/registro" mono-service --no-daemon -l:"$DADOS/$programa.lock" -d:"$PWD" "$exe" "$@"
+elif [ "$tipo" = gui ] && [ -z "${DISPLAY:-}" ]; then
   xvfb-run -a -s "-screen 0 1280x720x24" mono "$exe" "$@"
 else
   mono "$exe" "$@"

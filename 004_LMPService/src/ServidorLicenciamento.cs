@@ -23,7 +23,8 @@ using priralix.iot.cloud.prix.core.API;
 using priralix.iot.cloud.prix.core.Constantes;
 using talnevan.lmp.comuns;
 using talnevan.lmp.comuns.Backup;
-using talnevan.lmp.comuns.Constantes;
+using static talnevan.lmp.comuns.Constantes;
+using Canais = priralix.iot.cloud.prix.core.Constantes.Canais;
 using talnevan.lmp.comuns.Enums;
 using talnevan.lmp.comuns.Erros;
 using talnevan.lmp.comuns.IoT;
@@ -575,8 +576,8 @@ namespace LMPService
             //Registra que houve falha de conexão.
             cfg.RegistraFalhaConexaoCloud(dado);
 
-            LogHK.Objeto.GravaLog($"Erro: Exceção no método ObtemChavesDeLicencaViaCloud => {result.Erro.ToString()}", EventLogEntryType.Error);
-            LoggerLMP.Instancia.GeraLogLocal(CategoriaLogAplicacao.Excecao, $"Erro: Exceção no método ObtemChavesDeLicencaViaCloud => {result.Erro.ToString()}", "ObtemChavesDeLicencaViaCloud", "ServidorLicenciamento", ExtrairAssinatura(dado));
+            LogHK.Objeto.GravaLog($"Erro: Exceção no método ObtemChavesDeLicencaViaCloud => {result.Erro?.ToString() ?? result.StatusCode.ToString()}", EventLogEntryType.Error);
+            LoggerLMP.Instancia.GeraLogLocal(CategoriaLogAplicacao.Excecao, $"Erro: Exceção no método ObtemChavesDeLicencaViaCloud => {result.Erro?.ToString() ?? result.StatusCode.ToString()}", "ObtemChavesDeLicencaViaCloud", "ServidorLicenciamento", ExtrairAssinatura(dado));
 
             InformaEstadoConexao(dado.Id, EnumEstadoConexaoCloud.FalhaCloudUsandoLicencaSalva);
 

@@ -7,10 +7,9 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using talnevan.lmp.comuns.Negocio;
-using Alnolor.Componentes.App;
+using Alnolor.Componentes;
 using Alnolor.Componentes.Eventos;
 using talnevan.lmp.comuns;
-using talnevan.lmp.comuns.Inf;
 using talnevan.lmp.comuns.Translate;
 using talnevan.lmp.forms;
 using LMPStatus.Base;
@@ -111,15 +110,15 @@ namespace LMPStatus
             for (int linhas = 0; linhas < dt.Rows.Count; linhas++)
             {
               linha = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8}",
-                  dt.Rows[linhas].Cells["FMI_CODIGO"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_DATA"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_DATA_ULTIMA_TENTATIVA"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_ENVIADA_TRAD"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_QTDE_TENTATIVAS"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_LOJA_TRAD"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_DEVICE_ID"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_SHARED_KEY"].Value.ToString(),
-                  dt.Rows[linhas].Cells["FMI_MSG_JSON"].Value.ToString().Replace(",", ";"));
+                  dt.Rows[linhas].Cells["Codigo"].Value.ToString(),
+                  dt.Rows[linhas].Cells["DataAdd"].Value.ToString(),
+                  dt.Rows[linhas].Cells["DataUltimaTentativa"].Value.ToString(),
+                  dt.Rows[linhas].Cells["Enviada"].Value.ToString(),
+                  dt.Rows[linhas].Cells["QtdeTentativasEnvio"].Value.ToString(),
+                  dt.Rows[linhas].Cells["Unidade"].Value.ToString(),
+                  dt.Rows[linhas].Cells["DeviceId"].Value.ToString(),
+                  dt.Rows[linhas].Cells["SharedKey"].Value.ToString(),
+                  dt.Rows[linhas].Cells["MensagemJson"].Value.ToString().Replace(",", ";"));
 
               sw.WriteLine(linha);
               linha = "";
@@ -145,7 +144,11 @@ namespace LMPStatus
 
       // Both the BindingSource and the grid point at the same table. The export reads the
       // BindingSource Count to decide whether there is data.
+      // Under Mono the BindingSource clears the view's RowFilter when it takes the table: the
+      // code filter is put back.
+      var filtro = table.DefaultView.RowFilter;
       mensagensGrid.DataSource = table;
+      table.DefaultView.RowFilter = filtro;
       TabelaMsg.DataSource = table;
       TabelaMsg.Dock = DockStyle.Fill;
       TabelaMsg.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
@@ -158,47 +161,45 @@ namespace LMPStatus
 
       // Columns are looked up by name. Each name must exist in the query result, or the indexer
       // returns null and this line throws.
-      TabelaMsg.Columns["FMI_CODIGO"].DisplayIndex = 0;
-      TabelaMsg.Columns["FMI_CODIGO"].HeaderText = "Código";
-      TabelaMsg.Columns["FMI_CODIGO"].MinimumWidth = 50;
+      TabelaMsg.Columns["Codigo"].DisplayIndex = 0;
+      TabelaMsg.Columns["Codigo"].HeaderText = "Código";
+      TabelaMsg.Columns["Codigo"].MinimumWidth = 50;
 
-      TabelaMsg.Columns["FMI_DATA"].DisplayIndex = 1;
-      TabelaMsg.Columns["FMI_DATA"].HeaderText = "Data";
-      TabelaMsg.Columns["FMI_DATA"].MinimumWidth = 50;
+      TabelaMsg.Columns["DataAdd"].DisplayIndex = 1;
+      TabelaMsg.Columns["DataAdd"].HeaderText = "Data";
+      TabelaMsg.Columns["DataAdd"].MinimumWidth = 50;
 
-      TabelaMsg.Columns["FMI_DATA_ULTIMA_TENTATIVA"].DisplayIndex = 2;
-      TabelaMsg.Columns["FMI_DATA_ULTIMA_TENTATIVA"].HeaderText = "Última tentativa";
-      TabelaMsg.Columns["FMI_DATA_ULTIMA_TENTATIVA"].MinimumWidth = 50;
+      TabelaMsg.Columns["DataUltimaTentativa"].DisplayIndex = 2;
+      TabelaMsg.Columns["DataUltimaTentativa"].HeaderText = "Última tentativa";
+      TabelaMsg.Columns["DataUltimaTentativa"].MinimumWidth = 50;
       
-      TabelaMsg.Columns["FMI_ENVIADA_TRAD"].DisplayIndex = 3;
-      TabelaMsg.Columns["FMI_ENVIADA_TRAD"].HeaderText = "Enviado";
-      TabelaMsg.Columns["FMI_ENVIADA_TRAD"].MinimumWidth = 50;
+      TabelaMsg.Columns["Enviada"].DisplayIndex = 3;
+      TabelaMsg.Columns["Enviada"].HeaderText = "Enviado";
+      TabelaMsg.Columns["Enviada"].MinimumWidth = 50;
 
-      TabelaMsg.Columns["FMI_QTDE_TENTATIVAS"].DisplayIndex = 4;
-      TabelaMsg.Columns["FMI_QTDE_TENTATIVAS"].HeaderText = "Tentativas";
-      TabelaMsg.Columns["FMI_QTDE_TENTATIVAS"].MinimumWidth = 50;
+      TabelaMsg.Columns["QtdeTentativasEnvio"].DisplayIndex = 4;
+      TabelaMsg.Columns["QtdeTentativasEnvio"].HeaderText = "Tentativas";
+      TabelaMsg.Columns["QtdeTentativasEnvio"].MinimumWidth = 50;
 
-      TabelaMsg.Columns["FMI_LOJA_TRAD"].DisplayIndex = 5;
-      TabelaMsg.Columns["FMI_LOJA_TRAD"].HeaderText = "Unidade";
-      TabelaMsg.Columns["FMI_LOJA_TRAD"].MinimumWidth = 50;
+      TabelaMsg.Columns["Unidade"].DisplayIndex = 5;
+      TabelaMsg.Columns["Unidade"].HeaderText = "Unidade";
+      TabelaMsg.Columns["Unidade"].MinimumWidth = 50;
 
-      TabelaMsg.Columns["FMI_DEVICE_ID"].DisplayIndex = 6;
-      TabelaMsg.Columns["FMI_DEVICE_ID"].HeaderText = "Device ID";
-      TabelaMsg.Columns["FMI_DEVICE_ID"].MinimumWidth = 50;
+      TabelaMsg.Columns["DeviceId"].DisplayIndex = 6;
+      TabelaMsg.Columns["DeviceId"].HeaderText = "Device ID";
+      TabelaMsg.Columns["DeviceId"].MinimumWidth = 50;
 
-      TabelaMsg.Columns["FMI_SHARED_KEY"].DisplayIndex = 7;
-      TabelaMsg.Columns["FMI_SHARED_KEY"].HeaderText = "Shared Key";
-      TabelaMsg.Columns["FMI_SHARED_KEY"].MinimumWidth = 50;
+      TabelaMsg.Columns["SharedKey"].DisplayIndex = 7;
+      TabelaMsg.Columns["SharedKey"].HeaderText = "Shared Key";
+      TabelaMsg.Columns["SharedKey"].MinimumWidth = 50;
 
-      TabelaMsg.Columns["FMI_MSG_JSON"].DisplayIndex = 8;
-      TabelaMsg.Columns["FMI_MSG_JSON"].HeaderText = "Mensagem";
-      TabelaMsg.Columns["FMI_MSG_JSON"].MinimumWidth = 200;
+      TabelaMsg.Columns["MensagemJson"].DisplayIndex = 8;
+      TabelaMsg.Columns["MensagemJson"].HeaderText = "Mensagem";
+      TabelaMsg.Columns["MensagemJson"].MinimumWidth = 200;
 
-      // These columns stay in the table but are hidden in the grid, and the export does not read
-      // them.
-      TabelaMsg.Columns["FMI_SEGUNDOS_VALIDADE"].Visible = false;
-      TabelaMsg.Columns["FMI_LOJA"].Visible = false;
-      TabelaMsg.Columns["FMI_ENVIADA"].Visible = false;
+      // This column stays in the table but is hidden in the grid, and the export does not read
+      // it.
+      TabelaMsg.Columns["SegundosValidade"].Visible = false;
 
       // For example, 12 rows give "Qtde:12".
       txtQtde.Text = Translate.TraduzTag(178, "Qtde:") + TabelaMsg.RowCount.ToString();
@@ -324,7 +325,7 @@ namespace LMPStatus
           // The grid shows the table through its DefaultView, so this filter limits the rows shown
           // while the table keeps them all. Convert.ToInt64 throws on text that is not a number or
           // that overflows, and the catch below reports an invalid code.
-          pesq.DefaultView.RowFilter = string.Format("FMI_CODIGO = {0}", Convert.ToInt64(txtFiltro.Text));
+          pesq.DefaultView.RowFilter = string.Format("Codigo = {0}", Convert.ToInt64(txtFiltro.Text));
           MontaTabela(pesq);
         }
       }

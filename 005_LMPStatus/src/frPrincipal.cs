@@ -15,6 +15,7 @@ using talnevan.lmp.comuns;
 using talnevan.lmp.comuns.Enums;
 using talnevan.lmp.comuns.TOs;
 using talnevan.lmp.comuns.Translate;
+using talnevan.lmp.forms;
 using Alnolor.Componentes;
 
 
@@ -458,7 +459,7 @@ namespace LMPStatus
             if (label.InvokeRequired)
             {
                 var d = new InformalabelMensagemCallback(MontaMensagemTotal);
-                this.Invoke(d, new object[] { label, totalLicencasMap });
+                label.Invoke(d, new object[] { label, totalLicencasMap });
             }
             else
             {
@@ -556,7 +557,7 @@ namespace LMPStatus
             if (listview.InvokeRequired)
             {
                 var d = new InformaListViewMensagemCallback(InformaListaSistemas);
-                this.Invoke(d, new object[] { listview, mensagem });
+                listview.Invoke(d, new object[] { listview, mensagem });
             }
             else
             {
@@ -602,7 +603,7 @@ namespace LMPStatus
             if (listview.InvokeRequired)
             {
                 var d = new InformaListViewMensagemCallback(InformaListaBalancas);
-                this.Invoke(d, new object[] { listview, mensagem });
+                listview.Invoke(d, new object[] { listview, mensagem });
             }
             else
             {
@@ -631,7 +632,7 @@ namespace LMPStatus
             if (btnAtualizar.InvokeRequired)
             {
                 var d = new SetButtonStateCallback(AtualizaEstadoBotao);
-                this.Invoke(d, new object[] { estado });
+                btnAtualizar.Invoke(d, new object[] { estado });
             }
             else
             {
@@ -711,7 +712,7 @@ namespace LMPStatus
             if (listView.InvokeRequired)
             {
                 var d = new InformaLicencaCallback(InformaLicenca);
-                this.Invoke(d, new object[] { listView, licenca });
+                listView.Invoke(d, new object[] { listView, licenca });
             }
             else
             {
@@ -754,7 +755,7 @@ namespace LMPStatus
                     return;
 
                 var d = new SetTextCallback(SincronizaConteudo);
-                this.Invoke(d, new object[] { textBox, texto });
+                textBox.Invoke(d, new object[] { textBox, texto });
             }
             else
             {
@@ -772,7 +773,7 @@ namespace LMPStatus
             if (textBox.InvokeRequired)
             {
                 var d = new SetTextConectividadeCallback(SincronizaConectividade);
-                this.Invoke(d, new object[] { textBox, texto });
+                textBox.Invoke(d, new object[] { textBox, texto });
             }
             else
             {

@@ -19,7 +19,7 @@ namespace Alnolor.Componentes
 
         public static string AreaSalvacaoDadosComum()
         {
-            return Application.StartupPath;
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar);
         }
 
         /// <summary>

@@ -3,10 +3,10 @@ namespace talnevan.lmp.comuns
     public class CanaisAPI
     {
         public static bool DebugAPI = false;
-        public static string CanalBackupAPI_DEBUG = "function";
-        public static string CanalBackupAPI_DEV = "function";
-        public static string CanalBackupAPI_HOMOLOG = "function";
-        public static string CanalBackupAPI_OFICIAL = "function";
+        public static string CanalBackupAPI_DEBUG = priralix.iot.cloud.prix.core.Constantes.Canais.CanalCloudPrix("DEV");
+        public static string CanalBackupAPI_DEV = priralix.iot.cloud.prix.core.Constantes.Canais.CanalCloudPrix("DEV");
+        public static string CanalBackupAPI_HOMOLOG = priralix.iot.cloud.prix.core.Constantes.Canais.CanalCloudPrix("HOMOLOG");
+        public static string CanalBackupAPI_OFICIAL = priralix.iot.cloud.prix.core.Constantes.Canais.CanalCloudPrix("OFICIAL");
 
         /// <summary>
         /// Only the exact strings "DEV" and "HOMOLOG" pick their own channel. Any other value,

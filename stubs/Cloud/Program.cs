@@ -128,6 +128,14 @@ namespace CloudStandIn
           await Responde(ctx, 403, new JsonObject { ["Sucesso"] = false, ["Succeeded"] = false, ["MsgErro"] = "Licença recusada." });
           break;
 
+        case "bloqueio":
+          // Licence-block state: every subscription asked about is answered as blocked.
+          var bloqueio = new JsonObject();
+          foreach (JsonNode assinatura in (dado?["ListaDeAssinaturas"] as JsonArray) ?? new JsonArray())
+            bloqueio[assinatura.ToString()] = new JsonObject { ["bloqueada"] = true };
+          await Responde(ctx, 200, new JsonObject { ["Sucesso"] = true, ["RetornoObj"] = bloqueio });
+          break;
+
         case "login":
           await Login(ctx, dado ?? LeFormulario(corpo));
           break;
@@ -315,7 +323,8 @@ namespace CloudStandIn
           }
         }
         File.WriteAllText(Path.Combine(pasta, "salvo.txt"), Path.GetFileName(final));
-        await Responde(ctx, 200, new JsonObject { ["Sucesso"] = true, ["RetornoString"] = Path.GetFileName(final) });
+        // The answer is the numeric id of the save request, which the caller keeps to follow it.
+        await Responde(ctx, 200, new JsonObject { ["Sucesso"] = true, ["RetornoString"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString() });
       }
       else
       {

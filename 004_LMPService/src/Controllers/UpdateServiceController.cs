@@ -94,7 +94,7 @@ namespace LMPService.Controllers
             {
                 this.macAddress = HelperLMP.GetMacAddress();
                 ApiCallAdm.Portal = portal;
-                ApiCallAdm.PortalProducao = Constantes.Canais.CanalAdministrativo(string.Empty);
+                ApiCallAdm.PortalProducao = priralix.iot.cloud.prix.core.Constantes.Canais.CanalAdministrativo(string.Empty);
                 this.InicializaThread();
                 sucesso = true;
             }
@@ -212,7 +212,7 @@ namespace LMPService.Controllers
                                 {
                                     if (licencaAtual.ConfigBackups.Id == executaBackupManual.Id)
                                     {
-                                        Backup.LoggerEventoBackup.GeraEvento($"Pedido manual do backup da Assinatura {licencaAtual.ConfigBackups.IdAssinatura}",
+                                        talnevan.lmp.comuns.Backup.LoggerEventoBackup.GeraEvento($"Pedido manual do backup da Assinatura {licencaAtual.ConfigBackups.IdAssinatura}",
                                                                               MethodBase.GetCurrentMethod().Name,
                                                                               this.GetType().Name,
                                                                               licencaAtual.ConfigBackups.IdAssinatura,
@@ -264,7 +264,7 @@ namespace LMPService.Controllers
 
             var proxySettings = HelperLMP.MontaProxySettingsLMP();
 
-            LMPApiCall.PortalCloudPrix = Constantes.Canais.CanalCloudPrix(configuracaoLMP.AmbienteIoT);
+            LMPApiCall.PortalCloudPrix = priralix.iot.cloud.prix.core.Constantes.Canais.CanalCloudPrix(configuracaoLMP.AmbienteIoT);
             List<int> assinaturas = new List<int>(dicLicencasLocais.Keys);
             ResultCallApi resposta = LMPApiCall.ExecutaApiVerificaResetAmbienteLMP(assinaturas, proxySettings);
 

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using LMPStatus.Base.Argumentos;
 using talnevan.lmp.comuns;
-using Alnolor.Componentes.Controls.Exceptions;
+using Alnolor.Componentes;
 
 namespace LMPStatus.Base
 {

@@ -204,10 +204,10 @@ END", null);
         /// </summary>        
         public void LimpaMensagensVelhas()
         {            
-            // The cutoff is the database server clock, not the application clock. Every row whose
-            // last attempt is three or more days old is removed, whether or not it was sent.
+            // The cutoff is the database server clock, not the application clock. Every row added
+            // three or more days ago is removed.
             ExecutaComando(@"DELETE 
-	                        FROM tbFilaMsgIoT WHERE DataUltimaTentativa <= DATEADD(DAY, -3, GETDATE())", null);
+	                        FROM tbFilaMsgIoT WHERE DataAdd <= DATEADD(DAY, -3, GETDATE())", null);
         }
 
         /// <summary>

@@ -98,11 +98,12 @@ namespace talnevan.lmp.comuns.Translate
                 string caminho1 = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 filePathDefault = caminho1 + System.IO.Path.DirectorySeparatorChar;
                 string textoSerLido;
-                if (configuracao.LinguagemDefault.Equals(@"arrayTextPT_BR.json"))
+                string arquivo = NomeArquivoIdioma(configuracao.LinguagemDefault);
+                if (arquivo.Equals(@"arrayTextPT_BR.json"))
                 {
                     textoSerLido = System.IO.File.ReadAllText(filePathDefault + @"files\arrayTextPT_BR.json");
                 }
-                else if (configuracao.LinguagemDefault.Equals(@"arrayTextEN.json"))
+                else if (arquivo.Equals(@"arrayTextEN.json"))
                 {
                     textoSerLido = System.IO.File.ReadAllText(filePathDefault + @"files\arrayTextEN.json");
                 }
@@ -122,6 +123,15 @@ namespace talnevan.lmp.comuns.Translate
         }
 
         /// <summary>
+        /// The language file of a setting: the programs save the language by its name ("EN"), the
+        /// files are named arrayText&lt;name&gt;.json.
+        /// </summary>
+        static string NomeArquivoIdioma(string linguagem)
+        {
+            return linguagem.EndsWith(".json") ? linguagem : "arrayText" + linguagem + ".json";
+        }
+
+        /// <summary>
         /// Returns the cached text list and loads it on first use. valueLanguageFile must be set
         /// first. idioma is used only when valueLanguageFile matches none of the three names, and
         /// it is zero-based, unlike EnumIdioma; a value outside 0..2 throws. Files are read by bare
@@ -137,15 +147,16 @@ namespace talnevan.lmp.comuns.Translate
             }
             else
             {
-                if (valueLanguageFile.Equals(@"arrayTextPT_BR.json") && valueTextsTranslate == null)
+                string arquivo = NomeArquivoIdioma(valueLanguageFile);
+                if (arquivo.Equals(@"arrayTextPT_BR.json") && valueTextsTranslate == null)
                 {
                     valueTextsTranslate = System.IO.File.ReadAllText($"{arrayFiles[0]}");
                 }
-                else if (valueLanguageFile.Equals(@"arrayTextEN.json") && valueTextsTranslate == null)
+                else if (arquivo.Equals(@"arrayTextEN.json") && valueTextsTranslate == null)
                 {
                     valueTextsTranslate = System.IO.File.ReadAllText($"{arrayFiles[1]}");
                 }
-                else if (valueLanguageFile.Equals(@"arrayTextES.json") && valueTextsTranslate == null)
+                else if (arquivo.Equals(@"arrayTextES.json") && valueTextsTranslate == null)
                 {
                     valueTextsTranslate = System.IO.File.ReadAllText($"{arrayFiles[2]}");
                 }

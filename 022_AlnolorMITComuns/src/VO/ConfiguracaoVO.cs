@@ -1,3 +1,4 @@
+using System;
 using Alnolor.MIT.Comuns.Enumerates;
 
 namespace Alnolor.MIT.Comuns.VO
@@ -42,5 +43,17 @@ namespace Alnolor.MIT.Comuns.VO
         public EnumProvedorSenha ProvedorSenha { get; set; }
 
         public int DelaySenha { get; set; }
+
+        public bool ZerarFilaAutomaticamente { get; set; }
+
+        public DateTime HorarioZerarFila { get; set; }
+
+        public string ClientID { get; set; }
+
+        public string ClientSecret { get; set; }
+
+        public string ProvedorSenhaAPI { get; set; }
+
+        public string ArquivoBase { get; set; }
     }
 }

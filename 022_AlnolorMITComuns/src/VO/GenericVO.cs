@@ -14,5 +14,7 @@ namespace Alnolor.MIT.Comuns.VO
         public string Arquivo { get; set; }
 
         public string DadosAdicionais { get; set; }
+
+        public int CodCPTEC { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace Alnolor.MIT.Comuns.VO
     /// </summary>
     public class HistoricoSenhasUsuarioVO : PadraoVO
     {
+        public string SenhaAnterior { get; set; }
     }
 }

@@ -117,5 +117,14 @@ namespace Alnolor.MIT.Comuns.VO
         public string UltimaSenha { get; set; }
 
         public string UltimaMsgSenha { get; set; }
+
+        /// <summary>
+        /// Guarda a última mensagem de senha e a senha (posições 2 a 5 da mensagem)
+        /// </summary>
+        public void AtualizarMsgSenha(string mensagem)
+        {
+            UltimaMsgSenha = mensagem;
+            UltimaSenha = (mensagem != null && mensagem.Length >= 6) ? mensagem.Substring(2, 4) : null;
+        }
     }
 }

@@ -10,5 +10,6 @@ namespace cloud.zalvivik.LMP.Shared.TO
         public string LocalTemporario { get; set; }
         public List<string> pastas { get; set; }
         public TimeSpan HoraExecucao { get; set; }
+        public int LimiteUploadPacote { get; set; }
     }
 }
