@@ -18,10 +18,14 @@ case "$programa" in
      exe=005_LMPStatus/bin/Debug/LMPStatus.exe; tipo=gui; standins=inicia_cloud ;;
   006|LMPWizard) proj=006_LMPWizard/LMPWizard.csproj
      exe=006_LMPWizard/bin/Debug/LMPWizard.exe; tipo=gui; standins=inicia_cloud ;;
+  010|MitServiceWebHoster) proj=010_MITMANSRVWEBHOSTER/MitServiceWebHoster.csproj
+     exe=010_MITMANSRVWEBHOSTER/bin/Debug/MitServiceWebHoster.exe; tipo=servico ;;
+  012|MitPlayerW) proj=012_MITMANWEB/MitPlayerW.csproj
+     exe=012_MITMANWEB/bin/Debug/MitPlayerW.exe; tipo=console ;;
   013|014|player|AlnolorMITPlayer) proj=014_AlnolorMITPlayer/AlnolorMITPlayer.csproj
      exe=014_AlnolorMITPlayer/bin/Debug/AlnolorMITPlayer.exe; tipo=gui ;;
   cloud|sql) proj=; exe=; tipo=standin ;;
-  *) echo "usage: ./start.sh <program> [args]   programs: 001 004 005 006 021 player cloud sql"; exit 2 ;;
+  *) echo "usage: ./start.sh <program> [args]   programs: 001 004 005 006 010 012 021 player cloud sql"; exit 2 ;;
 esac
 instala_dependencias || exit 1
 export MONO_IOMAP=all

@@ -11,7 +11,8 @@ dotnet build Enterprise.sln -nologo -v q || exit 1
 inicia_standins
 trap para_standins EXIT
 saida=$(mktemp)
-xvfb-run -a dotnet test Enterprise.sln --no-build -nologo 2>&1 | tee "$saida"
+# One test project at a time: some start services on fixed ports (MitPlayerW, 010 stops every MitPlayerW).
+xvfb-run -a dotnet test Enterprise.sln --no-build -nologo -m:1 2>&1 | tee "$saida"
 rc=${PIPESTATUS[0]}
 # One closing line for all test projects: "N passed, N failed".
 awk '/(Passed|Failed)!/ { for (i = 1; i <= NF; i++) { if ($i == "Failed:") f += $(i+1); if ($i == "Passed:") p += $(i+1) } }

@@ -233,7 +233,7 @@ namespace MIT_MAN_SRV_WEB_HOSTER
 
         private void DerrubaExecutaveisOrfaos()
         {
-            Process[] processes = Process.GetProcessesByName(CONSTANTES.NOME_PROCESSO);
+            Process[] processes = ObtemProcessosHoster();
 
             for (int i = 0; i < processes.Length; i++)
             {
@@ -243,7 +243,7 @@ namespace MIT_MAN_SRV_WEB_HOSTER
 
             // Every process with the hoster's name is killed, not only the one this service
             // started. Each one gets up to 5 s to exit.
-            processes = Process.GetProcessesByName(CONSTANTES.NOME_PROCESSO);
+            processes = ObtemProcessosHoster();
 
             for (int i = 0; i < processes.Length; i++)
             {
@@ -251,6 +251,29 @@ namespace MIT_MAN_SRV_WEB_HOSTER
                 processes[i].WaitForExit(5000);
                 processes[i].Dispose();
             }
+        }
+
+        /// <summary>
+        /// Under Mono the hoster runs as "mono-sgen MitPlayerW.exe", so its process name is the
+        /// runtime's; there it is found by the executable named on its command line.
+        /// </summary>
+        private static Process[] ObtemProcessosHoster()
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return Process.GetProcessesByName(CONSTANTES.NOME_PROCESSO);
+
+            return Process.GetProcesses().Where(p =>
+            {
+                try
+                {
+                    var argumentos = File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0');
+                    return argumentos.Length > 1 && Path.GetFileName(argumentos[1]) == CONSTANTES.NOME_PROCESSO + ".exe";
+                }
+                catch
+                {
+                    return false;
+                }
+            }).ToArray();
         }
 
         /// <summary>

@@ -33,14 +33,13 @@ namespace MIT_MAN_WEB
         public void ConfigureServices(IServiceCollection services)
         {
             services.AddMvc();
+            // Logging 2.2 refuses the ILoggerFactory.AddConsole/AddDebug forms, so the providers are added here.
+            services.AddLogging(logging => logging.AddConfiguration(Configuration.GetSection("Logging")).AddConsole().AddDebug());
         }
 
         // This method gets called by the runtime. Use this method to configure the HTTP request pipeline.
         public void Configure(IApplicationBuilder app, IHostingEnvironment env, ILoggerFactory loggerFactory)
         {
-            loggerFactory.AddConsole(Configuration.GetSection("Logging"));
-            loggerFactory.AddDebug();
-
             // The detailed error page is shown only in Development; other environments redirect to
             // /Home/Error.
             if (env.IsDevelopment())

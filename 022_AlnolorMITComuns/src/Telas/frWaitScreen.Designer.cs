@@ -21,36 +21,32 @@ namespace Alnolor.MIT.Comuns
             // 
             // lbMensagem
             // 
-            this.lbMensagem.Location = new System.Drawing.Point(12, 12);
+            this.lbMensagem.Location = new System.Drawing.Point(12, 9);
             this.lbMensagem.Name = "lbMensagem";
-            this.lbMensagem.Size = new System.Drawing.Size(360, 32);
+            this.lbMensagem.Size = new System.Drawing.Size(360, 20);
             this.lbMensagem.TabIndex = 0;
             this.lbMensagem.Text = "Aguarde...";
             this.lbMensagem.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // pbProgresso
             // 
-            this.pbProgresso.Location = new System.Drawing.Point(12, 50);
+            this.pbProgresso.Location = new System.Drawing.Point(12, 35);
             this.pbProgresso.MarqueeAnimationSpeed = 30;
             this.pbProgresso.Name = "pbProgresso";
-            this.pbProgresso.Size = new System.Drawing.Size(360, 18);
+            this.pbProgresso.Size = new System.Drawing.Size(360, 20);
             this.pbProgresso.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
             this.pbProgresso.TabIndex = 1;
             // 
             // frWaitScreen
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(384, 80);
+            this.ClientSize = new System.Drawing.Size(384, 67);
             this.ControlBox = false;
             this.Controls.Add(this.pbProgresso);
             this.Controls.Add(this.lbMensagem);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "frWaitScreen";
-            this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Aguarde";
-            this.TopMost = true;
             this.ResumeLayout(false);
         }
 

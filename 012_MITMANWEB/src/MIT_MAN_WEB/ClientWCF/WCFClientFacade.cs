@@ -475,7 +475,12 @@ namespace MIT_MAN_WEB.ClientWCF
                 if (cliente.State != System.ServiceModel.CommunicationState.Faulted)
                     if (cliente.State != System.ServiceModel.CommunicationState.Closed)
                         if (cliente.State != System.ServiceModel.CommunicationState.Closing)
-                            cliente.Close();
+                        {
+                            // Under Mono a channel that could not connect is not Faulted, and Close
+                            // tries to connect again and throws (from the finalizer this ends the process).
+                            try { cliente.Close(); }
+                            catch (Exception) { cliente.ChannelFactory.Abort(); }
+                        }
         }
 
         public void Dispose()

@@ -42,7 +42,8 @@ namespace MIT_MAN_WEB.Componentes
                 cidadeReferencia = cidade + " - " + estado;
 
             // Junta o caminho base com o caminho relativo da pasta "images"
-            var basePath = ConfiguracaoWebApp.ApplicationBasePath + "\\images\\previsao\\" + nomeArquivo;
+            // Path.Combine: the image is opened by GDI+, which does not map backslashes under Mono.
+            var basePath = Path.Combine(ConfiguracaoWebApp.ApplicationBasePath, "images", "previsao", nomeArquivo);
 
             Console.WriteLine("ADDRESS = "+ ConfiguracaoWebApp.ApplicationBasePath);
 

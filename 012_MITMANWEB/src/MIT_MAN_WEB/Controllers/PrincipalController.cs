@@ -1,15 +1,12 @@
 using Microsoft.AspNetCore.Mvc;
 using MIT_MAN_WEB.ClientWCF;
-using PRIRALIX.MIT.Comuns.Dependencias;
 using System;
 using System.Linq;
-using MIT_MAN_WEB.Tabelas_Estaticas;
-using PRIRALIX.MIT.Comuns.Base;
-using PRIRALIX.MIT.Comuns;
 using System.IO;
 using Newtonsoft.Json;
 using System.Drawing.Imaging;
 using System.Drawing;
+using RectangleF = System.Drawing.RectangleF;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Alnolor.MIT.MobileLib;
 using Microsoft.AspNetCore.Http.Internal;

@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 using Alnolor.MIT.Comuns;
 using System.Collections.Generic;
 using Alnolor.MIT.Comuns.VO;
+using MitPlayerLightVO = MIT_MAN_WEB.ClientWCF.MitPlayerLightVO;
 
 namespace MIT_MAN_WEB.Controllers.Configuracao
 {

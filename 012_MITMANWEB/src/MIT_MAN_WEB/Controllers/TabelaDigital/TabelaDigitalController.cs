@@ -3,6 +3,8 @@ using MIT_MAN_WEB.Componentes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Color = System.Drawing.Color;
+using FontStyle = System.Drawing.FontStyle;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -792,7 +794,7 @@ namespace MIT_MAN_WEB.Controllers.TabelaDigital
             DadosTitulo dadosTitulo = new DadosTitulo();
             dadosTitulo.AtivaTitulo = dados._AtivaTitulo;
             dadosTitulo.Descricao = dados._DescricaoTitulo;
-            dadosTitulo.AlinhamentoTitulo = dados._AlinhamentoTitulo;
+            dadosTitulo.AlinhamentoTitulo = (Alnolor.MIT.Comuns.Enumerates.EnumAlinhamentoTabela)dados._AlinhamentoTitulo;
             dadosTitulo.CorFundoTitulo = Color.FromArgb((int)dados._CorFundoTitulo.value);
             dadosTitulo.CorFundoTexto = Color.FromArgb((int)dados._CorTextoTitulo.value);
             dadosTitulo.AtivaDegradeTitulo = dados._AtivaDegradeTitulo;
