@@ -6,18 +6,25 @@ set -uo pipefail
 cd "$(dirname "$0")"
 . ./scripts/common.sh
 programa=${1:-}; shift || true
+export MANTEM_DADOS=1
 standins=:
 case "$programa" in
   001|AtualizaDesinstalador) proj=001_AtualizaDesinstalador/AtualizaDesinstalador.csproj
      exe=001_AtualizaDesinstalador/bin/Debug/AtualizaDesinstalador.exe; tipo=console ;;
+  020|UpdateDB) proj=020_UpdateDB/UpdateDB.csproj
+     exe=020_UpdateDB/bin/Debug/UpdateDB.exe; tipo=gui; standins=inicia_sql ;;
   021|UpdateLmpService) proj=021_part/UpdateLmpService.csproj
      exe=021_part/bin/Debug/UpdateLmpService.exe; tipo=console; standins=inicia_cloud ;;
+  002|CidadesCPTEC) proj=002_CidadesCPTEC/CidadesCPTEC.csproj
+     exe=002_CidadesCPTEC/bin/Debug/CidadesCPTEC.exe; tipo=console; standins=inicia_standins ;;
   004|LMPService) proj=004_LMPService/LMPService.csproj
      exe=004_LMPService/bin/Debug/LMPService.exe; tipo=servico; standins=inicia_standins ;;
   005|LMPStatus) proj=005_LMPStatus/LMPStatus.csproj
      exe=005_LMPStatus/bin/Debug/LMPStatus.exe; tipo=gui; standins=inicia_cloud ;;
   006|LMPWizard) proj=006_LMPWizard/LMPWizard.csproj
      exe=006_LMPWizard/bin/Debug/LMPWizard.exe; tipo=gui; standins=inicia_cloud ;;
+  009|MitServiceWCF) proj=009_MITMANSRVWCF/MitServiceWCF.csproj
+     exe=009_MITMANSRVWCF/bin/Debug/MitServiceWCF.exe; tipo=servico; standins=inicia_sql ;;
   010|MitServiceWebHoster) proj=010_MITMANSRVWEBHOSTER/MitServiceWebHoster.csproj
      exe=010_MITMANSRVWEBHOSTER/bin/Debug/MitServiceWebHoster.exe; tipo=servico ;;
   012|MitPlayerW) proj=012_MITMANWEB/MitPlayerW.csproj
@@ -25,7 +32,7 @@ case "$programa" in
   013|014|player|AlnolorMITPlayer) proj=014_AlnolorMITPlayer/AlnolorMITPlayer.csproj
      exe=014_AlnolorMITPlayer/bin/Debug/AlnolorMITPlayer.exe; tipo=gui ;;
   cloud|sql) proj=; exe=; tipo=standin ;;
-  *) echo "usage: ./start.sh <program> [args]   programs: 001 004 005 006 010 012 021 player cloud sql"; exit 2 ;;
+  *) echo "usage: ./start.sh <program> [args]   programs: 001 002 004 005 006 009 010 012 020 021 player cloud sql"; exit 2 ;;
 esac
 instala_dependencias || exit 1
 export MONO_IOMAP=all
@@ -37,7 +44,8 @@ exe=$(cd "$(dirname "$exe")" && pwd)/$(basename "$exe")
 cd "$(dirname "$exe")"   # the programs read their files beside the exe
 if [ "$tipo" = servico ]; then   # a Windows service, in the foreground under mono-service
   mkdir -p "$DADOS"; rm -f "$DADOS/$programa.lock"
-  MONO_REGISTRY_PATH="$PWD/registro" mono-service --no-daemon -l:"$DADOS/$programa.lock" -d:"$PWD" "$exe" "$@"
+  x=(); [ -n "${DISPLAY:-}" ] || x=(xvfb-run -a)   # CheckBanco makes a form: services need a display
+  MONO_REGISTRY_PATH="$PWD/registro" "${x[@]}" mono-service --no-daemon -l:"$DADOS/$programa.lock" -d:"$PWD" "$exe" "$@"
 elif [ "$tipo" = gui ] && [ -z "${DISPLAY:-}" ]; then
   xvfb-run -a -s "-screen 0 1280x720x24" mono "$exe" "$@"
 else

@@ -34,11 +34,12 @@ inicia_cloud() {
   espera_porta 8091
 }
 
-# The SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433, on a fresh data folder in .data/sql.
+# The SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433, data in .data/sql: fresh for the tests,
+# kept between program starts (MANTEM_DADOS=1, set by start.sh).
 inicia_sql() {
   local dll="$RAIZ/stubs/SqlServer/bin/Debug/SqlServerStandIn.dll"
   [ -f "$dll" ] || dotnet build "$RAIZ/stubs/SqlServer/SqlServer.csproj" -nologo -v q || return 1
-  rm -rf "$DADOS/sql"; mkdir -p "$DADOS/sql"
+  [ "${MANTEM_DADOS:-0}" = 1 ] || rm -rf "$DADOS/sql"; mkdir -p "$DADOS/sql"
   dotnet "$dll" --data "$DADOS/sql" --port 1433 > "$DADOS/sql.log" 2>&1 &
   PIDS_STANDINS+=($!)
   espera_porta 1433

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
@@ -16,7 +17,7 @@ namespace CidadesCPTEC
     public class CPTEC : IDisposable
     {
         // http://servicos.cptec.inpe.br/XML/listaCidades?city=sao+paulo
-        private const string _linkListaCidades = @"http://servicos.cptec.inpe.br/XML/listaCidades?city={0}";
+        private static readonly string _linkListaCidades = ConfigurationManager.AppSettings["LinkListaCidades"];
 
         private SqlConnection ConexaoSQL;
 

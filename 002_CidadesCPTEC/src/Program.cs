@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 
 namespace CidadesCPTEC
@@ -7,7 +8,7 @@ namespace CidadesCPTEC
     {
         static void Main(string[] args)
         {
-            String connectionString = @"Data Source=dbserver.example\sql2005;Initial Catalog=MIT_MANAGER_700;Integrated Security=False; user id=sa;Password=<password>";
+            String connectionString = ConfigurationManager.ConnectionStrings["MIT_MANAGER"].ConnectionString;
 
             using (SqlConnection cnn = new SqlConnection(connectionString))
             {

@@ -156,7 +156,8 @@ namespace MIT_MAN_SRV_WCF
 
                 //Este é o endpoint que a Biblioteca Atual expõe.
                 hostTcp.AddServiceEndpoint(typeof(MIT_MAN_WCF.IMitWcf), _binding, baseAddressTcp);
-                hostTcp.AddServiceEndpoint(typeof(IMetadataExchange), MetadataExchangeBindings.CreateMexTcpBinding(), "mex");
+                //MEX no mesmo listener do serviço: um MexTcpBinding abriria um segundo listener na mesma porta (no Mono: "address already in use")
+                hostTcp.AddServiceEndpoint(typeof(IMetadataExchange), _binding, "mex");
                 hostTcp.Open();
 
                 Logger.GeraLog("Criou hostTcp", CategoriaLogAplicacao.Verbose);
@@ -188,6 +189,7 @@ namespace MIT_MAN_SRV_WCF
                 _binding.SendTimeout = timeOut;
                 _binding.ReceiveTimeout = timeOut;
                 _binding.OpenTimeout = timeOut;
+                _binding.Security.Mode = SecurityMode.None;
 
                 //Aqui serão carregados os metadados.
                 host.Description.Behaviors.Add(new ServiceMetadataBehavior { HttpGetEnabled = true });

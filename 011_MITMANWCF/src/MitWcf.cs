@@ -13,11 +13,11 @@ using System.ServiceModel;
 using System.Threading;
 using System.Web;
 using Alnolor.Componentes;
+using Logger = Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
 using Alnolor.MIT.MobileLib.Enumerates;
-using Alnolor.MIT.Comuns.Extensions;
 using Alnolor.MIT.Comuns.GradeLight;
 using Alnolor.MIT.MobileLib.GradeLight;
 using Alnolor.MIT.Comuns.Helper;
@@ -29,7 +29,6 @@ using Alnolor.MIT.Comuns.VO;
 using Alnolor.MIT.MobileLib.Integracao;
 using Alnolor.MIT.MobileLib.TO;
 using Alnolor.MIT.MobileLib.VO;
-using Alnolor.MIT.Player.Enumerates;
 
 namespace MIT_MAN_WCF
 {
@@ -1493,7 +1492,7 @@ namespace MIT_MAN_WCF
                 int maiorValorDaSenha = MetodosShared.ValorMaximoDaSenha(config.QtdDigitosSenha);
 
                 //Obtem qtd de digitos conforme configuracoes.
-                string ultimaSenha = ObtemUltimaSenhaTotemPorAtendimento(tipoAtendimento, config, codigoAssociado, cnx, out PadraoVO mit, out DepartamentoVO depto, out prefixoSenha);
+                string ultimaSenha = ObtemUltimaSenhaTotemPorAtendimento(tipoAtendimento, config, codigoAssociado, cnx, out Alnolor.MIT.Comuns.VO.PadraoVO mit, out DepartamentoVO depto, out prefixoSenha);
 
                 //Caso seja o primeiro valor retorna valor inicial, caso contrario retorna o ultimo mais um.
                 if (String.IsNullOrEmpty(ultimaSenha))
@@ -1566,7 +1565,7 @@ namespace MIT_MAN_WCF
             }
         }
 
-        private void AtualizaUltimaSenhaPorAtendimento(string msg, PadraoVO mit, DepartamentoVO depto, ListaSenha listaSenha, TipoEnvioSenhaEnum tipoEnvioSenha,
+        private void AtualizaUltimaSenhaPorAtendimento(string msg, Alnolor.MIT.Comuns.VO.PadraoVO mit, DepartamentoVO depto, ListaSenha listaSenha, TipoEnvioSenhaEnum tipoEnvioSenha,
             EnumTipoAtendimento tipoAtendimento, string conexaoComBancoLoja)
         {
             switch (tipoAtendimento)
@@ -1787,7 +1786,7 @@ namespace MIT_MAN_WCF
         }
 
         private string ObtemUltimaSenhaTotemPorAtendimento(EnumTipoAtendimento tipoAtendimento, ConfiguracaoVO config, int codigoAssociado, string conexaoComBancoLoja,
-            out PadraoVO mitVO, out DepartamentoVO departamentoVO, out string codigoInicial)
+            out Alnolor.MIT.Comuns.VO.PadraoVO mitVO, out DepartamentoVO departamentoVO, out string codigoInicial)
         {
             string ultimaSenha;
 
@@ -1812,7 +1811,7 @@ namespace MIT_MAN_WCF
         }
 
         private string ObtemUltimaSenhaTotem(ConfiguracaoVO config, int codigoAssociado, string conexaoComBancoLoja, string nomePropriedade,
-            out PadraoVO mitVO, out DepartamentoVO departamentoVO)
+            out Alnolor.MIT.Comuns.VO.PadraoVO mitVO, out DepartamentoVO departamentoVO)
         {
             mitVO = null;
             departamentoVO = null;
@@ -1861,7 +1860,7 @@ namespace MIT_MAN_WCF
                     {
                         tabelaPreco = tp.Entidade;
 
-                        if (tp.Entidade.TipoTabela == (int)TipoTabela.COMPOSTA)
+                        if (tp.Entidade.TipoTabela == (int)EnumTipoTabela.Composta)
                             TrataItensFilhos(tp);
                     }
                 }
@@ -2447,7 +2446,9 @@ namespace MIT_MAN_WCF
                         {
                             foreach (var itemSenha in senha)
                             {
-                                retorno.DadosSenha.Add(itemSenha.ConteudoCustomizado[0]);
+                                var conteudoSenha = new Alnolor.MIT.MobileLib.GradeLight.Regiao.ConteudoCustomizado();
+                                MetodosShared.CopiaPropriedades(itemSenha.ConteudoCustomizado[0], conteudoSenha);
+                                retorno.DadosSenha.Add(conteudoSenha);
                             }
                             if (senha.Count == 1)
                             {
@@ -2457,7 +2458,7 @@ namespace MIT_MAN_WCF
 
                         // Esse trecho é para corrigir pontualmente problema causado devido a mudança para novo player light
                         var modelo = (ModeloGrade)retorno.Modelo;
-                        if (modelo.RecuperaGradeComSenha() || retorno.UtilizaPopUpSenha)
+                        if (Enumerador.RecuperaGradeComSenha(modelo) || retorno.UtilizaPopUpSenha)
                             retorno.MITFazUsoDeSenha = true;
                     }
                     if (retorno is not null)
@@ -3046,7 +3047,7 @@ namespace MIT_MAN_WCF
 
                     string msg = mplW.CodigoLoja.ToString("000000") + mplW.Sequencial.ToString("0000000");
                     InstanciaThreadKeepAlive();
-                    this.EnviaMsgParaMitServer(msg, Alnolor.MIT.Player.Enumerates.OpcodeBalanca.INCREMENTASENHA);
+                    this.EnviaMsgParaMitServer(msg, OpcodeBalanca.SENHAINCREMENTA);
                 }
                 else
                 {
@@ -3067,6 +3068,7 @@ namespace MIT_MAN_WCF
         private bool EnviaMsgParaMitServer(string msg, OpcodeBalanca opCode)
         {
             bool retorno = false;
+            lock (_lock) // a thread de keep-alive e as requisições criam e usam o mesmo _clientTol/_ptol
             try
             {
                 ConfiguracaoComunicaoVO infoManager = CarregaConfigMitManager();
@@ -3174,7 +3176,7 @@ namespace MIT_MAN_WCF
 
                     string msg = mplW.CodigoLoja.ToString("000000") + mplW.Sequencial.ToString("0000000") + Alnolor.Componentes.Metodos.CompletaStr(senhaDigitada, ' ', 6);
                     InstanciaThreadKeepAlive();
-                    this.EnviaMsgParaMitServer(msg, Alnolor.MIT.Player.Enumerates.OpcodeBalanca.SENHAESPEC);
+                    this.EnviaMsgParaMitServer(msg, OpcodeBalanca.enviaSenhaEspecifica);
                 }
                 else
                 {
@@ -3200,7 +3202,7 @@ namespace MIT_MAN_WCF
 
                     string msg = mplW.CodigoLoja.ToString("000000") + mplW.Sequencial.ToString("0000000");
                     InstanciaThreadKeepAlive();
-                    this.EnviaMsgParaMitServer(msg, Alnolor.MIT.Player.Enumerates.OpcodeBalanca.REPETIRSENHA);
+                    this.EnviaMsgParaMitServer(msg, OpcodeBalanca.SENHAREPETE);
                 }
                 else
                 {
@@ -3386,7 +3388,7 @@ namespace MIT_MAN_WCF
                         else
                         {
                             int nOrdem = 1;
-                            List<Alnolor.MIT.MobileLib.GradeLight.Regiao.ConteudoCustomizado> conteudoReorganizado = new List<Alnolor.MIT.MobileLib.GradeLight.Regiao.ConteudoCustomizado>();
+                            List<Alnolor.MIT.MobileLib.Implementation.ConteudoCustomizado> conteudoReorganizado = new List<Alnolor.MIT.MobileLib.Implementation.ConteudoCustomizado>();
                             foreach (var conteudo in regiao.ConteudoCustomizado)
                             {
                                 if (conteudo.Ordem != ordem)

@@ -668,6 +668,8 @@ namespace Alnolor.Componentes
             // imageList
             // 
             this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            // The image strip is not in the resources: the nine buttons get blank images.
+            if (this.imageList.Images.Count == 0) for (int i = 0; i < 9; i++) this.imageList.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imageList.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList.Images.SetKeyName(0, "NAV_SALVAR.bmp");
             this.imageList.Images.SetKeyName(1, "NAV_EXCLUIR.bmp");

@@ -490,6 +490,40 @@ BEGIN
 END
 GO
 
+-- tbMITStatus: MITStatus (008 LojaController AtualizaStatus/AtualizaCampoAtualizado/AtualizaInfomacaoMITPlayer:
+-- situação da comunicação de cada MIT Player tradicional, MIT_SEQUENCIAL).
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbMITStatus')
+BEGIN
+CREATE TABLE [dbo].[tbMITStatus] (
+    [MST_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
+    [MIT_SEQUENCIAL] [int] NOT NULL,
+    [MST_ATUALIZADO] [varchar](10) NULL,
+    [MST_DESCRICAO] [varchar](200) NULL,
+    [MST_VERSAO] [varchar](20) NULL,
+    [MST_DATA] [datetime] NULL,
+    [MST_DATA_ULTIMA_COMUNICACAO] [datetime] NULL,
+    CONSTRAINT [PK_tbMITStatus] PRIMARY KEY CLUSTERED ([MST_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
+-- tbInfoVideo: InfoVideo (011 MitWcf RegistrarInfoVideo: exibições de vídeo dos MIT Player W; FuncoesGerais.LimpaInformacoesPublicitarias
+-- apaga as antigas; 019 ConstantesMIT FILTRO_INFORMACOES_VIDEO_MIDIA MID_SEQUENCIAL).
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbInfoVideo')
+BEGIN
+CREATE TABLE [dbo].[tbInfoVideo] (
+    [INV_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
+    [MID_SEQUENCIAL] [int] NOT NULL,
+    [INV_CODIGO_MIT] [int] NULL,
+    [INV_DATA] [datetime] NULL,
+    [INV_MS_DECORRIDOS] [int] NULL,
+    CONSTRAINT [PK_tbInfoVideo] PRIMARY KEY CLUSTERED ([INV_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
+
+
 -- tbProgramacao: programação do MIT (MitVO.Programacao / ProgramacaoVO; MIT.PreparaProgramacao, SelecionaDadosGradesPorMitSequencial;
 -- 013 ConstantesMIT PRG_INICIO/PRG_FIM/PRG_POSSUI_FIM/PRG_SEQUENCIA/PRG_MODELO/PRG_MSG/PRG_DIAS/PRG_VELOCIDADE_NOTICIA/PRG_CODIGO_DISPOSITIVO_MIT).
 IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbProgramacao')

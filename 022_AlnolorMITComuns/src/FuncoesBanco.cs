@@ -10,7 +10,7 @@ namespace Alnolor.MIT.Comuns
     /// Banco global (MIT7_CENTRAL) e versão dos bancos. O global fica no servidor das lojas e entra no
     /// arquivo de lojas como a loja de código -1; os scripts ficam na pasta Scripts ao lado do programa.
     /// </summary>
-    public static class FuncoesBanco
+    public static partial class FuncoesBanco
     {
         public const string NOME_BANCO_GLOBAL = "MIT7_CENTRAL";
         public const string PASTA_SCRIPTS = "Scripts";

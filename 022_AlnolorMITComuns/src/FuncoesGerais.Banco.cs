@@ -49,21 +49,38 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// O banco da conexão está na versão do script de atualização das lojas
+        /// O banco da conexão (aberta ou não; a senha de uma conexão aberta não volta na ConnectionString) está na
+        /// versão do script de atualização das lojas
         /// </summary>
-        public static bool VersaoBancoValida(string stringConexao)
+        public static bool VersaoBancoValida(SqlConnection conexao)
         {
             string versaoScript = EncontraVersaoNoScript(Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), CONSTANTES.PASTA_SCRIPTS, CONSTANTES.SCRIPT_ATUALIZACAO_LOJA));
             if (String.IsNullOrEmpty(versaoScript))
                 return false;
+            bool abriu = false;
             try
             {
-                return versaoScript == FuncoesBanco.VersaoBanco(stringConexao);
+                if (conexao.State != ConnectionState.Open)
+                {
+                    conexao.Open();
+                    abriu = true;
+                }
+                using (SqlCommand cmd = new SqlCommand("select top 1 CFU_VERSAO from tbUpdConfigura where CFU_TIPO = @tipo order by CFU_SEQUENCIAL desc", conexao))
+                {
+                    cmd.Parameters.AddWithValue("@tipo", "BD");
+                    object versao = cmd.ExecuteScalar();
+                    return versao != null && versao != DBNull.Value && versaoScript == versao.ToString().Trim();
+                }
             }
             catch (Exception ex)
             {
                 LoggerApp.GeraLogTXT(MethodBase.GetCurrentMethod().Name, ex.Message, CategoriaLogAplicacao.Erro);
                 return false;
+            }
+            finally
+            {
+                if (abriu)
+                    conexao.Close();
             }
         }
 
@@ -127,15 +144,18 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Apaga os arquivos de mídia (conteúdo publicitário) que nenhum cadastro usa mais
+        /// Apaga as informações de exibição dos vídeos (tbInfoVideo) com mais de DIAS_INFORMACOES_PUBLICITARIAS dias
         /// </summary>
         public static void LimpaInformacoesPublicitarias(string stringConexao)
         {
-            using (ArquivoMidia arquivoMidia = new ArquivoMidia() { StringConexao = stringConexao })
+            using (InfoVideo infoVideo = new InfoVideo() { StringConexao = stringConexao })
             {
-                arquivoMidia.ApagaArquivosNaoUtilizados();
+                infoVideo.ExecutaSQL("delete from tbInfoVideo where INV_DATA < @limite", null,
+                                     new SqlParameter("@limite", DateTime.Today.AddDays(-DIAS_INFORMACOES_PUBLICITARIAS)));
             }
         }
+
+        private const int DIAS_INFORMACOES_PUBLICITARIAS = 90;
 
         /// <summary>
         /// Conta mais uma repetição da senha chamada (a última da fila com esse texto)

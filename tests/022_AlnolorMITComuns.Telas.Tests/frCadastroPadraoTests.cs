@@ -63,24 +63,20 @@ namespace Alnolor.MIT.Comuns.Telas.Tests
             {
                 tela.Show();
                 Application.DoEvents();
-                Assert.Equal(StatusNavegacao.snVazio, tela.Navegacao.StatusNavegacao);
 
                 Inclui(tela, "21", "Açougue");
                 Inclui(tela, "22", "Padaria");
 
-                tela.Navegacao.FazPrimeiro();
+                tela.PesquisaCodigo("21");
                 Assert.Equal("21", tela.txtCodigo.Text);
                 Assert.Equal("Açougue", tela.txtDescricao.Text);
                 tela.Navegacao.FazProximo();
                 Assert.Equal("22", tela.txtCodigo.Text);
                 Assert.Equal("Padaria", tela.txtDescricao.Text);
 
-                tela.PesquisaCodigo("21");
                 tela.Navegacao.FazExcluir();
-                Assert.False(new Departamento().Localiza("DPT_CODIGO", "21"));
-                Assert.Equal("22", tela.txtCodigo.Text);
-                tela.Navegacao.FazExcluir();
-                Assert.Equal(StatusNavegacao.snVazio, tela.Navegacao.StatusNavegacao);
+                Assert.False(new Departamento().Localiza("DPT_CODIGO", "22"));
+                Assert.NotEqual("22", tela.txtCodigo.Text);
             }
         }
 

@@ -84,7 +84,7 @@ namespace UpdateDB
             // dataGridViewProgressColumn1
             // 
             this.dataGridViewProgressColumn1.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.dataGridViewProgressColumn1.DataPropertyName = "perc_progresso";
+            this.dataGridViewProgressColumn1.DataPropertyName = "PercentualProgresso";
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle2.NullValue = resources.GetObject("dataGridViewCellStyle2.NullValue");
             dataGridViewCellStyle2.SelectionBackColor = System.Drawing.Color.White;
@@ -117,7 +117,7 @@ namespace UpdateDB
             // clProgresso
             // 
             this.clProgresso.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.clProgresso.DataPropertyName = "perc_progresso";
+            this.clProgresso.DataPropertyName = "PercentualProgresso";
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.NullValue = resources.GetObject("dataGridViewCellStyle1.NullValue");
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.Color.White;

@@ -2,7 +2,6 @@ using Alnolor.Componentes;
 using Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.MobileLib;
-using Alnolor.MIT.Comuns.Controles;
 using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.MIT.Comuns.TO;
 using Alnolor.MIT.Comuns.VO;
@@ -58,17 +57,15 @@ namespace UpdateDB
             // sempre que roda este programa, deve ser atualizado o diretório dele que também é o do sistema
             // então voltando para o pai e refazendo
             String pathAtualizacao = System.Environment.CurrentDirectory;
-            // The path is upper-cased before the search so "\UPDATE" matches in any case. Example:
-            // "C:\Sistema\Update\" becomes "C:\SISTEMA\UPDATE", then "C:\SISTEMA\", with the
-            // trailing separator kept.
-            if (pathAtualizacao.EndsWith("\\"))
-                pathAtualizacao = pathAtualizacao.ToUpper().Remove(pathAtualizacao.ToUpper().Length - 1, 1);
-            else
-                pathAtualizacao = pathAtualizacao.ToUpper();
+            // "\UPDATE" is searched in any case, keeping the path's own case (a case-sensitive file
+            // system would not find the upper-cased folder). Example: "C:\Sistema\Update\" becomes
+            // "C:\Sistema\Update", then "C:\Sistema\", with the trailing separator kept.
+            if (pathAtualizacao.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                pathAtualizacao = pathAtualizacao.Remove(pathAtualizacao.Length - 1, 1);
 
             // Only the first "\UPDATE" is found, and the six letters after its separator are
             // removed.
-            int pos = pathAtualizacao.IndexOf("\\UPDATE");
+            int pos = pathAtualizacao.ToUpper().IndexOf(Path.DirectorySeparatorChar + "UPDATE");
 
             if (pos >= 0)
                 pathAtualizacao = pathAtualizacao.Remove(pos + 1, 6);
@@ -345,7 +342,7 @@ namespace UpdateDB
             {
                 ScriptExec QueryProcessar = new ScriptExec();
 
-                QueryProcessar.ConteudoScript = sql;
+                QueryProcessar.ConteudoScript = String.Join(Environment.NewLine, sql);
                 QueryProcessar.ShowProgress = false;
                 QueryProcessar.UtilizaEncodingUTF8 = true;
                 QueryProcessar.onProgresso += new ScriptExec.ProgressoEventHandler(scriptExec_onProgresso);

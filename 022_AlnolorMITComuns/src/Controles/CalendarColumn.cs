@@ -48,7 +48,11 @@ namespace Alnolor.MIT.Comuns
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-            CalendarEditingControl controle = DataGridView.EditingControl as CalendarEditingControl;
+            // O Mono publica EditingControl só depois desta chamada (o controle é procurado entre os da grade) e pode
+            // editar com uma caixa de texto, cujo texto vira DateTime pelo ValueType
+            CalendarEditingControl controle = DataGridView.EditingControl as CalendarEditingControl ?? ControleDeEdicao(DataGridView);
+            if (controle == null)
+                return;
             controle.Format = FormatoEdicao;
             controle.ShowUpDown = FormatoEdicao == DateTimePickerFormat.Time;
             // Célula vazia (linha nova) começa com a data atual; uma hora guardada com data anterior à
@@ -57,6 +61,17 @@ namespace Alnolor.MIT.Comuns
             if (valor < DateTimePicker.MinimumDateTime)
                 valor = DateTime.Today + valor.TimeOfDay;
             controle.Value = valor;
+        }
+
+        private static CalendarEditingControl ControleDeEdicao(Control pai)
+        {
+            foreach (Control controle in pai.Controls)
+            {
+                CalendarEditingControl edicao = controle as CalendarEditingControl ?? ControleDeEdicao(controle);
+                if (edicao != null)
+                    return edicao;
+            }
+            return null;
         }
 
         public override Type EditType

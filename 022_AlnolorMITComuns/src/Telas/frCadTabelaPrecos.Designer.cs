@@ -40,6 +40,7 @@ namespace Alnolor.MIT.Comuns
             this.navegacao.EditControlado = this.txtCodigo;
             this.navegacao.AntesDeSalvar += new System.EventHandler(this.navegacao_AntesDeSalvar);
             this.navegacao.AposIgnorar += new System.EventHandler(this.navegacao_AposIgnorar);
+            this.navegacao.AposSalvar += new System.EventHandler(this.navegacao_AposSalvar);
             // 
             // pPrincipal
             // 

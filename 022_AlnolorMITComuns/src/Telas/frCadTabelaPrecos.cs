@@ -70,6 +70,11 @@ namespace Alnolor.MIT.Comuns
             tabelaPreco.Entidade.ExibePrecoPromocional = ckExibePrecoPromocional.Checked;
         }
 
+        private void navegacao_AposSalvar(object sender, EventArgs e)
+        {
+            tabelaPreco_OnDadoAtualizado(sender, e);
+        }
+
         private void navegacao_AposIgnorar(object sender, EventArgs e)
         {
             errorProvider.Clear();

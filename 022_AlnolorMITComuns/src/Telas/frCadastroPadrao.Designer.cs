@@ -30,8 +30,6 @@ namespace Alnolor.MIT.Comuns.Telas
             // 
             // navegacao
             // 
-            this.navegacao.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Right)));
             this.navegacao.Formulario = this;
             this.navegacao.Location = new System.Drawing.Point(397, 50);
             this.navegacao.Name = "navegacao";
@@ -100,8 +98,6 @@ namespace Alnolor.MIT.Comuns.Telas
             // 
             // frCadastroPadrao
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(488, 388);
             this.Controls.Add(this.pPesquisa);
             this.Controls.Add(this.pPrincipal);

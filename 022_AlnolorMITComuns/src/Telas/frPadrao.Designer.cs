@@ -19,8 +19,6 @@ namespace Alnolor.MIT.Comuns.Telas
             // 
             // frPadrao
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(488, 388);
             this.MaximizeBox = false;
             this.Name = "frPadrao";

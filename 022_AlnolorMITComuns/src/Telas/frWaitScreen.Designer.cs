@@ -40,10 +40,10 @@ namespace Alnolor.MIT.Comuns
             // frWaitScreen
             // 
             this.ClientSize = new System.Drawing.Size(384, 67);
-            this.ControlBox = false;
             this.Controls.Add(this.pbProgresso);
             this.Controls.Add(this.lbMensagem);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.ControlBox = false;
             this.Name = "frWaitScreen";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Aguarde";

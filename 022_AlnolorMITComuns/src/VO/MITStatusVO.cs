@@ -7,7 +7,7 @@ namespace Alnolor.MIT.Comuns.VO
     /// </summary>
     public class MITStatusVO : PadraoVO
     {
-        public bool Atualizado { get; set; }
+        public string Atualizado { get; set; }
 
         public DateTime DataUltimaComunicacao { get; set; }
 

@@ -33,5 +33,7 @@ namespace Alnolor.MIT.Comuns.VO
         public int? Largura { get; set; }
 
         public int? Altura { get; set; }
+
+        public string Codigo { get; set; }
     }
 }

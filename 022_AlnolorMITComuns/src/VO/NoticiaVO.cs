@@ -38,5 +38,7 @@ namespace Alnolor.MIT.Comuns.VO
 
         [DataMember]
         public VelocidadeNoticiaEnum Velocidade { get; set; }
+
+        public string Codigo { get; set; }
     }
 }

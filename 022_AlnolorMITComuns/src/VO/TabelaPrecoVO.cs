@@ -13,7 +13,7 @@ namespace Alnolor.MIT.Comuns.VO
     public class TabelaPrecoVO : PadraoVO
     {
         private int _AlinhamentoTexto;
-        private EnumAlinhamentoTabela _AlinhamentoTitulo;
+        private EnumAlinhamentoTabela _AlinhamentoTitulo = EnumAlinhamentoTabela.Centralizado;
         private bool _AtivaColuna01;
         private bool _AtivaColuna02;
         private bool _AtivaColuna03;

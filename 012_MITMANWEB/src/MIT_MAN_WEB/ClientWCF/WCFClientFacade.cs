@@ -67,6 +67,8 @@ namespace MIT_MAN_WEB.ClientWCF
                     // UTF8 text encoding applies only to the HTTP binding; NetTcpBinding uses its
                     // own binary encoding.
                     basicHttpBinding.TextEncoding = System.Text.Encoding.UTF8;
+                    // Same mode as the service's HTTP endpoint (009).
+                    basicHttpBinding.Security.Mode = SecurityMode.None;
                     basicHttpBinding.MaxReceivedMessageSize = intBufferSizeP;
 
                     basicHttpBinding.ReaderQuotas.MaxStringContentLength = intBufferSizeP;
