@@ -15,6 +15,9 @@ namespace MIT_MAN_SRV_WCF
         static void Main()
         {
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+            // O CheckBanco cria um form nas threads do WCF: sem isso a thread fica com o contexto do WinForms (sem laço de
+            // mensagens) e as chamadas assíncronas dentro da operação (WebClient do RSS) nunca retornam
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
 
             if (Debugger.IsAttached)
             {

@@ -1827,7 +1827,7 @@ namespace MIT_MAN_WCF
                     departamentoVO = ObtemDepartamento(codigoAssociado, conexaoComBancoLoja);
                     if (departamentoVO.Sequencial == 0)
                         throw new Exception("Sequencial de departamento não encontrado.");
-                    return departamentoVO.GetType().GetProperty(nomePropriedade).GetValue(departamentoVO).ToString();
+                    return departamentoVO.GetType().GetProperty(nomePropriedade).GetValue(departamentoVO)?.ToString() ?? string.Empty;
                 default:
                     SenhasCompartilhadasVO sc = ObtemSenhaCompartilhada(conexaoComBancoLoja);
                     if (sc.Sequencial == 0)

@@ -583,6 +583,7 @@ CREATE TABLE [dbo].[tbMitPlayerLight] (
     [MPL_DATA] [datetime] NULL,
     [DPT_SEQUENCIAL] [int] NULL,
     [MPL_CODIGO_DISPOSITIVO] [int] NULL,
+    [MPL_CODIGO_LOJA] [int] NULL,
     [MPL_MODELO] [int] NULL,
     [MPL_TIPO_MIT_LIGHT] [int] NULL,
     [MPL_DADOS_CONFIGURACAO_MODELO] [nvarchar](MAX) NULL,
@@ -620,6 +621,7 @@ BEGIN
 CREATE TABLE [dbo].[tbMITCastPro] (
     [MCP_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
     [MCP_CODIGO] [int] NOT NULL,
+    [MCP_CODIGO_LOJA] [int] NULL,
     [MCP_DESCRICAO] [varchar](100) NULL,
     [MCP_ENDERECO_MAC] [varchar](50) NULL,
     [MCP_ENDERECO_IP] [varchar](50) NULL,

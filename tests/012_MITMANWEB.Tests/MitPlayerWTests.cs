@@ -20,7 +20,11 @@ namespace MitPlayerW.Tests
     public readonly string Endereco;
     readonly Process processo;
 
-    public ServidorMitPlayerW()
+    public ServidorMitPlayerW() : this(null)
+    {
+    }
+
+    internal ServidorMitPlayerW(string caminhoWCF)
     {
       string baseTestes = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
       string configuracao = Path.GetFileName(baseTestes);
@@ -35,7 +39,7 @@ namespace MitPlayerW.Tests
       inicio.RedirectStandardOutput = true;
       inicio.RedirectStandardError = true;
       inicio.EnvironmentVariables["MONO_IOMAP"] = "all";
-      inicio.EnvironmentVariables["AppSettings__CaminhoWCF"] = "net.tcp://127.0.0.1:" + PortaLivre() + "/MitWcf";
+      inicio.EnvironmentVariables["AppSettings__CaminhoWCF"] = caminhoWCF ?? "net.tcp://127.0.0.1:" + PortaLivre() + "/MitWcf";
       processo = Process.Start(inicio);
       processo.BeginOutputReadLine();
       processo.BeginErrorReadLine();
@@ -48,7 +52,7 @@ namespace MitPlayerW.Tests
       throw new Exception("MitPlayerW não respondeu em " + Endereco);
     }
 
-    static int PortaLivre()
+    internal static int PortaLivre()
     {
       var escuta = new TcpListener(IPAddress.Loopback, 0);
       escuta.Start();

@@ -69,21 +69,27 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Senha compartilhada entre todos os departamentos
+        /// Senha compartilhada entre todos os departamentos: a linha de tbSenhaCompartilhada (a que o MitWcf lê)
         /// </summary>
+        private void AtualizaUltimaSenhaCompartilhada(string campo, string mensagem)
+        {
+            ExecutaSQL("update tbSenhaCompartilhada set " + campo + " = @mensagem, SCT_DATA = @data", null,
+                       new SqlParameter("@mensagem", mensagem), new SqlParameter("@data", DateTime.Now));
+        }
+
         public void AtualizaUltimaSenhaNormalCompartilhada(string mensagem)
         {
-            AtualizaUltimaSenhaDepartamento("DPT_ULTIMA_SENHA_NORMAL", null, mensagem);
+            AtualizaUltimaSenhaCompartilhada("SCT_ULTIMA_SENHA_NORMAL", mensagem);
         }
 
         public void AtualizaUltimaSenhaPreferencialCompartilhada(string mensagem)
         {
-            AtualizaUltimaSenhaDepartamento("DPT_ULTIMA_SENHA_PREFERENCIAL", null, mensagem);
+            AtualizaUltimaSenhaCompartilhada("SCT_ULTIMA_SENHA_PREFERENCIAL", mensagem);
         }
 
         public void AtualizaUltimaSenhaPreferencialMaisCompartilhada(string mensagem)
         {
-            AtualizaUltimaSenhaDepartamento("DPT_ULTIMA_SENHA_PREFERENCIAL_MAIS", null, mensagem);
+            AtualizaUltimaSenhaCompartilhada("SCT_ULTIMA_SENHA_PREFERENCIAL_MAIS", mensagem);
         }
     }
 }

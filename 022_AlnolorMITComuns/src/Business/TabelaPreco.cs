@@ -26,6 +26,44 @@ namespace Alnolor.MIT.Comuns
             Tabela = tabela;
         }
 
+        /// <summary>
+        /// O layout (fontes, cores, legendas) vem serializado de TPR_DADOS_CONFIGURACAO; os itens, de tbItemTabelaPreco
+        /// </summary>
+        protected override void CarregaDependentes()
+        {
+            DataTable dados = ConsultaSQL("select TPR_DADOS_CONFIGURACAO from tbTabelaPreco where TPR_SEQUENCIAL = @tabela", new SqlParameter("@tabela", Entidade.Sequencial));
+            if (dados.Rows.Count > 0 && dados.Rows[0][0] != DBNull.Value)
+                Newtonsoft.Json.JsonConvert.PopulateObject(dados.Rows[0][0].ToString(), Entidade);
+            // as cores voltam do JSON pelo nome quando coincidem com uma cor conhecida; o MIT Player W lê só o valor ARGB
+            foreach (System.Reflection.PropertyInfo cor in typeof(TabelaPrecoVO).GetProperties())
+                if (cor.PropertyType == typeof(System.Drawing.Color) && cor.CanWrite)
+                    cor.SetValue(Entidade, System.Drawing.Color.FromArgb(((System.Drawing.Color)cor.GetValue(Entidade, null)).ToArgb()), null);
+            Entidade.ItensTabela = new List<ItemVO>();
+            using (Item item = new Item { StringConexao = StringConexao })
+                foreach (DataRow linha in ConsultaSQL("select I.*, IT.ITP_ORDEM from tbItemTabelaPreco IT inner join tbItem I on I.ITN_SEQUENCIAL = IT.ITN_SEQUENCIAL where IT.TPR_SEQUENCIAL = @tabela order by IT.ITP_ORDEM",
+                                                      new SqlParameter("@tabela", Entidade.Sequencial)).Rows)
+                {
+                    ItemVO vo = item.CarregaEntidade(linha);
+                    vo.Ordem = linha["ITP_ORDEM"] == DBNull.Value ? 0 : Convert.ToInt32(linha["ITP_ORDEM"]);
+                    Entidade.ItensTabela.Add(vo);
+                }
+        }
+
+        protected override void SalvaDependentes(SqlTransaction transacao)
+        {
+            List<ItemVO> itens = Entidade.ItensTabela;
+            Entidade.ItensTabela = null;
+            ExecutaSQL("update tbTabelaPreco set TPR_DADOS_CONFIGURACAO = @dados where TPR_SEQUENCIAL = @tabela", transacao,
+                       new SqlParameter("@dados", FuncoesGerais.SerializaEmJSON(Entidade)), new SqlParameter("@tabela", Entidade.Sequencial));
+            Entidade.ItensTabela = itens;
+            if (itens == null)
+                return;
+            ExecutaSQL("delete from tbItemTabelaPreco where TPR_SEQUENCIAL = @tabela", transacao, new SqlParameter("@tabela", Entidade.Sequencial));
+            foreach (ItemVO item in itens)
+                ExecutaSQL("insert into tbItemTabelaPreco (TPR_SEQUENCIAL, ITN_SEQUENCIAL, ITP_ORDEM) values (@tabela, @item, @ordem)", transacao,
+                           new SqlParameter("@tabela", Entidade.Sequencial), new SqlParameter("@item", item.Sequencial), new SqlParameter("@ordem", item.Ordem));
+        }
+
         public DataTable SelecionaTabelasPrecoDaGrade(int sequencialGrade)
         {
             return ConsultaSQL("select * from tbTabelaPreco where TPR_SEQUENCIAL in (select TPR_SEQUENCIAL from tbConteudoGrade where GRD_SEQUENCIAL = @grade)",

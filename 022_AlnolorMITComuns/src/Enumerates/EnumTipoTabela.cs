@@ -5,7 +5,7 @@ namespace Alnolor.MIT.Comuns.Enumerates
     /// </summary>
     public enum EnumTipoTabela
     {
-        Simples = 0,
-        Composta = 1
+        Simples = 1,
+        Composta = 2
     }
 }

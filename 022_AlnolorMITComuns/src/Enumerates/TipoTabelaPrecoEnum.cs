@@ -5,6 +5,6 @@ namespace Alnolor.MIT.Comuns.Enumerates
     /// </summary>
     public enum TipoTabelaPrecoEnum
     {
-        Precos = 0
+        Precos = 1
     }
 }

@@ -45,6 +45,7 @@ namespace Alnolor.MIT.Comuns
                     EnderecoMAC = enderecoMac,
                     EnderecoIP = enderecoIP,
                     Versao = versao,
+                    PosicaoDisplay = PosicaoDisplayEnum.Posicao1,
                     DataUltimaAtualizacao = DateTime.Now
                 };
                 if (!castPro.Salva())
@@ -84,6 +85,7 @@ namespace Alnolor.MIT.Comuns
                     EnderecoIP = enderecoIP,
                     Versao = versao,
                     TipoMITLight = (EnumTipoMITLight)tipo,
+                    PosicaoDisplay = PosicaoDisplayEnum.Posicao1,
                     CodigoLoja = MITCastPro.CodigoLojaPeloNome(nomeLoja)
                 };
                 if (!player.Salva())
