@@ -23,6 +23,8 @@ using Alnolor.MIT.MobileLib.GradeLight;
 using Alnolor.MIT.Comuns.Helper;
 using Alnolor.MIT.Comuns.Negocio;
 using Alnolor.MIT.Comuns.VO;
+using Balanca = Alnolor.MIT.Comuns.Balanca;
+using Logger = Alnolor.Componentes.Logger;
 using Alnolor.MIT.MobileLib.Enumerates;
 
 namespace MIT_MAN_SRV.Controller
@@ -2854,11 +2856,11 @@ namespace MIT_MAN_SRV.Controller
             {
                 // The reply is the sequence number followed by the numeric value of the status
                 // enum, and then the ticket formatted to 4 characters when one is given.
-                dados = string.Format(@"{0}{1:0}", sequencial, statusRetorno);
+                dados = string.Format(@"{0}{1:0}", sequencial, (int)statusRetorno);
             }
             else
             {
-                dados = string.Format(@"{0}{1:0}{2}", sequencial, statusRetorno, TrataStringSenha(senha));
+                dados = string.Format(@"{0}{1:0}{2}", sequencial, (int)statusRetorno, TrataStringSenha(senha));
             }
 
             DadosEnvioMsgTCP msg = new DadosEnvioMsgTCP();
@@ -3286,7 +3288,7 @@ namespace MIT_MAN_SRV.Controller
             try
             {
                 string orderNumber;
-                if (info.OpCode == OpcodeBalanca.SENHAREPETE)
+                if (info.OpCode == OpcodeBalanca.SENHREPETEV7)
                 {
                     int index = 0;
                     orderNumber = info.dados.Substring(index, 2).Trim();

@@ -585,7 +585,7 @@ namespace MIT_MAN_SRV.Controller
             this._filaMsgRecebidas.Enqueue(e);
             if (opcode != OpcodeBalanca.VerificarArquivosParaNecessidadeUpload && opcode != OpcodeBalanca.ReceberMitPlayerCommandSetIPFromDHCP)
             {
-              GeraMsgDebugPorPlayer(MethodBase.GetCurrentMethod().Name, String.Format("Dados TCP tratados pelo protocolo. Fila tem {0}. OpCode: {1} + Dados:  ", this._filaMsgRecebidas.Count, opcode.ToString()) + Alnolor.Componentes.Metodos.NullAsString(e.DadoProntoAsString), e.EnderecoRemetente);
+              GeraMsgDebugPorPlayer(MethodBase.GetCurrentMethod().Name, String.Format("Dados TCP tratados pelo protocolo. Fila tem {0}. OpCode: {1} + Dados:  ", this._filaMsgRecebidas.Count, opcode.ToString()) + Alnolor.Componentes.Metodos.NullAsString(e.ResultadoString), e.EnderecoRemetente);
             }
           }
           else
@@ -599,7 +599,7 @@ namespace MIT_MAN_SRV.Controller
           this._filaMsgRecebidas.Enqueue(e);
           if (opcode != OpcodeBalanca.VerificarArquivosParaNecessidadeUpload && opcode != OpcodeBalanca.ReceberMitPlayerCommandSetIPFromDHCP)
           {
-            GeraMsgDebugPorPlayer(MethodBase.GetCurrentMethod().Name, String.Format("Dados TCP tratados pelo protocolo. Fila tem {0}. OpCode: {1} + Dados:  ", this._filaMsgRecebidas.Count, opcode.ToString()) + Alnolor.Componentes.Metodos.NullAsString(e.DadoProntoAsString), e.EnderecoRemetente);
+            GeraMsgDebugPorPlayer(MethodBase.GetCurrentMethod().Name, String.Format("Dados TCP tratados pelo protocolo. Fila tem {0}. OpCode: {1} + Dados:  ", this._filaMsgRecebidas.Count, opcode.ToString()) + Alnolor.Componentes.Metodos.NullAsString(e.ResultadoString), e.EnderecoRemetente);
           }
         }
       }
