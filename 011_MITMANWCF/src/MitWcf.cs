@@ -3176,7 +3176,7 @@ namespace MIT_MAN_WCF
 
                     string msg = mplW.CodigoLoja.ToString("000000") + mplW.Sequencial.ToString("0000000") + Alnolor.Componentes.Metodos.CompletaStr(senhaDigitada, ' ', 6);
                     InstanciaThreadKeepAlive();
-                    this.EnviaMsgParaMitServer(msg, OpcodeBalanca.enviaSenhaEspecifica);
+                    this.EnviaMsgParaMitServer(msg, OpcodeBalanca.SENHAINICIAL);
                 }
                 else
                 {

@@ -98,6 +98,23 @@ CREATE TABLE [dbo].[tbCfgEspelhoLoja] (
 END
 GO
 
+-- tbPedidoSincronizacao: pedidos de sincronização com a loja principal (007 frSincronizacaoLojaPrincipal grava,
+-- 008 processa: Controller.PedidoDeSincronizacaoController; PSI_STATUS 0 pendente, 1 processado, 2 erro).
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbPedidoSincronizacao')
+BEGIN
+CREATE TABLE [dbo].[tbPedidoSincronizacao] (
+    [PSI_SEQUENCIAL] [int] IDENTITY(1,1) NOT NULL,
+    [PSI_LOJA] [int] NOT NULL,
+    [PSI_TIPO_SINCRONIZACAO] [int] NOT NULL,
+    [PSI_TIPO_PEDIDO] [int] NOT NULL,
+    [PSI_STATUS] [int] NOT NULL,
+    [PSI_DATA] [datetime] NULL,
+    [PSI_DATA_PROCESSAMENTO] [datetime] NULL,
+    CONSTRAINT [PK_tbPedidoSincronizacao] PRIMARY KEY CLUSTERED ([PSI_SEQUENCIAL])
+) ON [PRIMARY];
+END
+GO
+
 -- tbArquivoMidiaNativa: ArquivoMidiaNativa no banco global (007 frPopupSelecaoModeloLight: SelecionaMidiaPorTipo,
 -- ARQ_DESCRICAO/ARQ_SEQUENCIAL, Localiza ARQ_SEQUENCIAL; 011 MitWcf: Localiza ARQ_SEQUENCIAL, Entidade Descricao/Conteudo/MD5,
 -- ObtemMidiaNativaPorDescricao, SelecionaMidiaNativaComMarcaDaguaPorId).

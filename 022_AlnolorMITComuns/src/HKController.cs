@@ -80,6 +80,13 @@ namespace Alnolor.MIT.Comuns
             lock (locker)
             {
                 DadosHK dados = ConsultaServidor();
+                if (dados.HardkeyInserida == EnumHardkey.NenhumaConectada && (!consultado || dadosHK.HardkeyInserida != EnumHardkey.NenhumaConectada))
+                {
+                    string ip;
+                    int porta;
+                    ObtemServidorLMP(out ip, out porta);
+                    LoggerApp.GeraLogTXT(MethodBase.GetCurrentMethod().Name, "Sem licença do MIT (servidor de licenças " + ip + ":" + porta + ")", CategoriaLogAplicacao.Aviso);
+                }
                 dadosHK = dados;
                 consultado = true;
                 return dados.HardkeyInserida != EnumHardkey.NenhumaConectada;

@@ -1,5 +1,5 @@
 // Stand-in for the FTP server library "Assemblies.Ftp" that the MIT Player embeds to receive
-// programming, media and price files from the manager. A small working FTP server (passive mode,
+// programming, media and price files from the manager. A small working FTP server (passive and active mode,
 // the commands that .NET's FtpWebRequest sends), with the members that the player calls:
 // onAntesConectar decides per socket whether a connection is kept, FtpServerMessageHandler reports
 // "Inicio leitura"/"Fim leitura" around each upload, UserData holds user, password and folder.
@@ -165,6 +165,7 @@ namespace Assemblies.Ftp
         private string atual = "/";
         private string renomearDe;
         private TcpListener passivo;
+        private IPEndPoint ativo;
 
         public FtpSessao(int id, NetworkStream stream, Socket socket, IFileSystemClassFactory fabrica)
         {
@@ -255,6 +256,11 @@ namespace Assemblies.Ftp
                     else
                         Responde(string.Format("227 Modo passivo ({0},{1},{2})", local.ToString().Replace('.', ','), porta / 256, porta % 256));
                     break;
+                case "PORT":
+                    string[] numeros = argumento.Split(',');
+                    ativo = new IPEndPoint(IPAddress.Parse(string.Join(".", numeros, 0, 4)), int.Parse(numeros[4]) * 256 + int.Parse(numeros[5]));
+                    Responde("200 PORT OK");
+                    break;
                 case "SIZE": Responde("213 " + new FileInfo(Fisico(Virtual(argumento))).Length); break;
                 case "DELE": File.Delete(Fisico(Virtual(argumento))); Responde("250 Apagado"); break;
                 case "MKD": Directory.CreateDirectory(Fisico(Virtual(argumento))); Responde("257 Criada"); break;
@@ -302,17 +308,19 @@ namespace Assemblies.Ftp
 
         private void Transfere(Action<Stream> acao)
         {
-            if (passivo == null)
+            if (passivo == null && ativo == null)
             {
-                Responde("425 Use PASV");
+                Responde("425 Use PASV ou PORT");
                 return;
             }
             Responde("150 Abrindo conexao de dados");
-            using (TcpClient cliente = passivo.AcceptTcpClient())
+            using (TcpClient cliente = passivo != null ? passivo.AcceptTcpClient() : new TcpClient(ativo.Address.ToString(), ativo.Port))
             using (NetworkStream dados = cliente.GetStream())
                 acao(dados);
-            passivo.Stop();
+            if (passivo != null)
+                passivo.Stop();
             passivo = null;
+            ativo = null;
             Responde("226 Transferencia concluida");
         }
 
