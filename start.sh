@@ -23,6 +23,8 @@ case "$programa" in
      exe=005_LMPStatus/bin/Debug/LMPStatus.exe; tipo=gui; standins=inicia_cloud ;;
   006|LMPWizard) proj=006_LMPWizard/LMPWizard.csproj
      exe=006_LMPWizard/bin/Debug/LMPWizard.exe; tipo=gui; standins=inicia_cloud ;;
+  007|MITMAN|MIT_MAN) proj=007_MITMAN/MIT_MAN.csproj
+     exe=007_MITMAN/bin/Debug/MIT_MAN.exe; tipo=gui; standins=inicia_standins ;;
   008|MitService7) proj=008_MITMANSRV/MitService7.csproj
      exe=008_MITMANSRV/bin/Debug/MitService7.exe; tipo=servico; standins=inicia_sql ;;
   009|MitServiceWCF) proj=009_MITMANSRVWCF/MitServiceWCF.csproj
@@ -34,7 +36,7 @@ case "$programa" in
   013|014|player|AlnolorMITPlayer) proj=014_AlnolorMITPlayer/AlnolorMITPlayer.csproj
      exe=014_AlnolorMITPlayer/bin/Debug/AlnolorMITPlayer.exe; tipo=gui ;;
   cloud|sql) proj=; exe=; tipo=standin ;;
-  *) echo "usage: ./start.sh <program> [args]   programs: 001 002 004 005 006 008 009 010 012 020 021 player cloud sql"; exit 2 ;;
+  *) echo "usage: ./start.sh <program> [args]   programs: 001 002 004 005 006 007 008 009 010 012 020 021 player cloud sql"; exit 2 ;;
 esac
 instala_dependencias || exit 1
 export MONO_IOMAP=all

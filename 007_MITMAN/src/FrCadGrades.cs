@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Alnolor.Componentes;
+using Logger = Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;

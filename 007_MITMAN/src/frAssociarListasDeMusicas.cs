@@ -121,7 +121,7 @@ namespace MIT_MAN
             {
                 using (Midia midia = new Midia())
                 {
-                    using (var listas = midia.SelecionaMidiaPorTipo(Enumerates.TipoMidia.MidiaListaMusica))
+                    using (var listas = midia.SelecionaMidiaPorTipo(Alnolor.MIT.MobileLib.Enumerates.TipoMidia.MidiaListaMusica))
                     {
                         // Kept after the DataSet is disposed so LocalizarItemDadosListas can build
                         // entries from it. Association therefore needs this load to have run

@@ -276,7 +276,7 @@ namespace MIT_MAN
 		private void FconteudoWebNegocio_OnErroCadastro(object sender, EventArgs e)
 		{
 			//Tratamento se a exeção ocorrer na camada de acesso ao banco de dados.
-			CadastroBaseMIT cadastro = (CadastroBaseMIT)navegacao.Cadastro;
+			Cadastro cadastro = (Cadastro)navegacao.Cadastro;
 
 			if (cadastro.UltimaExcecao != null && (cadastro.UltimaExcecao is SqlException) && (cadastro.UltimaExcecao as SqlException).Errors.Count > 0)
 			{

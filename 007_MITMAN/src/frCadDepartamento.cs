@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Alnolor.Componentes;
+using Logger = Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Enumerates;
@@ -565,7 +566,7 @@ namespace MIT_MAN
 					}
 					// The zip sits next to its folder with the same name plus ".zip". The folder
 					// is removed afterwards.
-					ZipUtil.AddToZipFile($"{text2}.zip", list, string.Empty, null, _inclusaoManual: false);
+					ZipUtil.AddToZipFile($"{text2}.zip", list, string.Empty, null, false);
 					if (Directory.Exists(text2))
 					{
 						Directory.Delete(text2, recursive: true);

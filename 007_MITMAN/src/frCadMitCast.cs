@@ -1606,7 +1606,7 @@ namespace MIT_MAN
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CamposPesquisaAvancada = "MIT_CODIGO [Código],MIT_DESCRICAO [Descrição], MIT_ENDERECO_IP [Endereço IP]";
+            this.CamposPesquisaAvancada = "MCP_CODIGO [Código],MCP_DESCRICAO [Descrição], MCP_ENDERECO_IP [Endereço IP]";
             this.ClientSize = new Size(791, 600);
             this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.Name = "frCadMitCast";

@@ -13,7 +13,7 @@ using Alnolor.MIT.Comuns.Enumerates;
 using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.MIT.Comuns.Telas;
-using static Alnolor.Componentes.Logger;
+using Alnolor.Componentes.Logger;
 
 namespace MIT_MAN
 {

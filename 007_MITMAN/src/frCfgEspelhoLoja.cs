@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using Alnolor.Componentes;
-using Alnolor.MIT.Comuns.Extensoes;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Telas;

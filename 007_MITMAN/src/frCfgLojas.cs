@@ -14,7 +14,6 @@ using Alnolor.MIT.Comuns.Enumerates;
 using Alnolor.MIT.MobileLib.Enumerates;
 using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.Componentes.Logger;
-using Alnolor.MIT.Comuns.Dao;
 
 namespace MIT_MAN
 {

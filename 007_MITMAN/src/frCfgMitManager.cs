@@ -10,7 +10,6 @@ using System.ServiceProcess;
 using Alnolor.MIT.Comuns.Telas;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.MobileLib;
-using Alnolor.MIT.Comuns.FuncoesAuxiliares;
 using Alnolor.Componentes.Logger;
 using Alnolor.Componentes;
 

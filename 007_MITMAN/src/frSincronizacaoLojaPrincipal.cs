@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Alnolor.Componentes;
+using Logger = Alnolor.Componentes.Logger;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.Controller;

@@ -6,6 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.ServiceProcess;
+using ServiceController = ServiceControl.ServiceController;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Alnolor.MIT.Comuns;
@@ -14,6 +15,7 @@ using Alnolor.MIT.Comuns.Helpers;
 using Alnolor.MIT.Comuns.TO;
 using Alnolor.MIT.Comuns.VO;
 using Alnolor.Componentes;
+using Logger = Alnolor.Componentes.Logger;
 namespace MIT_MAN
 {
     public class frSplash : Form
@@ -145,7 +147,8 @@ namespace MIT_MAN
                             Application.Exit();
                         }
                     }
-                    this.Visible = true;
+                    if (!sair)
+                        this.Visible = true;
                 }
             }
             return hkEncontradaNoLoop;
@@ -700,8 +703,8 @@ namespace MIT_MAN
             this.lbData = new System.Windows.Forms.Label();
             this.lbVersao = new System.Windows.Forms.Label();
             this.lblMensagem = new System.Windows.Forms.Label();
-            this.serviceControllerMitPlayerW_WCF = new System.ServiceProcess.ServiceController();
-            this.serviceControllerMitPlayerW_WebHoster = new System.ServiceProcess.ServiceController();
+            this.serviceControllerMitPlayerW_WCF = new ServiceController();
+            this.serviceControllerMitPlayerW_WebHoster = new ServiceController();
             this.tmInicializa = new System.Windows.Forms.Timer(this.components);
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel1.SuspendLayout();

@@ -10,7 +10,7 @@ namespace Alnolor.MIT.Comuns.Helpers
     /// Atualização dos bancos das lojas pelo script ATUALIZAR.SQL (pasta Scripts do programa) e o arquivo
     /// ATUALIZANDO que marca uma atualização em curso na área comum de dados.
     /// </summary>
-    public static class FuncoesInstalador
+    public static partial class FuncoesInstalador
     {
         public const string SCRIPT_ATUALIZACAO_LOJA = "ATUALIZAR.SQL";
         public const string SCRIPT_CRIACAO_LOJA = "MITMANAGER.sql";

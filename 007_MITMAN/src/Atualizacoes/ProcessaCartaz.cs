@@ -58,7 +58,7 @@ namespace MIT_MAN.Atualizacoes
                     // listeners still receive a finished result carrying the error.
                     if (AtualizacaoDeMidias != null)
                     {
-                        DadosAtualizacaoArquivo dados = new(0, tipoOrigemArquivo: TipoOrigemArquivo.Cartaz, string.Empty, 0)
+                        DadosAtualizacaoArquivo dados = new(0, TipoOrigemArquivo.Cartaz, string.Empty, 0)
                         {
                             Erro = "Erro ao carregar informação dos arquivos - " + ex.Message
                         };

@@ -50,7 +50,7 @@ namespace MIT_MAN.Atualizacoes
                     // listeners see the error as a completed step.
                     if (AtualizacaoDeMidias != null)
                     {
-                        DadosAtualizacaoArquivo dados = new(0, tipoOrigemArquivo: TipoOrigemArquivo.ConteudoWeb, string.Empty, 0)
+                        DadosAtualizacaoArquivo dados = new(0, TipoOrigemArquivo.ConteudoWeb, string.Empty, 0)
                         {
                             Erro = "Erro ao carregar informação dos arquivos - " + ex.Message
                         };

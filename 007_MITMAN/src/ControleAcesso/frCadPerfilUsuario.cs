@@ -192,7 +192,7 @@ namespace MIT_MAN.ControleAcesso
         }
         private void FperfilUsuarioNegocio_OnErroCadastro(object sender, System.EventArgs e)
         {
-            CadastroBaseMIT cadastro = (CadastroBaseMIT)navegacao.Cadastro;
+            Cadastro cadastro = (Cadastro)navegacao.Cadastro;
 
             if (cadastro.UltimaExcecao != null && cadastro.UltimaExcecao is SqlException && (cadastro.UltimaExcecao as SqlException).Errors.Count > 0)
             {

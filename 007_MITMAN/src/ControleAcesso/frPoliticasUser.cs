@@ -190,7 +190,7 @@ namespace MIT_MAN.ControleAcesso
                 {
                     // Local variable hiding the field; it reads the exception from the navigator's
                     // Cadastro.
-                    CadastroBaseMIT FpoliticaSegurancaUserNegocio = (CadastroBaseMIT)navegacao.Cadastro;
+                    Cadastro FpoliticaSegurancaUserNegocio = (Cadastro)navegacao.Cadastro;
 
                     if (FpoliticaSegurancaUserNegocio.UltimaExcecao != null && FpoliticaSegurancaUserNegocio.UltimaExcecao is System.Data.SqlClient.SqlException && (FpoliticaSegurancaUserNegocio.UltimaExcecao as System.Data.SqlClient.SqlException).Errors.Count > 0)
                     {

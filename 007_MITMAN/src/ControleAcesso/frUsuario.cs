@@ -334,7 +334,7 @@ namespace MIT_MAN.ControleAcesso
         private void FusuarioNegocio_OnErroCadastro(object sender, EventArgs e)
         {
             // Assumes navegacao.Cadastro is a CadastroBaseMIT.
-            CadastroBaseMIT cadastro = (CadastroBaseMIT)navegacao.Cadastro;
+            Alnolor.Componentes.Cadastro cadastro = (Alnolor.Componentes.Cadastro)navegacao.Cadastro;
             if (cadastro.UltimaExcecao != null && (cadastro.UltimaExcecao as SqlException) != null &&
                 (cadastro.UltimaExcecao as SqlException).Errors.Count > 0)
             {

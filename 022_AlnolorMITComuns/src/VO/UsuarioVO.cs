@@ -1,4 +1,5 @@
 using System;
+using Alnolor.MIT.Comuns.Enumerates;
 
 namespace Alnolor.MIT.Comuns.VO
 {
@@ -13,7 +14,7 @@ namespace Alnolor.MIT.Comuns.VO
 
         public string Email { get; set; }
 
-        public int Estado { get; set; }
+        public SimNaoEnum Estado { get; set; }
 
         public string Informacao { get; set; }
 

@@ -1,0 +1,93 @@
+using System;
+using System.Windows.Forms;
+using Alnolor.MIT.Comuns.TO;
+using MIT_MAN.Atualizacoes;
+using MIT_MAN.ControleAcesso;
+
+namespace MIT_MAN
+{
+    /// <summary>
+    /// Tela principal do MIT Manager: um menu que abre cada tela de configuração e cadastro. Os
+    /// direitos do usuário são aplicados pelas próprias telas (ConfiguraBotoes/VerificaAcesso).
+    /// </summary>
+    public class frPrincipal : Form
+    {
+        private MenuStrip mnPrincipal;
+
+        public frPrincipal()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Inclui no menu o item que abre a tela criada por criaTela, como diálogo
+        /// </summary>
+        private void AdicionaTela(ToolStripMenuItem menu, string texto, Func<Form> criaTela)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(texto);
+            item.Click += delegate
+            {
+                using (Form lTela = criaTela())
+                    lTela.ShowDialog(this);
+            };
+            menu.DropDownItems.Add(item);
+        }
+
+        private ToolStripMenuItem AdicionaMenu(string texto)
+        {
+            ToolStripMenuItem menu = new ToolStripMenuItem(texto);
+            this.mnPrincipal.Items.Add(menu);
+            return menu;
+        }
+
+        private void InitializeComponent()
+        {
+            this.mnPrincipal = new MenuStrip();
+
+            ToolStripMenuItem mnConfiguracoes = AdicionaMenu("&Configurações");
+            AdicionaTela(mnConfiguracoes, "Lojas", () => new frCfgLojas());
+            AdicionaTela(mnConfiguracoes, "MIT Manager", () => new frCfgMitManager());
+            AdicionaTela(mnConfiguracoes, "Servidor LMP", () => new frCfgServidor());
+            AdicionaTela(mnConfiguracoes, "Backup e restauração", () => new frCfgBackupRestore());
+            AdicionaTela(mnConfiguracoes, "Categorias de log", () => new frCategLog());
+            AdicionaTela(mnConfiguracoes, "Espelhamento de lojas", () => new frCfgEspelhoLoja());
+            AdicionaTela(mnConfiguracoes, "Sincronização com a loja principal", () => new frSincronizacaoLojaPrincipal());
+
+            ToolStripMenuItem mnCadastros = AdicionaMenu("C&adastros");
+            AdicionaTela(mnCadastros, "Mídias", () => new frCadMidias());
+            AdicionaTela(mnCadastros, "Notícias", () => new frCadNoticias());
+            AdicionaTela(mnCadastros, "Cartazes", () => new frCadCartaz());
+            AdicionaTela(mnCadastros, "Conteúdo web", () => new frCadConteudoWeb());
+            AdicionaTela(mnCadastros, "Departamentos", () => new frCadDepartamento());
+            AdicionaTela(mnCadastros, "Balanças", () => new frCadBalanca());
+            AdicionaTela(mnCadastros, "MIT Player", () => new frCadMitPlayer());
+            AdicionaTela(mnCadastros, "MIT Player W", () => new frCadMitPlayerLight());
+            AdicionaTela(mnCadastros, "MIT Cast Pro", () => new frCadMitCast());
+
+            ToolStripMenuItem mnProgramacao = AdicionaMenu("&Programação");
+            AdicionaTela(mnProgramacao, "Grades", () => new frCadGrades());
+            AdicionaTela(mnProgramacao, "Grades MIT Cast Pro", () => new frCadGradesMitCast());
+            AdicionaTela(mnProgramacao, "Itens da tabela de preços", () => new frAssociarItens());
+            AdicionaTela(mnProgramacao, "Músicas", () => new frAssociarMusicas());
+            AdicionaTela(mnProgramacao, "Listas de músicas", () => new frAssociarListasDeMusicas());
+
+            ToolStripMenuItem mnUsuarios = AdicionaMenu("&Usuários");
+            AdicionaTela(mnUsuarios, "Usuários", () => new frUsuario());
+            AdicionaTela(mnUsuarios, "Perfis de usuário", () => new frCadPerfilUsuario());
+            AdicionaTela(mnUsuarios, "Políticas de segurança", () => new frPoliticasUser());
+
+            ToolStripMenuItem mnFerramentas = AdicionaMenu("&Ferramentas");
+            AdicionaTela(mnFerramentas, "Atualizar arquivos", () => new frAtualizaArquivos());
+            AdicionaTela(mnFerramentas, "Importar atualização do player", () => new frImportarUpdatePlayer());
+            AdicionaTela(mnFerramentas, "Sinótico", () => new frSinotico());
+            AdicionaTela(mnFerramentas, "Envio de feedback de posições", () => new frEnvioFeedback { AlertaMITTO = new AlertaMITTO() });
+
+            this.MainMenuStrip = this.mnPrincipal;
+            this.Controls.Add(this.mnPrincipal);
+            this.ClientSize = new System.Drawing.Size(800, 500);
+            this.Name = "frPrincipal";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "MIT 7 - Manager";
+        }
+    }
+}
