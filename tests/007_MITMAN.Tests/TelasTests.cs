@@ -7,13 +7,14 @@ using System.Reflection;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
+using Alnolor.MIT.Comuns.Helpers;
 using MIT_MAN;
 using Xunit;
 
 namespace MIT_MAN.Tests
 {
     /// <summary>
-    /// Banco de loja criado pelo script de criação no SQL Server de MIT_SQL_SERVER (padrão 127.0.0.1,1433),
+    /// Bancos de loja e global criados pelos scripts de criação no SQL Server de MIT_SQL_SERVER (padrão 127.0.0.1,1433),
     /// com BD.XML e LOJAS.LST da pasta do teste apontando para ele: as telas começam depois da licença.
     /// </summary>
     public class BancoLoja
@@ -22,22 +23,9 @@ namespace MIT_MAN.Tests
 
         public BancoLoja()
         {
-            string servidor = Environment.GetEnvironmentVariable("MIT_SQL_SERVER");
-            if (string.IsNullOrEmpty(servidor))
-                servidor = "127.0.0.1,1433";
             string banco = "MIT_7_T" + DateTime.Now.ToString("HHmmssfff");
-            string pasta = InfoProduto.AreaSalvacaoDadosComum();
-            using (ScriptExec criacao = new ScriptExec())
-            {
-                criacao.ArquivoScript = Path.Combine(pasta, "Scripts", "MITMANAGER.sql");
-                criacao.StrConexao = string.Format("Data Source={0};Initial Catalog=master;User ID=sa;Password=mit", servidor);
-                criacao.Banco = banco;
-                Assert.True(criacao.Run(), criacao.LastException?.Message);
-            }
-            Conexao = string.Format("Data Source={0};Initial Catalog={1};User ID=sa;Password=mit", servidor, banco);
-            InfoBanco info = new InfoBanco();
-            info.InicializaSemBdSql(Conexao);
-            string configuracao = info.SalvaAsString(true);
+            string configuracao = CriaBanco("MITMANAGER.sql", banco);
+            Conexao = Lojas.ConnectionString(configuracao);
             using (DataSet ds = new DataSet("Lojas"))
             {
                 DataTable tabela = ds.Tables.Add("Loja");
@@ -45,9 +33,30 @@ namespace MIT_MAN.Tests
                 tabela.Columns.Add("Nome", typeof(string));
                 tabela.Columns.Add("Configuracao", typeof(string));
                 tabela.Rows.Add(1, "Loja 1", configuracao);
-                ds.WriteXml(Path.Combine(pasta, Lojas.NOME_ARQUIVO_LOJAS), XmlWriteMode.WriteSchema);
+                tabela.Rows.Add(Lojas.CODIGO_LOJA_GLOBAL, "MIT7_CENTRAL", CriaBanco("MITMANAGER_GLOBAL.SQL", banco + "_G"));
+                ds.WriteXml(Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS), XmlWriteMode.WriteSchema);
             }
             Lojas.SalvaBDXML(configuracao);
+            // o que a abertura faz depois da licença e de que as telas precisam
+            MidiaLibHelper.Instanciar();
+        }
+
+        /// <summary>Cria o banco pelo script da pasta Scripts e devolve a configuração (BD.XML) que aponta para ele</summary>
+        private static string CriaBanco(string script, string banco)
+        {
+            string servidor = Environment.GetEnvironmentVariable("MIT_SQL_SERVER");
+            if (string.IsNullOrEmpty(servidor))
+                servidor = "127.0.0.1,1433";
+            using (ScriptExec criacao = new ScriptExec())
+            {
+                criacao.ArquivoScript = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), "Scripts", script);
+                criacao.StrConexao = string.Format("Data Source={0};Initial Catalog=master;User ID=sa;Password=mit", servidor);
+                criacao.Banco = banco;
+                Assert.True(criacao.Run(), criacao.LastException?.Message);
+            }
+            InfoBanco info = new InfoBanco();
+            info.InicializaSemBdSql(string.Format("Data Source={0};Initial Catalog={1};User ID=sa;Password=mit", servidor, banco));
+            return info.SalvaAsString(true);
         }
 
         public object Consulta(string sql)
@@ -88,11 +97,11 @@ namespace MIT_MAN.Tests
             using (frPrincipal principal = new frPrincipal())
             using (Timer fechador = new Timer { Interval = 300 })
             {
-                // cada tela abre como diálogo; o timer anota a janela ativa e a fecha
+                // cada tela abre como diálogo; o timer anota a última janela aberta e a fecha
                 fechador.Tick += delegate
                 {
-                    Form ativa = Form.ActiveForm;
-                    if (ativa != null && ativa != principal)
+                    Form ativa = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (ativa != principal && ativa.Visible)
                     {
                         abertas.Add(ativa.GetType().Name);
                         ativa.Close();
@@ -124,11 +133,14 @@ namespace MIT_MAN.Tests
                 Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
                 navegacao.FazNovo();
                 Campo<TextBox>(tela, "txtCodigoDepartamento").Text = "5";
+                // a validação do código o completa com zeros, como ao sair do campo
+                tela.GetType().GetMethod("txtCodigoDepartamento_Validating", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(tela, new object[] { null, new System.ComponentModel.CancelEventArgs() });
                 Campo<TextBox>(tela, "txtDescricaoDepartamento").Text = "Padaria";
                 navegacao.FazSalvar();
-                Assert.Equal("Padaria", Convert.ToString(banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = 5")));
+                Assert.Equal("Padaria", Convert.ToString(banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = '05'")));
 
-                // a tela procura o código como digitado com dois dígitos ("05")
+                // a pesquisa da tela completa o código digitado com zeros ("05")
                 Departamento departamento = Campo<Departamento>(tela, "departamento");
                 Assert.True(departamento.Localiza("DPT_CODIGO", "05"));
                 Assert.Equal("Padaria", departamento.Entidade.Nome);

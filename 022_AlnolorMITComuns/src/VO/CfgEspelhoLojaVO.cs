@@ -3,13 +3,14 @@ using System;
 namespace Alnolor.MIT.Comuns.VO
 {
     /// <summary>
-    /// Configuração de espelhamento com a loja principal.
+    /// Configuração de espelhamento com a loja principal. As listas marcadas são JSON; um registro novo começa sem
+    /// nenhuma ("").
     /// </summary>
     public class CfgEspelhoLojaVO : PadraoVO
     {
-        public string CadastrosParaEspelhamento { get; set; }
+        public string CadastrosParaEspelhamento { get; set; } = "";
 
-        public string CamposParaIgnorar { get; set; }
+        public string CamposParaIgnorar { get; set; } = "";
 
         public bool HabilitaAtualizacaoManual { get; set; }
 
@@ -27,7 +28,7 @@ namespace Alnolor.MIT.Comuns.VO
 
         public int LojaPrincipal { get; set; }
 
-        public string LojasGlobalSelecionadas { get; set; }
+        public string LojasGlobalSelecionadas { get; set; } = "";
 
         public int NumeroLojasAtualizacao { get; set; }
 

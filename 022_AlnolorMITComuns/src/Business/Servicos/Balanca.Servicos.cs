@@ -27,7 +27,7 @@ namespace Alnolor.MIT.Comuns
                     object departamento = DBNull.Value;
                     if (campos.Length > 3 && int.TryParse(campos[3].Trim(), out codigoDepartamento))
                     {
-                        DataTable tabela = balanca.ConsultaSQL("select DPT_SEQUENCIAL from tbDepartamento where DPT_CODIGO = @codigo", new SqlParameter("@codigo", codigoDepartamento));
+                        DataTable tabela = balanca.ConsultaSQL("select DPT_SEQUENCIAL from tbDepartamento where DPT_CODIGO = @codigo", new SqlParameter("@codigo", codigoDepartamento.ToString("00")));
                         if (tabela.Rows.Count > 0)
                             departamento = tabela.Rows[0][0];
                     }

@@ -32,7 +32,7 @@ namespace Alnolor.MIT.Comuns
             int codigo;
             if (!int.TryParse((codigoDepartamento ?? "").Trim(), out codigo))
                 return DBNull.Value;
-            DataTable tabela = ConsultaSQL("select DPT_SEQUENCIAL from tbDepartamento where DPT_CODIGO = @codigo", new SqlParameter("@codigo", codigo));
+            DataTable tabela = ConsultaSQL("select DPT_SEQUENCIAL from tbDepartamento where DPT_CODIGO = @codigo", new SqlParameter("@codigo", codigo.ToString("00")));
             return tabela.Rows.Count > 0 ? tabela.Rows[0][0] : DBNull.Value;
         }
 
@@ -95,9 +95,9 @@ namespace Alnolor.MIT.Comuns
                 if (campos.Length < 2 || !int.TryParse(campos[0].Trim(), out codigo))
                     continue;
                 if (ExecutaSQL("update tbDepartamento set DPT_NOME = @nome where DPT_CODIGO = @codigo", null,
-                               new SqlParameter("@nome", campos[1].Trim()), new SqlParameter("@codigo", codigo)) == 0)
+                               new SqlParameter("@nome", campos[1].Trim()), new SqlParameter("@codigo", codigo.ToString("00"))) == 0)
                     ExecutaSQL("insert into tbDepartamento (DPT_CODIGO, DPT_NOME, DPT_DATA) values (@codigo, @nome, @data)", null,
-                               new SqlParameter("@codigo", codigo), new SqlParameter("@nome", campos[1].Trim()), new SqlParameter("@data", DateTime.Now));
+                               new SqlParameter("@codigo", codigo.ToString("00")), new SqlParameter("@nome", campos[1].Trim()), new SqlParameter("@data", DateTime.Now));
             }
 
             int gravados = 0;
