@@ -134,6 +134,74 @@ END
 GO
 
 -- ============================================================================
+-- Filas do LMP: o banco global é o banco da licença do MIT no LMPService (DadoLicencaLMP.StringConexao).
+-- Mesmas colunas das tabelas de 018 (BD_SQL.Tabela, CamposDB). Helpers.FeedbackCloudHelper (022) põe a solicitação
+-- em tbFilaMsgIoT e lê o retorno em tbFilaFeedbackCloud; o LMP cria CfgLmp (FilaFeedBackAtiva) por conta própria.
+-- ============================================================================
+
+-- tbDispositivo: o LMP grava o dispositivo principal da licença (ConfiguracaoLMP.RegistraDadosNoBanco, Principal = 1);
+-- FeedbackCloudHelper.EnviaSolicitacao envia em nome dele.
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbDispositivo')
+BEGIN
+CREATE TABLE [dbo].[tbDispositivo] (
+    [Codigo] [int] IDENTITY(1,1) NOT NULL,
+    [Nome] [varchar](255) NULL,
+    [DeviceId] [varchar](255) NULL,
+    [Chave] [varchar](255) NULL,
+    [DispositivoPai] [int] NULL,
+    [Principal] [int] NULL,
+    [SituacaoCadastro] [int] NULL,
+    [TipoDispositivo] [int] NULL,
+    [Estado] [bit] NULL,
+    [Frequencia] [int] NULL,
+    [Vigencia] [datetime] NULL,
+    [Ambiente] [varchar](50) NULL,
+    [StatusComunicacao] [bit] NULL,
+    [Dados] [varchar](MAX) NULL,
+    CONSTRAINT [PK_tbDispositivo] PRIMARY KEY CLUSTERED ([Codigo])
+) ON [PRIMARY];
+END
+GO
+
+-- tbFilaMsgIoT: mensagens para a cloud (018 FilaMsgIoTNegocio; enviadas pelo IoTMessageDispatcher do LMP).
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbFilaMsgIoT')
+BEGIN
+CREATE TABLE [dbo].[tbFilaMsgIoT] (
+    [Codigo] [int] IDENTITY(1,1) NOT NULL,
+    [DataAdd] [datetime] NULL,
+    [DataUltimaTentativa] [datetime] NULL,
+    [QtdeTentativasEnvio] [int] NULL,
+    [Enviada] [bit] NULL,
+    [Unidade] [int] NULL,
+    [SharedKey] [varchar](255) NULL,
+    [DeviceId] [varchar](255) NULL,
+    [MensagemJson] [varchar](MAX) NULL,
+    [SegundosValidade] [int] NULL,
+    CONSTRAINT [PK_tbFilaMsgIoT] PRIMARY KEY CLUSTERED ([Codigo])
+) ON [PRIMARY];
+END
+GO
+
+-- tbFilaFeedbackCloud: retornos da cloud (018 FilaFeedbackCloudNegocio; gravados pelo FeedbackQueueWorker do LMP,
+-- que os descarta quando a tabela não existe).
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbFilaFeedbackCloud')
+BEGIN
+CREATE TABLE [dbo].[tbFilaFeedbackCloud] (
+    [Codigo] [int] IDENTITY(1,1) NOT NULL,
+    [DataAdd] [datetime] NULL,
+    [DataChegada] [datetime] NULL,
+    [QtdeTentativasTratamento] [int] NULL,
+    [Recebido] [bit] NULL,
+    [Unidade] [int] NULL,
+    [CHAVE_NOME_CLOUD] [varchar](255) NULL,
+    [DEVICE_NOME_CLOUD] [varchar](255) NULL,
+    [MENSAGEM_JSON_NOME_CLOUD] [varchar](MAX) NULL,
+    CONSTRAINT [PK_tbFilaFeedbackCloud] PRIMARY KEY CLUSTERED ([Codigo])
+) ON [PRIMARY];
+END
+GO
+
+-- ============================================================================
 -- Registros iniciais
 -- ============================================================================
 
