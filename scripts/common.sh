@@ -10,7 +10,7 @@ instala_dependencias() {
   command -v xauth >/dev/null || faltam+=(xauth)
   [ -e /usr/lib/libgdiplus.so.0 ] || faltam+=(libgdiplus)
   [ -d /usr/share/fonts/truetype/dejavu ] || faltam+=(fonts-dejavu-core)
-  [ -e /usr/lib/$(uname -m)-linux-gnu/libvlc.so.5 ] || faltam+=(libvlc5 vlc-plugin-base)
+  dpkg -s libvlc5 vlc-plugin-base vlc-plugin-video-output >/dev/null 2>&1 || faltam+=(libvlc5 vlc-plugin-base vlc-plugin-video-output)
   if [ ${#faltam[@]} -gt 0 ]; then
     apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${faltam[@]}" || return 1
   fi

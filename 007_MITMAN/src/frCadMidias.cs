@@ -51,6 +51,10 @@ namespace MIT_MAN
         /// the last load, ignore or reset.
         /// </summary>
         private string caminhoArquivoASalvar = string.Empty;
+        /// <summary>
+        /// The record shown when Excluir was pressed, whose file is removed after the deletion.
+        /// </summary>
+        private MidiaVO midiaExcluida;
 
         public frCadMidias()
         {            
@@ -734,7 +738,9 @@ namespace MIT_MAN
 
         private void navegacao_AposExcluir(object sender, EventArgs e)
         {            
-                RemoverArquivo(midia.Entidade);                
+                // The bar has already moved to the first record, so the deleted one is the copy
+                // kept when Excluir was pressed.
+                RemoverArquivo(midiaExcluida);                
         }
 
         /// <summary>
@@ -865,6 +871,7 @@ namespace MIT_MAN
 
             // The preview streams are released before anything is deleted.
             DisposeVideoStreams();
+            midiaExcluida = midia.Entidade;
             if (tipo != (TipoConteudoLight)(-1))
                 TratamentoUIComuns.TrataDependenciaMidiaNaExclusao(this.Cursor,this.navegacao, "Visual", tipo, midia.Entidade.Sequencial);
             else
@@ -1049,16 +1056,17 @@ namespace MIT_MAN
 
         private void DisposeVideoStreams()
         {
-            videoStream?.Dispose();
-            videoStream = null;
-            mediaStream?.Dispose();
-            mediaStream = null;
             // The media is disposed before its player. A fresh player is then always assigned, so
             // later Play calls find one on videoPreview.MediaPlayer.
             videoPreview.MediaPlayer.Media?.Dispose(); 
             videoPreview.MediaPlayer.Media = null;            
             videoPreview.MediaPlayer?.Dispose();            
             videoPreview.MediaPlayer = new MediaPlayer(MidiaLibHelper.LibVlc);            
+            // The streams go only after the player that reads them has stopped.
+            videoStream?.Dispose();
+            videoStream = null;
+            mediaStream?.Dispose();
+            mediaStream = null;
         }
 
         #region IMPORTAÇÃO E EXPORTAÇÃO

@@ -51,7 +51,7 @@ namespace Alnolor.MIT.Comuns.Telas.Tests
             tela.Navegacao.FazNovo();
             tela.txtCodigo.Text = codigo;
             tela.txtDescricao.Text = descricao;
-            Assert.True(tela.ValidateChildren());
+            Assert.True(tela.ValidateChildren(ValidationConstraints.None));
             tela.Navegacao.FazSalvar();
             Assert.Equal(StatusNavegacao.snNavegacao, tela.Navegacao.StatusNavegacao);
         }
@@ -91,15 +91,15 @@ namespace Alnolor.MIT.Comuns.Telas.Tests
 
                 tela.Navegacao.FazNovo();
                 tela.txtDescricao.Text = "Sem código";
-                Assert.False(tela.ValidateChildren());
+                Assert.False(tela.ValidateChildren(ValidationConstraints.None));
                 Assert.NotEqual("", tela.ErrorProvider.GetError(tela.txtCodigo));
 
                 tela.txtCodigo.Text = "31";
-                Assert.False(tela.ValidateChildren());
+                Assert.False(tela.ValidateChildren(ValidationConstraints.None));
                 Assert.NotEqual("", tela.ErrorProvider.GetError(tela.txtCodigo));
 
                 tela.txtCodigo.Text = "32";
-                Assert.True(tela.ValidateChildren());
+                Assert.True(tela.ValidateChildren(ValidationConstraints.None));
                 Assert.Equal("", tela.ErrorProvider.GetError(tela.txtCodigo));
                 tela.Navegacao.FazIgnorar();
             }

@@ -31,10 +31,14 @@ namespace Alnolor.MIT.Comuns
             get { return FCamposEspeciais; }
         }
 
+        /// <summary>
+        /// MD5 em hexadecimal minúsculo, como FuncoesGerais.CalculaMD5 do arquivo em disco (a extração de mídias e o WCF
+        /// comparam os dois sem ignorar maiúsculas)
+        /// </summary>
         public static string ObtemMD5(byte[] conteudo)
         {
             using (MD5 md5 = MD5.Create())
-                return BitConverter.ToString(md5.ComputeHash(conteudo)).Replace("-", "");
+                return BitConverter.ToString(md5.ComputeHash(conteudo)).Replace("-", "").ToLowerInvariant();
         }
 
         /// <summary>
@@ -81,7 +85,14 @@ namespace Alnolor.MIT.Comuns
             if (conteudo == null)
                 return null;
             using (MemoryStream ms = new MemoryStream(conteudo))
-                return new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
+            using (System.Drawing.Image imagem = System.Drawing.Image.FromStream(ms))
+            {
+                // a cópia (que não prende o fluxo) fica com o dpi do arquivo, que a tela de mídias mostra
+                System.Drawing.Bitmap copia = new System.Drawing.Bitmap(imagem);
+                if (imagem.HorizontalResolution > 0 && imagem.VerticalResolution > 0)
+                    copia.SetResolution(imagem.HorizontalResolution, imagem.VerticalResolution);
+                return copia;
+            }
         }
 
         /// <summary>

@@ -40,18 +40,49 @@ namespace Alnolor.MIT.Comuns
         /// </summary>
         public List<ItemListaMusicaVO> ListaDeMusica { get; set; }
 
+        /// <summary>
+        /// Arquivo gravado neste Salva; a cópia dele na pasta de mídias é criada quando o sequencial já existe
+        /// </summary>
+        private string arquivoGravado;
+
         protected override void AntesDeGravar(SqlTransaction transacao)
         {
+            arquivoGravado = null;
             if (!string.IsNullOrEmpty(CaminhoDeOrigemArquivoMidia) && File.Exists(CaminhoDeOrigemArquivoMidia))
             {
                 Entidade.IdArquivo = ArquivoMidia.GravaArquivo(transacao, Entidade.IdArquivo, CaminhoDeOrigemArquivoMidia);
-                Entidade.Local = Path.GetFileName(CaminhoDeOrigemArquivoMidia);
+                arquivoGravado = CaminhoDeOrigemArquivoMidia;
                 CaminhoDeOrigemArquivoMidia = null;
             }
         }
 
+        /// <summary>
+        /// Cache da mídia: o arquivo fica na pasta de mídias como &lt;BANCO&gt;_&lt;MID_SEQUENCIAL&gt;&lt;extensão&gt; (o nome que
+        /// a exclusão da tela e as pastas dos players usam), MID_LOCAL guarda esse caminho completo (lido pelo
+        /// MitPlayerW e pela extração de mídias) e ARQ_NOME_ARQUIVO o nome (com que a extração grava o arquivo)
+        /// </summary>
+        private void CriaCacheArquivo(SqlTransaction transacao)
+        {
+            SqlConnection cnx = transacao != null ? transacao.Connection : Conexao;
+            string nome = string.Format("{0}_{1}{2}", cnx.Database.Trim().ToUpper(), Entidade.Sequencial, Path.GetExtension(arquivoGravado));
+            string caminho = Path.Combine(FuncoesGerais.CaminhoPastaMidias, nome);
+            if (!string.Equals(Path.GetFullPath(arquivoGravado), Path.GetFullPath(caminho), StringComparison.OrdinalIgnoreCase))
+            {
+                Directory.CreateDirectory(FuncoesGerais.CaminhoPastaMidias);
+                File.Copy(arquivoGravado, caminho, true);
+            }
+            Entidade.Local = caminho;
+            ExecutaSQL("update tbMidia set MID_LOCAL = @local where MID_SEQUENCIAL = @midia", transacao,
+                       new SqlParameter("@local", caminho), new SqlParameter("@midia", Entidade.Sequencial));
+            ExecutaSQL("update tbArquivoMidia set ARQ_NOME_ARQUIVO = @nome where ARQ_SEQUENCIAL = @arquivo", transacao,
+                       new SqlParameter("@nome", nome), new SqlParameter("@arquivo", Entidade.IdArquivo));
+            arquivoGravado = null;
+        }
+
         protected override void SalvaDependentes(SqlTransaction transacao)
         {
+            if (arquivoGravado != null)
+                CriaCacheArquivo(transacao);
             if (ListaDeMusica == null)
                 return;
             ExecutaSQL("delete from tbListaMusica where MID_SEQUENCIAL = @midia", transacao, new SqlParameter("@midia", Entidade.Sequencial));

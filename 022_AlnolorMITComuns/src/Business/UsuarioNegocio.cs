@@ -30,6 +30,17 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
+        /// Registro vazio com código "" em vez de null (a tela de usuários mostra Codigo.ToString())
+        /// </summary>
+        public override void LimpaCampos()
+        {
+            Entidade = new UsuarioVO();
+            Codigo = string.Empty;
+            ValorCampoSequencial = 0;
+            InvocaCadastroVazio();
+        }
+
+        /// <summary>
         /// Perfis do usuário, gravados no Salva; null mantém os gravados
         /// </summary>
         public List<PerfilUsuarioVO> ListaPerfisUsuario { get; set; }

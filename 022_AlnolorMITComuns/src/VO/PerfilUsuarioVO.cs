@@ -12,6 +12,9 @@ namespace Alnolor.MIT.Comuns.VO
 
         public bool AcessoCalculado { get; set; }
 
-        public int Estado { get; set; }
+        /// <summary>
+        /// 1 = ativo (oferecido aos usuários); a tela de perfis não o altera, então o perfil novo nasce ativo
+        /// </summary>
+        public int Estado { get; set; } = 1;
     }
 }

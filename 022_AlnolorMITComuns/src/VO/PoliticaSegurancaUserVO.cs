@@ -22,13 +22,19 @@ namespace Alnolor.MIT.Comuns.VO
 
         public int NumeroSenhas { get; set; }
 
-        public int NumeroTentativas { get; set; }
+        /// <summary>
+        /// Tentativas antes de bloquear a conta (1 a 20 na tela de políticas; a política nova começa em 1)
+        /// </summary>
+        public int NumeroTentativas { get; set; } = 1;
 
         public bool RecadastrarAposPrimeiroAcesso { get; set; }
 
         public bool SenhaAlfa { get; set; }
 
-        public int TamanhoMinimo { get; set; }
+        /// <summary>
+        /// Tamanho mínimo da senha (1 a 20 na tela de políticas; a política nova começa em 1)
+        /// </summary>
+        public int TamanhoMinimo { get; set; } = 1;
 
         public bool UtilizaHistoricoSenha { get; set; }
     }

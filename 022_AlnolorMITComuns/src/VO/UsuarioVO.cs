@@ -18,7 +18,10 @@ namespace Alnolor.MIT.Comuns.VO
 
         public string Informacao { get; set; }
 
-        public string Login { get; set; }
+        /// <summary>
+        /// Vazio (não null) no usuário novo: a tela de usuários mostra Login.ToString()
+        /// </summary>
+        public string Login { get; set; } = string.Empty;
 
         public string Nome { get; set; }
 
