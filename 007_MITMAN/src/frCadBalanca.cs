@@ -64,7 +64,8 @@ namespace MIT_MAN
 
         private void FBalanca_OnDadoAtualizado(object sender, System.EventArgs e)
         {
-            txtCodigo.Text = (FBalanca.Entidade as PadraoVO).Sequencial.ToString();
+            // o código é a chave BAL_CODIGO; o sequencial é a identity da tabela
+            txtCodigo.Text = FBalanca.Codigo;
             txtDataAlteracao.Text = (FBalanca.Entidade as PadraoVO).Data.ToString("dd/MM/yyyy - HH:mm:ss");
             txtIP.Text = FBalanca.Entidade.IP;
             txtDescricao.Text = FBalanca.Entidade.Descricao;

@@ -70,6 +70,9 @@ namespace MIT_MAN
                 dgLojas.Rows[dgLojas.Rows.Count - 1].Cells[3].Value = lj.Configuracao;
             }
             lbQtd.Text = dgLojas.Rows.Count.ToString();
+            // A célula atual pode ter entrado em edição (EditOnEnter) antes de receber o código; o
+            // editor relê o valor para não gravar o código vazio ao sair da célula
+            dgLojas.RefreshEdit();
 
             // Unsubscribing first keeps exactly one subscription even if this handler runs more
             // than once.

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using Alnolor.MIT.Comuns;
 using Alnolor.MIT.Comuns.TO;
+using Alnolor.MIT.Comuns.VO;
 using MIT_MAN.Atualizacoes;
 using MIT_MAN.ControleAcesso;
 
@@ -31,6 +34,30 @@ namespace MIT_MAN
                     lTela.ShowDialog(this);
             };
             menu.DropDownItems.Add(item);
+        }
+
+        /// <summary>
+        /// A tabela de preços cujos itens a tela de associação mostra: a primeira da loja (sem itens quando não há nenhuma)
+        /// </summary>
+        private static TabelaPreco TabelaPrecoInicial()
+        {
+            TabelaPreco tabela = new TabelaPreco();
+            tabela.Primeiro();
+            if (tabela.Entidade.ItensTabela == null)
+                tabela.Entidade.ItensTabela = new List<ItemVO>();
+            return tabela;
+        }
+
+        /// <summary>
+        /// O IP do MIT Player que o sinótico acompanha: o do primeiro cadastrado (vazio quando não há nenhum)
+        /// </summary>
+        private static string IPPrimeiroMitPlayer()
+        {
+            using (MIT mit = new MIT())
+            {
+                List<MitVO> mits = mit.SelecionaMits();
+                return mits.Count > 0 ? mits[0].EnderecoIP ?? string.Empty : string.Empty;
+            }
         }
 
         private ToolStripMenuItem AdicionaMenu(string texto)
@@ -67,8 +94,8 @@ namespace MIT_MAN
             ToolStripMenuItem mnProgramacao = AdicionaMenu("&Programação");
             AdicionaTela(mnProgramacao, "Grades", () => new frCadGrades());
             AdicionaTela(mnProgramacao, "Grades MIT Cast Pro", () => new frCadGradesMitCast());
-            AdicionaTela(mnProgramacao, "Itens da tabela de preços", () => new frAssociarItens());
-            AdicionaTela(mnProgramacao, "Músicas", () => new frAssociarMusicas());
+            AdicionaTela(mnProgramacao, "Itens da tabela de preços", () => new frAssociarItens { Tabela = TabelaPrecoInicial() });
+            AdicionaTela(mnProgramacao, "Músicas", () => new frAssociarMusicas { ListaDeMusica = new List<ItemListaMusicaVO>() });
             AdicionaTela(mnProgramacao, "Listas de músicas", () => new frAssociarListasDeMusicas());
 
             ToolStripMenuItem mnUsuarios = AdicionaMenu("&Usuários");
@@ -79,7 +106,7 @@ namespace MIT_MAN
             ToolStripMenuItem mnFerramentas = AdicionaMenu("&Ferramentas");
             AdicionaTela(mnFerramentas, "Atualizar arquivos", () => new frAtualizaArquivos());
             AdicionaTela(mnFerramentas, "Importar atualização do player", () => new frImportarUpdatePlayer());
-            AdicionaTela(mnFerramentas, "Sinótico", () => new frSinotico());
+            AdicionaTela(mnFerramentas, "Sinótico", () => new frSinotico { IPPlayer = IPPrimeiroMitPlayer() });
             AdicionaTela(mnFerramentas, "Envio de feedback de posições", () => new frEnvioFeedback { AlertaMITTO = new AlertaMITTO() });
 
             this.MainMenuStrip = this.mnPrincipal;

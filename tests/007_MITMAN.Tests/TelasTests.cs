@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
@@ -37,8 +38,10 @@ namespace MIT_MAN.Tests
                 ds.WriteXml(Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS), XmlWriteMode.WriteSchema);
             }
             Lojas.SalvaBDXML(configuracao);
-            // o que a abertura faz depois da licença e de que as telas precisam
+            // o que a abertura faz depois da licença e de que as telas precisam; a pasta dos modelos de
+            // cartaz vem com a instalação
             MidiaLibHelper.Instanciar();
+            Directory.CreateDirectory(FuncoesGerais.CaminhoPastaModeloCartazes);
         }
 
         /// <summary>Cria o banco pelo script da pasta Scripts e devolve a configuração (BD.XML) que aponta para ele</summary>
@@ -90,21 +93,56 @@ namespace MIT_MAN.Tests
             throw new MissingFieldException(objeto.GetType().Name, nome);
         }
 
+        private static void Invoca(object objeto, string metodo, EventArgs argumentos)
+        {
+            objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objeto, new object[] { null, argumentos });
+        }
+
+        /// <summary>Faz a ação respondendo resposta a cada caixa de mensagem (diálogo) que ela abrir</summary>
+        private static void Respondendo(DialogResult resposta, Action acao)
+        {
+            using (Timer respondedor = new Timer { Interval = 200 })
+            {
+                respondedor.Tick += delegate
+                {
+                    Form ultima = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (ultima.Modal)
+                        ultima.DialogResult = resposta;
+                };
+                respondedor.Start();
+                acao();
+            }
+        }
+
+        /// <summary>Processa as mensagens da tela até a consulta dar o valor esperado (ou 10 s)</summary>
+        private object Aguarda(string sql, object esperado)
+        {
+            for (int i = 0; i < 200 && !Equals(banco.Consulta(sql), esperado); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return banco.Consulta(sql);
+        }
+
         [Fact]
         public void TelaPrincipalAbreCadaTela()
         {
             List<string> abertas = new List<string>();
             using (frPrincipal principal = new frPrincipal())
-            using (Timer fechador = new Timer { Interval = 300 })
+            using (Timer fechador = new Timer { Interval = 1500 })
             {
-                // cada tela abre como diálogo; o timer anota a última janela aberta e a fecha
+                // cada tela abre como diálogo; o timer anota a última janela aberta e, depois do que a
+                // tela faz logo ao abrir (frAtualizaArquivos começa a sincronizar 1 s depois), a fecha pelo
+                // DialogResult, como o Windows fecha um diálogo: o Close do Mono valida todos os campos
+                // antes, e o código vazio de frCadMidias (obrigatório) cancelaria o fechamento
                 fechador.Tick += delegate
                 {
                     Form ativa = Application.OpenForms[Application.OpenForms.Count - 1];
                     if (ativa != principal && ativa.Visible)
                     {
                         abertas.Add(ativa.GetType().Name);
-                        ativa.Close();
+                        ativa.DialogResult = DialogResult.Cancel;
                     }
                 };
                 principal.Show();
@@ -125,25 +163,149 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
-        public void DepartamentoIncluidoEhLocalizadoPeloCodigoComZeros()
+        public void DepartamentoIncluidoLocalizadoAlteradoEExcluidoPelaTela()
         {
             using (frCadDepartamento tela = new frCadDepartamento())
             {
                 tela.Show();
                 Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                TextBox descricao = Campo<TextBox>(tela, "txtDescricaoDepartamento");
                 navegacao.FazNovo();
                 Campo<TextBox>(tela, "txtCodigoDepartamento").Text = "5";
                 // a validação do código o completa com zeros, como ao sair do campo
-                tela.GetType().GetMethod("txtCodigoDepartamento_Validating", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(tela, new object[] { null, new System.ComponentModel.CancelEventArgs() });
-                Campo<TextBox>(tela, "txtDescricaoDepartamento").Text = "Padaria";
+                Invoca(tela, "txtCodigoDepartamento_Validating", new CancelEventArgs());
+                descricao.Text = "Padaria";
                 navegacao.FazSalvar();
-                Assert.Equal("Padaria", Convert.ToString(banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = '05'")));
+                Assert.Equal("Padaria", banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = '05'"));
 
                 // a pesquisa da tela completa o código digitado com zeros ("05")
-                Departamento departamento = Campo<Departamento>(tela, "departamento");
-                Assert.True(departamento.Localiza("DPT_CODIGO", "05"));
-                Assert.Equal("Padaria", departamento.Entidade.Nome);
+                navegacao.FazNovo();
+                navegacao.FazIgnorar();
+                Campo<TextBox>(tela, "txtPesquisa").Text = "5";
+                Invoca(tela, "btnProcurar_Click", EventArgs.Empty);
+                Assert.Equal("Padaria", descricao.Text);
+
+                // uma tecla na descrição põe a barra em edição
+                Invoca(tela, "txtDescricaoDepartamento_KeyPress", new KeyPressEventArgs('a'));
+                descricao.Text = "Padaria e confeitaria";
+                navegacao.FazSalvar();
+                Assert.Equal("Padaria e confeitaria", banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = '05'"));
+
+                // o botão excluir da barra pergunta e apaga os registros ligados antes do departamento
+                Respondendo(DialogResult.OK, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                Assert.Equal(0, Aguarda("select count(*) from tbDepartamento where DPT_CODIGO = '05'", 0));
+            }
+        }
+
+        [Fact]
+        public void BalancaIncluidaLocalizadaAlteradaEExcluidaPelaTela()
+        {
+            int departamento;
+            using (Departamento cadastro = new Departamento())
+            {
+                cadastro.StringConexao = banco.Conexao;
+                cadastro.Novo();
+                cadastro.Codigo = "07";
+                cadastro.Entidade.Nome = "Açougue";
+                Assert.True(cadastro.Salva());
+                departamento = cadastro.Entidade.Sequencial;
+            }
+            using (frCadBalanca tela = new frCadBalanca())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                TextBox descricao = Campo<TextBox>(tela, "txtDescricao");
+                navegacao.FazNovo();
+                Campo<TextBox>(tela, "txtCodigo").Text = "3";
+                Invoca(tela, "txtCodigo_Validating", new CancelEventArgs());
+                Campo<TextBox>(tela, "txtIP").Text = "10.0.0.3";
+                descricao.Text = "Balança do açougue";
+                Campo<ComboBox>(tela, "cbDepto").SelectedValue = departamento;
+                navegacao.FazSalvar();
+                Assert.Equal(departamento, banco.Consulta("select DPT_SEQUENCIAL from tbBalanca where BAL_CODIGO = 3 and BAL_IP = '10.0.0.3'"));
+
+                navegacao.FazNovo();
+                navegacao.FazIgnorar();
+                Campo<TextBox>(tela, "txtPesquisa").Text = "3";
+                Invoca(tela, "btnProcurar_Click", EventArgs.Empty);
+                Assert.Equal("Balança do açougue", descricao.Text);
+
+                Invoca(tela, "txtCodigo_KeyPress", new KeyPressEventArgs('a'));
+                descricao.Text = "Balança 3";
+                navegacao.FazSalvar();
+                Assert.Equal("Balança 3", banco.Consulta("select BAL_DESCRICAO from tbBalanca where BAL_CODIGO = 3"));
+
+                Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                Assert.Equal(0, banco.Consulta("select count(*) from tbBalanca where BAL_CODIGO = 3"));
+            }
+        }
+
+        [Fact]
+        public void NoticiaIncluidaLocalizadaAlteradaEExcluidaPelaTela()
+        {
+            using (frCadNoticias tela = new frCadNoticias())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                TextBox titulo = Campo<TextBox>(tela, "txtTitulo");
+                navegacao.FazNovo();
+                Campo<TextBox>(tela, "txtCodigo").Text = "7";
+                Invoca(tela, "txtCodigo_Validating", new CancelEventArgs());
+                titulo.Text = "Ofertas";
+                // notícia local de rodapé: a de tela cheia pede imagem de fundo
+                Campo<ComboBox>(tela, "cbTipoNoticia").SelectedIndex = 1;
+                Campo<TextBox>(tela, "txtTexto").Text = "Pão quente às 18h";
+                navegacao.FazSalvar();
+                Assert.Equal("Pão quente às 18h", banco.Consulta("select NTC_TEXTO from tbNoticia where NTC_CODIGO = '000007' and NTC_TITULO = 'Ofertas'"));
+
+                navegacao.FazNovo();
+                navegacao.FazIgnorar();
+                Campo<TextBox>(tela, "txtPesquisa").Text = "7";
+                Invoca(tela, "btnProcurar_Click", EventArgs.Empty);
+                Assert.Equal("Ofertas", titulo.Text);
+
+                Invoca(tela, "ModificacaoKey", new KeyPressEventArgs('a'));
+                titulo.Text = "Ofertas do dia";
+                navegacao.FazSalvar();
+                Assert.Equal("Ofertas do dia", banco.Consulta("select NTC_TITULO from tbNoticia where NTC_CODIGO = '000007'"));
+
+                // sem grade que use a notícia, a exclusão só pede a confirmação
+                Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                Assert.Equal(0, banco.Consulta("select count(*) from tbNoticia where NTC_CODIGO = '000007'"));
+            }
+        }
+
+        [Fact]
+        public void ListaDeLojasSalvaPelaTelaEhRelida()
+        {
+            string arquivo = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS);
+            byte[] original = File.ReadAllBytes(arquivo);
+            try
+            {
+                InfoBanco info = new InfoBanco();
+                info.InicializaSemBdSql(new SqlConnectionStringBuilder(banco.Conexao) { InitialCatalog = "MIT_7_0002" }.ConnectionString);
+                using (frCfgLojas tela = new frCfgLojas())
+                {
+                    tela.Show();
+                    DataGridView grade = Campo<DataGridView>(tela, "dgLojas");
+                    Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
+                    DataGridViewRow nova = grade.Rows[grade.Rows.Count - 1];
+                    grade.EditingControl.Text = "2";
+                    grade.EndEdit();
+                    nova.Cells[1].Value = "Loja 2";
+                    nova.Cells[3].Value = info.SalvaAsString(true);
+                    Invoca(tela, "btnSalvar_Click", EventArgs.Empty);
+                }
+                Lojas lojas = new Lojas();
+                lojas.CarregaArquivoCFGLojas();
+                Assert.Equal(new[] { 1, 2 }, lojas.LojasCadastradas.ConvertAll(l => l.Codigo));
+                Assert.Equal("Loja 2", lojas.LojasCadastradas[1].Nome);
+                Assert.Contains("MIT_7_0002", Lojas.ConnectionString(lojas.LojasCadastradas[1].Configuracao));
+                Assert.Equal(Lojas.CODIGO_LOJA_GLOBAL, lojas.LojaGlobal.Codigo);
+            }
+            finally
+            {
+                File.WriteAllBytes(arquivo, original);
             }
         }
     }

@@ -245,7 +245,7 @@ namespace MIT_MAN.Atualizacoes
 
         private void frAtualizaArquivos_FormClosed(object sender, FormClosedEventArgs e)
         {
-            atualizaMidias.Dispose();
+            atualizaMidias?.Dispose();
             timer1.Dispose();
             timerFecha.Dispose();
             timerAnimaCorBotao.Dispose();
