@@ -19,12 +19,12 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Outro MIT (código diferente) já usa o IP
+        /// Outro MIT (código diferente, texto de seis dígitos como a tela grava) já usa o IP
         /// </summary>
         public bool VerificaSeIpJaExiste(string enderecoIP, int codigo)
         {
             DataTable tabela = ConsultaSQL("select count(*) from tbMIT where MIT_ENDERECO_IP = @ip and MIT_CODIGO <> @codigo",
-                                           new SqlParameter("@ip", enderecoIP), new SqlParameter("@codigo", codigo));
+                                           new SqlParameter("@ip", enderecoIP), new SqlParameter("@codigo", codigo.ToString("000000")));
             return Convert.ToInt32(tabela.Rows[0][0]) > 0;
         }
 
