@@ -442,8 +442,10 @@ namespace MIT_MAN
         {
             // The department combo and the legend are exclusive. MIT_PLAYER mode enables the
             // legend and disables the combo; any other mode does the reverse.
+            // The combo takes the mode itself, not grpDepto.Enabled: that reads false while the
+            // panel is still disabled (a new record on an empty table), which would lock the combo.
             grpDepto.Enabled = FTipoEnvioSenha != TipoEnvioSenhaEnum.MIT_PLAYER;
-            cbDepto.Enabled = grpDepto.Enabled;
+            cbDepto.Enabled = FTipoEnvioSenha != TipoEnvioSenhaEnum.MIT_PLAYER;
             grpNomeDeptoMit.Enabled = FTipoEnvioSenha == TipoEnvioSenhaEnum.MIT_PLAYER;
         }
 

@@ -19,6 +19,52 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
+        /// A programação (tbProgramacao, na ordem de PRG_SEQUENCIA) e as balanças associadas ao player
+        /// </summary>
+        protected override void CarregaDependentes()
+        {
+            Entidade.ListaBalancasAssociadas = BalancasAssociadas("MIT_SEQUENCIAL", Entidade.Sequencial);
+            Entidade.Programacao = new List<ProgramacaoVO>();
+            foreach (DataRow linha in ConsultaSQL("select * from tbProgramacao where MIT_SEQUENCIAL = @mit order by PRG_SEQUENCIA",
+                                                  new SqlParameter("@mit", Entidade.Sequencial)).Rows)
+            {
+                bool possuiFim = linha["PRG_POSSUI_FIM"] != DBNull.Value && Convert.ToBoolean(linha["PRG_POSSUI_FIM"]);
+                Entidade.Programacao.Add(new ProgramacaoVO
+                {
+                    Sequencial = Convert.ToInt32(linha["PRG_SEQUENCIAL"]),
+                    MIT = Entidade.Sequencial,
+                    Grade = new GradeVO { Sequencial = Convert.ToInt32(linha["GRD_SEQUENCIAL"]) },
+                    Sequencia = linha["PRG_SEQUENCIA"] == DBNull.Value ? 0 : Convert.ToInt32(linha["PRG_SEQUENCIA"]),
+                    DataInicio = linha["PRG_INICIO"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(linha["PRG_INICIO"]),
+                    PossuiDataFim = possuiFim,
+                    // sem data de fim a tela usa DateTime.MaxValue
+                    DataFim = possuiFim && linha["PRG_FIM"] != DBNull.Value ? Convert.ToDateTime(linha["PRG_FIM"]) : DateTime.MaxValue,
+                    DiasSemana = Convert.ToString(linha["PRG_DIAS"]),
+                    Mensagem = Convert.ToString(linha["PRG_MSG"])
+                });
+            }
+        }
+
+        /// <summary>
+        /// A programação é regravada inteira a cada gravação (a tela a refaz da grade), com as balanças associadas
+        /// </summary>
+        protected override void SalvaDependentes(SqlTransaction transacao)
+        {
+            GravaBalancasAssociadas(transacao, "MIT_SEQUENCIAL", Entidade.Sequencial, Entidade.ListaBalancasAssociadas);
+            if (Entidade.Programacao == null)
+                return;
+            ExecutaSQL("delete from tbProgramacao where MIT_SEQUENCIAL = @mit", transacao, new SqlParameter("@mit", Entidade.Sequencial));
+            foreach (ProgramacaoVO programacao in Entidade.Programacao)
+                ExecutaSQL("insert into tbProgramacao (MIT_SEQUENCIAL, GRD_SEQUENCIAL, PRG_SEQUENCIA, PRG_INICIO, PRG_FIM, PRG_POSSUI_FIM, PRG_DIAS, PRG_MSG) " +
+                           "values (@mit, @grade, @sequencia, @inicio, @fim, @possuiFim, @dias, @mensagem)", transacao,
+                           new SqlParameter("@mit", Entidade.Sequencial), new SqlParameter("@grade", programacao.Grade.Sequencial),
+                           new SqlParameter("@sequencia", programacao.Sequencia), new SqlParameter("@inicio", programacao.DataInicio),
+                           new SqlParameter("@fim", programacao.PossuiDataFim ? (object)programacao.DataFim : DBNull.Value),
+                           new SqlParameter("@possuiFim", programacao.PossuiDataFim), new SqlParameter("@dias", (object)programacao.DiasSemana ?? DBNull.Value),
+                           new SqlParameter("@mensagem", (object)programacao.Mensagem ?? DBNull.Value));
+        }
+
+        /// <summary>
         /// Outro MIT (código diferente, texto de seis dígitos como a tela grava) já usa o IP
         /// </summary>
         public bool VerificaSeIpJaExiste(string enderecoIP, int codigo)

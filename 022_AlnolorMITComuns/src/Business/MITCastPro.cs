@@ -20,6 +20,17 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
+        /// A tela informa o código na Entidade; gravar o Cast Pro é uma atualização dele: a data vai junto,
+        /// como na troca de grade
+        /// </summary>
+        protected override void AntesDeGravar(SqlTransaction transacao)
+        {
+            if (!string.IsNullOrEmpty(Entidade.Codigo))
+                Codigo = Entidade.Codigo;
+            Entidade.DataUltimaAtualizacao = DateTime.Now;
+        }
+
+        /// <summary>
         /// O código já está em uso por um MIT Player Light (os dois cadastros dividem os códigos)
         /// </summary>
         public bool ChecaExistenciaCodigoEntreLightEPro(int codigo)

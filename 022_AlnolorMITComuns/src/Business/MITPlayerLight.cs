@@ -31,27 +31,6 @@ namespace Alnolor.MIT.Comuns
             GravaBalancasAssociadas(transacao, "MPL_SEQUENCIAL", Entidade.Sequencial, Entidade.ListaBalancasAssociadas);
         }
 
-        /// <summary>
-        /// Balanças associadas ao player (coluna do tipo de player em tbBalancaAssociada)
-        /// </summary>
-        internal List<int> BalancasAssociadas(string campoPlayer, int sequencial)
-        {
-            List<int> lista = new List<int>();
-            foreach (DataRow linha in ConsultaSQL("select BAL_SEQUENCIAL from tbBalancaAssociada where " + campoPlayer + " = @player", new SqlParameter("@player", sequencial)).Rows)
-                lista.Add(Convert.ToInt32(linha[0]));
-            return lista;
-        }
-
-        internal void GravaBalancasAssociadas(SqlTransaction transacao, string campoPlayer, int sequencial, List<int> balancas)
-        {
-            if (balancas == null)
-                return;
-            ExecutaSQL("delete from tbBalancaAssociada where " + campoPlayer + " = @player", transacao, new SqlParameter("@player", sequencial));
-            foreach (int balanca in balancas)
-                ExecutaSQL("insert into tbBalancaAssociada (BAL_SEQUENCIAL, " + campoPlayer + ") values (@balanca, @player)", transacao,
-                           new SqlParameter("@balanca", balanca), new SqlParameter("@player", sequencial));
-        }
-
         public List<MitPlayerLightVO> SelecionaMitsPlayerLight()
         {
             return ListaEntidades(null);

@@ -53,8 +53,11 @@ namespace Alnolor.MIT.Comuns.VO
         [DataMember]
         public PosicaoDisplayEnum PosicaoDisplay { get; set; }
 
+        /// <summary>
+        /// Programação do player; começa vazia (a tela a refaz a cada gravação)
+        /// </summary>
         [DataMember]
-        public List<ProgramacaoVO> Programacao { get; set; }
+        public List<ProgramacaoVO> Programacao { get; set; } = new List<ProgramacaoVO>();
 
         [DataMember]
         public bool ReiniciarProgramacaoPosTermino { get; set; }

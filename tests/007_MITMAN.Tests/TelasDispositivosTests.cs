@@ -1,0 +1,118 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
+using Alnolor.Componentes;
+using Alnolor.MIT.Comuns;
+using Xunit;
+
+namespace MIT_MAN.Tests
+{
+    /// <summary>
+    /// Dispositivos da loja: MIT Players (tbMIT, frCadMitPlayer) e MIT Cast Pro (tbMITCastPro, frCadMitCast),
+    /// pelas telas, no banco da loja de BancoLoja.
+    /// </summary>
+    public class TelasDispositivosTests : IClassFixture<BancoLoja>
+    {
+        private readonly BancoLoja banco;
+
+        public TelasDispositivosTests(BancoLoja banco)
+        {
+            this.banco = banco;
+        }
+
+        private static T Campo<T>(Form tela, string nome)
+        {
+            return (T)tela.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tela);
+        }
+
+        private static void Invoca(object objeto, string metodo, EventArgs argumentos)
+        {
+            objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objeto, new object[] { null, argumentos });
+        }
+
+        /// <summary>Faz a ação respondendo resposta à caixa de mensagem (diálogo) que ela abrir</summary>
+        private static void Confirmando(DialogResult resposta, Action acao)
+        {
+            using (Timer respondedor = new Timer { Interval = 200 })
+            {
+                respondedor.Tick += delegate
+                {
+                    Form ultima = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (ultima.Modal)
+                        ultima.DialogResult = resposta;
+                };
+                respondedor.Start();
+                acao();
+            }
+        }
+
+        [Fact]
+        public void MitPlayerIncluidoLocalizadoAlteradoEExcluidoPelaTela()
+        {
+            int departamento;
+            using (Departamento cadastro = new Departamento())
+            {
+                cadastro.StringConexao = banco.Conexao;
+                cadastro.Novo();
+                cadastro.Codigo = "11";
+                cadastro.Entidade.Nome = "Frios";
+                Assert.True(cadastro.Salva());
+                departamento = cadastro.Entidade.Sequencial;
+            }
+            using (frCadMitPlayer tela = new frCadMitPlayer())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                TextBox descricao = Campo<TextBox>(tela, "txtDescricaoMIT");
+                navegacao.FazNovo();
+                Campo<TextBox>(tela, "txtCodigoMIT").Text = "4";
+                Invoca(tela, "txtCodigoMIT_Validating", new CancelEventArgs());
+                descricao.Text = "Player da entrada";
+                Campo<TextBox>(tela, "txtIPMIT").Text = "10.0.0.4";
+                // com senha por departamento (o padrão) o departamento é escolhido já no primeiro player
+                ComboBox departamentos = Campo<ComboBox>(tela, "cbDepto");
+                Assert.True(departamentos.Enabled);
+                departamentos.SelectedValue = departamento;
+                navegacao.FazSalvar();
+                Assert.Equal(departamento, banco.Consulta("select DPT_SEQUENCIAL from tbMIT where MIT_CODIGO = '000004' and MIT_ENDERECO_IP = '10.0.0.4'"));
+
+                navegacao.FazNovo();
+                navegacao.FazIgnorar();
+                Campo<TextBox>(tela, "txtPesquisa").Text = "4";
+                Invoca(tela, "btnProcurar_Click", EventArgs.Empty);
+                Assert.Equal("Player da entrada", descricao.Text);
+
+                Invoca(tela, "ModificacaoKey", new KeyPressEventArgs('a'));
+                descricao.Text = "Player do caixa";
+                navegacao.FazSalvar();
+                Assert.Equal("Player do caixa", banco.Consulta("select MIT_DESCRICAO from tbMIT where MIT_CODIGO = '000004'"));
+
+                Confirmando(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                Assert.Equal(0, banco.Consulta("select count(*) from tbMIT where MIT_CODIGO = '000004'"));
+            }
+        }
+
+        [Fact]
+        public void MitCastProIncluidoEExcluidoPelaTela()
+        {
+            using (frCadMitCast tela = new frCadMitCast())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                TextBox descricao = Campo<TextBox>(tela, "txtDescricaoMIT");
+                navegacao.FazNovo();
+                Campo<TextBox>(tela, "txtCodigoMIT").Text = "8";
+                Invoca(tela, "txtCodigoMIT_Validating", new CancelEventArgs());
+                descricao.Text = "Cast Pro da vitrine";
+                // o MAC digitado com dois-pontos é gravado com hífens
+                Campo<TextBox>(tela, "txtMacMIT").Text = "00:1A:2B:3C:4D:5E";
+                navegacao.FazSalvar();
+                Assert.Equal("00-1A-2B-3C-4D-5E", banco.Consulta("select MCP_ENDERECO_MAC from tbMITCastPro where MCP_CODIGO = 8 and MCP_DESCRICAO = 'Cast Pro da vitrine'"));
+
+                Confirmando(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                Assert.Equal(0, banco.Consulta("select count(*) from tbMITCastPro where MCP_CODIGO = 8"));
+            }
+        }
+    }
+}
