@@ -31,6 +31,34 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
+        /// As balanças associadas e a programação com as grades, como a tela as mostra
+        /// </summary>
+        protected override void CarregaDependentes()
+        {
+            Entidade = Completa(Entidade, true);
+        }
+
+        /// <summary>
+        /// A programação (tbProgramacaoMITCastPro) é regravada inteira a cada gravação (a tela a refaz da grade), com as
+        /// balanças associadas
+        /// </summary>
+        protected override void SalvaDependentes(SqlTransaction transacao)
+        {
+            GravaBalancasAssociadas(transacao, "MCP_SEQUENCIAL", Entidade.Sequencial, Entidade.ListaBalancasAssociadas);
+            if (Entidade.Programacao == null)
+                return;
+            ExecutaSQL("delete from tbProgramacaoMITCastPro where MCP_SEQUENCIAL = @mit", transacao, new SqlParameter("@mit", Entidade.Sequencial));
+            foreach (ProgramacaoMITCastProVO programacao in Entidade.Programacao)
+                ExecutaSQL("insert into tbProgramacaoMITCastPro (MCP_SEQUENCIAL, GCP_SEQUENCIAL, PMC_SEQUENCIA, PMC_INICIO, PMC_FIM, PMC_POSSUI_FIM, PMC_DIAS, PMC_MSG) " +
+                           "values (@mit, @grade, @sequencia, @inicio, @fim, @possuiFim, @dias, @mensagem)", transacao,
+                           new SqlParameter("@mit", Entidade.Sequencial), new SqlParameter("@grade", programacao.Grade.Sequencial),
+                           new SqlParameter("@sequencia", programacao.Sequencia), new SqlParameter("@inicio", programacao.DataInicio),
+                           new SqlParameter("@fim", programacao.PossuiDataFim ? (object)programacao.DataFim : DBNull.Value),
+                           new SqlParameter("@possuiFim", programacao.PossuiDataFim), new SqlParameter("@dias", (object)programacao.DiasSemana ?? DBNull.Value),
+                           new SqlParameter("@mensagem", (object)programacao.Mensagem ?? DBNull.Value));
+        }
+
+        /// <summary>
         /// O código já está em uso por um MIT Player Light (os dois cadastros dividem os códigos)
         /// </summary>
         public bool ChecaExistenciaCodigoEntreLightEPro(int codigo)
