@@ -92,7 +92,12 @@ namespace MIT_MAN
                 string diretorio = String.Format(@"{0}\{1}\", InfoProduto.AreaSalvacaoDadosComum(), "MODELOS");
                 // The preview file follows the model number; for example, index 4 shows
                 // MODELOS\modelo_5.jpg.
-                imgModelo.ImageLocation = String.Format("{0}{1}", diretorio, String.Format("modelo_{0}.jpg", (cbModelos.SelectedIndex + 1)));
+                string imagemModelo = String.Format("{0}{1}", diretorio, String.Format("modelo_{0}.jpg", (cbModelos.SelectedIndex + 1)));
+                // The same model is selected twice in a row (the index change, then the explicit
+                // call); the picture is only reloaded when it changes, since Mono's PictureBox
+                // refuses a new load while the previous one is still pending.
+                if (imgModelo.ImageLocation != imagemModelo)
+                    imgModelo.ImageLocation = imagemModelo;
                 // Rotated models get the full-height preview, others a short one.
                 if (Enumerador.RecuperaRotacao(grade))
                 {

@@ -645,10 +645,15 @@ namespace MIT_MAN
                     Alnolor.MIT.Comuns.ArquivoMidia.ReplicaPasta(cartaz.Conexao.Database, cartaz.Entidade.Local, cartaz.Entidade.Sequencial, FuncoesGerais.CaminhoPastaCartazes);
                 // RestauraTamanhoOriginal runs before the markup is read, so the file holds the
                 // page as that script leaves it.
-                webPrincipal.Document.InvokeScript("RestauraTamanhoOriginal");
-                // Body.Parent is the html element. Its outer HTML overwrites the working copy,
-                // never the template, and nothing before the html tag is written.
-                System.IO.File.WriteAllText(this.caminhoHTMLEmEdicao, webPrincipal.Document.Body.Parent.OuterHtml);
+                // Without a loaded page (still loading, or no browser engine, as under Mono) the
+                // working copy on disk is saved as it is.
+                if (webPrincipal.Document != null)
+                {
+                    webPrincipal.Document.InvokeScript("RestauraTamanhoOriginal");
+                    // Body.Parent is the html element. Its outer HTML overwrites the working copy,
+                    // never the template, and nothing before the html tag is written.
+                    System.IO.File.WriteAllText(this.caminhoHTMLEmEdicao, webPrincipal.Document.Body.Parent.OuterHtml);
+                }
             }
             catch (Exception ex)
             {

@@ -148,9 +148,18 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Descompacta o arquivo (zip de cartaz ou site) gravado no banco na pasta
+        /// Descompacta o arquivo (zip de cartaz ou site) gravado no banco numa pasta nova dentro da pasta informada (a
+        /// pasta temporária do sistema, na tela de cartazes) e devolve essa pasta nova, que quem chamou apaga depois
         /// </summary>
         public static string DescompactaArquivoParaPasta(SqlConnection conexao, string pasta, int sequencial)
+        {
+            return DescompactaNaPasta(conexao, Path.Combine(pasta, Guid.NewGuid().ToString("N")), sequencial);
+        }
+
+        /// <summary>
+        /// Descompacta o arquivo gravado no banco na própria pasta informada e devolve a pasta
+        /// </summary>
+        private static string DescompactaNaPasta(SqlConnection conexao, string pasta, int sequencial)
         {
             byte[] conteudo = ObtemConteudo(sequencial, conexao.ConnectionString);
             if (conteudo == null)
@@ -167,7 +176,7 @@ namespace Alnolor.MIT.Comuns
         /// </summary>
         public static string DescompactaArquivoPastaTMP(SqlConnection conexao, int sequencial)
         {
-            return DescompactaArquivoParaPasta(conexao, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sequencial);
+            return DescompactaArquivoParaPasta(conexao, Path.GetTempPath(), sequencial);
         }
 
         /// <summary>

@@ -19,6 +19,22 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
+        /// A chave é o código da Entidade, que a tela preenche; a pasta em Local (escolhida ou editada na tela) vai
+        /// compactada para tbArquivoMidia e Local passa a ser o zip gravado
+        /// </summary>
+        protected override void AntesDeGravar(SqlTransaction transacao)
+        {
+            if (!string.IsNullOrEmpty(Entidade.Codigo))
+                Codigo = Entidade.Codigo;
+            if (!string.IsNullOrEmpty(Entidade.Local) && System.IO.Directory.Exists(Entidade.Local))
+            {
+                string arquivoZip;
+                Entidade.IdArquivo = ArquivoMidia.GravaPasta(transacao, Entidade.IdArquivo, Entidade.Local, FuncoesGerais.CaminhoPastaCartazes, out arquivoZip);
+                Entidade.Local = arquivoZip;
+            }
+        }
+
+        /// <summary>
         /// Pasta onde o cartaz atual foi descompactado pela última vez
         /// </summary>
         public string UltimaPastaTemporariaCriada { get; set; }

@@ -11,7 +11,7 @@ namespace Alnolor.MIT.Comuns.VO
     public class GradeVO : PadraoVO
     {
         [DataMember]
-        public List<ConteudoVO> Conteudo { get; set; }
+        public List<ConteudoVO> Conteudo { get; set; } = new List<ConteudoVO>();
 
         [DataMember]
         public string Descricao { get; set; }
