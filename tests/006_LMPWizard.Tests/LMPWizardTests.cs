@@ -15,6 +15,8 @@ using talnevan.lmp.comuns.Translate;
 using talnevan.lmp.forms;
 using Xunit;
 
+using LMPStatus.Tests;
+
 namespace LMPWizard.Tests
 {
   public class LMPWizardTests

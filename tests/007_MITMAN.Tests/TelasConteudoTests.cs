@@ -9,6 +9,7 @@ using Alnolor.MIT.Comuns;
 using Alnolor.MIT.Comuns.Helpers;
 using MIT_MAN;
 using Xunit;
+using static MIT_MAN.Tests.TelasTests;
 
 namespace MIT_MAN.Tests
 {
@@ -20,38 +21,6 @@ namespace MIT_MAN.Tests
         public TelasConteudoTests(BancoLoja banco)
         {
             this.banco = banco;
-        }
-
-        private static T Campo<T>(object objeto, string nome)
-        {
-            for (Type tipo = objeto.GetType(); tipo != null; tipo = tipo.BaseType)
-            {
-                FieldInfo campo = tipo.GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (campo != null)
-                    return (T)campo.GetValue(objeto);
-            }
-            throw new MissingFieldException(objeto.GetType().Name, nome);
-        }
-
-        private static void Invoca(object objeto, string metodo, EventArgs argumentos)
-        {
-            objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objeto, new object[] { null, argumentos });
-        }
-
-        /// <summary>Faz a ação respondendo resposta a cada caixa de mensagem (diálogo) que ela abrir</summary>
-        private static void Respondendo(DialogResult resposta, Action acao)
-        {
-            using (Timer respondedor = new Timer { Interval = 200 })
-            {
-                respondedor.Tick += delegate
-                {
-                    Form ultima = Application.OpenForms[Application.OpenForms.Count - 1];
-                    if (ultima.Modal)
-                        ultima.DialogResult = resposta;
-                };
-                respondedor.Start();
-                acao();
-            }
         }
 
         private object Conta(string tabela, string condicao)

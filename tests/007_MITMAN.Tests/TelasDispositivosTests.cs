@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
 using Xunit;
+using static MIT_MAN.Tests.TelasTests;
 
 namespace MIT_MAN.Tests
 {
@@ -19,32 +20,6 @@ namespace MIT_MAN.Tests
         public TelasDispositivosTests(BancoLoja banco)
         {
             this.banco = banco;
-        }
-
-        private static T Campo<T>(Form tela, string nome)
-        {
-            return (T)tela.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tela);
-        }
-
-        private static void Invoca(object objeto, string metodo, EventArgs argumentos)
-        {
-            objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objeto, new object[] { null, argumentos });
-        }
-
-        /// <summary>Faz a ação respondendo resposta à caixa de mensagem (diálogo) que ela abrir</summary>
-        private static void Confirmando(DialogResult resposta, Action acao)
-        {
-            using (Timer respondedor = new Timer { Interval = 200 })
-            {
-                respondedor.Tick += delegate
-                {
-                    Form ultima = Application.OpenForms[Application.OpenForms.Count - 1];
-                    if (ultima.Modal)
-                        ultima.DialogResult = resposta;
-                };
-                respondedor.Start();
-                acao();
-            }
         }
 
         [Fact]
@@ -88,7 +63,7 @@ namespace MIT_MAN.Tests
                 navegacao.FazSalvar();
                 Assert.Equal("Player do caixa", banco.Consulta("select MIT_DESCRICAO from tbMIT where MIT_CODIGO = '000004'"));
 
-                Confirmando(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
                 Assert.Equal(0, banco.Consulta("select count(*) from tbMIT where MIT_CODIGO = '000004'"));
             }
         }
@@ -110,7 +85,7 @@ namespace MIT_MAN.Tests
                 navegacao.FazSalvar();
                 Assert.Equal("00-1A-2B-3C-4D-5E", banco.Consulta("select MCP_ENDERECO_MAC from tbMITCastPro where MCP_CODIGO = 8 and MCP_DESCRICAO = 'Cast Pro da vitrine'"));
 
-                Confirmando(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
                 Assert.Equal(0, banco.Consulta("select count(*) from tbMITCastPro where MCP_CODIGO = 8"));
             }
         }

@@ -13,6 +13,7 @@ using LibVLCSharp.WinForms;
 using MIT_MAN;
 using MIT_MAN.Atualizacoes;
 using Xunit;
+using static MIT_MAN.Tests.TelasTests;
 
 // as telas (WinForms), os bancos das fixtures, que levam a hora no nome, e o BD.XML que cada BancoLoja regrava não
 // podem vir de classes em paralelo
@@ -27,11 +28,6 @@ namespace MIT_MAN.Tests
         public TelasMidiaTests(BancoLoja banco)
         {
             this.banco = banco;
-        }
-
-        private static T Campo<T>(object objeto, string nome)
-        {
-            return (T)objeto.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(objeto);
         }
 
         private static void Chama(object objeto, string metodo, params object[] argumentos)

@@ -82,7 +82,7 @@ namespace MIT_MAN.Tests
             this.banco = banco;
         }
 
-        private static T Campo<T>(object objeto, string nome)
+        internal static T Campo<T>(object objeto, string nome)
         {
             for (Type tipo = objeto.GetType(); tipo != null; tipo = tipo.BaseType)
             {
@@ -93,13 +93,13 @@ namespace MIT_MAN.Tests
             throw new MissingFieldException(objeto.GetType().Name, nome);
         }
 
-        private static void Invoca(object objeto, string metodo, EventArgs argumentos)
+        internal static void Invoca(object objeto, string metodo, EventArgs argumentos)
         {
             objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objeto, new object[] { null, argumentos });
         }
 
         /// <summary>Faz a ação respondendo resposta a cada caixa de mensagem (diálogo) que ela abrir</summary>
-        private static void Respondendo(DialogResult resposta, Action acao)
+        internal static void Respondendo(DialogResult resposta, Action acao)
         {
             using (Timer respondedor = new Timer { Interval = 200 })
             {

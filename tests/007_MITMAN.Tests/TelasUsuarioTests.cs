@@ -5,6 +5,7 @@ using Alnolor.Componentes;
 using Alnolor.MIT.Comuns.VO;
 using MIT_MAN.ControleAcesso;
 using Xunit;
+using static MIT_MAN.Tests.TelasTests;
 
 namespace MIT_MAN.Tests
 {
@@ -19,17 +20,6 @@ namespace MIT_MAN.Tests
         public TelasUsuarioTests(BancoLoja banco)
         {
             this.banco = banco;
-        }
-
-        private static T Campo<T>(object objeto, string nome)
-        {
-            for (Type tipo = objeto.GetType(); tipo != null; tipo = tipo.BaseType)
-            {
-                FieldInfo campo = tipo.GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (campo != null)
-                    return (T)campo.GetValue(objeto);
-            }
-            throw new MissingFieldException(objeto.GetType().Name, nome);
         }
 
         private static void Texto(Form tela, string campo, string valor)
