@@ -516,6 +516,25 @@ namespace Alnolor.MIT.Comuns
                            new SqlParameter("@balanca", balanca), new SqlParameter("@player", sequencial));
         }
 
+        /// <summary>
+        /// Regrava inteira a programação do player (tabela com as colunas &lt;prefixo&gt;_SEQUENCIA, _INICIO, _FIM, _POSSUI_FIM,
+        /// _DIAS e _MSG); sem data de fim, o fim fica nulo
+        /// </summary>
+        protected void GravaProgramacao(SqlTransaction transacao, string tabela, string campoPlayer, string campoGrade, string prefixo, int sequencial,
+                                        IEnumerable<(int Grade, int Sequencia, DateTime Inicio, bool PossuiFim, DateTime Fim, string Dias, string Mensagem)> programacao)
+        {
+            ExecutaSQL("delete from " + tabela + " where " + campoPlayer + " = @player", transacao, new SqlParameter("@player", sequencial));
+            string insercao = string.Format("insert into {0} ({1}, {2}, {3}_SEQUENCIA, {3}_INICIO, {3}_FIM, {3}_POSSUI_FIM, {3}_DIAS, {3}_MSG) " +
+                                            "values (@player, @grade, @sequencia, @inicio, @fim, @possuiFim, @dias, @mensagem)", tabela, campoPlayer, campoGrade, prefixo);
+            foreach (var linha in programacao)
+                ExecutaSQL(insercao, transacao,
+                           new SqlParameter("@player", sequencial), new SqlParameter("@grade", linha.Grade),
+                           new SqlParameter("@sequencia", linha.Sequencia), new SqlParameter("@inicio", linha.Inicio),
+                           new SqlParameter("@fim", linha.PossuiFim ? (object)linha.Fim : DBNull.Value),
+                           new SqlParameter("@possuiFim", linha.PossuiFim), new SqlParameter("@dias", (object)linha.Dias ?? DBNull.Value),
+                           new SqlParameter("@mensagem", (object)linha.Mensagem ?? DBNull.Value));
+        }
+
         #endregion
     }
 }

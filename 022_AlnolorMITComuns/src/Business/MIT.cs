@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using Alnolor.MIT.Comuns.VO;
 
 namespace Alnolor.MIT.Comuns
@@ -53,15 +54,8 @@ namespace Alnolor.MIT.Comuns
             GravaBalancasAssociadas(transacao, "MIT_SEQUENCIAL", Entidade.Sequencial, Entidade.ListaBalancasAssociadas);
             if (Entidade.Programacao == null)
                 return;
-            ExecutaSQL("delete from tbProgramacao where MIT_SEQUENCIAL = @mit", transacao, new SqlParameter("@mit", Entidade.Sequencial));
-            foreach (ProgramacaoVO programacao in Entidade.Programacao)
-                ExecutaSQL("insert into tbProgramacao (MIT_SEQUENCIAL, GRD_SEQUENCIAL, PRG_SEQUENCIA, PRG_INICIO, PRG_FIM, PRG_POSSUI_FIM, PRG_DIAS, PRG_MSG) " +
-                           "values (@mit, @grade, @sequencia, @inicio, @fim, @possuiFim, @dias, @mensagem)", transacao,
-                           new SqlParameter("@mit", Entidade.Sequencial), new SqlParameter("@grade", programacao.Grade.Sequencial),
-                           new SqlParameter("@sequencia", programacao.Sequencia), new SqlParameter("@inicio", programacao.DataInicio),
-                           new SqlParameter("@fim", programacao.PossuiDataFim ? (object)programacao.DataFim : DBNull.Value),
-                           new SqlParameter("@possuiFim", programacao.PossuiDataFim), new SqlParameter("@dias", (object)programacao.DiasSemana ?? DBNull.Value),
-                           new SqlParameter("@mensagem", (object)programacao.Mensagem ?? DBNull.Value));
+            GravaProgramacao(transacao, "tbProgramacao", "MIT_SEQUENCIAL", "GRD_SEQUENCIAL", "PRG", Entidade.Sequencial,
+                             Entidade.Programacao.Select(p => (p.Grade.Sequencial, p.Sequencia, p.DataInicio, p.PossuiDataFim, p.DataFim, p.DiasSemana, p.Mensagem)));
         }
 
         /// <summary>

@@ -47,15 +47,8 @@ namespace Alnolor.MIT.Comuns
             GravaBalancasAssociadas(transacao, "MCP_SEQUENCIAL", Entidade.Sequencial, Entidade.ListaBalancasAssociadas);
             if (Entidade.Programacao == null)
                 return;
-            ExecutaSQL("delete from tbProgramacaoMITCastPro where MCP_SEQUENCIAL = @mit", transacao, new SqlParameter("@mit", Entidade.Sequencial));
-            foreach (ProgramacaoMITCastProVO programacao in Entidade.Programacao)
-                ExecutaSQL("insert into tbProgramacaoMITCastPro (MCP_SEQUENCIAL, GCP_SEQUENCIAL, PMC_SEQUENCIA, PMC_INICIO, PMC_FIM, PMC_POSSUI_FIM, PMC_DIAS, PMC_MSG) " +
-                           "values (@mit, @grade, @sequencia, @inicio, @fim, @possuiFim, @dias, @mensagem)", transacao,
-                           new SqlParameter("@mit", Entidade.Sequencial), new SqlParameter("@grade", programacao.Grade.Sequencial),
-                           new SqlParameter("@sequencia", programacao.Sequencia), new SqlParameter("@inicio", programacao.DataInicio),
-                           new SqlParameter("@fim", programacao.PossuiDataFim ? (object)programacao.DataFim : DBNull.Value),
-                           new SqlParameter("@possuiFim", programacao.PossuiDataFim), new SqlParameter("@dias", (object)programacao.DiasSemana ?? DBNull.Value),
-                           new SqlParameter("@mensagem", (object)programacao.Mensagem ?? DBNull.Value));
+            GravaProgramacao(transacao, "tbProgramacaoMITCastPro", "MCP_SEQUENCIAL", "GCP_SEQUENCIAL", "PMC", Entidade.Sequencial,
+                             Entidade.Programacao.Select(p => (p.Grade.Sequencial, p.Sequencia, p.DataInicio, p.PossuiDataFim, p.DataFim, p.DiasSemana, p.Mensagem)));
         }
 
         /// <summary>
