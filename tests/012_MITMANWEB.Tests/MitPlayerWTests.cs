@@ -9,6 +9,10 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
+// One test class at a time: on a two-core machine, the WCF test's MitPlayerW got no table (or no answer at all) while
+// the other class's MitPlayerW was compiling its views beside it
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MitPlayerW.Tests
 {
   /// <summary>
@@ -63,8 +67,14 @@ namespace MitPlayerW.Tests
 
     public async Task<HttpResponseMessage> Get(string caminho)
     {
-      using (var cliente = new HttpClient { Timeout = TimeSpan.FromSeconds(90) })
-        return await cliente.GetAsync(Endereco + caminho);
+      // Mono's HttpClient.Timeout does not always end a request whose answer never comes: the wait is bounded here
+      using (var cliente = new HttpClient())
+      {
+        Task<HttpResponseMessage> pedido = cliente.GetAsync(Endereco + caminho);
+        if (await Task.WhenAny(pedido, Task.Delay(TimeSpan.FromSeconds(90))) != pedido)
+          throw new TimeoutException("MitPlayerW sem resposta em 90 s: " + caminho);
+        return await pedido;
+      }
     }
 
     public void Dispose()
