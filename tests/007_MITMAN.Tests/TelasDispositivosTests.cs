@@ -83,10 +83,17 @@ namespace MIT_MAN.Tests
                 // o MAC digitado com dois-pontos é gravado com hífens
                 Campo<TextBox>(tela, "txtMacMIT").Text = "00:1A:2B:3C:4D:5E";
                 navegacao.FazSalvar();
-                Assert.Equal("00-1A-2B-3C-4D-5E", banco.Consulta("select MCP_ENDERECO_MAC from tbMITCastPro where MCP_CODIGO = 8 and MCP_DESCRICAO = 'Cast Pro da vitrine'"));
+                Assert.Equal("00-1A-2B-3C-4D-5E", banco.Consulta("select MCP_ENDERECO_MAC from tbMITCastPro where MCP_CODIGO = '000008' and MCP_DESCRICAO = 'Cast Pro da vitrine'"));
+
+                // a pesquisa da tela procura o código com seis dígitos
+                navegacao.FazNovo();
+                navegacao.FazIgnorar();
+                descricao.Text = "";
+                Respondendo(DialogResult.OK, () => tela.PesquisaCodigo("8"));
+                Assert.Equal("Cast Pro da vitrine", descricao.Text);
 
                 Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
-                Assert.Equal(0, banco.Consulta("select count(*) from tbMITCastPro where MCP_CODIGO = 8"));
+                Assert.Equal(0, banco.Consulta("select count(*) from tbMITCastPro where MCP_CODIGO = '000008'"));
             }
         }
     }

@@ -103,7 +103,7 @@ namespace MIT_MAN_WCF.Tests
             };
             MITPlayerLight player = new MITPlayerLight { StringConexao = Conexao };
             player.Novo();
-            player.Codigo = "1";
+            player.Codigo = "000001";
             player.Entidade.Descricao = "Player W caixa";
             player.Entidade.EnderecoMAC = MAC;
             player.Entidade.Modelo = (int)ModeloGrade.Modelo2;
@@ -115,7 +115,7 @@ namespace MIT_MAN_WCF.Tests
 
             MITCastPro cast = new MITCastPro { StringConexao = Conexao };
             cast.Novo();
-            cast.Codigo = "2";
+            cast.Codigo = "000002";
             cast.Entidade.Descricao = "Cast Pro vitrine";
             cast.Entidade.EnderecoMAC = MAC_CAST;
             cast.Entidade.PosicaoDisplay = PosicaoDisplayEnum.Posicao1;

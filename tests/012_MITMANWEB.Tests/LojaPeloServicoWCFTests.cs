@@ -80,7 +80,7 @@ namespace MitPlayerW.Tests
 
       MITPlayerLight player = new MITPlayerLight { StringConexao = conexao };
       player.Novo();
-      player.Codigo = "1";
+      player.Codigo = "000001";
       player.Entidade.Descricao = "Player W caixa";
       player.Entidade.EnderecoMAC = MAC;
       player.Entidade.UltimaRequisicao = DateTime.Now;
@@ -88,7 +88,7 @@ namespace MitPlayerW.Tests
       Assert.True(player.Salva(), player.UltimaExcecao?.ToString());
       MITCastPro cast = new MITCastPro { StringConexao = conexao };
       cast.Novo();
-      cast.Codigo = "2";
+      cast.Codigo = "000002";
       cast.Entidade.Descricao = "Cast Pro vitrine";
       cast.Entidade.EnderecoMAC = MAC_CAST;
       cast.Entidade.PosicaoDisplay = PosicaoDisplayEnum.Posicao1;

@@ -21,7 +21,7 @@ namespace Alnolor.MIT.Comuns.Data.Tests
         {
             using (MITPlayerLight player = new MITPlayerLight() { StringConexao = FConexao })
             {
-                player.ExecutaSQL("insert into tbMitPlayerLight (MPL_CODIGO, MPL_ENDERECO_MAC) values (801, 'AA:01'), (802, 'AA:02')", null);
+                player.ExecutaSQL("insert into tbMitPlayerLight (MPL_CODIGO, MPL_ENDERECO_MAC) values ('000801', 'AA:01'), ('000802', 'AA:02')", null);
                 Assert.True(player.VerificaSeMacPossuiLicenca(1, "AA:01", FConexao));
                 Assert.False(player.VerificaSeMacPossuiLicenca(1, "AA:02", FConexao));
                 Assert.False(player.VerificaSeMacPossuiLicenca(0, "AA:01", FConexao));

@@ -20,13 +20,13 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// A tela informa o código na Entidade; gravar o Cast Pro é uma atualização dele: a data vai junto,
-        /// como na troca de grade
+        /// A tela informa o código na Entidade, gravado com seis dígitos como a pesquisa da tela o procura; gravar o
+        /// Cast Pro é uma atualização dele: a data vai junto, como na troca de grade
         /// </summary>
         protected override void AntesDeGravar(SqlTransaction transacao)
         {
             if (!string.IsNullOrEmpty(Entidade.Codigo))
-                Codigo = Entidade.Codigo;
+                Codigo = Entidade.Codigo = string.Format("{0:000000}", Convert.ToInt32(Entidade.Codigo));
             Entidade.DataUltimaAtualizacao = DateTime.Now;
         }
 
@@ -56,7 +56,7 @@ namespace Alnolor.MIT.Comuns
         /// </summary>
         public bool ChecaExistenciaCodigoEntreLightEPro(int codigo)
         {
-            DataTable tabela = ConsultaSQL("select count(*) from tbMitPlayerLight where MPL_CODIGO = @codigo", new SqlParameter("@codigo", codigo));
+            DataTable tabela = ConsultaSQL("select count(*) from tbMitPlayerLight where MPL_CODIGO = @codigo", new SqlParameter("@codigo", codigo.ToString("000000")));
             return Convert.ToInt32(tabela.Rows[0][0]) > 0;
         }
 
@@ -72,7 +72,7 @@ namespace Alnolor.MIT.Comuns
 
         public MitCastProVO SelecionaCastProPorCodigo(int codigo)
         {
-            return ListaEntidades("MCP_CODIGO = @codigo", new SqlParameter("@codigo", codigo)).FirstOrDefault();
+            return ListaEntidades("MCP_CODIGO = @codigo", new SqlParameter("@codigo", codigo.ToString("000000"))).FirstOrDefault();
         }
 
         public List<MitCastProVO> ListaMitCastProPorDepartamentoAssociado(int departamento)

@@ -43,7 +43,7 @@ namespace Alnolor.MIT.Comuns
 
         public MitPlayerLightVO SelecionaPlayerPorCodigo(int codigo)
         {
-            return ListaEntidades("MPL_CODIGO = @codigo", new SqlParameter("@codigo", codigo)).FirstOrDefault();
+            return ListaEntidades("MPL_CODIGO = @codigo", new SqlParameter("@codigo", codigo.ToString("000000"))).FirstOrDefault();
         }
 
         public MitPlayerLightVO SelecionaPlayerPorMac(string enderecoMac)
@@ -73,7 +73,7 @@ namespace Alnolor.MIT.Comuns
         public void AtualizaDepartamento(int codigo, string nomeDepartamento)
         {
             ExecutaSQL("update tbMitPlayerLight set MPL_NOME_DEPTO = @nome where MPL_CODIGO = @codigo", null,
-                       new SqlParameter("@nome", nomeDepartamento), new SqlParameter("@codigo", codigo));
+                       new SqlParameter("@nome", nomeDepartamento), new SqlParameter("@codigo", codigo.ToString("000000")));
         }
 
         /// <summary>

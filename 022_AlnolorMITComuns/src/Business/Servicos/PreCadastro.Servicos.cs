@@ -37,10 +37,10 @@ namespace Alnolor.MIT.Comuns
             using (MITCastPro castPro = new MITCastPro() { StringConexao = conexaoLoja.ConnectionString })
             {
                 castPro.NovoRegistro = true;
-                castPro.Codigo = codigoMit.ToString();
+                castPro.Codigo = codigoMit.ToString("000000");
                 castPro.Entidade = new MitCastProVO
                 {
-                    Codigo = codigoMit.ToString(),
+                    Codigo = codigoMit.ToString("000000"),
                     Descricao = "Cast Pro " + codigoMit,
                     EnderecoMAC = enderecoMac,
                     EnderecoIP = enderecoIP,
@@ -76,10 +76,10 @@ namespace Alnolor.MIT.Comuns
             {
                 int codigo = player.ProximoCodigoCadastroLightCast();
                 player.NovoRegistro = true;
-                player.Codigo = codigo.ToString();
+                player.Codigo = codigo.ToString("000000");
                 player.Entidade = new MitPlayerLightVO
                 {
-                    Codigo = codigo.ToString(),
+                    Codigo = codigo.ToString("000000"),
                     Descricao = "MIT Player W " + codigo,
                     EnderecoMAC = enderecoMac,
                     EnderecoIP = enderecoIP,
