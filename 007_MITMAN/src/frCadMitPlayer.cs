@@ -420,6 +420,8 @@ namespace MIT_MAN
             // An empty record preselects the first department when any exist and marks the keypad
             // as unused.
             cbDepto.SelectedIndex = cbDepto.Items.Count > 0 ? 0 : -1;
+            // Mono can't commit a grade combo edit, so clearing in edit mode would leave a removed cell current.
+            dgProgramacao.CancelEdit();
             dgProgramacao.Rows.Clear();
             edDispositivo.Value = 0;
             cbReiniciarProgramacaoPosTermino.Checked = false;
@@ -471,6 +473,8 @@ namespace MIT_MAN
             else
                 txtNomeDepto.Text = string.Empty;
 
+            // Mono can't commit a grade combo edit, so clearing in edit mode would leave a removed cell current.
+            dgProgramacao.CancelEdit();
             dgProgramacao.Rows.Clear();
             if (mit.Entidade.Programacao != null)
             {

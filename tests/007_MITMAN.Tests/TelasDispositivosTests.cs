@@ -35,6 +35,15 @@ namespace MIT_MAN.Tests
                 Assert.True(cadastro.Salva());
                 departamento = cadastro.Entidade.Sequencial;
             }
+            // a grade que a tela lista ao abrir e põe na linha de programação nova
+            using (Grade grade = new Grade())
+            {
+                grade.StringConexao = banco.Conexao;
+                grade.Novo();
+                grade.Codigo = "21";
+                grade.Entidade.Descricao = "Ofertas";
+                Assert.True(grade.Salva());
+            }
             using (frCadMitPlayer tela = new frCadMitPlayer())
             {
                 tela.Show();
@@ -49,14 +58,17 @@ namespace MIT_MAN.Tests
                 ComboBox departamentos = Campo<ComboBox>(tela, "cbDepto");
                 Assert.True(departamentos.Enabled);
                 departamentos.SelectedValue = departamento;
+                Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
                 navegacao.FazSalvar();
                 Assert.Equal(departamento, banco.Consulta("select DPT_SEQUENCIAL from tbMIT where MIT_CODIGO = '000004' and MIT_ENDERECO_IP = '10.0.0.4'"));
+                Assert.Equal("0123456", banco.Consulta("select PRG_DIAS from tbProgramacao p join tbMIT m on m.MIT_SEQUENCIAL = p.MIT_SEQUENCIAL where m.MIT_CODIGO = '000004'"));
 
                 navegacao.FazNovo();
                 navegacao.FazIgnorar();
                 Campo<TextBox>(tela, "txtPesquisa").Text = "4";
                 Invoca(tela, "btnProcurar_Click", EventArgs.Empty);
                 Assert.Equal("Player da entrada", descricao.Text);
+                Assert.Single(Campo<DataGridView>(tela, "dgProgramacao").Rows);
 
                 Invoca(tela, "ModificacaoKey", new KeyPressEventArgs('a'));
                 descricao.Text = "Player do caixa";
