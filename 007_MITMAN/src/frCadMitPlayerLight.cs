@@ -228,12 +228,12 @@ namespace MIT_MAN
 
         protected override void PreencheCamposTelaNoLoad()
         {
-            base.PreencheCamposTelaNoLoad();
-            
             try
             {
                 PreencheDepartamento();
                 PreencheModelosDeGrade();
+                // O primeiro registro (ou a tela vazia) seleciona o modelo e o departamento nos combos já preenchidos
+                base.PreencheCamposTelaNoLoad();
                 ucModelo1.BackColor = Color.Transparent;
                 VerificaTipoLicenca();
             }
@@ -1158,6 +1158,8 @@ namespace MIT_MAN
                         m.DimensaoTela = new Size(1360, 768);
                         m.DimensaoPreview = new Size(ucModelo1.Width, ucModelo1.Height); 
                     }
+                    // Legenda do conteúdo associado desenhada em cada região (ucModelo)
+                    m.FonteConteudoAssociado = new Font(ucModelo1.Font.Name, 6, ucModelo1.Font.Style);
 
                     cbModelo.Items.Add(m);
                 }

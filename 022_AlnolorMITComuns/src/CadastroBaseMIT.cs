@@ -395,7 +395,8 @@ namespace Alnolor.MIT.Comuns
                     if (valor != null && valor.GetType().IsEnum)
                         valor = Convert.ToInt32(valor);
                     campos.Add(campo);
-                    parametros.Add(new SqlParameter("@" + campo, valor ?? DBNull.Value));
+                    // data nunca preenchida (DateTime.MinValue, como a leitura traz o NULL) volta a ser NULL
+                    parametros.Add(new SqlParameter("@" + campo, valor == null || (valor is DateTime && (DateTime)valor == DateTime.MinValue) ? DBNull.Value : valor));
                 }
                 if (chave != sequencial)
                 {
