@@ -29,6 +29,19 @@ namespace Alnolor.MIT.Comuns.Data.Tests
         }
 
         [Fact]
+        public void CodigoDeUmPlayerWOuDeUmCastProEstaEmUsoParaOsDoisCadastros()
+        {
+            using (MITCastPro castPro = new MITCastPro() { StringConexao = FConexao })
+            {
+                castPro.ExecutaSQL("insert into tbMitPlayerLight (MPL_CODIGO) values ('000811'); insert into tbMITCastPro (MCP_CODIGO) values ('000812')", null);
+                bool[] emUso = { castPro.ChecaExistenciaCodigoEntreLightEPro(811), castPro.ChecaExistenciaCodigoEntreLightEPro(812), castPro.ChecaExistenciaCodigoEntreLightEPro(813) };
+                // o Player W sem MAC sairia na contagem de licenças do outro teste
+                castPro.ExecutaSQL("delete from tbMitPlayerLight where MPL_CODIGO = '000811'", null);
+                Assert.Equal(new[] { true, true, false }, emUso);
+            }
+        }
+
+        [Fact]
         public void SenhaGravadaPeloServicoChegaAoPlayerDoTipoCerto()
         {
             using (ControleSenhas controle = new ControleSenhas() { StringConexao = FConexao })

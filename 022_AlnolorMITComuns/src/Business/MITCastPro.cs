@@ -52,11 +52,12 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// O código já está em uso por um MIT Player Light (os dois cadastros dividem os códigos)
+        /// O código já está em uso por um MIT Player Light ou por um Cast Pro (os dois cadastros dividem os códigos)
         /// </summary>
         public bool ChecaExistenciaCodigoEntreLightEPro(int codigo)
         {
-            DataTable tabela = ConsultaSQL("select count(*) from tbMitPlayerLight where MPL_CODIGO = @codigo", new SqlParameter("@codigo", codigo.ToString("000000")));
+            DataTable tabela = ConsultaSQL("select (select count(*) from tbMitPlayerLight where MPL_CODIGO = @codigo) + (select count(*) from tbMITCastPro where MCP_CODIGO = @codigo)",
+                                           new SqlParameter("@codigo", codigo.ToString("000000")));
             return Convert.ToInt32(tabela.Rows[0][0]) > 0;
         }
 
