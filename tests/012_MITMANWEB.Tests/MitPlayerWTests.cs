@@ -9,8 +9,8 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// One test class at a time: on a two-core machine the WCF test's MitPlayerW got no price table while the other class's
-// MitPlayerW was compiling its views beside it
+// One test class at a time: on a two-core machine the WCF test's first calls must fit MitPlayerW's 8 s WCF timeout while
+// no other MitPlayerW compiles its views beside it
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace MitPlayerW.Tests
@@ -34,10 +34,6 @@ namespace MitPlayerW.Tests
       string configuracao = Path.GetFileName(baseTestes);
       string pasta = Path.GetFullPath(Path.Combine(baseTestes, "..", "..", "..", "..", "012_MITMANWEB", "bin", configuracao));
 
-      // Mono's thread pool starts with one worker per core and is slow to add more; here the redirected output
-      // readers, the WCF listener and the test runner hold them, so on two cores an answer's continuation could wait
-      // forever
-      ThreadPool.SetMinThreads(16, 16);
       int porta = PortaLivre();
       Endereco = "http://127.0.0.1:" + porta;
 
