@@ -18,8 +18,7 @@ using Xunit;
 namespace MitPlayerW.Tests
 {
   /// <summary>
-  /// MitPlayerW.exe falando com o MitWcf (011) hospedado aqui no endereço HTTP, como o 009 também o hospeda (o
-  /// net.tcp do Mono às vezes deixa uma conexão aceita sem atender e, com dois núcleos, a execução parava), sobre uma loja
+  /// MitPlayerW.exe falando com o MitWcf (011) hospedado aqui em net.tcp, como o 009 o hospeda, sobre uma loja
   /// criada pelos scripts no SQL Server de MIT_SQL_SERVER (padrão 127.0.0.1,1433): uma tabela de preço com
   /// layout e três itens, um MIT Player W e um Cast Pro.
   /// </summary>
@@ -96,9 +95,12 @@ namespace MitPlayerW.Tests
       cast.Entidade.Data = cast.Entidade.DataUltimaAtualizacao = DateTime.Now;
       Assert.True(cast.Salva(), cast.UltimaExcecao?.ToString());
 
-      string endereco = "http://127.0.0.1:" + ServidorMitPlayerW.PortaLivre() + "/MIT_WCF/";
+      // como no Program do 009: o CheckBanco cria um form nas threads do WCF, e sem isso a thread ficava com o contexto
+      // do WinForms (sem laço de mensagens); uma chamada presa ali segurava o fechamento do host e a execução parava
+      System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+      string endereco = "net.tcp://127.0.0.1:" + ServidorMitPlayerW.PortaLivre() + "/MITWCF/MITWCF/";
       servico = new ServiceHost(typeof(MIT_MAN_WCF.MitWcf), new Uri(endereco));
-      servico.AddServiceEndpoint(typeof(MIT_MAN_WCF.IMitWcf), new WSHttpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue }, endereco);
+      servico.AddServiceEndpoint(typeof(MIT_MAN_WCF.IMitWcf), new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue }, endereco);
       servico.Open();
       web = new ServidorMitPlayerW(endereco);
     }
