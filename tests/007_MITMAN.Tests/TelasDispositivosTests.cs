@@ -170,12 +170,7 @@ namespace MIT_MAN.Tests
 
                 // a exclusão confirmada apaga antes as senhas do player, numa tarefa
                 Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
-                for (int i = 0; i < 100 && !Equals(banco.Consulta("select count(*) from tbMitPlayerLight"), 0); i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
-                Assert.Equal(0, banco.Consulta("select count(*) from tbMitPlayerLight"));
+                Assert.Equal(0, banco.Aguarda("select count(*) from tbMitPlayerLight", 0));
             }
             licenca.SetValue(HKController.Instancia, new DadosHK());
         }

@@ -71,6 +71,17 @@ namespace MIT_MAN.Tests
                 return cmd.ExecuteScalar();
             }
         }
+
+        /// <summary>Processa as mensagens da tela até a consulta dar o valor esperado (ou 10 s)</summary>
+        public object Aguarda(string sql, object esperado)
+        {
+            for (int i = 0; i < 200 && !Equals(Consulta(sql), esperado); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return Consulta(sql);
+        }
     }
 
     public class TelasTests : IClassFixture<BancoLoja>
@@ -112,17 +123,6 @@ namespace MIT_MAN.Tests
                 respondedor.Start();
                 acao();
             }
-        }
-
-        /// <summary>Processa as mensagens da tela até a consulta dar o valor esperado (ou 10 s)</summary>
-        private object Aguarda(string sql, object esperado)
-        {
-            for (int i = 0; i < 200 && !Equals(banco.Consulta(sql), esperado); i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-            return banco.Consulta(sql);
         }
 
         [Fact]
@@ -193,7 +193,7 @@ namespace MIT_MAN.Tests
 
                 // o botão excluir da barra pergunta e apaga os registros ligados antes do departamento
                 Respondendo(DialogResult.OK, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
-                Assert.Equal(0, Aguarda("select count(*) from tbDepartamento where DPT_CODIGO = '05'", 0));
+                Assert.Equal(0, banco.Aguarda("select count(*) from tbDepartamento where DPT_CODIGO = '05'", 0));
             }
         }
 
