@@ -190,8 +190,9 @@ namespace Alnolor.Componentes
                 {
                     try
                     {
-                        // The log is written only on failure and overwrites any earlier log file.
-                        if (pastaArqLog.Trim().Length > 0 && conteudoArqLog.Trim().Length > 0 && (LastException != null))
+                        // The log is written only on failure and overwrites any earlier log file; a
+                        // log file given by the caller gets it also when the connection failed.
+                        if (pastaArqLog.Trim().Length > 0 && (conteudoArqLog.Trim().Length > 0 || !String.IsNullOrEmpty(ArquivoLog)) && (LastException != null))
                             System.IO.File.WriteAllText(pastaArqLog,
                                 conteudoArqLog + Environment.NewLine + "ERRO: " + Environment.NewLine + LastException.Message + Environment.NewLine + LastException.StackTrace
                                 );

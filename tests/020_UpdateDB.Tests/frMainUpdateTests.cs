@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -81,6 +82,11 @@ namespace UpdateDB.Tests
         /// </summary>
         private static string CriaPastaSistema(string prefixo, string scriptLoja, params int[] codigos)
         {
+            return CriaPastaSistema(prefixo, scriptLoja, codigos.ToDictionary(c => c, c => CriaBanco("MITMANAGER.sql", prefixo + "_" + c, VERSAO_ANTIGA)));
+        }
+
+        private static string CriaPastaSistema(string prefixo, string scriptLoja, Dictionary<int, string> lojas)
+        {
             string pasta = Path.Combine(Path.GetTempPath(), "MitAtualiza_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(pasta, "Scripts"));
             Directory.CreateDirectory(Path.Combine(pasta, "LOG"));
@@ -98,8 +104,8 @@ namespace UpdateDB.Tests
                 tabela.Columns.Add("Codigo", typeof(int));
                 tabela.Columns.Add("Nome", typeof(string));
                 tabela.Columns.Add("Configuracao", typeof(string));
-                foreach (int codigo in codigos)
-                    tabela.Rows.Add(codigo, "Loja " + codigo, CriaBanco("MITMANAGER.sql", prefixo + "_" + codigo, VERSAO_ANTIGA));
+                foreach (var loja in lojas)
+                    tabela.Rows.Add(loja.Key, "Loja " + loja.Key, loja.Value);
                 tabela.Rows.Add(Lojas.CODIGO_LOJA_GLOBAL, "MIT7_CENTRAL", CriaBanco("MITMANAGER_GLOBAL.SQL", prefixo + "_G", VERSAO_ANTIGA));
                 ds.WriteXml(Path.Combine(pasta, Lojas.NOME_ARQUIVO_LOJAS), XmlWriteMode.WriteSchema);
             }
@@ -140,6 +146,32 @@ namespace UpdateDB.Tests
 
             Assert.Equal(versoes[0], Versao(bancos[0]));
             Assert.Equal(versoes[1], Versao(bancos[1]));
+            Directory.Delete(pasta, true);
+        }
+
+        [Fact]
+        public void LojaQueNaoAbreGravaLogEBancoNovoVazioEhCriadoPeloScript()
+        {
+            string prefixo = "MIT_UPN_" + DateTime.Now.ToString("HHmmssfff");
+            using (SqlConnection cnx = new SqlConnection(Conexao("master")))
+            using (SqlCommand cmd = new SqlCommand("CREATE DATABASE " + prefixo + "_3", cnx))
+            {
+                cnx.Open();
+                cmd.ExecuteNonQuery();
+            }
+            InfoBanco vazio = new InfoBanco(), inexistente = new InfoBanco();
+            vazio.InicializaSemBdSql(Conexao(prefixo + "_3"));
+            inexistente.InicializaSemBdSql(Conexao(prefixo + "_NAO_EXISTE"));
+            string pasta = CriaPastaSistema(prefixo, null, new Dictionary<int, string> { { 3, vazio.SalvaAsString(true) }, { 4, inexistente.SalvaAsString(true) } });
+
+            // o programa para no aviso de erro (MessageBox) em vez de fechar
+            Assert.False(Executa(pasta, 60));
+
+            Assert.StartsWith(VERSAO_SCRIPT + "#", Versao(prefixo + "_3"));
+            Assert.False(File.Exists(Path.Combine(pasta, "LOG", "LOG_ERRO_MAT_LOJA_0003.TXT")));
+            string log = File.ReadAllText(Path.Combine(pasta, "LOG", "LOG_ERRO_MAT_LOJA_0004.TXT"));
+            Assert.Contains("ERRO:", log);
+            Assert.Contains(prefixo + "_NAO_EXISTE", log);
             Directory.Delete(pasta, true);
         }
 
