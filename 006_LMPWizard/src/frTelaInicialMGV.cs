@@ -55,10 +55,7 @@ namespace LMPWizard
                 configuracao.DadosLicencaLMP.RemoveAll(x => x.Id == form.LicencaLMPGerada.Id);
                 configuracao.DadosLicencaLMP.Add(form.LicencaLMPGerada);
                 if (frWizardPrincipal.SalvaConfiguracao(configuracao, _ambienteCloud))
-                {
-                    HelperLMP.MostrarMensagem(Translate.TraduzTag(233, "Configuração salva e serviço iniciado."), MessageBoxIcon.Information);
                     Close();
-                }
             }
         }
 

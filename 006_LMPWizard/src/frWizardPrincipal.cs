@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.ServiceProcess;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json;
@@ -66,7 +67,8 @@ namespace LMPWizard
         }
 
         /// <summary>
-        /// Grava a configuração (registro e base de cada licença) e inicia o serviço LMP.
+        /// Grava a configuração (registro e base de cada licença), inicia o serviço LMP e diz se ele ficou
+        /// em execução (Util.IniciaServicoLMPSeNaoTiverAtivo só registra a falha no log).
         /// </summary>
         internal static bool SalvaConfiguracao(ConfiguracaoLMP configuracao, string ambienteCloud)
         {
@@ -83,7 +85,24 @@ namespace LMPWizard
             }
 
             Util.IniciaServicoLMPSeNaoTiverAtivo();
+            if (ServicoLMPEmExecucao())
+                HelperLMP.MostrarMensagem(Translate.TraduzTag(233, "Configuração salva e serviço iniciado."), MessageBoxIcon.Information);
+            else
+                HelperLMP.MostrarMensagem(Translate.TraduzTag(236, "Configuração salva, mas o serviço LMP não foi iniciado."), MessageBoxIcon.Warning);
             return true;
+        }
+
+        private static bool ServicoLMPEmExecucao()
+        {
+            try
+            {
+                using (var servico = new ServiceController("LMPService"))
+                    return servico.Status == ServiceControllerStatus.Running;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         private void MostraPasso(int passo)
@@ -124,7 +143,6 @@ namespace LMPWizard
             }
             else if (SalvaConfiguracao(_configuracao, _ambienteCloud))
             {
-                HelperLMP.MostrarMensagem(Translate.TraduzTag(233, "Configuração salva e serviço iniciado."), MessageBoxIcon.Information);
                 DialogResult = DialogResult.OK;
                 Close();
             }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Newtonsoft.Json;
 using System.Windows.Forms;
@@ -88,11 +89,12 @@ namespace LMPWizard.Tests
     }
 
     [Fact]
-    public void Concluir_grava_a_ConfiguracaoLMP_com_o_ambiente_do_produto()
+    public void Concluir_grava_a_ConfiguracaoLMP_com_o_ambiente_do_produto_e_avisa_que_o_servico_nao_iniciou()
     {
       frWizardPrincipal wizard = null;
       frLoginStatus login = null;
       var passo = 0;
+      string aviso = null;
 
       Gui.Executa(() =>
       {
@@ -112,10 +114,13 @@ namespace LMPWizard.Tests
           }
           return false;
         }
-        // Answers the closing message box.
+        // Reads and answers the closing message box (Mono's MessageBoxForm keeps its text in msgbox_text).
         var mensagem = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && f != wizard);
         if (mensagem != null)
+        {
+          aviso = (string)mensagem.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mensagem);
           mensagem.DialogResult = DialogResult.OK;
+        }
         return wizard.IsDisposed || !wizard.Visible;
       });
 
@@ -124,6 +129,8 @@ namespace LMPWizard.Tests
       Assert.True(gravada.LicencaCloud);
       Assert.Equal("HOMOLOG", gravada.AmbienteIoT);
       Assert.Equal(new[] { "LMP_000123_01" }, gravada.DadosLicencaLMP.Select(x => x.Id));
+      // no Windows service manager here: LMPService does not start and the message says so
+      Assert.Equal(Translate.TraduzTag(236), aviso);
     }
 
     [Fact]
