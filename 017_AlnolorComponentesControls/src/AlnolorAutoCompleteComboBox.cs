@@ -25,7 +25,7 @@ namespace Alnolor.Componentes.Controls
 
         [System.ComponentModel.Description("Propriedade Do Componente Alnolor Nav_Geral")]
         [Category("Controles Alnolor")]
-        public Componentes.Controls.Navegacao Navegacao { get; set; }
+        public Navegacao Navegacao { get; set; }
 
         [System.ComponentModel.Description("Texto informativo preenchimento obrigatório")]
         [Category("Controles Alnolor")]

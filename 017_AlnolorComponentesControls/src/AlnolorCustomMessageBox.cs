@@ -23,7 +23,7 @@ namespace Alnolor.Componentes.Controls
 
         public static DialogResult Alerta(Form form, string mensagem, MessageBoxButtons botoes)
         {
-            var result = AlnolorTraducao.ObtemInstancia().TraduzTag(44);
+            var result = CustomTraducao.Objeto.TraduzTag(44);
             // A failed title lookup is recognised only by an exact match with this text. It must
             // stay identical to the message TraduzTag returns when a tag is missing.
             var erroTag = string.Format("Não foi possível traduzir a tag {0}.", 44);
@@ -46,19 +46,19 @@ namespace Alnolor.Componentes.Controls
         {
             // Unlike the title, the translated message is not checked, so whatever TraduzTag
             // returns is shown as the body.
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Alerta(form, mensagem, botoes);
         }
 
         public static DialogResult Alerta(Form form, int tag)
         {
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Alerta(form, mensagem);
         }
         
         public static DialogResult Erro(Form form, string mensagem, MessageBoxButtons botoes)
         {
-            var result = AlnolorTraducao.ObtemInstancia().TraduzTag(45);
+            var result = CustomTraducao.Objeto.TraduzTag(45);
             var erroTag = string.Format("Não foi possível traduzir a tag {0}.", 45);
 
             if (result.Equals(erroTag))
@@ -77,19 +77,19 @@ namespace Alnolor.Componentes.Controls
 
         public static DialogResult Erro(Form form, int tag, MessageBoxButtons botoes)
         {
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Erro(form, mensagem, botoes);
         }
 
         public static DialogResult Erro(Form form, int tag)
         {
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Erro(form, mensagem);
         }
 
         public static DialogResult Exclamacao(Form form, string mensagem, MessageBoxButtons botoes)
         {
-            var result = AlnolorTraducao.ObtemInstancia().TraduzTag(48);
+            var result = CustomTraducao.Objeto.TraduzTag(48);
             var erroTag = string.Format("Não foi possível traduzir a tag {0}.", 48);
 
             if (result.Equals(erroTag))
@@ -107,19 +107,19 @@ namespace Alnolor.Componentes.Controls
 
         public static DialogResult Exclamacao(Form form, int tag, MessageBoxButtons botoes)
         {
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Exclamacao(form, mensagem, botoes);
         }
 
         public static DialogResult Exclamacao(Form form, int tag)
         {
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Exclamacao(form, mensagem);
         }
         
         public static DialogResult Confirmacao(Form form, string mensagem, MessageBoxButtons botoes)
         {
-            var result = AlnolorTraducao.ObtemInstancia().TraduzTag(49);
+            var result = CustomTraducao.Objeto.TraduzTag(49);
             var erroTag = string.Format("Não foi possível traduzir a tag {0}.", 49);
 
             if (result.Equals(erroTag))
@@ -138,13 +138,13 @@ namespace Alnolor.Componentes.Controls
 
         public static DialogResult Confirmacao(Form form, int tag, MessageBoxButtons botoes)
         {
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Confirmacao(form, mensagem, botoes);
         }
 
         public static DialogResult Confirmacao(Form form, int tag)
         {
-            string mensagem = AlnolorTraducao.ObtemInstancia().TraduzTag(tag);
+            string mensagem = CustomTraducao.Objeto.TraduzTag(tag);
             return Confirmacao(form, mensagem);
         }
     }
