@@ -288,6 +288,7 @@ namespace MIT_MAN
             this.dgProgramacao.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgProgramacao_CellValueChanged);
             this.dgProgramacao.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ModificacaoKeyDown);
             this.dgProgramacao.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ModificacaoKey);
+            this.dgProgramacao.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgProgramacao_MouseDown);
             // 
             // clGrade
             // 

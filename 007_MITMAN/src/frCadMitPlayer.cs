@@ -636,6 +636,8 @@ namespace MIT_MAN
             dtGrade.Primeiro();
             if (dtGrade.Entidade.Sequencial > 0)
                 dgProgramacao.Rows[dgProgramacao.Rows.Count - 1].Cells[0].Value = dtGrade.Entidade.Sequencial;
+            // a grade sem célula atual torna atual a primeira célula da linha que entra, já em edição
+            TerminaEdicao();
             dgProgramacao.CurrentCell = dgProgramacao.Rows[dgProgramacao.Rows.Count - 1].Cells[0];
             dgProgramacao.Focus();
             dgProgramacao.Refresh();
@@ -646,9 +648,34 @@ namespace MIT_MAN
         {
             if (dgProgramacao.CurrentRow != null)
             {
-                dgProgramacao.Rows.Remove(dgProgramacao.CurrentRow);
+                DataGridViewRow linha = dgProgramacao.CurrentRow;
+                TerminaEdicao();
+                dgProgramacao.CurrentCell = null;
+                dgProgramacao.Rows.Remove(linha);
                 navegacao.EstadoInsercaoEdicao();
             }
+        }
+
+        /// <summary>
+        /// Termina a edição da célula atual antes de linhas entrarem ou saírem da grade e antes de um clique escolher
+        /// outra célula. O Mono não converte o nome da grade mostrado na combo no código dela: a gravação da edição
+        /// falha e a célula fica presa em edição, e a grade não aceita outra célula atual. A grade escolhida vai então
+        /// da combo para a célula e a edição é cancelada.
+        /// </summary>
+        private void TerminaEdicao()
+        {
+            ComboBox combo = dgProgramacao.EditingControl as ComboBox;
+            if (dgProgramacao.IsCurrentCellInEditMode && combo != null)
+            {
+                dgProgramacao.CurrentCell.Value = combo.SelectedValue;
+                dgProgramacao.CancelEdit();
+            }
+            dgProgramacao.EndEdit();
+        }
+
+        private void dgProgramacao_MouseDown(object sender, MouseEventArgs e)
+        {
+            TerminaEdicao();
         }
 
         private void dgProgramacao_CellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -710,20 +737,25 @@ namespace MIT_MAN
         /// inserted row, then the original is removed and indiceRowCorrente is selected. Column 6
         /// is the Agenda button and holds no value. Moving down from index i inserts at i + 2 so
         /// the copy lands after the next row: A,B,C with A current becomes A,B,A',C and then
-        /// B,A',C. Moving up from B inserts at 0, and B shifts to index 2 while still being
-        /// CurrentRow, so the copies read from it: B',A,B,C becomes B',A,C.
+        /// B,A',C. Moving up from B inserts at 0, and B shifts to index 2; the copies read from the
+        /// source row taken before the insert: B',A,B,C becomes B',A,C.
         /// </summary>
         private void MovimentaLinhas(int indiceRowParaInserir, int indiceRowCorrente)
         {
-            dgProgramacao.Rows.InsertCopy(dgProgramacao.CurrentRow.Index, indiceRowParaInserir);
-            dgProgramacao.Rows[indiceRowParaInserir].Cells[0].Value = dgProgramacao.Rows[dgProgramacao.CurrentRow.Index].Cells[0].Value;
-            dgProgramacao.Rows[indiceRowParaInserir].Cells[1].Value = dgProgramacao.Rows[dgProgramacao.CurrentRow.Index].Cells[1].Value;
-            dgProgramacao.Rows[indiceRowParaInserir].Cells[2].Value = dgProgramacao.Rows[dgProgramacao.CurrentRow.Index].Cells[2].Value;
-            dgProgramacao.Rows[indiceRowParaInserir].Cells[3].Value = dgProgramacao.Rows[dgProgramacao.CurrentRow.Index].Cells[3].Value;
-            dgProgramacao.Rows[indiceRowParaInserir].Cells[4].Value = dgProgramacao.Rows[dgProgramacao.CurrentRow.Index].Cells[4].Value;
-            dgProgramacao.Rows[indiceRowParaInserir].Cells[5].Value = dgProgramacao.Rows[dgProgramacao.CurrentRow.Index].Cells[5].Value;
-            dgProgramacao.Rows[indiceRowParaInserir].Cells[7].Value = dgProgramacao.Rows[dgProgramacao.CurrentRow.Index].Cells[7].Value;
-            dgProgramacao.Rows.Remove(dgProgramacao.CurrentRow);
+            // A linha de origem é tomada antes da inserção, que a desloca quando entra acima dela. Ela sai sem célula
+            // atual: a grade não tenta mover a célula atual para outra linha.
+            DataGridViewRow origem = dgProgramacao.CurrentRow;
+            TerminaEdicao();
+            dgProgramacao.Rows.InsertCopy(origem.Index, indiceRowParaInserir);
+            dgProgramacao.Rows[indiceRowParaInserir].Cells[0].Value = origem.Cells[0].Value;
+            dgProgramacao.Rows[indiceRowParaInserir].Cells[1].Value = origem.Cells[1].Value;
+            dgProgramacao.Rows[indiceRowParaInserir].Cells[2].Value = origem.Cells[2].Value;
+            dgProgramacao.Rows[indiceRowParaInserir].Cells[3].Value = origem.Cells[3].Value;
+            dgProgramacao.Rows[indiceRowParaInserir].Cells[4].Value = origem.Cells[4].Value;
+            dgProgramacao.Rows[indiceRowParaInserir].Cells[5].Value = origem.Cells[5].Value;
+            dgProgramacao.Rows[indiceRowParaInserir].Cells[7].Value = origem.Cells[7].Value;
+            dgProgramacao.CurrentCell = null;
+            dgProgramacao.Rows.Remove(origem);
             dgProgramacao.CurrentCell = dgProgramacao.Rows[indiceRowCorrente].Cells[0];
             navegacao.EstadoInsercaoEdicao();
         }
