@@ -682,6 +682,8 @@ namespace MIT_MAN
                         modelo.DimensaoTela = new Size(1360, 768);
                         modelo.DimensaoPreview = new Size(ucModelo1.Width, ucModelo1.Height);
                     }
+                    // Legenda do conteúdo associado desenhada em cada região (ucModelo)
+                    modelo.FonteConteudoAssociado = new Font(ucModelo1.Font.Name, 6, ucModelo1.Font.Style);
 
                     cbModelo.Items.Add(modelo);
                 }
