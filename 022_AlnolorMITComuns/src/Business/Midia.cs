@@ -89,7 +89,7 @@ namespace Alnolor.MIT.Comuns
             int ordem = 1;
             foreach (ItemListaMusicaVO musica in ListaDeMusica)
                 ExecutaSQL("insert into tbListaMusica (MID_SEQUENCIAL, LMU_MIDIA_MUSICA, LMU_ORDEM, LMU_DATA) values (@midia, @musica, @ordem, @data)", transacao,
-                           new SqlParameter("@midia", Entidade.Sequencial), new SqlParameter("@musica", musica.Sequencial),
+                           new SqlParameter("@midia", Entidade.Sequencial), new SqlParameter("@musica", musica.CodigoMusica),
                            new SqlParameter("@ordem", ordem++), new SqlParameter("@data", DateTime.Now));
         }
 
@@ -99,14 +99,14 @@ namespace Alnolor.MIT.Comuns
         public List<ItemListaMusicaVO> CarregaListaMusica()
         {
             List<ItemListaMusicaVO> lista = new List<ItemListaMusicaVO>();
-            DataTable tabela = ConsultaSQL("select m.MID_SEQUENCIAL, m.MID_CODIGO, m.MID_DESCRICAO, m.MID_DURACAO, l.LMU_ORDEM, l.LMU_DATA " +
+            DataTable tabela = ConsultaSQL("select l.LMU_SEQUENCIAL, m.MID_SEQUENCIAL, m.MID_DESCRICAO, m.MID_DURACAO, l.LMU_ORDEM, l.LMU_DATA " +
                                            "from tbListaMusica l inner join tbMidia m on m.MID_SEQUENCIAL = l.LMU_MIDIA_MUSICA " +
                                            "where l.MID_SEQUENCIAL = @midia order by l.LMU_ORDEM", new SqlParameter("@midia", Entidade.Sequencial));
             foreach (DataRow linha in tabela.Rows)
             {
                 ItemListaMusicaVO musica = new ItemListaMusicaVO();
-                musica.Sequencial = Convert.ToInt32(linha["MID_SEQUENCIAL"]);
-                musica.CodigoMusica = Convert.ToInt32(linha["MID_CODIGO"]);
+                musica.Sequencial = Convert.ToInt32(linha["LMU_SEQUENCIAL"]);
+                musica.CodigoMusica = Convert.ToInt32(linha["MID_SEQUENCIAL"]);
                 musica.Descricao = linha["MID_DESCRICAO"].ToString();
                 musica.Duracao = linha["MID_DURACAO"] == DBNull.Value ? 0 : Convert.ToInt32(linha["MID_DURACAO"]);
                 musica.Ordem = linha["LMU_ORDEM"] == DBNull.Value ? 0 : Convert.ToInt32(linha["LMU_ORDEM"]);
