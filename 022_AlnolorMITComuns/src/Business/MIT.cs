@@ -20,11 +20,26 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// A programação (tbProgramacao, na ordem de PRG_SEQUENCIA) e as balanças associadas ao player
+        /// A programação (tbProgramacao, na ordem de PRG_SEQUENCIA), as balanças e as listas de música (tbMITListaMusica,
+        /// na ordem de MLM_ORDEM) associadas ao player
         /// </summary>
         protected override void CarregaDependentes()
         {
             Entidade.ListaBalancasAssociadas = BalancasAssociadas("MIT_SEQUENCIAL", Entidade.Sequencial);
+            Entidade.ListaDeMusicasAssociadas = new List<MITListaDeMusicaVO>();
+            foreach (DataRow linha in ConsultaSQL("select l.MLM_SEQUENCIAL, l.MID_SEQUENCIAL, l.MLM_ORDEM, l.MLM_DATA, m.MID_DESCRICAO, m.MID_DURACAO " +
+                                                  "from tbMITListaMusica l inner join tbMidia m on m.MID_SEQUENCIAL = l.MID_SEQUENCIAL " +
+                                                  "where l.MIT_SEQUENCIAL = @mit order by l.MLM_ORDEM", new SqlParameter("@mit", Entidade.Sequencial)).Rows)
+                Entidade.ListaDeMusicasAssociadas.Add(new MITListaDeMusicaVO
+                {
+                    Sequencial = Convert.ToInt32(linha["MLM_SEQUENCIAL"]),
+                    CodigoLista = Convert.ToInt32(linha["MID_SEQUENCIAL"]),
+                    CodigoMITPlayer = Entidade.Sequencial,
+                    Descricao = Convert.ToString(linha["MID_DESCRICAO"]),
+                    Duracao = linha["MID_DURACAO"] == DBNull.Value ? 0 : Convert.ToInt32(linha["MID_DURACAO"]),
+                    Ordem = linha["MLM_ORDEM"] == DBNull.Value ? 0 : Convert.ToInt32(linha["MLM_ORDEM"]),
+                    Data = linha["MLM_DATA"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(linha["MLM_DATA"])
+                });
             Entidade.Programacao = new List<ProgramacaoVO>();
             foreach (DataRow linha in ConsultaSQL("select * from tbProgramacao where MIT_SEQUENCIAL = @mit order by PRG_SEQUENCIA",
                                                   new SqlParameter("@mit", Entidade.Sequencial)).Rows)
@@ -47,11 +62,20 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// A programação é regravada inteira a cada gravação (a tela a refaz da grade), com as balanças associadas
+        /// A programação é regravada inteira a cada gravação (a tela a refaz da grade), com as balanças e as listas de
+        /// música associadas
         /// </summary>
         protected override void SalvaDependentes(SqlTransaction transacao)
         {
             GravaBalancasAssociadas(transacao, "MIT_SEQUENCIAL", Entidade.Sequencial, Entidade.ListaBalancasAssociadas);
+            if (Entidade.ListaDeMusicasAssociadas != null)
+            {
+                ExecutaSQL("delete from tbMITListaMusica where MIT_SEQUENCIAL = @mit", transacao, new SqlParameter("@mit", Entidade.Sequencial));
+                foreach (MITListaDeMusicaVO lista in Entidade.ListaDeMusicasAssociadas)
+                    ExecutaSQL("insert into tbMITListaMusica (MIT_SEQUENCIAL, MID_SEQUENCIAL, MLM_ORDEM, MLM_DATA) values (@mit, @lista, @ordem, @data)", transacao,
+                               new SqlParameter("@mit", Entidade.Sequencial), new SqlParameter("@lista", lista.CodigoLista),
+                               new SqlParameter("@ordem", lista.Ordem), new SqlParameter("@data", DateTime.Now));
+            }
             if (Entidade.Programacao == null)
                 return;
             GravaProgramacao(transacao, "tbProgramacao", "MIT_SEQUENCIAL", "GRD_SEQUENCIAL", "PRG", Entidade.Sequencial,
