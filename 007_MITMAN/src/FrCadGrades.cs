@@ -815,6 +815,26 @@ namespace MIT_MAN
         }
 
         /// <summary>
+        /// Mostra na coluna de conteúdo o nome do conteúdo: o Mono formata a célula da combo com o próprio valor (o
+        /// sequencial), sem o procurar na fonte de dados. O nome vem da fonte de dados da própria célula.
+        /// </summary>
+        private void dgConteudo_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.ColumnIndex != clConteudo.Index || e.RowIndex < 0 || e.Value == null)
+                return;
+            DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)dgConteudo.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            DataTable tabela = cell.DataSource as DataTable;
+            if (tabela == null)
+                return;
+            foreach (DataRow linha in tabela.Rows)
+                if (e.Value.Equals(linha[cell.ValueMember]))
+                {
+                    e.Value = linha[cell.DisplayMember].ToString();
+                    e.FormattingApplied = true;
+                }
+        }
+
+        /// <summary>
         /// Movimenta a linha corrente da lista de conteúdo para a posição informada.
         /// </summary>
         /// <param name="indiceRowParaInserir">Índice onde a cópia da linha corrente será inserida.</param>
@@ -1537,6 +1557,7 @@ namespace MIT_MAN
             this.dgConteudo.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgConteudo_CellValidating);
             this.dgConteudo.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgConteudo_CellValueChanged);
             this.dgConteudo.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgConteudo_DataError);
+            this.dgConteudo.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgConteudo_CellFormatting);
             this.dgConteudo.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgConteudo_EditingControlShowing);
             this.dgConteudo.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyDownAlteracao);
             this.dgConteudo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPressAlteracao);
