@@ -60,13 +60,11 @@ namespace MIT_MAN.Tests
         [Fact]
         public void CartazIncluidoPeloModeloEExcluidoPelaTela()
         {
-            File.WriteAllText(Path.Combine(FuncoesGerais.CaminhoPastaModeloCartazes, "Oferta.html"),
-                "<html versaocartaz=\"2\"><body><h1 id=\"titulo\">Oferta</h1><script>function RestauraTamanhoOriginal() {}</script></body></html>");
             using (frCadCartaz tela = new frCadCartaz())
             {
                 tela.Show();
                 Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
-                // o cadastro novo já escolhe o primeiro modelo da pasta
+                // o cadastro novo já escolhe o primeiro modelo da pasta que vem com o manager (wwwroot\modeloscartazes)
                 navegacao.FazNovo();
                 Assert.Equal("Oferta", Campo<ComboBox>(tela, "cboModelo").Text);
                 Campo<TextBox>(tela, "txtCodigo").Text = "3";

@@ -38,10 +38,8 @@ namespace MIT_MAN.Tests
                 ds.WriteXml(Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS), XmlWriteMode.WriteSchema);
             }
             Lojas.SalvaBDXML(configuracao);
-            // o que a abertura faz depois da licença e de que as telas precisam; a pasta dos modelos de
-            // cartaz vem com a instalação
+            // o que a abertura faz depois da licença e de que as telas precisam
             MidiaLibHelper.Instanciar();
-            Directory.CreateDirectory(FuncoesGerais.CaminhoPastaModeloCartazes);
         }
 
         /// <summary>Cria o banco pelo script da pasta Scripts e devolve a configuração (BD.XML) que aponta para ele</summary>
