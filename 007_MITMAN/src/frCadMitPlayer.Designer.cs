@@ -289,6 +289,8 @@ namespace MIT_MAN
             this.dgProgramacao.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ModificacaoKeyDown);
             this.dgProgramacao.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ModificacaoKey);
             this.dgProgramacao.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgProgramacao_MouseDown);
+            this.dgProgramacao.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgProgramacao_EditingControlShowing);
+            this.dgProgramacao.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgProgramacao_CellFormatting);
             // 
             // clGrade
             // 

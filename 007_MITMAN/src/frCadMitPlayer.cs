@@ -678,6 +678,32 @@ namespace MIT_MAN
             TerminaEdicao();
         }
 
+        /// <summary>
+        /// A combo da grade começa a edição na grade da linha: o Mono a reaproveita de linha em linha e a deixa na grade
+        /// escolhida antes.
+        /// </summary>
+        private void dgProgramacao_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            if (e.Control is ComboBox && dgProgramacao.CurrentCell.Value != null)
+                ((ComboBox)e.Control).SelectedValue = dgProgramacao.CurrentCell.Value;
+        }
+
+        /// <summary>
+        /// Mostra na coluna da grade o nome dela: o Mono formata a célula da combo com o próprio valor (o sequencial).
+        /// </summary>
+        private void dgProgramacao_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            DataTable grades = clGrade.DataSource as DataTable;
+            if (e.ColumnIndex != clGrade.Index || e.Value == null || grades == null)
+                return;
+            foreach (DataRow linha in grades.Rows)
+                if (e.Value.Equals(linha[clGrade.ValueMember]))
+                {
+                    e.Value = linha[clGrade.DisplayMember].ToString();
+                    e.FormattingApplied = true;
+                }
+        }
+
         private void dgProgramacao_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             navegacao.EstadoInsercaoEdicao();
