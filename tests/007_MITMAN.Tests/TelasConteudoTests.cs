@@ -112,6 +112,8 @@ namespace MIT_MAN.Tests
                 DataGridView conteudo = Campo<DataGridView>(tela, "dgConteudo");
                 conteudo.EndEdit();
                 Assert.Equal(midia.Entidade.Sequencial, conteudo.Rows[0].Cells[1].Value);
+                // a coluna de conteúdo mostra o nome da mídia
+                Assert.Equal("Fachada", conteudo.Rows[0].Cells[1].FormattedValue);
                 conteudo.Rows[0].Cells[2].Value = "00:00:15";
                 conteudo.Rows[0].Cells[3].Value = 1;
                 navegacao.FazSalvar();
