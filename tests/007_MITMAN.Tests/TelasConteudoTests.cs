@@ -60,13 +60,11 @@ namespace MIT_MAN.Tests
         [Fact]
         public void CartazIncluidoPeloModeloEExcluidoPelaTela()
         {
-            File.WriteAllText(Path.Combine(FuncoesGerais.CaminhoPastaModeloCartazes, "Oferta.html"),
-                "<html versaocartaz=\"2\"><body><h1 id=\"titulo\">Oferta</h1><script>function RestauraTamanhoOriginal() {}</script></body></html>");
             using (frCadCartaz tela = new frCadCartaz())
             {
                 tela.Show();
                 Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
-                // o cadastro novo já escolhe o primeiro modelo da pasta
+                // o cadastro novo já escolhe o primeiro modelo da pasta que vem com o manager (wwwroot\modeloscartazes)
                 navegacao.FazNovo();
                 Assert.Equal("Oferta", Campo<ComboBox>(tela, "cboModelo").Text);
                 Campo<TextBox>(tela, "txtCodigo").Text = "3";
@@ -114,6 +112,8 @@ namespace MIT_MAN.Tests
                 DataGridView conteudo = Campo<DataGridView>(tela, "dgConteudo");
                 conteudo.EndEdit();
                 Assert.Equal(midia.Entidade.Sequencial, conteudo.Rows[0].Cells[1].Value);
+                // a coluna de conteúdo mostra o nome da mídia
+                Assert.Equal("Fachada", conteudo.Rows[0].Cells[1].FormattedValue);
                 conteudo.Rows[0].Cells[2].Value = "00:00:15";
                 conteudo.Rows[0].Cells[3].Value = 1;
                 navegacao.FazSalvar();
