@@ -53,7 +53,7 @@ namespace MitServiceWebHoster.Tests
     public void IniciaOMitPlayerWEOReiniciaQuandoEleMorreEODerrubaAoParar()
     {
       string baseTestes = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
-      string pasta = Path.GetFullPath(Path.Combine(baseTestes, "..", "..", "..", "..", "010_MITMANSRVWEBHOSTER", "bin", Path.GetFileName(baseTestes)));
+      string pasta = Path.GetFullPath(Path.Combine(baseTestes, "..", "..", "..", "..", "bin", "MIT"));
       string trava = Path.Combine(Path.GetTempPath(), "mitwebhoster_" + Guid.NewGuid().ToString("N") + ".lock");
 
       var inicio = new ProcessStartInfo("mono-service", "--no-daemon -l:" + trava + " -d:" + pasta + " " + Path.Combine(pasta, "MitServiceWebHoster.exe"));

@@ -16,8 +16,8 @@ using Xunit;
 namespace MitPlayerW.Tests
 {
   /// <summary>
-  /// Runs MitPlayerW.exe from 012's output folder on a free port of 127.0.0.1, with the WCF address
-  /// pointing at a closed port (the service is not running).
+  /// Runs MitPlayerW.exe from 012's output folder (WEB_SITES in the MIT folder) on a free port of 127.0.0.1,
+  /// with the WCF address pointing at a closed port (the service is not running).
   /// </summary>
   public class ServidorMitPlayerW : IDisposable
   {
@@ -31,8 +31,7 @@ namespace MitPlayerW.Tests
     internal ServidorMitPlayerW(string caminhoWCF)
     {
       string baseTestes = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
-      string configuracao = Path.GetFileName(baseTestes);
-      string pasta = Path.GetFullPath(Path.Combine(baseTestes, "..", "..", "..", "..", "012_MITMANWEB", "bin", configuracao));
+      string pasta = Path.GetFullPath(Path.Combine(baseTestes, "..", "..", "..", "..", "bin", "MIT", "WEB_SITES"));
 
       int porta = PortaLivre();
       Endereco = "http://127.0.0.1:" + porta;
