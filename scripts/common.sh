@@ -10,23 +10,30 @@ instala_dependencias() {
   command -v xauth >/dev/null || faltam+=(xauth)
   [ -e /usr/lib/libgdiplus.so.0 ] || faltam+=(libgdiplus)
   [ -d /usr/share/fonts/truetype/dejavu ] || faltam+=(fonts-dejavu-core)
-  dpkg -s libvlc5 vlc-plugin-base vlc-plugin-video-output >/dev/null 2>&1 || faltam+=(libvlc5 vlc-plugin-base vlc-plugin-video-output)
+  # libvlc-dev gives libvlc.so, the name LibVLCSharp's DllImport("libvlc") resolves to under Mono
+  dpkg -s libvlc5 libvlc-dev vlc-plugin-base vlc-plugin-video-output >/dev/null 2>&1 ||
+    faltam+=(libvlc5 libvlc-dev vlc-plugin-base vlc-plugin-video-output)
   if [ ${#faltam[@]} -gt 0 ]; then
     apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${faltam[@]}" || return 1
   fi
 }
 
+# Whether something listens on 127.0.0.1:$1.
+responde() { (exec 3<>/dev/tcp/127.0.0.1/"$1") 2>/dev/null; }
+
 # Waits until something listens on 127.0.0.1:$1 (at most 30 s).
 espera_porta() {
   for _ in $(seq 1 60); do
-    (exec 3<>/dev/tcp/127.0.0.1/"$1") 2>/dev/null && return 0
+    responde "$1" && return 0
     sleep 0.5
   done
   echo "stand-in on port $1 did not start" >&2; return 1
 }
 
-# The cloud stand-in (stubs/Cloud) on 127.0.0.1:8091, on a fresh copy of its data folder in .data/cloud.
+# The cloud stand-in (stubs/Cloud) on 127.0.0.1:8091, on a fresh copy of its data folder in .data/cloud;
+# one already answering there (started for another program) is used as it is, data and all.
 inicia_cloud() {
+  responde 8091 && return 0
   local dll="$RAIZ/stubs/Cloud/bin/Debug/CloudStandIn.dll"
   [ -f "$dll" ] || dotnet build "$RAIZ/stubs/Cloud/Cloud.csproj" -nologo -v q || return 1
   rm -rf "$DADOS/cloud"; mkdir -p "$DADOS"; cp -r "$RAIZ/stubs/Cloud/dados" "$DADOS/cloud"
@@ -36,8 +43,9 @@ inicia_cloud() {
 }
 
 # The SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433, data in .data/sql: fresh for the tests,
-# kept between program starts (MANTEM_DADOS=1, set by start.sh).
+# kept between program starts (MANTEM_DADOS=1, set by start.sh); one already answering is used as it is.
 inicia_sql() {
+  responde 1433 && return 0
   local dll="$RAIZ/stubs/SqlServer/bin/Debug/SqlServerStandIn.dll"
   [ -f "$dll" ] || dotnet build "$RAIZ/stubs/SqlServer/SqlServer.csproj" -nologo -v q || return 1
   [ "${MANTEM_DADOS:-0}" = 1 ] || rm -rf "$DADOS/sql"; mkdir -p "$DADOS/sql"
