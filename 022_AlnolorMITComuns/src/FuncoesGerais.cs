@@ -162,14 +162,17 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Grava o valor de uma chave de primeiro nível do appsettings.json (cria a chave se não existir).
+        /// Grava o valor de uma chave da seção AppSettings do appsettings.json, a que o MitPlayerW lê
+        /// (cria a seção e a chave se não existirem).
         /// </summary>
         public static void AtualizaAppSettingsArquivoJson(string caminhoArquivo, string chave, string valor)
         {
             Newtonsoft.Json.Linq.JObject conteudo = File.Exists(caminhoArquivo)
                 ? Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(caminhoArquivo))
                 : new Newtonsoft.Json.Linq.JObject();
-            conteudo[chave] = valor;
+            if (!(conteudo["AppSettings"] is Newtonsoft.Json.Linq.JObject))
+                conteudo["AppSettings"] = new Newtonsoft.Json.Linq.JObject();
+            conteudo["AppSettings"][chave] = valor;
             File.WriteAllText(caminhoArquivo, conteudo.ToString(Newtonsoft.Json.Formatting.Indented));
         }
         #endregion JSON

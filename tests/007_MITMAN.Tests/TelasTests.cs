@@ -308,5 +308,39 @@ namespace MIT_MAN.Tests
                 File.WriteAllBytes(arquivo, original);
             }
         }
+
+        [Fact]
+        public void PortasSalvasPelaTelaDeConfiguracaoChegamAoMitPlayerW()
+        {
+            // o MitPlayerW fica na pasta WEB_SITES da instalação, com o appsettings.json do seu projeto
+            string pasta = InfoProduto.AreaSalvacaoDadosComum();
+            string cfg = Lojas.CaminhoArqConfigMitManager();
+            byte[] original = File.Exists(cfg) ? File.ReadAllBytes(cfg) : null;
+            Directory.CreateDirectory(Path.Combine(pasta, "WEB_SITES"));
+            File.WriteAllText(Path.Combine(pasta, "WEB_SITES", "appsettings.json"), "{ \"AppSettings\": { \"CaminhoWCF\": \"net.tcp://127.0.0.1:6015/MITWCF/MITWCF/\" } }");
+            try
+            {
+                using (frCfgMitManager tela = new frCfgMitManager())
+                {
+                    tela.Show();
+                    Campo<TextBox>(tela, "txtIpMitManager").Text = "127.0.0.1";
+                    Campo<NumericUpDown>(tela, "edPortaComMitManager").Value = 9150;
+                    Campo<NumericUpDown>(tela, "txtPortaWcfTcp").Value = 6115;
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "btnSalvar_Click", EventArgs.Empty));
+                }
+                Assert.Equal(9150, Lojas.CarregaConfigMitManagerTO().PortaComunicaoMITPlayer);
+                Assert.Equal("6115", Lojas.CarregaConfigMitManager()["PORTA_WCF_TCP"].ToString());
+                Assert.Equal("net.tcp://localhost:6115/MITWCF/MITWCF/", (string)Newtonsoft.Json.Linq.JObject.Parse(
+                    File.ReadAllText(Path.Combine(pasta, "WEB_SITES", "appsettings.json")))["AppSettings"]["CaminhoWCF"]);
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(pasta, "WEB_SITES"), true);
+                if (original == null)
+                    File.Delete(cfg);
+                else
+                    File.WriteAllBytes(cfg, original);
+            }
+        }
     }
 }
