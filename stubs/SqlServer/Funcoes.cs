@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using SQLitePCL;
@@ -31,6 +32,12 @@ namespace SqlServerStandIn
             {
                 string nome = SemDbo(N(n));
                 return Consulta1("SELECT name FROM sqlite_master WHERE name = ?1 COLLATE NOCASE", nome) == null ? null : (object)(long)(nome.ToLowerInvariant().GetHashCode() & 0x7FFFFFFF);
+            });
+            db.CreateFunction<object, object>("tsql_serverproperty", p => Convert.ToString(N(p), Inv)?.ToLowerInvariant() switch
+            {
+                "productversion" => "15.0.2000.5",
+                "instancedefaultdatapath" => Program.PastaDados + Path.DirectorySeparatorChar,
+                _ => null
             });
             db.CreateFunction<string, object, object, object>("tsql_dateadd", (p, n, d) => N(n) == null || N(d) == null ? null : TextoData(DateAdd(p, Convert.ToDouble(n), Data(d))), true);
             db.CreateFunction<string, object, object, object>("tsql_datediff", (p, a, b) => N(a) == null || N(b) == null ? null : (object)DateDiff(p, Data(a), Data(b)), true);

@@ -96,7 +96,7 @@ namespace SqlServerStandIn
         {
             if (nivelTran > 0) { Executa("ROLLBACK"); nivelTran = 0; }
             if (!string.Equals(Banco, bancoLogin, StringComparison.OrdinalIgnoreCase) && NomeExistente(bancoLogin) != null) Abre(bancoLogin);
-            vars.Clear(); semContagem = false; soFormato = false;
+            vars.Clear(); semContagem = false; soFormato = false; identidadeLigada = null;
         }
 
         void Executa(string sql)
@@ -225,7 +225,7 @@ namespace SqlServerStandIn
                     Consulta(t); return;
                 case "WITH": Consulta(t); return;
                 case "INSERT":
-                    Dml(Traduz(t, 0, t.Count), 0xC3, true, Lexico.Nome(t, u1 == "INTO" ? 2 : 1)); return;
+                    Dml(Traduz(t, 0, t.Count), 0xC3, true, VerificaIdentidade(t, u1 == "INTO" ? 2 : 1)); return;
                 case "UPDATE": case "DELETE":
                     Dml(Traduz(t, 0, t.Count), u0 == "UPDATE" ? 0xC5 : 0xC4); return;
                 case "TRUNCATE":
@@ -415,7 +415,8 @@ namespace SqlServerStandIn
                 case "NO_BROWSETABLE": case "ANSI_NULLS": case "ANSI_PADDING": case "ANSI_WARNINGS": case "ANSI_NULL_DFLT_ON":
                 case "QUOTED_IDENTIFIER": case "ARITHABORT": case "CONCAT_NULL_YIELDS_NULL": case "NUMERIC_ROUNDABORT":
                 case "DATEFORMAT": case "LANGUAGE": case "TEXTSIZE": case "TRANSACTION": case "XACT_ABORT": case "DEADLOCK_PRIORITY":
-                case "LOCK_TIMEOUT": case "IDENTITY_INSERT": case "ROWCOUNT": case "DATEFIRST": case "CURSOR_CLOSE_ON_COMMIT":
+                case "IDENTITY_INSERT": IdentityInsert(t, val == "ON"); return;
+                case "LOCK_TIMEOUT": case "ROWCOUNT": case "DATEFIRST": case "CURSOR_CLOSE_ON_COMMIT":
                 case "STATISTICS": case "SHOWPLAN_ALL": case "NOEXEC": case "PARSEONLY":
                     if ((op == "SHOWPLAN_ALL" || op == "NOEXEC" || op == "PARSEONLY") && val == "ON") break;
                     return;
@@ -438,6 +439,46 @@ namespace SqlServerStandIn
             string sql = "SELECT " + string.Join(", ", exprs) + (from < 0 ? "" : " " + Traduz(t, from, fim));
             var linhas = Roda(sql, out _, out _);
             if (linhas.Count > 0) for (int i = 0; i < alvo.Count; i++) vars[alvo[i]] = linhas[linhas.Count - 1][i];
+        }
+
+        // ---------------------------------------------------------------- identity columns
+        (string Banco, string Tabela)? identidadeLigada;   // SET IDENTITY_INSERT ... ON of this session
+
+        /// <summary>Name of the identity column of a table (the stand-in makes it INTEGER PRIMARY KEY AUTOINCREMENT).</summary>
+        string ColunaIdentidade(string tab) => (string)Consulta1(@"SELECT p.name FROM (SELECT name, sql FROM sqlite_master UNION ALL SELECT name, sql FROM sqlite_temp_master) m
+            JOIN pragma_table_info(m.name) p WHERE m.name = ?1 COLLATE NOCASE AND m.sql LIKE '%AUTOINCREMENT%' AND p.pk = 1", tab);
+
+        void IdentityInsert(List<Tok> t, bool liga)
+        {
+            string tab = Lexico.Nome(t, 2);
+            string nome = (string)Consulta1("SELECT name FROM sqlite_master WHERE type = 'table' AND name = ?1 COLLATE NOCASE UNION ALL SELECT name FROM sqlite_temp_master WHERE name = ?1 COLLATE NOCASE", tab)
+                ?? throw new ErroSql(208, "Invalid object name '" + tab + "'.");
+            if (ColunaIdentidade(nome) == null) throw new ErroSql(8106, "Table '" + nome + "' does not have the identity property. Cannot perform SET operation.");
+            bool esta = identidadeLigada is var (b, n) && b == Banco && n.Equals(nome, StringComparison.OrdinalIgnoreCase);
+            if (liga && identidadeLigada != null && !esta)
+                throw new ErroSql(8107, "IDENTITY_INSERT is already ON for table '" + identidadeLigada.Value.Banco + ".dbo." + identidadeLigada.Value.Tabela + "'. Cannot perform SET operation for table '" + nome + "'.");
+            if (liga) identidadeLigada = (Banco, nome);
+            else if (esta) identidadeLigada = null;
+        }
+
+        /// <summary>INSERT into a table with an identity column: an explicit value only with a column list and
+        /// IDENTITY_INSERT ON (then it must be given), as SQL Server; returns the table name.</summary>
+        string VerificaIdentidade(List<Tok> t, int i)
+        {
+            string tab = Lexico.Nome(t, ref i);
+            string col = ColunaIdentidade(tab);
+            if (col == null) return tab;
+            bool ligada = identidadeLigada is var (b, n) && b == Banco && n.Equals(tab, StringComparison.OrdinalIgnoreCase);
+            if (i < t.Count && t[i].K == K.AP)
+            {
+                bool explicita = Lexico.Virgulas(t, i + 1, Lexico.Fecha(t, i)).Any(x => t[x.Item1].T.Equals(col, StringComparison.OrdinalIgnoreCase));
+                if (explicita && !ligada) throw new ErroSql(544, "Cannot insert explicit value for identity column in table '" + tab + "' when IDENTITY_INSERT is set to OFF.");
+                if (!explicita && ligada) throw new ErroSql(545, "Explicit value must be specified for identity column in table '" + tab + "' either when IDENTITY_INSERT is set to ON or when a replication user is inserting into a NOT FOR REPLICATION identity column.");
+            }
+            else if (Lexico.Up(t, i) == "VALUES" && i + 1 < t.Count && t[i + 1].K == K.AP
+                && Lexico.Virgulas(t, i + 2, Lexico.Fecha(t, i + 1)).Count == Convert.ToInt32(Consulta1("SELECT count(*) FROM pragma_table_info(?1)", tab)))
+                throw new ErroSql(8101, "An explicit value for the identity column in table '" + tab + "' can only be specified when a column list is used and IDENTITY_INSERT is ON.");
+            return tab;
         }
 
         // ---------------------------------------------------------------- transactions

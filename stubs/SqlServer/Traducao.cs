@@ -221,6 +221,7 @@ namespace SqlServerStandIn
                 case "RIGHT": return "substr(" + A(0) + ", -(" + A(1) + "))";
                 case "CHARINDEX": return "instr(" + A(1) + ", " + A(0) + ")";
                 case "OBJECT_ID": return "tsql_object_id(" + A(0) + ")";
+                case "SERVERPROPERTY": return "tsql_serverproperty(" + A(0) + ")";
             }
             return original + "(" + Traduz(t, a, f) + ")";
         }
