@@ -86,6 +86,9 @@ namespace SqlServerStandIn
                 CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'K' END AS xtype,
                 CASE m.type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'K' END AS type, 1 AS schema_id, 1 AS uid
                 FROM main.sqlite_master m WHERE substr(m.name,1,2) <> '__' AND m.name NOT LIKE 'sqlite%'");
+            Executa(@"CREATE TEMP VIEW __syscolumns AS SELECT tsql_object_id(m.name) AS object_id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id
+                FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p
+                WHERE m.type IN ('table','view') AND substr(m.name,1,2) <> '__' AND m.name NOT LIKE 'sqlite%'");
         }
 
         public void Interrompe() => raw.sqlite3_interrupt(h);
