@@ -33,6 +33,7 @@ namespace SqlServerStandIn
                 string nome = SemDbo(N(n));
                 return Consulta1("SELECT name FROM sqlite_master WHERE name = ?1 COLLATE NOCASE", nome) == null ? null : (object)(long)(nome.ToLowerInvariant().GetHashCode() & 0x7FFFFFFF);
             });
+            db.CreateFunction<object, object, object>("tsql_num", (v, n) => v is string s && DataRx.IsMatch(s) ? v : ComoNumero(N(v), N(n)), true);
             db.CreateFunction<object, object>("tsql_serverproperty", p => Convert.ToString(N(p), Inv)?.ToLowerInvariant() switch
             {
                 "productversion" => "15.0.2000.5",
@@ -92,6 +93,7 @@ namespace SqlServerStandIn
         static object ComoNumero(object v, object outro)
         {
             if (!(v is string s)) return v;
+            if (s.Trim() == "") return 0L;
             if (long.TryParse(s.Trim(), NumberStyles.Integer, Inv, out var l)) return l;
             if (outro is double && double.TryParse(s.Trim(), NumberStyles.Float, Inv, out var d)) return d;
             throw Falha(245, "Conversion failed when converting the varchar value '" + s + "' to data type int.");

@@ -25,7 +25,7 @@ namespace SqlServerStandIn
             "LIMIT", "OFFSET", "ISNULL", "NOTNULL", "GLOB", "REGEXP", "MATCH", "INDEXED", "RAISE", "RETURNING", "TEMP", "ROW", "ROWS", "ACTION"
         };
 
-        class Peca { public string S; public int T; }
+        class Peca { public string S, Num; public int T; }   // Num: a number (literal or numeric variable) as SQL
         static Peca O(string s) => new Peca { S = s, T = 1 };
         static Peca B(string s) => new Peca { S = s, T = 0 };
         public static string Lit(string s) => "'" + s.Replace("'", "''") + "'";
@@ -50,15 +50,21 @@ namespace SqlServerStandIn
                             {
                                 if (p.Count > 0 && p[p.Count - 1].S.Equals("WITH", StringComparison.OrdinalIgnoreCase)) p.RemoveAt(p.Count - 1);
                             }
-                            else p.Add(O("(" + Traduz(t, i + 1, f) + ")"));
+                            else
+                            {
+                                var lista = O("(" + Traduz(t, i + 1, f) + ")");
+                                if (p.Count > 0 && p[p.Count - 1].S.Equals("IN", StringComparison.OrdinalIgnoreCase))
+                                    lista.Num = Lexico.Virgulas(t, i + 1, f).Select(x => Numero(t, x.Item1, x.Item2)).FirstOrDefault(x => x != null);
+                                p.Add(lista);
+                            }
                             i = f + 1; continue;
                         }
                     case K.FP: throw new ErroSql(102, "Incorrect syntax near ')'.");
                     case K.Virg: p.Add(B(",")); i++; continue;
-                    case K.Num: p.Add(O(k.T)); i++; continue;
+                    case K.Num: p.Add(new Peca { S = k.T, T = 1, Num = k.T }); i++; continue;
                     case K.Str: p.Add(O(Lit(k.T))); i++; continue;
                     case K.Bin: p.Add(O("X'" + (k.T.Length % 2 == 1 ? "0" : "") + k.T + "'")); i++; continue;
-                    case K.Var: p.Add(O(Variavel(k.T))); i++; continue;
+                    case K.Var: p.Add(new Peca { S = Variavel(k.T), T = 1, Num = Numero(t, i, i + 1) }); i++; continue;
                     case K.PV: i++; continue;
                     case K.Ponto: p.Add(B(".")); i++; continue;
                     case K.Op:
@@ -118,6 +124,7 @@ namespace SqlServerStandIn
                 if ((p[j].T == 2 || p[j].T == 3) && (j == 0 || p[j - 1].T != 1) && j + 1 < p.Count && p[j + 1].T == 1)
                 {
                     p[j + 1].S = (p[j].T == 3 ? "-" : "") + p[j + 1].S;
+                    if (p[j + 1].Num != null) p[j + 1].Num = p[j + 1].S;
                     p.RemoveAt(j); j--;
                 }
             // * / %
@@ -127,6 +134,7 @@ namespace SqlServerStandIn
                     if (j > 0 && p[j - 1].T == 1 && j + 1 < p.Count && p[j + 1].T == 1)
                     {
                         p[j - 1].S += " " + p[j].S + " " + p[j + 1].S;
+                        p[j - 1].Num = p[j - 1].Num != null && p[j + 1].Num != null ? p[j - 1].S : null;
                         p.RemoveRange(j, 2); j--;
                     }
                     else p[j].T = 1;
@@ -137,17 +145,46 @@ namespace SqlServerStandIn
                 if (p[j].T != 1) continue;
                 string e = p[j].S;
                 int k = j;
+                bool numeros = p[j].Num != null;
                 while (k + 2 < p.Count && (p[k + 1].T == 2 || p[k + 1].T == 3) && p[k + 2].T == 1)
                 {
                     e = (p[k + 1].T == 2 ? "tsql_add(" : "tsql_sub(") + e + ", " + p[k + 2].S + ")";
+                    numeros &= p[k + 2].Num != null;
                     k += 2;
                 }
-                if (k > j) { p[j].S = e; p.RemoveRange(j + 1, k - j); }
+                if (k > j) { p[j].S = e; p[j].Num = numeros ? e : null; p.RemoveRange(j + 1, k - j); }
+            }
+            // a value compared with a number (=, <>, <, >, ..., IN) is compared as a number, as T-SQL converts
+            // varchar to int; the left side of an assignment (SET a = 1, b = 2) is no comparison
+            for (int j = 1; j + 1 < p.Count; j++)
+            {
+                if (p[j].T != 0 || p[j + 1].T != 1) continue;
+                string op = p[j].S.ToUpperInvariant();
+                int esq = op == "IN" && p[j - 1].S.Equals("NOT", StringComparison.OrdinalIgnoreCase) ? j - 2 : j - 1;
+                if (esq < 0 || p[esq].T != 1) continue;
+                Peca outro = null, numero = null;
+                if (op == "IN") { if (p[j + 1].Num != null) { outro = p[esq]; numero = p[j + 1]; } }
+                else if (op == "=" || op == "<>" || op == "!=" || op == "<" || op == ">" || op == "<=" || op == ">=")
+                {
+                    if (p[esq].Num == null && p[j + 1].Num != null && !(esq > 0 && (p[esq - 1].S == "," || p[esq - 1].S.Equals("SET", StringComparison.OrdinalIgnoreCase))))
+                    { outro = p[esq]; numero = p[j + 1]; }
+                    else if (p[esq].Num != null && p[j + 1].Num == null) { outro = p[j + 1]; numero = p[esq]; }
+                }
+                if (outro != null && outro.Num == null) outro.S = "tsql_num(" + outro.S + ", " + numero.Num + ")";
             }
             if (p.Any(x => x.T == 2 || x.T == 3)) throw new ErroSql(102, "Incorrect syntax near '+' / '-'.");
             string r = string.Join(" ", p.Select(x => x.S));
             if (limite != null) r += " LIMIT " + limite;
             return r;
+        }
+
+        /// <summary>A numeric literal or a variable holding a number in [a,b), as SQL; else null.</summary>
+        string Numero(List<Tok> t, int a, int b)
+        {
+            if (b - a == 2 && t[a].K == K.Op && (t[a].T == "-" || t[a].T == "+")) return t[a + 1].K == K.Num ? t[a].T + t[a + 1].T : null;
+            if (b - a != 1) return null;
+            if (t[a].K == K.Num) return t[a].T;
+            return t[a].K == K.Var && vars.TryGetValue(t[a].T, out var v) && (v is long || v is double || v is int) ? t[a].T : null;
         }
 
         string Variavel(string v)
