@@ -120,6 +120,7 @@ namespace SqlServerStandIn
         public void Valor(Conexao cx, object v)
         {
             if (v is DBNull) v = null;
+            if (v is string branco && branco.Trim() == "" && (Tipo == 'i' || Tipo == 'b' || Tipo == 'f')) v = 0L;   // SQL Server stores '' as 0
             switch (Tipo)
             {
                 case 'i':

@@ -10,6 +10,8 @@ namespace SqlServerStandIn
     public partial class Motor
     {
         static readonly HashSet<string> Restricoes = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "CONSTRAINT", "PRIMARY", "UNIQUE", "FOREIGN", "CHECK" };
+        static readonly HashSet<string> TiposConvertidos = new HashSet<string> { "int", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric", "money", "smallmoney",
+            "float", "real", "datetime", "smalldatetime", "datetime2", "date", "uniqueidentifier" };
         static readonly HashSet<string> TiposTexto = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "uniqueidentifier", "xml" };
 
         static ErroSql NaoSuportado(List<Tok> t) => new ErroSql(50000, "Instrução não suportada pelo stand-in: " + string.Join(" ", t.Select(x => x.T)));
@@ -198,7 +200,8 @@ namespace SqlServerStandIn
             if (ehId) return Q(nome) + " INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL" + extra;
             string basico = Coluna.Decl(tipo).Item1;
             return Q(nome) + " " + tipo + (TiposTexto.Contains(basico) ? " COLLATE NOCASE" : "") + (naoNulo ? " NOT NULL" : "") + padrao
-                + (pk ? (identidade == null ? " PRIMARY KEY" : " UNIQUE") : "") + extra;
+                + (pk ? (identidade == null ? " PRIMARY KEY" : " UNIQUE") : "") + extra
+                + (TiposConvertidos.Contains(basico) ? " CHECK (tsql_tipo(" + Lit(tipo) + ", " + Q(nome) + "))" : "");
         }
 
         void CriaIndice(List<Tok> t)

@@ -34,6 +34,8 @@ namespace SqlServerStandIn
                 return Consulta1("SELECT name FROM sqlite_master WHERE name = ?1 COLLATE NOCASE", nome) == null ? null : (object)(long)(nome.ToLowerInvariant().GetHashCode() & 0x7FFFFFFF);
             });
             db.CreateFunction<object, object, object>("tsql_num", (v, n) => v is string s && DataRx.IsMatch(s) ? v : ComoNumero(N(v), N(n)), true);
+            // CHECK of a typed column (Ddl.DefColuna): what SQL Server can't convert to the column's type is its conversion error
+            db.CreateFunction<string, object, object>("tsql_tipo", (t, v) => N(v) == null || v is byte[] ? 1L : Converte(t, v, null) == null ? 0L : 1L, true);
             db.CreateFunction<object, object>("tsql_serverproperty", p => Convert.ToString(N(p), Inv)?.ToLowerInvariant() switch
             {
                 "productversion" => "15.0.2000.5",
@@ -127,6 +129,7 @@ namespace SqlServerStandIn
                 case double d: return new DateTime(1900, 1, 1).AddDays(d);
                 case string s:
                     s = s.Trim();
+                    if (s == "") return new DateTime(1900, 1, 1);
                     var st = DateTimeStyles.AllowWhiteSpaces;
                     if (estilo.HasValue && Estilos.TryGetValue(estilo.Value, out var f) && DateTime.TryParseExact(s, f, Inv, st, out var r)) return r;
                     if (DateTime.TryParseExact(s, Iso, Inv, st, out r)) return r;
@@ -167,6 +170,7 @@ namespace SqlServerStandIn
                 case "int": case "bigint": case "smallint": case "tinyint":
                     if (v is long) return v;
                     if (v is double dv) return (long)Math.Truncate(dv);
+                    if (Texto(v).Trim() == "") return 0L;
                     if (long.TryParse(Texto(v).Trim(), NumberStyles.Integer, Inv, out var l)) return l;
                     throw Falha(245, "Conversion failed when converting the varchar value '" + Texto(v) + "' to data type " + b + ".");
                 case "bit":
@@ -175,12 +179,12 @@ namespace SqlServerStandIn
                         if (v is long lv) return lv != 0 ? 1L : 0L;
                         if (v is double d) return d != 0 ? 1L : 0L;
                         if (s.Equals("true", StringComparison.OrdinalIgnoreCase) || s == "1") return 1L;
-                        if (s.Equals("false", StringComparison.OrdinalIgnoreCase) || s == "0") return 0L;
+                        if (s.Equals("false", StringComparison.OrdinalIgnoreCase) || s == "0" || s == "") return 0L;
                         throw Falha(245, "Conversion failed when converting the varchar value '" + s + "' to data type bit.");
                     }
                 case "decimal": case "numeric": case "money": case "smallmoney": case "float": case "real":
                     {
-                        double d = v is long lv ? lv : v is double dd ? dd : double.TryParse(Texto(v).Trim(), NumberStyles.Float, Inv, out var p) ? p
+                        double d = v is long lv ? lv : v is double dd ? dd : (b == "float" || b == "real") && Texto(v).Trim() == "" ? 0 : double.TryParse(Texto(v).Trim(), NumberStyles.Float, Inv, out var p) ? p
                             : throw Falha(8114, "Error converting data type varchar to " + b + ".");
                         if (b == "float" || b == "real") return d;
                         int escala = y >= 0 ? y : b.EndsWith("money") ? 4 : 0;

@@ -177,9 +177,14 @@ namespace SqlServerStandIn
         void EscreveRetorno(int ord, string nome, object valor, string decl)
         {
             var col = Coluna.DeDecl(nome, decl) ?? Coluna.Infere(nome, new List<object[]> { new[] { valor } }, 0);
-            cx.Byte(0xAC); cx.UShort(ord); cx.BVarChar(nome.StartsWith("@") ? nome : "@" + nome); cx.Byte(1);
-            col.Meta(cx, false);
-            col.Valor(cx, valor);
+            long inicio = cx.Saida.Length;
+            try
+            {
+                cx.Byte(0xAC); cx.UShort(ord); cx.BVarChar(nome.StartsWith("@") ? nome : "@" + nome); cx.Byte(1);
+                col.Meta(cx, false);
+                col.Valor(cx, valor);
+            }
+            catch (Exception) { cx.Saida.SetLength(inicio); throw; }
         }
 
         class Retorno : Exception { public int Valor; }
@@ -357,13 +362,18 @@ namespace SqlServerStandIn
 
         void EscreveResultado(Coluna[] cols, List<object[]> linhas)
         {
-            cx.Byte(0x81); cx.UShort(cols.Length);
-            foreach (var c in cols) c.Meta(cx, true);
-            foreach (var l in linhas)
+            long inicio = cx.Saida.Length;
+            try
             {
-                cx.Byte(0xD1);
-                for (int i = 0; i < cols.Length; i++) cols[i].Valor(cx, l[i]);
+                cx.Byte(0x81); cx.UShort(cols.Length);
+                foreach (var c in cols) c.Meta(cx, true);
+                foreach (var l in linhas)
+                {
+                    cx.Byte(0xD1);
+                    for (int i = 0; i < cols.Length; i++) cols[i].Valor(cx, l[i]);
+                }
             }
+            catch (Exception) { cx.Saida.SetLength(inicio); throw; }   // a value it can't encode is an error, never half a result
             linhasAfetadas = linhas.Count;
             cx.Done(emProc ? (byte)0xFF : (byte)0xFD, 0x01 | (semContagem ? 0 : 0x10), 0xC1, linhas.Count);
         }
