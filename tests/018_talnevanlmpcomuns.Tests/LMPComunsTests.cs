@@ -16,7 +16,7 @@ namespace talnevan.lmp.comuns.Tests
         // SQL Server stand-in (stubs/SqlServer); LMP18_SQL_SERVIDOR points elsewhere when it is not on 1433.
         static readonly string Servidor = Environment.GetEnvironmentVariable("LMP18_SQL_SERVIDOR") ?? "127.0.0.1,1433";
 
-        static string CriaBanco(params string[] tabelas)
+        internal static string CriaBanco(params string[] tabelas)
         {
             string nome = "LMP18_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string baseConexao = "Data Source=" + Servidor + ";User ID=sa;Password=x;Connect Timeout=5;Initial Catalog=";
