@@ -204,11 +204,15 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Passa a linha (de uma consulta da tabela) para a Entidade
+        /// Passa a linha (de uma consulta da tabela) para a Entidade; o registro fica posicionado nela (Salva a altera)
         /// </summary>
         public void GetData(DataRow linha)
         {
             FEntidade = CarregaEntidade(linha);
+            NovoRegistro = false;
+            Codigo = linha[Chave].ToString();
+            ValorCampoSequencial = linha.Table.Columns.Contains(CampoSequencial) && linha[CampoSequencial] != DBNull.Value ? Convert.ToInt32(linha[CampoSequencial]) : 0;
+            IndiceAtual = Codigo;
         }
 
         /// <summary>

@@ -2125,8 +2125,8 @@ namespace MIT_MAN_SRV.Controller
                 connection.StringConexao = this.Conexao;
                 bool executarStartupLoja = false;
                 int contErrorBD = 0;
-                // Startup waits in this loop until the database opens. A log entry is written
-                // every fifth failure, so with 5 s waits that is about once every 25 s.
+                // Startup waits in this loop until the database opens, 5 s between tries while the
+                // service runs. A log entry is written every fifth failure, about once every 25 s.
                 while (!executarStartupLoja)
                 {
                     try
@@ -2141,7 +2141,7 @@ namespace MIT_MAN_SRV.Controller
                         {
                             LoggerApp.GeraLogTXT(MethodBase.GetCurrentMethod().Name, String.Format("Aguardando banco de dados ficar operante. Loja: {0}  \n\nErro: \n\n{1}", this.Loja, ex.Message), Logger.CategoriaLogAplicacao.erro, "");
                         }
-                        FuncoesGerais.Wait(5000, ref executarStartupLoja);
+                        FuncoesGerais.Wait(5000, ref threadAtiva);
                         contErrorBD++;
                     }
                 }
