@@ -5,12 +5,17 @@ using System.Globalization;
 using System.IO;
 using Assemblies.Ftp;
 using Assemblies.Ftp.FileSystem;
+using System.Linq;
+using System.Reflection;
 using Alnolor.Componentes;
+using Alnolor.MIT.Comuns;
+using Alnolor.MIT.Comuns.VO;
 using Alnolor.MIT.Comuns.Enumerates;
 using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.MobileLib.Enumerates;
 using MIT_MAN_SRV.Controller;
 using Xunit;
+using Player = Alnolor.MIT.Player;
 
 namespace MIT_MAN_SRV.Tests
 {
@@ -217,6 +222,92 @@ namespace MIT_MAN_SRV.Tests
             {
                 ftp.Stop();
                 Directory.Delete(pastaFtp, true);
+            }
+        }
+
+        [Fact]
+        public void ProgramacaoEnviadaPorFTPEhLidaPeloPlayer()
+        {
+            // a loja: uma imagem na zona 1 do modelo 2 (zona e letreiro) e uma notícia de rodapé, na programação do MIT 000001
+            string imagem = Path.Combine(Path.GetTempPath(), "oferta_" + Guid.NewGuid().ToString("N") + ".jpg");
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(640, 360))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+                {
+                    g.Clear(System.Drawing.Color.DarkOrange);
+                    g.DrawString("OFERTA 008", new System.Drawing.Font("DejaVu Sans", 48), System.Drawing.Brushes.White, 40, 120);
+                }
+                bmp.Save(imagem, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            GradeVO grade;
+            using (Midia midia = new Midia { StringConexao = FServico.Conexao })
+            using (Noticia noticia = new Noticia { StringConexao = FServico.Conexao })
+            using (Grade cadGrade = new Grade { StringConexao = FServico.Conexao })
+            using (Alnolor.MIT.Comuns.MIT mit = new Alnolor.MIT.Comuns.MIT { StringConexao = FServico.Conexao })
+            {
+                midia.Novo();
+                midia.Codigo = "000001";
+                midia.Entidade.Descricao = "Oferta";
+                midia.CaminhoDeOrigemArquivoMidia = imagem;
+                Assert.True(midia.Salva());
+                noticia.Novo();
+                noticia.Codigo = "000001";
+                noticia.Entidade.TipoNoticia = TipoNoticia.LocalRodape;
+                noticia.Entidade.Titulo = "Aviso";
+                noticia.Entidade.Texto = "Pao quentinho as 17h. ";
+                Assert.True(noticia.Salva());
+                cadGrade.Novo();
+                cadGrade.Codigo = "1";
+                cadGrade.Entidade.Descricao = "Grade 1";
+                cadGrade.Entidade.Modelo = ModeloGrade.Modelo2;
+                cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.MidiaImagem, Zona = 1, Ordem = 1, TempoApresentacao = 10, Midia = midia.Entidade });
+                cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.NoticiaLocalRodape, Ordem = 2, Noticia = noticia.Entidade });
+                Assert.True(cadGrade.Salva());
+                grade = cadGrade.Entidade;
+                mit.Posiciona(1);
+                mit.Entidade.Programacao = new List<ProgramacaoVO> { new ProgramacaoVO { Grade = grade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
+                Assert.True(mit.Salva());
+            }
+
+            // a entrada FTP do MIT Player (a do próprio player, na sua pasta Data) com a senha que o serviço usa
+            string dados = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), "Data");
+            Directory.CreateDirectory(dados);
+            Player.MitController player = Player.MitController.Instancia;
+            Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.Senha = ConstantesMIT.SenhaTabelaFTP;
+            Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
+            if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
+                UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
+            UserData.Get().SetUserStartingDirectory(ConstantesMIT.UsuarioFTP, dados + Path.DirectorySeparatorChar);
+            ServicoFixture.Chama(player, "IniciaFTPServer");
+            try
+            {
+                // o serviço envia a programação inteira (tipo 3) ao MIT 000001 em 127.0.0.1
+                using (Alnolor.MIT.Comuns.MIT mit = new Alnolor.MIT.Comuns.MIT { StringConexao = FServico.Conexao })
+                {
+                    mit.Posiciona(1);
+                    ServicoFixture.Chama(FServico.Loja, "GeraUploadParaMIT", mit, 3, false, true);
+                }
+                Assert.Equal("Sim", FServico.Escalar("SELECT MST_ATUALIZADO FROM tbMITStatus WHERE MIT_SEQUENCIAL = 1"));
+
+                // o monitor do player troca .LST por .DAT e carrega programação, mídias e notícias
+                ServicoFixture.Chama(player, "VerificaNovosArquivos");
+                Assert.False(File.Exists(Path.Combine(dados, "PROGRAMACAO.LST")));
+                Assert.True(File.Exists(Path.Combine(dados, "MIDIAS.DAT")));
+                Assert.Equal(1, ServicoFixture.Chama(player, "ObtemProgramacaoAtual"));
+                ServicoFixture.Chama(player, "AtualizaDadosGrade", 1);
+                Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo2, player.ModeloAtual);
+                Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
+                Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
+                Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
+                // o STATUS.STS fica marcado como lido, com a data que o player devolve ao serviço
+                Assert.Contains("<STS_ATUALIZOU>S</STS_ATUALIZOU>", File.ReadAllText(Path.Combine(dados, "STATUS.STS")));
+            }
+            finally
+            {
+                FieldInfo campoFtp = typeof(Player.MitController).GetField("ftpServer", BindingFlags.Instance | BindingFlags.NonPublic);
+                ((FtpServer)campoFtp.GetValue(player)).Stop();
+                campoFtp.SetValue(player, null);
+                File.Delete(imagem);
             }
         }
     }

@@ -4,9 +4,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns.VO;
+using Alnolor.MIT.Comuns.Enumerates;
 using Alnolor.MIT.MobileLib;
 
 namespace Alnolor.MIT.Comuns
@@ -18,8 +18,6 @@ namespace Alnolor.MIT.Comuns
     /// </summary>
     public partial class MIT
     {
-        private const string FORMATO_DATA_STATUS = "yyyyMMddHHmmss";
-
         /// <summary>
         /// Posiciona o cadastro no MIT (MIT_SEQUENCIAL)
         /// </summary>
@@ -140,8 +138,11 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Gera, numa pasta temporária do MIT, os arquivos do tipo de atualização (STATUS.STS sempre; 1: itens,
-        /// 2: notícias, 3: programação, mídias, notícias e itens) e volta a lista com o caminho de cada um
+        /// Gera, numa pasta temporária do MIT, os arquivos do tipo de atualização como o MIT Player os lê (DataSet em XML com
+        /// esquema, uma tabela por arquivo): STATUS.STS sempre; 1: tabelas de preço (CONF_TABELA.CONF e ITENS_TABELA.DAT,
+        /// o ITENS_TABELA.TAB compactado); 2: notícias (NOTICIAS.NOT, inclusive a previsão do tempo); 3: programação
+        /// (PROGRAMACAO.LST), lista de mídias (MIDIAS.LST) com os arquivos das mídias, notícias e tabelas. Volta a lista com o
+        /// caminho de cada um.
         /// </summary>
         public List<string> PreparaProgramacao(int loja, bool novoLayout, string erro, int tipoAtualizacao)
         {
@@ -150,68 +151,162 @@ namespace Alnolor.MIT.Comuns
             if (Directory.Exists(pasta))
                 Directory.Delete(pasta, true);
             Directory.CreateDirectory(pasta);
-            Encoding codificacao = Encoding.GetEncoding("ISO-8859-1");
             SqlParameter[] mit = { new SqlParameter("@mit", Entidade.Sequencial) };
+            DataTable programacoes = ConsultaSQL("select P.*, G.GRD_MODELO, G.GRD_USA_SENHA, G.GRD_ROTACIONADA, G.GRD_USA_POPUP_SENHA, G.GRD_PAUSA_LISTA_MUSICA, " +
+                                                 "M.MIT_DESCONSIDERA_DT_PROGRAMACAO, M.MIT_POSICAO_DISPLAY, M.MIT_CODIGO_DISPOSITIVO from tbProgramacao P " +
+                                                 "inner join tbGrade G on G.GRD_SEQUENCIAL = P.GRD_SEQUENCIAL inner join tbMIT M on M.MIT_SEQUENCIAL = P.MIT_SEQUENCIAL " +
+                                                 "where P.MIT_SEQUENCIAL = @mit order by P.PRG_SEQUENCIA", mit);
 
             if (tipoAtualizacao == 3)
             {
-                StringBuilder programacao = new StringBuilder();
-                foreach (DataRow linha in ConsultaSQL("select P.PRG_SEQUENCIA, G.GRD_CODIGO, P.PRG_INICIO, P.PRG_FIM, P.PRG_POSSUI_FIM, P.PRG_DIAS, P.PRG_MSG " +
-                                                      "from tbProgramacao P inner join tbGrade G on G.GRD_SEQUENCIAL = P.GRD_SEQUENCIAL where P.MIT_SEQUENCIAL = @mit order by P.PRG_SEQUENCIA", mit).Rows)
-                    programacao.AppendLine(string.Join(";", linha["PRG_SEQUENCIA"], linha["GRD_CODIGO"], DataArquivo(linha["PRG_INICIO"]), DataArquivo(linha["PRG_FIM"]),
-                                                       (bool)ConverteValor(linha["PRG_POSSUI_FIM"], typeof(bool)) ? "1" : "0", linha["PRG_DIAS"], linha["PRG_MSG"]));
-                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoProgramacao, programacao.ToString(), codificacao));
-
-                StringBuilder midias = new StringBuilder();
-                foreach (DataRow linha in ConsultaSQL("select distinct M.ARQ_SEQUENCIAL from tbMidia M inner join tbConteudoGrade C on C.MID_SEQUENCIAL = M.MID_SEQUENCIAL " +
-                                                      "inner join tbProgramacao P on P.GRD_SEQUENCIAL = C.GRD_SEQUENCIAL where P.MIT_SEQUENCIAL = @mit and M.ARQ_SEQUENCIAL is not null",
-                                                      new SqlParameter("@mit", Entidade.Sequencial)).Rows)
+                DataTable programacao = TabelaArquivo("PROGRAMACAO", "PRG_SEQUENCIA", typeof(int), "PRG_INICIO", typeof(long), "PRG_FIM", typeof(long), "PRG_POSSUI_FIM", typeof(bool),
+                                               "PRG_MODELO", typeof(int), "PRG_MSG", typeof(string), "MIT_DESCONSIDERA_DT_PROGRAMACAO", typeof(bool), "PRG_DIAS", typeof(string),
+                                               "GRD_USA_SENHA", typeof(bool), "GRD_ROTACIONADA", typeof(bool), "GRD_USA_POPUP_SENHA", typeof(bool), "GRD_PAUSA_LISTA_MUSICA", typeof(bool),
+                                               "MIT_POSICAO_DISPLAY", typeof(int), "PRG_VELOCIDADE_NOTICIA", typeof(int), "SEQ_NOTICIA", typeof(string), "PRG_CODIGO_DISPOSITIVO_MIT", typeof(int));
+                DataTable midias = TabelaArquivo("MIDIAS", "LST_TIPO", typeof(int), "LST_ARQUIVO", typeof(string), "LST_CODIGO", typeof(string), "LST_TEMPO_APRESENTACAO", typeof(int),
+                                          "LST_ZONA", typeof(int), "PRG_SEQUENCIA", typeof(int), "SEQ_NOTICIA", typeof(string));
+                Dictionary<int, string> arquivosMidia = new Dictionary<int, string>();
+                foreach (DataRow linha in programacoes.Rows)
                 {
-                    string arquivo = ArquivoMidia.ExtraiArquivoDoBanco(Convert.ToInt32(linha[0]), pasta, StringConexao);
-                    if (!string.IsNullOrEmpty(arquivo))
+                    int sequencia = Convert.ToInt32(linha["PRG_SEQUENCIA"]);
+                    List<string> rodape = new List<string>();
+                    foreach (DataRow conteudo in ConsultaSQL("select C.*, M.ARQ_SEQUENCIAL, T.TPR_CODIGO, W.WEB_CODIGO, W.WEB_LINK, W.WEB_ARQUIVO_PRINCIPAL from tbConteudoGrade C " +
+                                                             "left join tbMidia M on M.MID_SEQUENCIAL = C.MID_SEQUENCIAL left join tbTabelaPreco T on T.TPR_SEQUENCIAL = C.TPR_SEQUENCIAL " +
+                                                             "left join tbConteudoWeb W on W.WEB_SEQUENCIAL = C.WEB_SEQUENCIAL where C.GRD_SEQUENCIAL = @grade order by C.CGR_ZONA, C.CGR_ORDEM",
+                                                             new SqlParameter("@grade", linha["GRD_SEQUENCIAL"])).Rows)
                     {
-                        midias.AppendLine(Path.GetFileName(arquivo));
-                        arquivos.Add(arquivo);
+                        TipoConteudo tipo = (TipoConteudo)Convert.ToInt32(conteudo["CGR_TIPO"]);
+                        string noticia = Convert.ToString(conteudo["NTC_SEQUENCIAL"]), arquivo = "", codigo = "";
+                        if (tipo == TipoConteudo.NoticiaLocalRodape || tipo == TipoConteudo.NoticiaRSSRodape)
+                        {
+                            // as notícias de rodapé vão para o letreiro da programação, não para uma zona
+                            rodape.Add(noticia);
+                            continue;
+                        }
+                        if (tipo == TipoConteudo.MidiaImagem || tipo == TipoConteudo.MidiaVideo)
+                        {
+                            int idArquivo = Convert.ToInt32(ConverteValor(conteudo["ARQ_SEQUENCIAL"], typeof(int)));
+                            if (!arquivosMidia.ContainsKey(idArquivo))
+                            {
+                                arquivosMidia[idArquivo] = ArquivoMidia.ExtraiArquivoDoBanco(idArquivo, pasta, StringConexao);
+                                if (!string.IsNullOrEmpty(arquivosMidia[idArquivo]))
+                                    arquivos.Add(arquivosMidia[idArquivo]);
+                            }
+                            arquivo = Path.GetFileName(arquivosMidia[idArquivo] ?? "");
+                        }
+                        else if (tipo == TipoConteudo.TabelaPreco)
+                            arquivo = conteudo["TPR_CODIGO"] + ".TAB";
+                        else if (tipo == TipoConteudo.ConteudoWEBLink)
+                            arquivo = Convert.ToString(conteudo["WEB_LINK"]);
+                        else if (tipo == TipoConteudo.ConteudoWEBLocal)
+                        {
+                            arquivo = Convert.ToString(conteudo["WEB_ARQUIVO_PRINCIPAL"]);
+                            codigo = Convert.ToString(conteudo["WEB_CODIGO"]);
+                        }
+                        else if (noticia.Length > 0)
+                            arquivo = noticia + ".NOT";
+                        midias.Rows.Add(Convert.ToInt32(tipo), arquivo, codigo, ConverteValor(conteudo["CGR_TEMPO_APRESENTACAO"], typeof(int)),
+                                        ConverteValor(conteudo["CGR_ZONA"], typeof(int)), sequencia, noticia);
                     }
+                    object dispositivo = linha["PRG_CODIGO_DISPOSITIVO_MIT"] != DBNull.Value ? linha["PRG_CODIGO_DISPOSITIVO_MIT"] : linha["MIT_CODIGO_DISPOSITIVO"];
+                    programacao.Rows.Add(sequencia, DataArquivo(linha["PRG_INICIO"]), DataArquivo(linha["PRG_FIM"]), ConverteValor(linha["PRG_POSSUI_FIM"], typeof(bool)),
+                                         ConverteValor(linha["GRD_MODELO"], typeof(int)), Convert.ToString(linha["PRG_MSG"]), ConverteValor(linha["MIT_DESCONSIDERA_DT_PROGRAMACAO"], typeof(bool)),
+                                         Convert.ToString(linha["PRG_DIAS"]), ConverteValor(linha["GRD_USA_SENHA"], typeof(bool)), ConverteValor(linha["GRD_ROTACIONADA"], typeof(bool)),
+                                         ConverteValor(linha["GRD_USA_POPUP_SENHA"], typeof(bool)), ConverteValor(linha["GRD_PAUSA_LISTA_MUSICA"], typeof(bool)),
+                                         Math.Max(1, Convert.ToInt32(ConverteValor(linha["MIT_POSICAO_DISPLAY"], typeof(int)))), ConverteValor(linha["PRG_VELOCIDADE_NOTICIA"], typeof(int)),
+                                         string.Join(";", rodape), ConverteValor(dispositivo, typeof(int)));
                 }
-                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoListaMidias, midias.ToString(), codificacao));
+                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoProgramacao, programacao));
+                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoListaMidias, midias));
             }
 
             if (tipoAtualizacao == 2 || tipoAtualizacao == 3)
             {
-                StringBuilder noticias = new StringBuilder();
-                foreach (DataRow linha in ConsultaSQL("select NTC_CODIGO, NTC_TITULO, NTC_TEXTO from tbNoticia order by NTC_CODIGO").Rows)
-                    noticias.AppendLine(string.Join(";", linha["NTC_CODIGO"], linha["NTC_TITULO"], Convert.ToString(linha["NTC_TEXTO"]).Replace("\r", " ").Replace("\n", " ")));
-                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoDadosNoticias, noticias.ToString(), codificacao));
+                DataTable noticias = TabelaArquivo("NOTICIAS", "SEQ_NOTICIA", typeof(int), "TIPO", typeof(int), "VALOR", typeof(string), "TITULO", typeof(string),
+                                            "IMAGEM_FUNDO", typeof(string), "VELOCIDADE", typeof(int));
+                foreach (DataRow linha in ConsultaSQL("select NTC_SEQUENCIAL, NTC_TIPO, NTC_TEXTO, NTC_TITULO, NTC_IMAGEM, NTC_VELOCIDADE from tbNoticia order by NTC_SEQUENCIAL").Rows)
+                    noticias.Rows.Add(linha["NTC_SEQUENCIAL"], ConverteValor(linha["NTC_TIPO"], typeof(int)), Convert.ToString(linha["NTC_TEXTO"]), Convert.ToString(linha["NTC_TITULO"]),
+                                      Path.GetFileName(Convert.ToString(linha["NTC_IMAGEM"])), ConverteValor(linha["NTC_VELOCIDADE"], typeof(int)));
+                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoNoticias, noticias));
             }
 
             if (tipoAtualizacao == 1 || tipoAtualizacao == 3)
             {
-                StringBuilder itens = new StringBuilder();
-                foreach (DataRow linha in ConsultaSQL("select ITN_CODIGO, ITN_DESCRICAO, ITN_PRECO, ITN_PRECO_PROMOCAO, ITN_PROMOCAO from tbItem order by ITN_CODIGO").Rows)
-                    itens.AppendLine(string.Join(";", linha["ITN_CODIGO"], linha["ITN_DESCRICAO"],
-                                                 Convert.ToDouble(ConverteValor(linha["ITN_PRECO"], typeof(double))).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture),
-                                                 Convert.ToDouble(ConverteValor(linha["ITN_PRECO_PROMOCAO"], typeof(double))).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture),
-                                                 (bool)ConverteValor(linha["ITN_PROMOCAO"], typeof(bool)) ? "1" : "0"));
-                arquivos.Add(GravaArquivo(pasta, "ITENS_TABELA.TAB", itens.ToString(), codificacao));
+                DataTable tabelas = TabelaArquivo("TABELAS", "CODIGO", typeof(string), "DESCRICAO", typeof(string), "IMAGEM_FUNDO", typeof(string), "NUMERO_COLUNAS", typeof(int),
+                                           "ORDENACAO", typeof(int), "DESTACA_PROMOCAO", typeof(bool), "COR_DESTAQUE", typeof(int), "COR_PADRAO", typeof(int),
+                                           "EXIBE_PRECO_PROMOCIONAL", typeof(bool), "NUMERO_LINHAS", typeof(int));
+                DataTable itens = TabelaArquivo("ITENS", "CODIGO_TABELA", typeof(string), "SEQUENCIAL", typeof(int), "DATA", typeof(DateTime), "CODIGO_ITEM", typeof(string),
+                                         "DESCRICAO", typeof(string), "PRECO", typeof(decimal), "PROMOCAO", typeof(bool), "PRECO_PROMOCAO", typeof(decimal),
+                                         "SEQUENCIAL_DEPARTAMENTO", typeof(int), "CODIGO_DEPARTAMENTO", typeof(string), "DESCRICAO_DEPARTAMENTO", typeof(string),
+                                         "ORDEM", typeof(string), "ITEM_PROMOCAO_RETAGUARDA", typeof(bool));
+                using (TabelaPreco tabela = new TabelaPreco() { StringConexao = StringConexao })
+                    foreach (DataRow linha in ConsultaSQL("select distinct C.TPR_SEQUENCIAL from tbConteudoGrade C inner join tbProgramacao P on P.GRD_SEQUENCIAL = C.GRD_SEQUENCIAL " +
+                                                          "where P.MIT_SEQUENCIAL = @mit and C.TPR_SEQUENCIAL is not null", new SqlParameter("@mit", Entidade.Sequencial)).Rows)
+                    {
+                        if (!tabela.Localiza("TPR_SEQUENCIAL", linha[0].ToString()))
+                            continue;
+                        TabelaPrecoVO vo = tabela.Entidade;
+                        string fundo = vo.IdArquivo > 0 ? ArquivoMidia.ExtraiArquivoDoBanco(vo.IdArquivo, pasta, StringConexao) : null;
+                        if (!string.IsNullOrEmpty(fundo))
+                            arquivos.Add(fundo);
+                        tabelas.Rows.Add(vo.Codigo, vo.Descricao, Path.GetFileName(fundo ?? ""), vo.NumeroColunas, Convert.ToInt32(vo.Ordenacao), vo.DestacaPromocao,
+                                         vo.CorDestaque.ToArgb(), vo.CorPadrao.ToArgb(), vo.ExibePrecoPromocional, vo.NumeroLinhas);
+                        foreach (ItemVO item in vo.ItensTabela)
+                        {
+                            DataTable departamento = ConsultaSQL("select D.DPT_SEQUENCIAL, D.DPT_CODIGO, D.DPT_NOME from tbDepartamento D inner join tbItem I on I.DPT_SEQUENCIAL = D.DPT_SEQUENCIAL " +
+                                                                 "where I.ITN_SEQUENCIAL = @item", new SqlParameter("@item", item.Sequencial));
+                            object[] dpt = departamento.Rows.Count > 0 ? departamento.Rows[0].ItemArray : new object[] { 0, "", "" };
+                            itens.Rows.Add(vo.Codigo, item.Sequencial, item.Data, item.Codigo, item.Descricao, (decimal)item.Preco, item.Promocao, (decimal)item.PrecoPromocao,
+                                           dpt[0], dpt[1], dpt[2], item.Ordem.ToString(), item.ValorEmPromocaoInformadoNoItem);
+                        }
+                    }
+                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoTabelaPreco, tabelas));
+                // o player descompacta ITENS_TABELA.DAT (com a senha abaixo) para ITENS_TABELA.TAB
+                string itensTab = GravaArquivo(Path.Combine(pasta, "ITENS"), ConstantesMIT.ArquivoItens, itens);
+                ZipUtil.AddToZipFile(Path.Combine(pasta, ConstantesMIT.ArquivoItensZip), new List<string> { itensTab }, "EDS_MIT_ALNOLOR*", null, false);
+                arquivos.Add(Path.Combine(pasta, ConstantesMIT.ArquivoItensZip));
             }
 
             DateTime configuracao, dataNoticias, dataItens;
             DatasAlteracao(Entidade.Sequencial, out configuracao, out dataNoticias, out dataItens);
-            arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoStatusTabelaMIT,
-                                      new[] { configuracao, dataNoticias, dataItens }.Max().ToString(FORMATO_DATA_STATUS), codificacao));
+            // STS_DATA volta ao serviço como o player a lê (dd/MM/yyyy HH:mm:ss); "I" (integral) faz o player recarregar tudo,
+            // senão ele vê pelos arquivos recebidos se mudaram itens ou notícias
+            DataTable status = TabelaArquivo("STATUS", "STS_DATA", typeof(string), "STS_ATUALIZOU", typeof(string), "STS_ATUALIZACAO", typeof(string), "STS_VERSAO_MANAGER", typeof(string));
+            status.Rows.Add(new[] { configuracao, dataNoticias, dataItens }.Max().ToString("dd/MM/yyyy HH:mm:ss"), "N", tipoAtualizacao == 3 ? "I" : "P", VERSAO_MANAGER);
+            arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoStatusTabelaMIT, status));
             return arquivos;
         }
 
-        private static string DataArquivo(object data)
+        /// <summary>
+        /// Versão do MIT Manager que vai no STATUS.STS (a que o MitService7 anuncia); o player recusa as anteriores à 1.4.99
+        /// </summary>
+        private const string VERSAO_MANAGER = "7.0.97";
+
+        private static DataTable TabelaArquivo(string nome, params object[] colunas)
         {
-            return data == DBNull.Value ? "" : Convert.ToDateTime(data).ToString(FORMATO_DATA_STATUS);
+            DataTable tabela = new DataTable(nome);
+            for (int i = 0; i < colunas.Length; i += 2)
+                tabela.Columns.Add((string)colunas[i], (Type)colunas[i + 1]);
+            return tabela;
         }
 
-        private static string GravaArquivo(string pasta, string nome, string conteudo, Encoding codificacao)
+        /// <summary>
+        /// Data como o player a lê (DateTime.FromBinary); sem data, DateTime.MinValue
+        /// </summary>
+        private static long DataArquivo(object data)
         {
+            return (data == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(data)).ToBinary();
+        }
+
+        private static string GravaArquivo(string pasta, string nome, DataTable tabela)
+        {
+            Directory.CreateDirectory(pasta);
             string caminho = Path.Combine(pasta, nome);
-            File.WriteAllText(caminho, conteudo, codificacao);
+            using (DataSet ds = new DataSet())
+            {
+                ds.Tables.Add(tabela);
+                ds.WriteXml(caminho, XmlWriteMode.WriteSchema);
+            }
             return caminho;
         }
     }
