@@ -3,10 +3,10 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using Assemblies.Ftp;
-using Assemblies.Ftp.FileSystem;
 using System.Linq;
 using System.Reflection;
+using Assemblies.Ftp;
+using Assemblies.Ftp.FileSystem;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
 using Alnolor.MIT.Comuns.VO;
@@ -309,6 +309,43 @@ namespace MIT_MAN_SRV.Tests
                 campoFtp.SetValue(player, null);
                 File.Delete(imagem);
             }
+        }
+
+        [Fact]
+        public void LojaSemBancoEsperaCincoSegundosEntreTentativas()
+        {
+            // loja cujo banco ainda não abre: o arranque tenta a cada 5 s enquanto o serviço roda e registra a 5ª falha
+            System.Data.SqlClient.SqlConnectionStringBuilder semBanco = new System.Data.SqlClient.SqlConnectionStringBuilder(FServico.Conexao) { InitialCatalog = "MIT_7_SEM_BANCO" };
+            LojaController loja = new LojaController { Loja = 9, Conexao = semBanco.ConnectionString };
+            loja.Inicializa();
+            System.Threading.Thread.Sleep(3000);
+            loja.Encerra();
+            Func<int> registros = () => Directory.Exists(FuncoesGerais.CaminhoPastaLog)
+                ? Directory.GetFiles(FuncoesGerais.CaminhoPastaLog).Sum(a => File.ReadAllText(a).Split(new[] { "Aguardando banco de dados ficar operante. Loja: 9 " }, StringSplitOptions.None).Length - 1) : 0;
+            Assert.Equal(0, registros());
+        }
+
+        [Fact]
+        public void NoticiaRSSAtualizadaComOFeedAtual()
+        {
+            // notícia RSS gravada ontem, com 60 s de intervalo: a verificação da loja a regrava com os itens do feed
+            using (System.Data.SqlClient.SqlConnection cnx = new System.Data.SqlClient.SqlConnection(FServico.Conexao))
+            using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("INSERT INTO tbNoticia (NTC_CODIGO, NTC_TITULO, NTC_TEXTO, NTC_TIPO, NTC_VELOCIDADE, NTC_ENDERECO_RSS, NTC_INTERVALO_ATUALIZACAO_RSS, NTC_DATA) " +
+                                                                                              "VALUES ('000099', 'antigo', 'antigo', @tipo, 1, @rss, 60, @data)", cnx))
+            {
+                cmd.Parameters.AddWithValue("@tipo", (int)TipoNoticia.RSS);
+                cmd.Parameters.AddWithValue("@rss", "http://127.0.0.1:8091/rss/noticias.xml");
+                cmd.Parameters.AddWithValue("@data", DateTime.Now.AddDays(-1));
+                cnx.Open();
+                cmd.ExecuteNonQuery();
+            }
+            object antes = FServico.Escalar("SELECT COUNT(*) FROM tbNoticia");
+
+            ServicoFixture.Chama(FServico.Loja, "VerificaAtualizacoesRSS");
+
+            Assert.Equal("Feira de verão começa no sábado | Horário de fim de ano | Previsão de calor para a semana", FServico.Escalar("SELECT NTC_TEXTO FROM tbNoticia WHERE NTC_CODIGO = '000099'"));
+            Assert.True((DateTime)FServico.Escalar("SELECT NTC_DATA FROM tbNoticia WHERE NTC_CODIGO = '000099'") > DateTime.Now.AddMinutes(-1));
+            Assert.Equal(antes, FServico.Escalar("SELECT COUNT(*) FROM tbNoticia"));
         }
     }
 }

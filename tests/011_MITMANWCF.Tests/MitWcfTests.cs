@@ -186,6 +186,22 @@ namespace MIT_MAN_WCF.Tests
         }
 
         [Fact]
+        public void PrevisaoDoTempoVemDoXMLDoCPTECNaLinhaQueAImagemLe()
+        {
+            // notícia de previsão do tempo da cidade 244 no serviço de previsão (o stand-in da nuvem serve padrao.xml)
+            Noticia noticia = new Noticia { StringConexao = FLoja.Conexao };
+            noticia.Novo();
+            noticia.Codigo = "000050";
+            noticia.Entidade.TipoNoticia = TipoNoticia.RSSPrevisaoDoTempo;
+            noticia.Entidade.Filtro = "0;25;244";
+            noticia.Entidade.EnderecoRSS = string.Format(Noticia.LinkPrevisaoTempo, 244);
+            Assert.True(noticia.Salva(), noticia.UltimaExcecao?.ToString());
+
+            // cidade;UF;data;imagem;condição;máxima;mínima;provedor, como o PrevisaoTempoController do MitPlayerW a divide
+            Assert.Equal("Sao Paulo;SP;20261213;pn.jpg;Parcialmente Nublado;29;19;CPTEC/INPE", new MitWcf().ObtemNoticia(noticia.Entidade.Sequencial, FSessao, TipoMITPlayer.W));
+        }
+
+        [Fact]
         public void TabelaDePrecoEMidiaDaLoja()
         {
             MitWcf wcf = new MitWcf();
