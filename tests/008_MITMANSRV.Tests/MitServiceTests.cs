@@ -347,5 +347,51 @@ namespace MIT_MAN_SRV.Tests
             Assert.True((DateTime)FServico.Escalar("SELECT NTC_DATA FROM tbNoticia WHERE NTC_CODIGO = '000099'") > DateTime.Now.AddMinutes(-1));
             Assert.Equal(antes, FServico.Escalar("SELECT COUNT(*) FROM tbNoticia"));
         }
+
+        [Fact]
+        public void SenhaPedidaPeloPlayerWChegaAoPlayerDoDepartamentoEAoProprioPlayerW()
+        {
+            // MIT Player W de código 000009 no departamento 1; o MitWcf pede a senha com o número interno do player
+            int sequencial;
+            using (MITPlayerLight playerW = new MITPlayerLight { StringConexao = FServico.Conexao })
+            {
+                playerW.Novo();
+                playerW.Codigo = "000009";
+                playerW.Entidade.Descricao = "Player W caixa";
+                playerW.Entidade.EnderecoMAC = "00:1A:2B:3C:4D:5E";
+                playerW.Entidade.CodigoDepartamento = 1;
+                playerW.Entidade.CodigoDispositivo = 7;
+                playerW.Entidade.NomeDeptoMitPlayer = "Caixa";
+                playerW.Entidade.UltimaRequisicao = DateTime.Now;
+                // a grade do Player W com a senha (conteúdo customizado 12 com senha 5) do departamento 1
+                playerW.Entidade.DadosConfiguracaoModelo = "[{\"IdentificadorArea\":1,\"TipoConteudo\":12,\"ConteudoCustomizado\":[{\"Ordem\":1,\"TipoConteudo\":5,\"DepartamentoAssociado\":1}]}]";
+                Assert.True(playerW.Salva(), playerW.UltimaExcecao?.ToString());
+                sequencial = playerW.Entidade.Sequencial;
+            }
+            string pedido = "000001" + sequencial.ToString("0000000");
+            Func<int> filaPlayerW = () => Convert.ToInt32(FServico.Escalar("SELECT COUNT(*) FROM tbControleSenhas WHERE MPL_SEQUENCIAL = " + sequencial));
+            Action modo = () => ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+
+            // por departamento: o MIT Player do departamento 1 recebe a senha (dispositivo 07 do Player W)
+            disp.Pede(OpcodeBalanca.SENHAINCREMENTA, pedido);
+            AssertMsg(disp.Resposta(), OpcodeBalanca.SENHAINCREMENTAV7, "07");
+
+            // uma por MIT Player: a senha vai para a fila do próprio Player W
+            FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 1);
+            modo();
+            try
+            {
+                int antes = filaPlayerW();
+                disp.Pede(OpcodeBalanca.SENHAINCREMENTA, pedido);
+                for (int i = 0; i < 50 && filaPlayerW() == antes; i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(antes + 1, filaPlayerW());
+            }
+            finally
+            {
+                FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 0);
+                modo();
+            }
+        }
     }
 }

@@ -978,7 +978,7 @@ namespace MIT_MAN_SRV.Controller
           {
             var Acesso = new Alnolor.Componentes.CheckBanco();
             mitPlayer.StringConexao = Acesso.CarregaStringViaConfiguracaoViaStream(result.Loja.Configuracao);
-            result.Dispositivo = mitPlayer.SelecionaPlayerPorCodigo(codigoMit);
+            result.Dispositivo = mitPlayer.SelecionaPlayerPorSequencial(codigoMit);
           }
         }
         else
@@ -987,7 +987,7 @@ namespace MIT_MAN_SRV.Controller
           {
             var Acesso = new Alnolor.Componentes.CheckBanco();
             mitCastPro.StringConexao = Acesso.CarregaStringViaConfiguracaoViaStream(result.Loja.Configuracao);
-            result.Dispositivo = mitCastPro.SelecionaCastProPorCodigo(codigoMit);
+            result.Dispositivo = mitCastPro.SelecionaCastProPorSequencial(codigoMit);
           }
         }
         return result;

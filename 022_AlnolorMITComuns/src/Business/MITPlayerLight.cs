@@ -14,11 +14,21 @@ namespace Alnolor.MIT.Comuns
     /// </summary>
     public partial class MITPlayerLight : CadastroBaseMIT<MitPlayerLightVO>
     {
+        private static readonly Dictionary<string, string> FCamposEspeciais = new Dictionary<string, string>
+        {
+            { "NomeDeptoMitPlayer", "MPL_NOME_DEPTO" },
+        };
+
         public MITPlayerLight()
         {
             Tabela = "tbMitPlayerLight";
             Chave = "MPL_CODIGO";
             Ordem = "MPL_CODIGO";
+        }
+
+        protected override Dictionary<string, string> CamposEspeciais
+        {
+            get { return FCamposEspeciais; }
         }
 
         protected override void CarregaDependentes()
