@@ -393,5 +393,42 @@ namespace MIT_MAN_SRV.Tests
                 modo();
             }
         }
+
+        [Fact]
+        public void PosicaoNaFilaDaSenhaDoTotemPeloMitWcf()
+        {
+            // senha preferencial emitida pelo totem (departamento 1) pelo MitWcf, e a posição dela pedida como a página da fila
+            // do MitPlayerW pede; o serviço recebe as mensagens do MitWcf pela rede e as trata do ponto depois da verificação
+            // da licença, como as do Dispositivo (o MitWcf fala de 127.0.0.1, o endereço do MIT Player cadastrado)
+            FServico.Executa("UPDATE tbConfiguracao SET CFG_PALAVRA_CHAVE_TOTEM = @chave, CFG_ATIVA_SENHA_PREFERENCIAL = 1, CFG_CODIGO_SENHA_PREFERENCIAL = 'P'", "@chave", "totem");
+            MitController mc = MitController.Instancia;
+            disp.Pede(OpcodeBalanca.ReceberDataHoraAtual, "");
+            disp.Resposta();
+            object conexao = ((System.Collections.IDictionary)ServicoFixture.Campo(mc, "_tabelaTcpMit"))["127.0.0.1"];
+            PTOL entrada = (PTOL)conexao.GetType().GetProperty("Protocolo_In").GetValue(conexao);
+            DadosProntosPTOLEventHandler depoisDaLicenca = (s, e) =>
+            {
+                string dado = new string(e.DadoPronto.Take(e.QtdBytes).Select(b => (char)b).ToArray());
+                if (e.Opcode == "35" || e.Opcode == "36")
+                    ServicoFixture.Chama(mc, "DirecionaOpcodes", mc, dado, e, (OpcodeBalanca)Convert.ToInt32(e.Opcode));
+            };
+            entrada.OnMensagemPTOLValida += depoisDaLicenca;
+            try
+            {
+                MIT_MAN_WCF.MitWcf wcf = new MIT_MAN_WCF.MitWcf();
+                var senha = wcf.SolicitaSenhaParaTotemV2("totem", 1, "Loja 1", EnumTipoAtendimento.SENHA_PREFERENCIAL);
+                Assert.False(string.IsNullOrEmpty(senha.Hash));
+                System.Threading.Thread.Sleep(1000);
+                var fila = wcf.ObtemSenhaNaFilaLocal(senha.Hash);
+                Assert.Equal(senha.Senha, fila.Senha);
+                Assert.Equal(1, fila.PosFila);
+            }
+            finally
+            {
+                entrada.OnMensagemPTOLValida -= depoisDaLicenca;
+                FServico.Executa("UPDATE tbConfiguracao SET CFG_ATIVA_SENHA_PREFERENCIAL = @ativa", "@ativa", 0);
+                ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+            }
+        }
     }
 }
