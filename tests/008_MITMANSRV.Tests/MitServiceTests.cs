@@ -315,14 +315,21 @@ namespace MIT_MAN_SRV.Tests
         public void LojaSemBancoEsperaCincoSegundosEntreTentativas()
         {
             // loja cujo banco ainda não abre: o arranque tenta a cada 5 s enquanto o serviço roda e registra a 5ª falha
-            System.Data.SqlClient.SqlConnectionStringBuilder semBanco = new System.Data.SqlClient.SqlConnectionStringBuilder(FServico.Conexao) { InitialCatalog = "MIT_7_SEM_BANCO" };
+            System.Data.SqlClient.SqlConnectionStringBuilder semBanco = new System.Data.SqlClient.SqlConnectionStringBuilder(FServico.Conexao) { InitialCatalog = "MIT_7_SEM_BANCO", ConnectTimeout = 2 };
             LojaController loja = new LojaController { Loja = 9, Conexao = semBanco.ConnectionString };
-            loja.Inicializa();
-            System.Threading.Thread.Sleep(3000);
-            loja.Encerra();
             Func<int> registros = () => Directory.Exists(FuncoesGerais.CaminhoPastaLog)
                 ? Directory.GetFiles(FuncoesGerais.CaminhoPastaLog).Sum(a => File.ReadAllText(a).Split(new[] { "Aguardando banco de dados ficar operante. Loja: 9 " }, StringSplitOptions.None).Length - 1) : 0;
-            Assert.Equal(0, registros());
+            int antes = registros();
+            loja.Inicializa();
+            try
+            {
+                System.Threading.Thread.Sleep(3000);
+                Assert.Equal(antes, registros());
+            }
+            finally
+            {
+                loja.Encerra();
+            }
         }
 
         [Fact]
