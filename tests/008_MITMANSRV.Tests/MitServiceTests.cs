@@ -3,14 +3,19 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Assemblies.Ftp;
 using Assemblies.Ftp.FileSystem;
 using Alnolor.Componentes;
+using Alnolor.MIT.Comuns;
+using Alnolor.MIT.Comuns.VO;
 using Alnolor.MIT.Comuns.Enumerates;
 using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.MobileLib.Enumerates;
 using MIT_MAN_SRV.Controller;
 using Xunit;
+using Player = Alnolor.MIT.Player;
 
 namespace MIT_MAN_SRV.Tests
 {
@@ -217,6 +222,219 @@ namespace MIT_MAN_SRV.Tests
             {
                 ftp.Stop();
                 Directory.Delete(pastaFtp, true);
+            }
+        }
+
+        [Fact]
+        public void ProgramacaoEnviadaPorFTPEhLidaPeloPlayer()
+        {
+            // a loja: uma imagem na zona 1 do modelo 2 (zona e letreiro) e uma notícia de rodapé, na programação do MIT 000001
+            string imagem = Path.Combine(Path.GetTempPath(), "oferta_" + Guid.NewGuid().ToString("N") + ".jpg");
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(640, 360))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+                {
+                    g.Clear(System.Drawing.Color.DarkOrange);
+                    g.DrawString("OFERTA 008", new System.Drawing.Font("DejaVu Sans", 48), System.Drawing.Brushes.White, 40, 120);
+                }
+                bmp.Save(imagem, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            GradeVO grade;
+            using (Midia midia = new Midia { StringConexao = FServico.Conexao })
+            using (Noticia noticia = new Noticia { StringConexao = FServico.Conexao })
+            using (Grade cadGrade = new Grade { StringConexao = FServico.Conexao })
+            using (Alnolor.MIT.Comuns.MIT mit = new Alnolor.MIT.Comuns.MIT { StringConexao = FServico.Conexao })
+            {
+                midia.Novo();
+                midia.Codigo = "000001";
+                midia.Entidade.Descricao = "Oferta";
+                midia.CaminhoDeOrigemArquivoMidia = imagem;
+                Assert.True(midia.Salva());
+                noticia.Novo();
+                noticia.Codigo = "000001";
+                noticia.Entidade.TipoNoticia = TipoNoticia.LocalRodape;
+                noticia.Entidade.Titulo = "Aviso";
+                noticia.Entidade.Texto = "Pao quentinho as 17h. ";
+                Assert.True(noticia.Salva());
+                cadGrade.Novo();
+                cadGrade.Codigo = "1";
+                cadGrade.Entidade.Descricao = "Grade 1";
+                cadGrade.Entidade.Modelo = ModeloGrade.Modelo2;
+                cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.MidiaImagem, Zona = 1, Ordem = 1, TempoApresentacao = 10, Midia = midia.Entidade });
+                cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.NoticiaLocalRodape, Ordem = 2, Noticia = noticia.Entidade });
+                Assert.True(cadGrade.Salva());
+                grade = cadGrade.Entidade;
+                mit.Posiciona(1);
+                mit.Entidade.Programacao = new List<ProgramacaoVO> { new ProgramacaoVO { Grade = grade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
+                Assert.True(mit.Salva());
+            }
+
+            // a entrada FTP do MIT Player (a do próprio player, na sua pasta Data) com a senha que o serviço usa
+            string dados = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), "Data");
+            Directory.CreateDirectory(dados);
+            Player.MitController player = Player.MitController.Instancia;
+            Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.Senha = ConstantesMIT.SenhaTabelaFTP;
+            Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
+            if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
+                UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
+            UserData.Get().SetUserStartingDirectory(ConstantesMIT.UsuarioFTP, dados + Path.DirectorySeparatorChar);
+            ServicoFixture.Chama(player, "IniciaFTPServer");
+            try
+            {
+                // o serviço envia a programação inteira (tipo 3) ao MIT 000001 em 127.0.0.1
+                using (Alnolor.MIT.Comuns.MIT mit = new Alnolor.MIT.Comuns.MIT { StringConexao = FServico.Conexao })
+                {
+                    mit.Posiciona(1);
+                    ServicoFixture.Chama(FServico.Loja, "GeraUploadParaMIT", mit, 3, false, true);
+                }
+                Assert.Equal("Sim", FServico.Escalar("SELECT MST_ATUALIZADO FROM tbMITStatus WHERE MIT_SEQUENCIAL = 1"));
+
+                // o monitor do player troca .LST por .DAT e carrega programação, mídias e notícias
+                ServicoFixture.Chama(player, "VerificaNovosArquivos");
+                Assert.False(File.Exists(Path.Combine(dados, "PROGRAMACAO.LST")));
+                Assert.True(File.Exists(Path.Combine(dados, "MIDIAS.DAT")));
+                Assert.Equal(1, ServicoFixture.Chama(player, "ObtemProgramacaoAtual"));
+                ServicoFixture.Chama(player, "AtualizaDadosGrade", 1);
+                Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo2, player.ModeloAtual);
+                Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
+                Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
+                Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
+                // o STATUS.STS fica marcado como lido, com a data que o player devolve ao serviço
+                Assert.Contains("<STS_ATUALIZOU>S</STS_ATUALIZOU>", File.ReadAllText(Path.Combine(dados, "STATUS.STS")));
+            }
+            finally
+            {
+                FieldInfo campoFtp = typeof(Player.MitController).GetField("ftpServer", BindingFlags.Instance | BindingFlags.NonPublic);
+                ((FtpServer)campoFtp.GetValue(player)).Stop();
+                campoFtp.SetValue(player, null);
+                File.Delete(imagem);
+            }
+        }
+
+        [Fact]
+        public void LojaSemBancoEsperaCincoSegundosEntreTentativas()
+        {
+            // loja cujo banco ainda não abre: o arranque tenta a cada 5 s enquanto o serviço roda e registra a 5ª falha
+            System.Data.SqlClient.SqlConnectionStringBuilder semBanco = new System.Data.SqlClient.SqlConnectionStringBuilder(FServico.Conexao) { InitialCatalog = "MIT_7_SEM_BANCO", ConnectTimeout = 2 };
+            LojaController loja = new LojaController { Loja = 9, Conexao = semBanco.ConnectionString };
+            Func<int> registros = () => Directory.Exists(FuncoesGerais.CaminhoPastaLog)
+                ? Directory.GetFiles(FuncoesGerais.CaminhoPastaLog).Sum(a => File.ReadAllText(a).Split(new[] { "Aguardando banco de dados ficar operante. Loja: 9 " }, StringSplitOptions.None).Length - 1) : 0;
+            int antes = registros();
+            loja.Inicializa();
+            try
+            {
+                System.Threading.Thread.Sleep(3000);
+                Assert.Equal(antes, registros());
+            }
+            finally
+            {
+                loja.Encerra();
+            }
+        }
+
+        [Fact]
+        public void NoticiaRSSAtualizadaComOFeedAtual()
+        {
+            // notícia RSS gravada ontem, com 60 s de intervalo: a verificação da loja a regrava com os itens do feed
+            using (System.Data.SqlClient.SqlConnection cnx = new System.Data.SqlClient.SqlConnection(FServico.Conexao))
+            using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("INSERT INTO tbNoticia (NTC_CODIGO, NTC_TITULO, NTC_TEXTO, NTC_TIPO, NTC_VELOCIDADE, NTC_ENDERECO_RSS, NTC_INTERVALO_ATUALIZACAO_RSS, NTC_DATA) " +
+                                                                                              "VALUES ('000099', 'antigo', 'antigo', @tipo, 1, @rss, 60, @data)", cnx))
+            {
+                cmd.Parameters.AddWithValue("@tipo", (int)TipoNoticia.RSS);
+                cmd.Parameters.AddWithValue("@rss", "http://127.0.0.1:8091/rss/noticias.xml");
+                cmd.Parameters.AddWithValue("@data", DateTime.Now.AddDays(-1));
+                cnx.Open();
+                cmd.ExecuteNonQuery();
+            }
+            object antes = FServico.Escalar("SELECT COUNT(*) FROM tbNoticia");
+
+            ServicoFixture.Chama(FServico.Loja, "VerificaAtualizacoesRSS");
+
+            Assert.Equal("Feira de verão começa no sábado | Horário de fim de ano | Previsão de calor para a semana", FServico.Escalar("SELECT NTC_TEXTO FROM tbNoticia WHERE NTC_CODIGO = '000099'"));
+            Assert.True((DateTime)FServico.Escalar("SELECT NTC_DATA FROM tbNoticia WHERE NTC_CODIGO = '000099'") > DateTime.Now.AddMinutes(-1));
+            Assert.Equal(antes, FServico.Escalar("SELECT COUNT(*) FROM tbNoticia"));
+        }
+
+        [Fact]
+        public void SenhaPedidaPeloPlayerWChegaAoPlayerDoDepartamentoEAoProprioPlayerW()
+        {
+            // MIT Player W de código 000009 no departamento 1; o MitWcf pede a senha com o número interno do player
+            int sequencial;
+            using (MITPlayerLight playerW = new MITPlayerLight { StringConexao = FServico.Conexao })
+            {
+                playerW.Novo();
+                playerW.Codigo = "000009";
+                playerW.Entidade.Descricao = "Player W caixa";
+                playerW.Entidade.EnderecoMAC = "00:1A:2B:3C:4D:5E";
+                playerW.Entidade.CodigoDepartamento = 1;
+                playerW.Entidade.CodigoDispositivo = 7;
+                playerW.Entidade.NomeDeptoMitPlayer = "Caixa";
+                playerW.Entidade.UltimaRequisicao = DateTime.Now;
+                // a grade do Player W com a senha (conteúdo customizado 12 com senha 5) do departamento 1
+                playerW.Entidade.DadosConfiguracaoModelo = "[{\"IdentificadorArea\":1,\"TipoConteudo\":12,\"ConteudoCustomizado\":[{\"Ordem\":1,\"TipoConteudo\":5,\"DepartamentoAssociado\":1}]}]";
+                Assert.True(playerW.Salva(), playerW.UltimaExcecao?.ToString());
+                sequencial = playerW.Entidade.Sequencial;
+            }
+            string pedido = "000001" + sequencial.ToString("0000000");
+            Func<int> filaPlayerW = () => Convert.ToInt32(FServico.Escalar("SELECT COUNT(*) FROM tbControleSenhas WHERE MPL_SEQUENCIAL = " + sequencial));
+            Action modo = () => ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+
+            // por departamento: o MIT Player do departamento 1 recebe a senha (dispositivo 07 do Player W)
+            disp.Pede(OpcodeBalanca.SENHAINCREMENTA, pedido);
+            AssertMsg(disp.Resposta(), OpcodeBalanca.SENHAINCREMENTAV7, "07");
+
+            // uma por MIT Player: a senha vai para a fila do próprio Player W
+            FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 1);
+            modo();
+            try
+            {
+                int antes = filaPlayerW();
+                disp.Pede(OpcodeBalanca.SENHAINCREMENTA, pedido);
+                for (int i = 0; i < 50 && filaPlayerW() == antes; i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(antes + 1, filaPlayerW());
+            }
+            finally
+            {
+                FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 0);
+                modo();
+            }
+        }
+
+        [Fact]
+        public void PosicaoNaFilaDaSenhaDoTotemPeloMitWcf()
+        {
+            // senha preferencial emitida pelo totem (departamento 1) pelo MitWcf, e a posição dela pedida como a página da fila
+            // do MitPlayerW pede; o serviço recebe as mensagens do MitWcf pela rede e as trata do ponto depois da verificação
+            // da licença, como as do Dispositivo (o MitWcf fala de 127.0.0.1, o endereço do MIT Player cadastrado)
+            FServico.Executa("UPDATE tbConfiguracao SET CFG_PALAVRA_CHAVE_TOTEM = @chave, CFG_ATIVA_SENHA_PREFERENCIAL = 1, CFG_CODIGO_SENHA_PREFERENCIAL = 'P'", "@chave", "totem");
+            MitController mc = MitController.Instancia;
+            disp.Pede(OpcodeBalanca.ReceberDataHoraAtual, "");
+            disp.Resposta();
+            object conexao = ((System.Collections.IDictionary)ServicoFixture.Campo(mc, "_tabelaTcpMit"))["127.0.0.1"];
+            PTOL entrada = (PTOL)conexao.GetType().GetProperty("Protocolo_In").GetValue(conexao);
+            DadosProntosPTOLEventHandler depoisDaLicenca = (s, e) =>
+            {
+                string dado = new string(e.DadoPronto.Take(e.QtdBytes).Select(b => (char)b).ToArray());
+                if (e.Opcode == "35" || e.Opcode == "36")
+                    ServicoFixture.Chama(mc, "DirecionaOpcodes", mc, dado, e, (OpcodeBalanca)Convert.ToInt32(e.Opcode));
+            };
+            entrada.OnMensagemPTOLValida += depoisDaLicenca;
+            try
+            {
+                MIT_MAN_WCF.MitWcf wcf = new MIT_MAN_WCF.MitWcf();
+                var senha = wcf.SolicitaSenhaParaTotemV2("totem", 1, "Loja 1", EnumTipoAtendimento.SENHA_PREFERENCIAL);
+                Assert.False(string.IsNullOrEmpty(senha.Hash));
+                System.Threading.Thread.Sleep(1000);
+                var fila = wcf.ObtemSenhaNaFilaLocal(senha.Hash);
+                Assert.Equal(senha.Senha, fila.Senha);
+                Assert.Equal(1, fila.PosFila);
+            }
+            finally
+            {
+                entrada.OnMensagemPTOLValida -= depoisDaLicenca;
+                FServico.Executa("UPDATE tbConfiguracao SET CFG_ATIVA_SENHA_PREFERENCIAL = @ativa", "@ativa", 0);
+                ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
             }
         }
     }
