@@ -89,6 +89,9 @@ namespace SqlServerStandIn
             Executa(@"CREATE TEMP VIEW __syscolumns AS SELECT tsql_object_id(m.name) AS object_id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id
                 FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p
                 WHERE m.type IN ('table','view') AND substr(m.name,1,2) <> '__' AND m.name NOT LIKE 'sqlite%'");
+            // The data file is the database's SQLite file; size in 8 KB pages, as SQL Server counts it.
+            Executa(@"CREATE TEMP VIEW __sysdatabasefiles AS SELECT 1 AS file_id, 0 AS type, 'ROWS' AS type_desc, tsql_dbname() AS name,
+                (SELECT c.page_count * s.page_size / 8192 FROM pragma_page_count('main') c, pragma_page_size('main') s) AS size");
         }
 
         public void Interrompe() => raw.sqlite3_interrupt(h);

@@ -212,6 +212,7 @@ namespace SqlServerStandIn
             if (penultimo == "information_schema") return "INFORMATION_SCHEMA_" + ultimo.ToUpperInvariant();
             if (ultimo == "sysdatabases" || penultimo == "sys" && ultimo == "databases") return "__sysdatabases";
             if (penultimo == "sys" && ultimo == "columns") return "__syscolumns";
+            if (penultimo == "sys" && ultimo == "database_files") return "__sysdatabasefiles";
             if (ultimo == "sysobjects" || penultimo == "sys" && (ultimo == "objects" || ultimo == "tables" || ultimo == "all_objects")) return "__sysobjects";
             int ini = 0;
             for (int i = 0; i < n - 1; i++) if (partes[i] == null || Low(i) == "dbo") ini = i + 1;
