@@ -45,7 +45,7 @@ namespace MIT_MAN.Tests
         }
 
         /// <summary>Cria o banco pelo script da pasta Scripts e devolve a configuração (BD.XML) que aponta para ele</summary>
-        private static string CriaBanco(string script, string banco)
+        internal static string CriaBanco(string script, string banco)
         {
             string servidor = Environment.GetEnvironmentVariable("MIT_SQL_SERVER");
             if (string.IsNullOrEmpty(servidor))

@@ -27,6 +27,22 @@ namespace Alnolor.MIT.Comuns.Controller
 
         public static readonly PedidoDeSincronizacaoController Instancia = new PedidoDeSincronizacaoController();
 
+        /// <summary>
+        /// Tabelas de cada cadastro marcado em frCfgCadastroEspelho (o nome do membro é o que a tela grava)
+        /// </summary>
+        private static readonly Dictionary<EnumOrdemDeSincronizacao, string[]> TABELAS_CADASTRO = new Dictionary<EnumOrdemDeSincronizacao, string[]>
+        {
+            { EnumOrdemDeSincronizacao.ArquivoMidia, new[] { "tbArquivoMidia" } },
+            { EnumOrdemDeSincronizacao.Midia, new[] { "tbMidia", "tbListaMusica" } },
+            { EnumOrdemDeSincronizacao.Departamento, new[] { "tbDepartamento" } },
+            { EnumOrdemDeSincronizacao.Item, new[] { "tbItem" } },
+            { EnumOrdemDeSincronizacao.Cartaz, new[] { "tbCartaz" } },
+            { EnumOrdemDeSincronizacao.Tabela, new[] { "tbTabelaPreco", "tbItemTabelaPreco" } },
+            { EnumOrdemDeSincronizacao.Noticia, new[] { "tbNoticia" } },
+            { EnumOrdemDeSincronizacao.ConteudoWeb, new[] { "tbConteudoWeb" } },
+            { EnumOrdemDeSincronizacao.Grade, new[] { "tbGrade", "tbConteudoGrade" } }
+        };
+
         private Thread threadPedidos;
         private bool threadPedidosAtiva;
 
@@ -127,8 +143,10 @@ namespace Alnolor.MIT.Comuns.Controller
                     if (principal == null || loja == null)
                         throw new Exception("Loja principal ou loja do pedido não cadastrada.");
                     if (loja.Codigo != principal.Codigo)
-                        foreach (string tabela in cadastros)
-                            CopiaTabela(Lojas.ConnectionString(principal.Configuracao), Lojas.ConnectionString(loja.Configuracao), tabela, ignorar);
+                        foreach (EnumOrdemDeSincronizacao cadastro in Enum.GetValues(typeof(EnumOrdemDeSincronizacao)))
+                            if (cadastros.Contains(cadastro.ToString()))
+                                foreach (string tabela in TABELAS_CADASTRO[cadastro])
+                                    CopiaTabela(Lojas.ConnectionString(principal.Configuracao), Lojas.ConnectionString(loja.Configuracao), tabela, ignorar);
                     LoggerApp.GeraLogTXT(MethodBase.GetCurrentMethod().Name, "Loja " + loja.Codigo + " sincronizada com a loja principal.", CategoriaLogAplicacao.Espelhamento);
                 }
                 catch (Exception ex)
@@ -153,7 +171,8 @@ namespace Alnolor.MIT.Comuns.Controller
         }
 
         /// <summary>
-        /// Troca as linhas da tabela na loja pelas da loja principal (os campos a ignorar ficam de fora da cópia)
+        /// Troca as linhas da tabela na loja pelas da loja principal (os campos a ignorar ficam de fora da cópia);
+        /// o sequencial (identity) vai com a linha, por IDENTITY_INSERT, para as referências entre cadastros valerem
         /// </summary>
         private static void CopiaTabela(string origem, string destino, string tabela, List<string> ignorar)
         {
@@ -168,7 +187,7 @@ namespace Alnolor.MIT.Comuns.Controller
                 cnx.Open();
                 using (SqlTransaction tr = cnx.BeginTransaction())
                 {
-                    using (SqlCommand apaga = new SqlCommand("delete from [" + tabela.Replace("]", "]]") + "]", cnx, tr))
+                    using (SqlCommand apaga = new SqlCommand("delete from [" + tabela.Replace("]", "]]") + "]; set identity_insert [" + tabela.Replace("]", "]]") + "] on", cnx, tr))
                         apaga.ExecuteNonQuery();
                     foreach (DataRow linha in dados.Rows)
                         using (SqlCommand cmd = new SqlCommand(insert, cnx, tr))
@@ -177,6 +196,8 @@ namespace Alnolor.MIT.Comuns.Controller
                                 cmd.Parameters.AddWithValue("@p" + i, linha[colunas[i]]);
                             cmd.ExecuteNonQuery();
                         }
+                    using (SqlCommand fim = new SqlCommand("set identity_insert [" + tabela.Replace("]", "]]") + "] off", cnx, tr))
+                        fim.ExecuteNonQuery();
                     tr.Commit();
                 }
             }
