@@ -166,7 +166,7 @@ namespace Alnolor.MIT.Comuns
         /// <summary>
         /// Monta um VO com as colunas da linha
         /// </summary>
-        public TVO CarregaEntidade(DataRow linha)
+        public virtual TVO CarregaEntidade(DataRow linha)
         {
             TVO vo = new TVO();
             foreach (PropertyInfo p in Propriedades())

@@ -128,5 +128,47 @@ namespace MIT_MAN.Tests
                 File.WriteAllBytes(arquivoLojas, original);
             }
         }
+        private static frAssociarItens TelaItensDaTabela()
+        {
+            // como frPrincipal a abre: sobre a primeira tabela de preços da loja
+            TabelaPreco tabela = (TabelaPreco)typeof(frPrincipal).GetMethod("TabelaPrecoInicial", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            return new frAssociarItens { Tabela = tabela };
+        }
+
+        [Fact]
+        public void ItensImportadosAssociadosATabelaPelaTelaVoltamAoReabrir()
+        {
+            Departamento(banco.Conexao, "41", "Hortifruti");
+            string arquivo = Path.Combine(Path.GetTempPath(), "ITENS_" + Guid.NewGuid().ToString("N") + ".MIT");
+            File.WriteAllText(arquivo, "500001;Banana prata;5,99;;41\r\n500002;Maçã gala;9,90;7,90;41\r\n500003;Laranja;4,50;;41\r\n");
+            using (Item item = new Item { StringConexao = banco.Conexao })
+                Assert.Equal(3, item.ImportaArquivo(arquivo));
+            using (TabelaPreco tabela = new TabelaPreco { StringConexao = banco.Conexao })
+            {
+                tabela.Novo();
+                tabela.Codigo = "1";
+                tabela.Entidade.Descricao = "Hortifruti";
+                Assert.True(tabela.Salva());
+            }
+
+            using (frAssociarItens tela = TelaItensDaTabela())
+            {
+                tela.Show();
+                Assert.Equal(3, tela.lvItens.Items.Count);
+                foreach (ListViewItem linha in tela.lvItens.Items)
+                    linha.Selected = linha.Text != "500001";
+                Invoca(tela, "btAssociarItens_Click", EventArgs.Empty);
+                Assert.Equal(2, tela.lvItensAssociados.Items.Count);
+                tela.Close();
+            }
+            Assert.Equal(2, banco.Consulta("select count(*) from tbItemTabelaPreco it join tbTabelaPreco t on t.TPR_SEQUENCIAL = it.TPR_SEQUENCIAL where t.TPR_DESCRICAO = 'Hortifruti'"));
+
+            using (frAssociarItens tela = TelaItensDaTabela())
+            {
+                tela.Show();
+                Assert.Equal(new[] { "500002", "500003" }, new[] { tela.lvItensAssociados.Items[0].Text, tela.lvItensAssociados.Items[1].Text });
+                tela.Close();
+            }
+        }
     }
 }

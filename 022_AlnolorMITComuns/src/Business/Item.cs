@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using Alnolor.MIT.Comuns.VO;
 
 namespace Alnolor.MIT.Comuns
@@ -16,6 +17,24 @@ namespace Alnolor.MIT.Comuns
             Tabela = "tbItem";
             Chave = "ITN_CODIGO";
             Ordem = "ITN_CODIGO";
+        }
+
+        // Departamentos da loja pelo sequencial, lidos no primeiro item carregado
+        private Dictionary<int, DepartamentoVO> FDepartamentos;
+
+        /// <summary>
+        /// O item com o seu departamento (DPT_SEQUENCIAL), que as telas mostram pelo nome
+        /// </summary>
+        public override ItemVO CarregaEntidade(DataRow linha)
+        {
+            ItemVO vo = base.CarregaEntidade(linha);
+            if (FDepartamentos == null)
+                using (Departamento departamento = new Departamento { StringConexao = StringConexao })
+                    FDepartamentos = departamento.ListaEntidades(null).ToDictionary(d => d.Sequencial);
+            DepartamentoVO dpt;
+            vo.Departamento = linha.Table.Columns.Contains("DPT_SEQUENCIAL") && linha["DPT_SEQUENCIAL"] != DBNull.Value &&
+                FDepartamentos.TryGetValue(Convert.ToInt32(linha["DPT_SEQUENCIAL"]), out dpt) ? dpt : new DepartamentoVO();
+            return vo;
         }
         /// <summary>
         /// Data da alteração de item mais recente

@@ -16,7 +16,8 @@ namespace Alnolor.MIT.Comuns
     /// preço de promoção maior que zero põe o item em promoção).
     /// SMART: arquivo de setores com CODIGO_SETOR;DESCRICAO (cada setor é um departamento, DPT_CODIGO) e arquivo
     /// de itens com CODIGO;DESCRICAO;PRECO;CODIGO_SETOR.
-    /// O item com o código já cadastrado é alterado; os demais são incluídos. Linhas sem código ou sem preço válido são ignoradas.
+    /// O item com o código já cadastrado é alterado; os demais são incluídos, como itens simples (ITN_COMPOSTO 0, os que as
+    /// tabelas de preço não compostas listam). Linhas sem código ou sem preço válido são ignoradas.
     /// </summary>
     public partial class Item
     {
@@ -51,8 +52,8 @@ namespace Alnolor.MIT.Comuns
             int alterados = ExecutaSQL("update tbItem set ITN_DESCRICAO = @descricao, ITN_PRECO = @preco, ITN_PRECO_PROMOCAO = @precoPromocao, ITN_PROMOCAO = @promocao, " +
                                        "DPT_SEQUENCIAL = @departamento, ITN_DATA = @data where ITN_CODIGO = @codigo", null, parametros);
             if (alterados == 0)
-                ExecutaSQL("insert into tbItem (ITN_CODIGO, ITN_DESCRICAO, ITN_PRECO, ITN_PRECO_PROMOCAO, ITN_PROMOCAO, DPT_SEQUENCIAL, ITN_DATA) " +
-                           "values (@codigo, @descricao, @preco, @precoPromocao, @promocao, @departamento, @data)", null, CopiaParametros(parametros));
+                ExecutaSQL("insert into tbItem (ITN_CODIGO, ITN_DESCRICAO, ITN_PRECO, ITN_PRECO_PROMOCAO, ITN_PROMOCAO, DPT_SEQUENCIAL, ITN_DATA, ITN_COMPOSTO) " +
+                           "values (@codigo, @descricao, @preco, @precoPromocao, @promocao, @departamento, @data, 0)", null, CopiaParametros(parametros));
         }
 
         private static SqlParameter[] CopiaParametros(SqlParameter[] parametros)
