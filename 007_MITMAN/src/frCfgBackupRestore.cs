@@ -45,10 +45,10 @@ namespace MIT_MAN
             backupVO.Pastabackup = Metodos.GetUNCPath(backupVO.Pastabackup);
 
             // The folder must be non-empty, free of invalid path chars and the extra listed
-            // punctuation, and rooted.
+            // punctuation (the system's own folder separator is no punctuation), and rooted.
             if (backupVO.Pastabackup.Trim().Length == 0 ||
                 (backupVO.Pastabackup.IndexOfAny(Path.GetInvalidPathChars()) != -1) ||
-                (backupVO.Pastabackup.IndexOfAny(new Char[] { '/', '*', '"', '{', '}', '+', ',', ';', '^', '|' }) != -1 ||
+                (backupVO.Pastabackup.Replace(Path.DirectorySeparatorChar, '\\').IndexOfAny(new Char[] { '/', '*', '"', '{', '}', '+', ',', ';', '^', '|' }) != -1 ||
                  (!Path.IsPathRooted(backupVO.Pastabackup))))
             {
                 Mensagem.Erro(this, "Pasta de backup inválida!");

@@ -170,5 +170,29 @@ namespace MIT_MAN.Tests
                 tela.Close();
             }
         }
+        [Fact]
+        public void BackupFeitoPelaTelaApareceNaRestauracaoEDevolveALinha()
+        {
+            string pasta = Path.Combine(Path.GetTempPath(), "bkp_" + Guid.NewGuid().ToString("N"));
+            Departamento(banco.Conexao, "51", "Açougue");
+            using (frCfgBackupRestore tela = new frCfgBackupRestore())
+            {
+                tela.Show();
+                Campo<TextBox>(tela, "txbPastaBackup").Text = pasta;
+                Respondendo(DialogResult.Yes, () => Invoca(tela, "button1_Click", EventArgs.Empty));
+                Assert.Single(Directory.GetFiles(pasta, "Backup_*.ZIP"));
+
+                banco.Consulta("update tbDepartamento set DPT_NOME = 'Peixaria' where DPT_CODIGO = '51'");
+
+                // a aba de restauração lista o backup pela data do nome
+                Campo<TabControl>(tela, "tcBackupRestore").SelectedTab = Campo<TabPage>(tela, "tpRestore");
+                ComboBox arquivos = Campo<ComboBox>(tela, "cbArquivosRestore");
+                Assert.Equal(1, arquivos.Items.Count);
+                arquivos.SelectedIndex = 0;
+                Assert.StartsWith("Backup " + DateTime.Now.ToString("dd/MM/yyyy"), arquivos.Text);
+                Respondendo(DialogResult.Yes, () => Invoca(tela, "btnIniciaRestauracao_Click", EventArgs.Empty));
+            }
+            Assert.Equal("Açougue", banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = '51'"));
+        }
     }
 }

@@ -4,20 +4,20 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using Alnolor.Componentes;
+using Alnolor.MIT.MobileLib;
 using Alnolor.MIT.Comuns.VO;
 
 namespace Alnolor.MIT.Comuns.Negocio
 {
     /// <summary>
     /// Backup e restauração dos bancos das lojas. A configuração fica em CfgBackup.xml na área comum de
-    /// dados. Um backup é um zip (BKP_MIT_aaaaMMdd_HHmmss.zip na pasta configurada) com o .bak de cada loja,
+    /// dados. Um backup é um zip (Backup_ddMMyy_HHmm.ZIP na pasta configurada, o nome que a restauração lista) com o .bak de cada loja,
     /// o LOJAS.LST e o arquivo de informações ("Versao: x | SQL Server: y").
     /// </summary>
     public class BackupNegocio
     {
         public const string NOME_ARQUIVO_CONFIGURACAO = "CfgBackup.xml";
         public const string NOME_ARQUIVO_INFO = "InfoBackup.txt";
-        public const string PREFIXO_ARQUIVO_BACKUP = "BKP_MIT_";
         public const string VERSAO_BANCO = "7.0.97";
 
         private static string CaminhoConfiguracao
@@ -128,10 +128,10 @@ namespace Alnolor.MIT.Comuns.Negocio
                 File.WriteAllText(Path.Combine(pastaTemporaria, NOME_ARQUIVO_INFO), string.Format("Versao: {0} | SQL Server: {1}", VERSAO_BANCO, versaoSQL));
                 Directory.CreateDirectory(dados.Pastabackup);
                 DateTime agora = DateTime.Now;
-                ZipUtil.ZipFiles(pastaTemporaria, Path.Combine(dados.Pastabackup, PREFIXO_ARQUIVO_BACKUP + agora.ToString("yyyyMMdd_HHmmss") + ".zip"), null);
+                ZipUtil.ZipFiles(pastaTemporaria, Path.Combine(dados.Pastabackup, ConstantesMIT.PrefixoArquivoBackup + agora.ToString(ConstantesMIT.StringFormatacaoDataBackup) + ".ZIP"), null);
 
                 if (dados.ApagarBackups)
-                    foreach (string arquivo in Directory.GetFiles(dados.Pastabackup, PREFIXO_ARQUIVO_BACKUP + "*.zip"))
+                    foreach (string arquivo in Directory.GetFiles(dados.Pastabackup, ConstantesMIT.PrefixoArquivoBackup + "*.ZIP"))
                         if (File.GetLastWriteTime(arquivo) < agora.AddDays(-dados.DiasParaApagarBackups))
                             File.Delete(arquivo);
 
