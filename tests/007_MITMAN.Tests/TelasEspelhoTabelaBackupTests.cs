@@ -140,7 +140,7 @@ namespace MIT_MAN.Tests
         {
             Departamento(banco.Conexao, "41", "Hortifruti");
             string arquivo = Path.Combine(Path.GetTempPath(), "ITENS_" + Guid.NewGuid().ToString("N") + ".MIT");
-            File.WriteAllText(arquivo, "500001;Banana prata;5,99;;41\r\n500002;Maçã gala;9,90;7,90;41\r\n500003;Laranja;4,50;;41\r\n");
+            File.WriteAllText(arquivo, "500001;Banana prata;5,99;;41\r\n500002;Uva itália;9,90;7,90;41\r\n500003;Laranja;4,50;;41\r\n", System.Text.Encoding.GetEncoding("ISO-8859-1"));
             using (Item item = new Item { StringConexao = banco.Conexao })
                 Assert.Equal(3, item.ImportaArquivo(arquivo));
             using (TabelaPreco tabela = new TabelaPreco { StringConexao = banco.Conexao })
@@ -175,12 +175,19 @@ namespace MIT_MAN.Tests
         {
             string pasta = Path.Combine(Path.GetTempPath(), "bkp_" + Guid.NewGuid().ToString("N"));
             Departamento(banco.Conexao, "51", "Açougue");
+            // um backup de 40 dias atrás, que a limpeza de 30 dias apaga
+            Directory.CreateDirectory(pasta);
+            string antigo = Path.Combine(pasta, "Backup_011126_0800.ZIP");
+            File.WriteAllText(antigo, "");
+            File.SetLastWriteTime(antigo, DateTime.Now.AddDays(-40));
             using (frCfgBackupRestore tela = new frCfgBackupRestore())
             {
                 tela.Show();
                 Campo<TextBox>(tela, "txbPastaBackup").Text = pasta;
+                Campo<CheckBox>(tela, "ckApagar").Checked = true;
+                Campo<NumericUpDown>(tela, "nudDiasArmazenamento").Value = 30;
                 Respondendo(DialogResult.Yes, () => Invoca(tela, "button1_Click", EventArgs.Empty));
-                Assert.Single(Directory.GetFiles(pasta, "Backup_*.ZIP"));
+                Assert.StartsWith("Backup_" + DateTime.Now.ToString("ddMMyy_"), Path.GetFileName(Assert.Single(Directory.GetFiles(pasta, "Backup_*.ZIP"))));
 
                 banco.Consulta("update tbDepartamento set DPT_NOME = 'Peixaria' where DPT_CODIGO = '51'");
 
@@ -193,6 +200,7 @@ namespace MIT_MAN.Tests
                 Respondendo(DialogResult.Yes, () => Invoca(tela, "btnIniciaRestauracao_Click", EventArgs.Empty));
             }
             Assert.Equal("Açougue", banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = '51'"));
+            Directory.Delete(pasta, true);
         }
     }
 }
