@@ -123,8 +123,9 @@ namespace MIT_MAN.Tests
                 site.Entidade.Descricao = "Site da loja";
                 Assert.True(site.Salva());
             }
-            // começa depois da licença: o servidor de licenças (que aqui não há) concedeu um MIT Player W
-            HKController.Instancia.Inicializa(false);
+            // começa depois da licença: o servidor de licenças (que aqui não há) concedeu um MIT Player W; a
+            // verificação periódica (que uma tela anterior pode ter iniciado) fica parada para não a trocar no meio
+            HKController.Instancia.Encerra();
             FieldInfo licenca = typeof(HKController).GetField("dadosHK", BindingFlags.Instance | BindingFlags.NonPublic);
             licenca.SetValue(HKController.Instancia, new DadosHK { HardkeyInserida = EnumHardkey.LMP, NumeroLicencasMITPlayerLight = 1 });
             using (frCadMitPlayerLight tela = new frCadMitPlayerLight())
