@@ -1,0 +1,206 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Alnolor.Componentes;
+using Alnolor.MIT.Comuns;
+using Alnolor.MIT.Comuns.Controller;
+using Alnolor.MIT.Comuns.VO;
+using MIT_MAN;
+using Xunit;
+using static MIT_MAN.Tests.TelasTests;
+
+namespace MIT_MAN.Tests
+{
+    /// <summary>Espelhamento de lojas, itens da tabela de preços e backup/restauração pelas telas</summary>
+    public class TelasEspelhoTabelaBackupTests : IClassFixture<BancoLoja>
+    {
+        private readonly BancoLoja banco;
+
+        public TelasEspelhoTabelaBackupTests(BancoLoja banco)
+        {
+            this.banco = banco;
+        }
+
+        private static object Consulta(string conexao, string sql)
+        {
+            using (SqlConnection cnx = new SqlConnection(conexao))
+            using (SqlCommand cmd = new SqlCommand(sql, cnx))
+            {
+                cnx.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        private static int Departamento(string conexao, string codigo, string nome)
+        {
+            using (Departamento cadastro = new Departamento { StringConexao = conexao })
+            {
+                cadastro.Novo();
+                cadastro.Codigo = codigo;
+                cadastro.Entidade.Nome = nome;
+                Assert.True(cadastro.Salva());
+                return cadastro.Entidade.Sequencial;
+            }
+        }
+
+        [Fact]
+        public void EspelhoConfiguradoPelasTelasEPedidoCumpridoPeloServicoNaLojaEspelho()
+        {
+            string arquivoLojas = Lojas.CaminhoArqLojas;
+            byte[] original = File.ReadAllBytes(arquivoLojas);
+            try
+            {
+                string configuracaoEspelho = BancoLoja.CriaBanco("MITMANAGER.sql", "MIT_7_E" + DateTime.Now.ToString("HHmmssfff"));
+                string espelho = Lojas.ConnectionString(configuracaoEspelho);
+                Lojas lojas = new Lojas();
+                lojas.CarregaArquivoCFGLojas();
+                lojas.LojasCadastradas.Add(new LojaVO { Codigo = 2, Nome = "Espelho", Configuracao = configuracaoEspelho });
+                lojas.Salva();
+                string global = FuncoesBanco.ObtemConnectionStringGlobal();
+
+                // frCfgEspelhoLoja: loja 1 principal, loja 2 espelho; horários de atualização variável
+                using (frCfgEspelhoLoja tela = new frCfgEspelhoLoja())
+                {
+                    tela.Show();
+                    Campo<ComboBox>(tela, "cbLojaPrincipal").SelectedValue = 1;
+                    Campo<CheckBox>(tela, "chkHabilitaReplicacaoPorLojaPrincipal").Checked = true;
+                    Campo<CheckedListBox>(tela, "cbLojasGlobal").SetItemChecked(0, true);
+                    Campo<DateTimePicker>(tela, "dtIntervalo1").Value = new DateTime(2026, 1, 1, 8, 30, 0);
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "btnSalvar_Click", EventArgs.Empty));
+
+                    // frCfgCadastroEspelho (o botão abre com a mesma configuração): o item marca o departamento
+                    using (frCfgCadastroEspelho cadastros = new frCfgCadastroEspelho(Campo<CfgEspelhoLoja>(tela, "configuracao")))
+                    {
+                        cadastros.Show();
+                        CheckedListBox lista = Campo<CheckedListBox>(cadastros, "cbCadastros");
+                        lista.SelectedIndex = 3;
+                        Respondendo(DialogResult.OK, () => lista.SetItemChecked(3, true));
+                        Respondendo(DialogResult.OK, () => Invoca(cadastros, "btnSalvar_Click", EventArgs.Empty));
+                    }
+                }
+                Assert.Equal("[\"Departamento\",\"Item\"]", Consulta(global, "select CEL_CADASTROS_PARA_ESPELHAMENTO from tbCfgEspelhoLoja"));
+
+                // a configuração volta na tela
+                using (frCfgEspelhoLoja tela = new frCfgEspelhoLoja())
+                {
+                    tela.Show();
+                    Assert.Equal(1, Campo<ComboBox>(tela, "cbLojaPrincipal").SelectedValue);
+                    Assert.Equal(1, Campo<CheckedListBox>(tela, "cbLojasGlobal").CheckedItems.Count);
+                    Assert.Equal(new TimeSpan(8, 30, 0), Campo<DateTimePicker>(tela, "dtIntervalo1").Value.TimeOfDay);
+                }
+
+                // na principal: departamento alterado (sequencial diferente do primeiro) e item dele; na espelho,
+                // uma mídia própria (mídia não está marcada e fica)
+                Departamento(banco.Conexao, "31", "Provisório");
+                int padaria = Departamento(banco.Conexao, "32", "Padaria");
+                banco.Consulta("update tbDepartamento set DPT_NOME = 'Padaria e confeitaria' where DPT_CODIGO = '32'; " +
+                               "insert into tbItem (ITN_CODIGO, ITN_DESCRICAO, DPT_SEQUENCIAL, ITN_PRECO, ITN_COMPOSTO) values ('789001', 'Pão francês', " + padaria + ", 12.9, 0)");
+                Consulta(espelho, "insert into tbMidia (MID_CODIGO, MID_DESCRICAO) values ('000001', 'Fachada da loja 2')");
+
+                using (frSincronizacaoLojaPrincipal tela = new frSincronizacaoLojaPrincipal())
+                {
+                    tela.Show();
+                    Campo<CheckedListBox>(tela, "cbLojasPrincipal").SetItemChecked(0, true);
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "btnAtualizar_Click", EventArgs.Empty));
+                }
+                Assert.Equal(0, Consulta(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2"));
+
+                // o trabalhador do MitService7 (ControleThread o inicia) cumpre o pedido
+                PedidoDeSincronizacaoController.Instancia.Inicializa();
+                try
+                {
+                    for (int i = 0; i < 200 && !Equals(Consulta(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2"), 1); i++)
+                        System.Threading.Thread.Sleep(50);
+                }
+                finally
+                {
+                    PedidoDeSincronizacaoController.Instancia.Encerra();
+                }
+                Assert.Equal(1, Consulta(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2"));
+                Assert.Equal("Padaria e confeitaria", Consulta(espelho, "select DPT_NOME from tbDepartamento where DPT_SEQUENCIAL = " + padaria));
+                Assert.Equal(padaria, Consulta(espelho, "select DPT_SEQUENCIAL from tbItem where ITN_CODIGO = '789001'"));
+                Assert.Equal("Fachada da loja 2", Consulta(espelho, "select MID_DESCRICAO from tbMidia"));
+            }
+            finally
+            {
+                File.WriteAllBytes(arquivoLojas, original);
+            }
+        }
+        private static frAssociarItens TelaItensDaTabela()
+        {
+            // como frPrincipal a abre: sobre a primeira tabela de preços da loja
+            TabelaPreco tabela = (TabelaPreco)typeof(frPrincipal).GetMethod("TabelaPrecoInicial", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            return new frAssociarItens { Tabela = tabela };
+        }
+
+        [Fact]
+        public void ItensImportadosAssociadosATabelaPelaTelaVoltamAoReabrir()
+        {
+            Departamento(banco.Conexao, "41", "Hortifruti");
+            string arquivo = Path.Combine(Path.GetTempPath(), "ITENS_" + Guid.NewGuid().ToString("N") + ".MIT");
+            File.WriteAllText(arquivo, "500001;Banana prata;5,99;;41\r\n500002;Uva itália;9,90;7,90;41\r\n500003;Laranja;4,50;;41\r\n", System.Text.Encoding.GetEncoding("ISO-8859-1"));
+            using (Item item = new Item { StringConexao = banco.Conexao })
+                Assert.Equal(3, item.ImportaArquivo(arquivo));
+            using (TabelaPreco tabela = new TabelaPreco { StringConexao = banco.Conexao })
+            {
+                tabela.Novo();
+                tabela.Codigo = "1";
+                tabela.Entidade.Descricao = "Hortifruti";
+                Assert.True(tabela.Salva());
+            }
+
+            using (frAssociarItens tela = TelaItensDaTabela())
+            {
+                tela.Show();
+                Assert.Equal(3, tela.lvItens.Items.Count);
+                foreach (ListViewItem linha in tela.lvItens.Items)
+                    linha.Selected = linha.Text != "500001";
+                Invoca(tela, "btAssociarItens_Click", EventArgs.Empty);
+                Assert.Equal(2, tela.lvItensAssociados.Items.Count);
+                tela.Close();
+            }
+            Assert.Equal(2, banco.Consulta("select count(*) from tbItemTabelaPreco it join tbTabelaPreco t on t.TPR_SEQUENCIAL = it.TPR_SEQUENCIAL where t.TPR_DESCRICAO = 'Hortifruti'"));
+
+            using (frAssociarItens tela = TelaItensDaTabela())
+            {
+                tela.Show();
+                Assert.Equal(new[] { "500002", "500003" }, new[] { tela.lvItensAssociados.Items[0].Text, tela.lvItensAssociados.Items[1].Text });
+                tela.Close();
+            }
+        }
+        [Fact]
+        public void BackupFeitoPelaTelaApareceNaRestauracaoEDevolveALinha()
+        {
+            string pasta = Path.Combine(Path.GetTempPath(), "bkp_" + Guid.NewGuid().ToString("N"));
+            Departamento(banco.Conexao, "51", "Açougue");
+            // um backup de 40 dias atrás, que a limpeza de 30 dias apaga
+            Directory.CreateDirectory(pasta);
+            string antigo = Path.Combine(pasta, "Backup_011126_0800.ZIP");
+            File.WriteAllText(antigo, "");
+            File.SetLastWriteTime(antigo, DateTime.Now.AddDays(-40));
+            using (frCfgBackupRestore tela = new frCfgBackupRestore())
+            {
+                tela.Show();
+                Campo<TextBox>(tela, "txbPastaBackup").Text = pasta;
+                Campo<CheckBox>(tela, "ckApagar").Checked = true;
+                Campo<NumericUpDown>(tela, "nudDiasArmazenamento").Value = 30;
+                Respondendo(DialogResult.Yes, () => Invoca(tela, "button1_Click", EventArgs.Empty));
+                Assert.StartsWith("Backup_" + DateTime.Now.ToString("ddMMyy_"), Path.GetFileName(Assert.Single(Directory.GetFiles(pasta, "Backup_*.ZIP"))));
+
+                banco.Consulta("update tbDepartamento set DPT_NOME = 'Peixaria' where DPT_CODIGO = '51'");
+
+                // a aba de restauração lista o backup pela data do nome
+                Campo<TabControl>(tela, "tcBackupRestore").SelectedTab = Campo<TabPage>(tela, "tpRestore");
+                ComboBox arquivos = Campo<ComboBox>(tela, "cbArquivosRestore");
+                Assert.Equal(1, arquivos.Items.Count);
+                arquivos.SelectedIndex = 0;
+                Assert.StartsWith("Backup " + DateTime.Now.ToString("dd/MM/yyyy"), arquivos.Text);
+                Respondendo(DialogResult.Yes, () => Invoca(tela, "btnIniciaRestauracao_Click", EventArgs.Empty));
+            }
+            Assert.Equal("Açougue", banco.Consulta("select DPT_NOME from tbDepartamento where DPT_CODIGO = '51'"));
+            Directory.Delete(pasta, true);
+        }
+    }
+}
