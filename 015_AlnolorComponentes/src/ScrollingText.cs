@@ -85,10 +85,12 @@ namespace Alnolor.Componentes
 
                     // Text shorter than the control is padded with spaces up to full width, so it
                     // leaves one edge before showing again. Longer text gets a three-space gap.
+                    // The padding is measured with a closing "|", since a measure may leave out
+                    // trailing spaces (Mono's does) and the loop would never end.
                     if (TextRenderer.MeasureText(sScrollText, mFont).Width >= this.Width)
                         sScrollText += "   ";
                     else
-                        while (TextRenderer.MeasureText(sScrollText, mFont).Width < this.Width)
+                        while (TextRenderer.MeasureText(sScrollText + "|", mFont).Width < this.Width)
                             sScrollText += " ";
                 }
                 sScrollText = sScrollText.Substring(1, sScrollText.Length - 1) + sScrollText.Substring(0, 1);

@@ -134,10 +134,11 @@ namespace Alnolor.Componentes
                 // list shrinks until it is empty.
                 while (i < clientesConectados.Count)
                 {
-                    string endereco = ((IPEndPoint)clientesConectados[i].TcpClientAlnolor.ClienteTCP.Client.RemoteEndPoint).Address.ToString();
+                    string endereco = clientesConectados[i].TcpClientAlnolor.IP;
                     int handle = (int)clientesConectados[i].TcpClientAlnolor.ClienteTCP.Client.Handle;
-                    // Address and handle are read before closing, since the socket may no longer
-                    // report them once closed.
+                    // Address (kept at accept time, as a dead connection no longer reports it) and
+                    // handle are read before closing, since the socket may no longer report them
+                    // once closed.
                     clientesConectados[i].TcpClientAlnolor.Fecha();
                     GeraEventoClientDesconectado(endereco, handle);
                     clientesConectados.Remove(clientesConectados[i]);
@@ -148,24 +149,35 @@ namespace Alnolor.Componentes
 
         private void RemoveDaListaConexoes(int Indice)
         {
+            DadosCliente cliente = null;
             lock (locker)
             {
                 // The index may have become stale since the caller read the list, so an
                 // out-of-range index is ignored instead of throwing.
                 if (Indice < clientesConectados.Count)
                 {
-                    try
-                    {
-                        string endereco = ((IPEndPoint)clientesConectados[Indice].TcpClientAlnolor.ClienteTCP.Client.RemoteEndPoint).Address.ToString();
-                        int handle = (int)clientesConectados[Indice].TcpClientAlnolor.ClienteTCP.Client.Handle;
-                        clientesConectados[Indice].TcpClientAlnolor.Fecha();
-                        GeraEventoClientDesconectado(endereco, handle);
-                        clientesConectados.Remove(clientesConectados[Indice]);
-                    }
-                    catch (Exception ex)
-                    {
-                        GeraErroServer("RemoveDaListaConexoes - " + ex.Message);
-                    }
+                    // Out of the list first, so the client is never checked again, even when
+                    // closing it fails.
+                    cliente = clientesConectados[Indice];
+                    clientesConectados.Remove(cliente);
+                }
+            }
+            if (cliente != null)
+            {
+                try
+                {
+                    // The address kept at accept time: after a failed send Mono no longer reports
+                    // the socket's remote end point.
+                    string endereco = cliente.TcpClientAlnolor.IP;
+                    int handle = (int)cliente.TcpClientAlnolor.ClienteTCP.Client.Handle;
+                    cliente.TcpClientAlnolor.Fecha();
+                    // Raised outside the lock, so a handler that sends through the server does not
+                    // wait on a send that waits for this lock.
+                    GeraEventoClientDesconectado(endereco, handle);
+                }
+                catch (Exception ex)
+                {
+                    GeraErroServer("RemoveDaListaConexoes - " + ex.Message);
                 }
             }
         }
@@ -421,7 +433,7 @@ namespace Alnolor.Componentes
         /// <summary>
         /// Result precedence: success from any matching client wins; otherwise the last
         /// disconnected or failed match decides; ClienteNaoEncontrado means no client was checked.
-        /// Any exception gives FalhaNoEnvio.
+        /// A client that throws gives FalhaNoEnvio unless another one succeeded.
         /// </summary>
         public virtual Enum.RetornoTCPServer EnviaCliente(byte[] Dado, int Qtd, string Destino)
         {
@@ -435,29 +447,40 @@ namespace Alnolor.Componentes
                     int countClientes = clientesConectados.Count;
                     for (int i = 0; i < countClientes; i++)
                     {
-                        if (i < clientesConectados.Count)
+                        // A failed client (a dead connection of a restarted device) does not stop
+                        // the send to the ones after it.
+                        try
                         {
-                            if ((clientesConectados[i] == null) || (clientesConectados[i].TcpClientAlnolor.ClienteTCP == null) || (!clientesConectados[i].TcpClientAlnolor.ClienteTCP.Connected))
+                            if (i < clientesConectados.Count)
                             {
-                                // A disconnected entry never overrides an earlier success.
-                                if (ret != Enum.RetornoTCPServer.SucessoNoEnvio)
-                                    ret = Enum.RetornoTCPServer.ClienteDesconectou;
-                                continue;
-                            }
-                            if (((IPEndPoint)clientesConectados[i].TcpClientAlnolor.ClienteTCP.Client.RemoteEndPoint).Address.ToString() == Destino)
-                            {
-                                if (clientesConectados[i].TcpClientAlnolor.Envia(Dado, Qtd))
+                                if ((clientesConectados[i] == null) || (clientesConectados[i].TcpClientAlnolor.ClienteTCP == null) || (!clientesConectados[i].TcpClientAlnolor.ClienteTCP.Connected))
                                 {
-                                    ret = Enum.RetornoTCPServer.SucessoNoEnvio;
-                                }
-                                else
-                                {
+                                    // A disconnected entry never overrides an earlier success.
                                     if (ret != Enum.RetornoTCPServer.SucessoNoEnvio)
-                                        ret = Enum.RetornoTCPServer.ClienteNaoConectado;
+                                        ret = Enum.RetornoTCPServer.ClienteDesconectou;
+                                    continue;
                                 }
-                                // The timestamp is refreshed even when the send failed.
-                                clientesConectados[i].UltimaComunicacaoCliente = DateTime.Now;
+                                if (((IPEndPoint)clientesConectados[i].TcpClientAlnolor.ClienteTCP.Client.RemoteEndPoint).Address.ToString() == Destino)
+                                {
+                                    if (clientesConectados[i].TcpClientAlnolor.Envia(Dado, Qtd))
+                                    {
+                                        ret = Enum.RetornoTCPServer.SucessoNoEnvio;
+                                    }
+                                    else
+                                    {
+                                        if (ret != Enum.RetornoTCPServer.SucessoNoEnvio)
+                                            ret = Enum.RetornoTCPServer.ClienteNaoConectado;
+                                    }
+                                    // The timestamp is refreshed even when the send failed.
+                                    clientesConectados[i].UltimaComunicacaoCliente = DateTime.Now;
+                                }
                             }
+                        }
+                        catch (Exception ex)
+                        {
+                            GeraErroServer("EnviaCliente (parcial): " + ex.Message);
+                            if (ret != Enum.RetornoTCPServer.SucessoNoEnvio)
+                                ret = Enum.RetornoTCPServer.FalhaNoEnvio;
                         }
                     }
                 }

@@ -1,0 +1,137 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Alnolor.Componentes;
+using Xunit;
+
+namespace Alnolor.Componentes.Tests
+{
+    public class TCPServerTests
+    {
+        static int PortaLivre()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int porta = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return porta;
+        }
+
+        static byte[] Linha(string texto)
+        {
+            return Encoding.ASCII.GetBytes(texto + "\r\n");
+        }
+
+        [Fact]
+        public void ClientesQueSaemUmAposOOutroNaoParamOServidor()
+        {
+            // As the player's status server: a greeting on connect, a farewell sent on disconnect
+            // and a broadcast thread running beside them.
+            int porta = PortaLivre();
+            var server = new TCPServerAlnolor { UtilizaTimeoutCliente = false, TimeOutParaDesconectarCliente = 50 };
+            int desconexoes = 0;
+            server.OnConexaoClient += (s, e) => server.Envia(Linha("Bem-vindo"), 11, e.EnderecoRemetente);
+            server.OnDesconexaoClient += (s, e) =>
+            {
+                Interlocked.Increment(ref desconexoes);
+                server.Envia(Linha("Perdao"), 8, e.EnderecoRemetente);
+            };
+            bool difundindo = true;
+            var difusao = new Thread(() => { while (difundindo) { server.Envia(Linha("status"), 8); Thread.Sleep(1); } }) { IsBackground = true };
+            server.Inicializa(porta);
+            difusao.Start();
+            try
+            {
+                for (int i = 0; i < 10; i++)
+                {
+                    using (var cliente = new TcpClient("127.0.0.1", porta))
+                    {
+                        var leitor = new StreamReader(cliente.GetStream());
+                        var saudacao = Task.Run(() =>
+                        {
+                            string linha;
+                            while ((linha = leitor.ReadLine()) == "status" || linha == "Perdao") { }
+                            return linha;
+                        });
+                        Assert.True(saudacao.Wait(5000), "cliente " + i + " sem resposta");
+                        Assert.Equal("Bem-vindo", saudacao.Result);
+                    }
+                    Thread.Sleep(200);
+                }
+                Assert.InRange(desconexoes, 9, 10);
+            }
+            finally
+            {
+                difundindo = false;
+                // A server caught in its loop would hold Para as well.
+                if (difusao.Join(5000))
+                    server.Para();
+            }
+        }
+
+        [Fact]
+        public void ConexaoMortaNaoImpedeEnvioAosOutrosClientesDoMesmoEndereco()
+        {
+            // A device that restarted leaves its dead connection before the new one in the list;
+            // the restart order is sent twice, as the manager does.
+            int porta = PortaLivre();
+            var server = new TCPServerAlnolor();
+            int conexoes = 0;
+            server.OnConexaoClient += (s, e) => Interlocked.Increment(ref conexoes);
+            server.Inicializa(porta);
+            try
+            {
+                new TcpClient("127.0.0.1", porta).Close();
+                while (conexoes < 1) Thread.Sleep(10);
+                using (var viva = new TcpClient("127.0.0.1", porta))
+                {
+                    while (conexoes < 2) Thread.Sleep(10);
+                    viva.ReceiveTimeout = 5000;
+                    var leitor = new StreamReader(viva.GetStream());
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Thread.Sleep(100);
+                        Assert.Equal(Alnolor.Componentes.Enum.RetornoTCPServer.SucessoNoEnvio, server.EnviaCliente(Linha("REINICIAR"), 11, "127.0.0.1"));
+                        Assert.Equal("REINICIAR", leitor.ReadLine());
+                    }
+                }
+            }
+            finally
+            {
+                server.Para();
+            }
+        }
+
+        [Fact]
+        public void LetreiroCurtoECompletadoComEspacosUmaVezSo()
+        {
+            var letreiro = new ScrollingText { Width = 600, Font = new Font(FontFamily.GenericSansSerif, 20), TextToScroll = "Pao quentinho" };
+            FieldInfo texto = typeof(ScrollingText).GetField("sScrollText", BindingFlags.NonPublic | BindingFlags.Instance);
+            letreiro.CreateControl();
+            letreiro.Inicializa();
+            try
+            {
+                Thread.Sleep(1000);
+                string primeiro = (string)texto.GetValue(letreiro);
+                Thread.Sleep(500);
+                string depois = (string)texto.GetValue(letreiro);
+
+                // Padded up to the band's width once; afterwards the text only turns round.
+                Assert.InRange(primeiro.Length, 30, 200);
+                Assert.Equal(primeiro.Length, depois.Length);
+                Assert.Contains("Pao quentinho", depois + depois);
+            }
+            finally
+            {
+                letreiro.Encerra();
+                letreiro.Dispose();
+            }
+        }
+    }
+}
