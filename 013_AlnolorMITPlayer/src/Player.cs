@@ -147,7 +147,7 @@ namespace Alnolor.MIT.Player
                             {
                                 axWindowsMediaPlayer.URL = string.Empty;
                                 pictureBox.BringToFront();
-                                pictureBox.Load(infoMidia.Midia);
+                                pictureBox.Load(FuncoesGerais.CaminhoNativo(infoMidia.Midia));
                                 pictureBox.Refresh();
 
                                 ultimaMidiaTocada = infoMidia;
@@ -346,7 +346,7 @@ namespace Alnolor.MIT.Player
                         FileInfo lastWriteFile = new FileInfo(arquivo);
                         if (lastWriteFile.LastWriteTime != dataUltimoArquivoCarregado)
                         {
-                            pictureBox.Load(arquivo);
+                            pictureBox.Load(FuncoesGerais.CaminhoNativo(arquivo));
                             pictureBox.Refresh();
                             break;
                         }

@@ -24,13 +24,32 @@ namespace Alnolor.MIT.Player
             {
                 String processFullName = p.ProcessName;
                 String productFullName = Application.ProductName;
-                if (processFullName == productFullName && p.Id != System.Diagnostics.Process.GetCurrentProcess().Id)
+                // Sob o Mono todo processo gerenciado se chama mono-sgen: o player é reconhecido pelo
+                // seu exe entre os módulos que o processo carregou.
+                if ((processFullName == productFullName || (processFullName.StartsWith("mono") && CarregouExe(p, Path.GetFileName(Application.ExecutablePath))))
+                    && p.Id != System.Diagnostics.Process.GetCurrentProcess().Id)
                 {
                     find = true;
                     break;
                 }
             }
             return find;
+        }
+
+        /// <summary>
+        /// Informa se o processo carregou o exe informado (processos de outro usuário ou já
+        /// encerrados contam como não).
+        /// </summary>
+        private static bool CarregouExe(Process p, String exe)
+        {
+            try
+            {
+                foreach (ProcessModule m in p.Modules)
+                    if (m.ModuleName == exe)
+                        return true;
+            }
+            catch { };
+            return false;
         }
 
         /// <summary>

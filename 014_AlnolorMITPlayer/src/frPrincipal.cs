@@ -287,7 +287,7 @@ namespace Alnolor.MIT.Player
         {
             // Where the display-settings API (user32) or its entry points do not exist, as under
             // Mono on Linux (DllNotFound/EntryPointNotFound are TypeLoadExceptions), the
-            // screen keeps its orientation and the model is laid out as usual.
+            // screen keeps its orientation, the failure is logged and the model is laid out as usual.
             try
             {
             switch (MitController.Instancia.VerificaRotacao())
@@ -308,7 +308,10 @@ namespace Alnolor.MIT.Player
                     break;
             }
             }
-            catch (TypeLoadException) { }
+            catch (TypeLoadException exc)
+            {
+                LoggerApp.GeraLogErro(MethodBase.GetCurrentMethod().Name, exc.Message);
+            }
         }
         private void SetNovaSenha()
         {
