@@ -75,10 +75,13 @@ namespace Alnolor.MIT.Player
                 try
                 {
                     // Waits at most 5000 ms for the previous instance. If it has already exited,
-                    // the lookup throws and the error is ignored, so startup continues.
+                    // the lookup throws and the error is ignored, so startup continues. HasExited
+                    // is polled: under Mono WaitForExit does not wait for a process that is not a
+                    // child, and the single-instance check below would find the previous one.
                     using (Process processoMitPlayer = Process.GetProcessById(idProcesso))
                     {
-                        processoMitPlayer.WaitForExit(5000);
+                        for (int i = 0; i < 50 && !processoMitPlayer.HasExited; i++)
+                            System.Threading.Thread.Sleep(100);
                     }
                 }
                 catch { };
