@@ -24,13 +24,32 @@ namespace Alnolor.MIT.Player
             {
                 String processFullName = p.ProcessName;
                 String productFullName = Application.ProductName;
-                if (processFullName == productFullName && p.Id != System.Diagnostics.Process.GetCurrentProcess().Id)
+                // Sob o Mono todo processo gerenciado se chama mono-sgen: o player é reconhecido pelo
+                // seu exe entre os módulos que o processo carregou.
+                if ((processFullName == productFullName || (processFullName.StartsWith("mono") && CarregouExe(p, Path.GetFileName(Application.ExecutablePath))))
+                    && p.Id != System.Diagnostics.Process.GetCurrentProcess().Id)
                 {
                     find = true;
                     break;
                 }
             }
             return find;
+        }
+
+        /// <summary>
+        /// Informa se o processo carregou o exe informado (processos de outro usuário ou já
+        /// encerrados contam como não).
+        /// </summary>
+        private static bool CarregouExe(Process p, String exe)
+        {
+            try
+            {
+                foreach (ProcessModule m in p.Modules)
+                    if (m.ModuleName == exe)
+                        return true;
+            }
+            catch { };
+            return false;
         }
 
         /// <summary>
@@ -56,10 +75,13 @@ namespace Alnolor.MIT.Player
                 try
                 {
                     // Waits at most 5000 ms for the previous instance. If it has already exited,
-                    // the lookup throws and the error is ignored, so startup continues.
+                    // the lookup throws and the error is ignored, so startup continues. HasExited
+                    // is polled: under Mono WaitForExit does not wait for a process that is not a
+                    // child, and the single-instance check below would find the previous one.
                     using (Process processoMitPlayer = Process.GetProcessById(idProcesso))
                     {
-                        processoMitPlayer.WaitForExit(5000);
+                        for (int i = 0; i < 50 && !processoMitPlayer.HasExited; i++)
+                            System.Threading.Thread.Sleep(100);
                     }
                 }
                 catch { };
