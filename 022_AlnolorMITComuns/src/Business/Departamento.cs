@@ -66,11 +66,12 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Legenda do dispositivo que pediu a senha: 'B' balança, senão teclado
+        /// Legenda do dispositivo que pediu a senha: 'B' balança, senão teclado, com os 7 caracteres do display
+        /// (a tela aceita até 7 e o MIT Player lê 7)
         /// </summary>
         public string SelecionaDescricaoDispositivo(int sequencial, char tipoDispositivo)
         {
-            return ValorCampo(tipoDispositivo == 'B' ? "DPT_LEGENDA_BALANCA" : "DPT_LEGENDA_TECLADO", sequencial).ToString();
+            return Alnolor.Componentes.Metodos.CompletaStr(ValorCampo(tipoDispositivo == 'B' ? "DPT_LEGENDA_BALANCA" : "DPT_LEGENDA_TECLADO", sequencial).ToString(), ' ', 7);
         }
 
         /// <summary>
