@@ -177,6 +177,17 @@ namespace MIT_MAN_SRV.Tests
         }
 
         [Fact]
+        public void TextoDoDisplayTemOsSeteCaracteresQueOPlayerLe()
+        {
+            // frCadDepartamento grava a legenda sem os espaços; o MIT Player lê dado.Substring(0, 7)
+            FServico.Executa("UPDATE tbDepartamento SET DPT_LEGENDA_TECLADO = 'Caixa'");
+            disp.Pede(OpcodeBalanca.textoDisplayBalanca, "");
+            Tuple<string, string> msg = disp.Resposta();
+            AssertMsg(msg, OpcodeBalanca.textoDisplayBalanca, "");
+            Assert.Equal("Caixa  ", msg.Item2);
+        }
+
+        [Fact]
         public void ArquivoItensDaIntegracaoEntraNaTabelaDeItens()
         {
             // integração "Server": a pasta da loja 1 é <pasta>\MIT\0001\; ITENS.OK avisa que ITENS.MIT está pronto
@@ -281,26 +292,31 @@ namespace MIT_MAN_SRV.Tests
             ServicoFixture.Chama(player, "IniciaFTPServer");
             try
             {
-                // o serviço envia a programação inteira (tipo 3) ao MIT 000001 em 127.0.0.1
-                using (Alnolor.MIT.Comuns.MIT mit = new Alnolor.MIT.Comuns.MIT { StringConexao = FServico.Conexao })
+                // o laço da loja também envia ao player (e descarta o pedido enquanto um envio corre): com o
+                // lock dos envios da loja, nenhum envio dele corre durante este envio e a leitura do player
+                lock (ServicoFixture.Campo(FServico.Loja, "locker"))
                 {
-                    mit.Posiciona(1);
-                    ServicoFixture.Chama(FServico.Loja, "GeraUploadParaMIT", mit, 3, false, true);
-                }
-                Assert.Equal("Sim", FServico.Escalar("SELECT MST_ATUALIZADO FROM tbMITStatus WHERE MIT_SEQUENCIAL = 1"));
+                    // o serviço envia a programação inteira (tipo 3) ao MIT 000001 em 127.0.0.1
+                    using (Alnolor.MIT.Comuns.MIT mit = new Alnolor.MIT.Comuns.MIT { StringConexao = FServico.Conexao })
+                    {
+                        mit.Posiciona(1);
+                        ServicoFixture.Chama(FServico.Loja, "GeraUploadParaMIT", mit, 3, false, true);
+                    }
+                    Assert.Equal("Sim", FServico.Escalar("SELECT MST_ATUALIZADO FROM tbMITStatus WHERE MIT_SEQUENCIAL = 1"));
 
-                // o monitor do player troca .LST por .DAT e carrega programação, mídias e notícias
-                ServicoFixture.Chama(player, "VerificaNovosArquivos");
-                Assert.False(File.Exists(Path.Combine(dados, "PROGRAMACAO.LST")));
-                Assert.True(File.Exists(Path.Combine(dados, "MIDIAS.DAT")));
-                Assert.Equal(1, ServicoFixture.Chama(player, "ObtemProgramacaoAtual"));
-                ServicoFixture.Chama(player, "AtualizaDadosGrade", 1);
-                Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo2, player.ModeloAtual);
-                Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
-                Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
-                Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
-                // o STATUS.STS fica marcado como lido, com a data que o player devolve ao serviço
-                Assert.Contains("<STS_ATUALIZOU>S</STS_ATUALIZOU>", File.ReadAllText(Path.Combine(dados, "STATUS.STS")));
+                    // o monitor do player troca .LST por .DAT e carrega programação, mídias e notícias
+                    ServicoFixture.Chama(player, "VerificaNovosArquivos");
+                    Assert.False(File.Exists(Path.Combine(dados, "PROGRAMACAO.LST")));
+                    Assert.True(File.Exists(Path.Combine(dados, "MIDIAS.DAT")));
+                    Assert.Equal(1, ServicoFixture.Chama(player, "ObtemProgramacaoAtual"));
+                    ServicoFixture.Chama(player, "AtualizaDadosGrade", 1);
+                    Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo2, player.ModeloAtual);
+                    Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
+                    Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
+                    Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
+                    // o STATUS.STS fica marcado como lido, com a data que o player devolve ao serviço
+                    Assert.Contains("<STS_ATUALIZOU>S</STS_ATUALIZOU>", File.ReadAllText(Path.Combine(dados, "STATUS.STS")));
+                }
             }
             finally
             {
