@@ -3279,7 +3279,7 @@ namespace Alnolor.MIT.Player
                     UserData.Get().SetUserPassword("alnolor", ConfiguracaoController.Instancia.ConfiguracaoMIT.Senha);
                 else
                     //Atribui uma senha de segurança ao player caso não tenha ainda...
-                    SalvaNovaSenha("<DEFAULT_FTP_PASSWORD>");
+                    SalvaNovaSenha("<FTP_PASSWORD>");
 
                 Instancia.FazValidacaoDeSeguranca();
 

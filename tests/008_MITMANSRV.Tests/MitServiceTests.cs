@@ -269,11 +269,10 @@ namespace MIT_MAN_SRV.Tests
                 Assert.True(mit.Salva());
             }
 
-            // a entrada FTP do MIT Player (a do próprio player, na sua pasta Data) com a senha que o serviço usa
+            // a entrada FTP do MIT Player (a do próprio player, na sua pasta Data, com a senha que ele atribui quando não tem uma)
             string dados = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), "Data");
             Directory.CreateDirectory(dados);
             Player.MitController player = Player.MitController.Instancia;
-            Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.Senha = ConstantesMIT.SenhaTabelaFTP;
             Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
             if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
                 UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
