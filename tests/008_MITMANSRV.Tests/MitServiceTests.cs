@@ -300,6 +300,8 @@ namespace MIT_MAN_SRV.Tests
                 Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
                 // o STATUS.STS fica marcado como lido, com a data que o player devolve ao serviço
                 Assert.Contains("<STS_ATUALIZOU>S</STS_ATUALIZOU>", File.ReadAllText(Path.Combine(dados, "STATUS.STS")));
+                // e o endereço do serviço, que o envio integral apaga, volta para o player continuar a falar com ele
+                Assert.Equal("127.0.0.1", player.ObtemIpDoArquivoDeConfiguracao());
             }
             finally
             {
