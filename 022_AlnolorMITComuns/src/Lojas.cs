@@ -17,7 +17,7 @@ namespace Alnolor.MIT.Comuns
     public class Lojas
     {
         public const string NOME_ARQUIVO_LOJAS = "LOJAS.LST";
-        public const string NOME_ARQUIVO_CFG_MIT_MANAGER = "CfgMitManager.xml";
+        public const string NOME_ARQUIVO_CFG_MIT_MANAGER = Alnolor.MIT.MobileLib.ConstantesMIT.ArquivoCfgComunicacaoMitManager;
         public const int CODIGO_LOJA_GLOBAL = -1;
 
         private List<LojaVO> FLojasCadastradas = new List<LojaVO>();
@@ -264,7 +264,8 @@ namespace Alnolor.MIT.Comuns
                 tabela.Columns.Add("PORTA_WCF_HTTP", typeof(int));
                 tabela.Columns.Add("USA_HTTP", typeof(bool));
                 tabela.Columns.Add("PERMITE_IP_REPETIDO", typeof(bool));
-                tabela.Rows.Add(ip, porta, chaveCripto, utilizaICMP, portaMitW, portaWcfTcp, portaWcfHttp, usaHttp, permiteIpRepetido);
+                tabela.Columns.Add("STS_DATA", typeof(DateTime));
+                tabela.Rows.Add(ip, porta, chaveCripto, utilizaICMP, portaMitW, portaWcfTcp, portaWcfHttp, usaHttp, permiteIpRepetido, DateTime.Now);
                 Directory.CreateDirectory(Path.GetDirectoryName(CaminhoArqConfigMitManager()));
                 ds.WriteXml(CaminhoArqConfigMitManager(), XmlWriteMode.WriteSchema);
             }

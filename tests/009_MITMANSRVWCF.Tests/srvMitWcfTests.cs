@@ -13,7 +13,7 @@ namespace MIT_MAN_SRV_WCF.Tests
     public class srvMitWcfTests
     {
         /// <summary>
-        /// O serviço abre o WCF nas portas do CfgMitManager.xml (net.tcp e HTTP, endereços do app.config) e, quando o
+        /// O serviço abre o WCF nas portas do CFG_COM_MIT_MAN.DAT (net.tcp e HTTP, endereços do app.config) e, quando o
         /// MIT Manager muda as portas, fecha os hosts e os reabre nas novas.
         /// </summary>
         [Fact]

@@ -218,14 +218,9 @@ namespace Alnolor.MIT.Comuns
                 }
                 arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoProgramacao, programacao));
                 arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoListaMidias, midias));
-                // o envio integral apaga do player o endereço do serviço (CFG_COM_MIT_MAN.DAT): ele volta como o player o lê
-                DataRow comunicacao = Lojas.CarregaConfigMitManager();
-                if (comunicacao != null)
-                {
-                    DataTable cfg = TabelaArquivo("CFG", "IP", typeof(string), "PORTA", typeof(int), "CHAVE_CRIPTO", typeof(string), "STS_DATA", typeof(DateTime), "UTILIZA_ICMP", typeof(bool));
-                    cfg.Rows.Add(comunicacao["IP"], comunicacao["PORTA"], comunicacao["CHAVE_CRIPTO"], Lojas.DataModificacaoConfigMitManager(), comunicacao["UTILIZA_ICMP"]);
-                    arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoCfgComunicacaoMitManager, cfg));
-                }
+                // o envio integral apaga do player a configuração de comunicação com o serviço (CFG_COM_MIT_MAN.DAT): ela vai de novo
+                if (File.Exists(Lojas.CaminhoArqConfigMitManager()))
+                    arquivos.Add(Lojas.CaminhoArqConfigMitManager());
             }
 
             if (tipoAtualizacao == 2 || tipoAtualizacao == 3)
