@@ -280,11 +280,10 @@ namespace MIT_MAN_SRV.Tests
                 Assert.True(mit.Salva());
             }
 
-            // a entrada FTP do MIT Player (a do próprio player, na sua pasta Data) com a senha que o serviço usa
+            // a entrada FTP do MIT Player (a do próprio player, na sua pasta Data, com a senha que ele atribui quando não tem uma)
             string dados = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), "Data");
             Directory.CreateDirectory(dados);
             Player.MitController player = Player.MitController.Instancia;
-            Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.Senha = ConstantesMIT.SenhaTabelaFTP;
             Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
             if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
                 UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
@@ -316,6 +315,8 @@ namespace MIT_MAN_SRV.Tests
                     Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
                     // o STATUS.STS fica marcado como lido, com a data que o player devolve ao serviço
                     Assert.Contains("<STS_ATUALIZOU>S</STS_ATUALIZOU>", File.ReadAllText(Path.Combine(dados, "STATUS.STS")));
+                    // e o endereço do serviço, que o envio integral apaga, volta para o player continuar a falar com ele
+                    Assert.Equal("127.0.0.1", player.ObtemIpDoArquivoDeConfiguracao());
                 }
             }
             finally

@@ -218,6 +218,9 @@ namespace Alnolor.MIT.Comuns
                 }
                 arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoProgramacao, programacao));
                 arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoListaMidias, midias));
+                // o envio integral apaga do player a configuração de comunicação com o serviço (CFG_COM_MIT_MAN.DAT): ela vai de novo
+                if (File.Exists(Lojas.CaminhoArqConfigMitManager()))
+                    arquivos.Add(Lojas.CaminhoArqConfigMitManager());
             }
 
             if (tipoAtualizacao == 2 || tipoAtualizacao == 3)
