@@ -11,7 +11,7 @@ namespace Alnolor.Componentes.Tests
 {
     public class PTOLTests
     {
-        static int PortaLivre()
+        internal static int PortaLivre()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

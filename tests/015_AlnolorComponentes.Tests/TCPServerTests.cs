@@ -14,15 +14,6 @@ namespace Alnolor.Componentes.Tests
 {
     public class TCPServerTests
     {
-        static int PortaLivre()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int porta = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return porta;
-        }
-
         static byte[] Linha(string texto)
         {
             return Encoding.ASCII.GetBytes(texto + "\r\n");
@@ -33,7 +24,7 @@ namespace Alnolor.Componentes.Tests
         {
             // As the player's status server: a greeting on connect, a farewell sent on disconnect
             // and a broadcast thread running beside them.
-            int porta = PortaLivre();
+            int porta = PTOLTests.PortaLivre();
             var server = new TCPServerAlnolor { UtilizaTimeoutCliente = false, TimeOutParaDesconectarCliente = 50 };
             int desconexoes = 0;
             server.OnConexaoClient += (s, e) => server.Envia(Linha("Bem-vindo"), 11, e.EnderecoRemetente);
@@ -80,7 +71,7 @@ namespace Alnolor.Componentes.Tests
         {
             // A device that restarted leaves its dead connection before the new one in the list;
             // the restart order is sent twice, as the manager does.
-            int porta = PortaLivre();
+            int porta = PTOLTests.PortaLivre();
             var server = new TCPServerAlnolor();
             int conexoes = 0;
             server.OnConexaoClient += (s, e) => Interlocked.Increment(ref conexoes);
