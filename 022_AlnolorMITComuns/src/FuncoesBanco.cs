@@ -57,17 +57,25 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Versão gravada no banco (tbUpdConfigura, CFU_TIPO = 'BD'); "" quando não há
+        /// Versão gravada no banco (tbUpdConfigura, CFU_TIPO = 'BD'); "" quando não há (banco que não abre
+        /// ou sem tbUpdConfigura)
         /// </summary>
         public static string VersaoBanco(string connectionString)
         {
-            using (SqlConnection cnx = new SqlConnection(connectionString))
-            using (SqlCommand cmd = new SqlCommand("select top 1 CFU_VERSAO from tbUpdConfigura where CFU_TIPO = @tipo order by CFU_SEQUENCIAL desc", cnx))
+            try
             {
-                cmd.Parameters.AddWithValue("@tipo", "BD");
-                cnx.Open();
-                object versao = cmd.ExecuteScalar();
-                return versao == null || versao == DBNull.Value ? "" : versao.ToString().Trim();
+                using (SqlConnection cnx = new SqlConnection(connectionString))
+                using (SqlCommand cmd = new SqlCommand("select top 1 CFU_VERSAO from tbUpdConfigura where CFU_TIPO = @tipo order by CFU_SEQUENCIAL desc", cnx))
+                {
+                    cmd.Parameters.AddWithValue("@tipo", "BD");
+                    cnx.Open();
+                    object versao = cmd.ExecuteScalar();
+                    return versao == null || versao == DBNull.Value ? "" : versao.ToString().Trim();
+                }
+            }
+            catch (Exception)
+            {
+                return "";
             }
         }
 

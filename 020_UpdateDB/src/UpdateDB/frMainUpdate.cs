@@ -330,11 +330,8 @@ namespace UpdateDB
                 if (!String.IsNullOrEmpty(_VersaoScript))
                 {
                     // Any difference from the script version runs the script, whether the database
-                    // is older or newer. A database that can't be read (not opened, or new and empty
-                    // with no tbUpdConfigura) has no version: the script runs and logs or builds it.
-                    String versao = String.Empty;
-                    try { versao = FuncoesBanco.VersaoBanco(connectionString); }
-                    catch { }
+                    // is older or newer.
+                    String versao = FuncoesBanco.VersaoBanco(connectionString);
                     // Basta a versão ser DIFERENTE
                     if (versao == _VersaoScript)
                         processa = false;
