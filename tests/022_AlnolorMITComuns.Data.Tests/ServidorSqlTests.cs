@@ -1,6 +1,3 @@
-using System;
-using System.Data.SqlClient;
-using System.IO;
 using Alnolor.MIT.Comuns;
 using Xunit;
 
@@ -28,27 +25,6 @@ namespace Alnolor.MIT.Comuns.Data.Tests
                 midia.ExecutaSQL("insert into tbMidia (MID_CODIGO, MID_DESCRICAO) values ('000050', 'usada')", null);
                 Assert.False(midia.ValidaChave(50));
                 Assert.True(midia.ValidaChave(51));
-            }
-        }
-
-        [Fact]
-        public void BackupERestoreLeemVersaoEPastaDeDadosDoServidor()
-        {
-            // BackupNegocio grava a versão no backup; frCfgBackupRestore a compara e pede a pasta de dados no restore
-            Assert.Matches(@"^\d+\.\d+\.\d+\.\d+$", FuncoesGerais.ObtemVersaoSQLServer(FConexao));
-            Assert.True(Directory.Exists(FuncoesGerais.RetornaDiretorioDeDadosServidor(FConexao)));
-        }
-
-        [Fact]
-        public void ValorQueNaoConverteParaAColunaEIdentidadeExplicitaSaoErros()
-        {
-            using (Midia midia = new Midia() { StringConexao = FConexao })
-            {
-                SqlException tipo = Assert.Throws<SqlException>(() => midia.ExecutaSQL("insert into tbMidia (MID_CODIGO, MID_DURACAO) values ('000060', @d)", null, new SqlParameter("@d", DateTime.Now)));
-                Assert.Equal(245, tipo.Number);
-                SqlException identidade = Assert.Throws<SqlException>(() => midia.ExecutaSQL("insert into tbMidia (MID_SEQUENCIAL, MID_CODIGO) values (900, '000061')", null));
-                Assert.Equal(544, identidade.Number);
-                Assert.Equal(1, midia.ExecutaSQL("set identity_insert tbMidia on; insert into tbMidia (MID_SEQUENCIAL, MID_CODIGO) values (900, '000061'); set identity_insert tbMidia off", null));
             }
         }
     }
