@@ -13,9 +13,23 @@ instala_dependencias() {
   # libvlc-dev gives libvlc.so, the name LibVLCSharp's DllImport("libvlc") resolves to under Mono
   dpkg -s libvlc5 libvlc-dev vlc-plugin-base vlc-plugin-video-output >/dev/null 2>&1 ||
     faltam+=(libvlc5 libvlc-dev vlc-plugin-base vlc-plugin-video-output)
+  # libasound2: Mono's SoundPlayer plays through ALSA
+  ldconfig -p 2>/dev/null | grep -q 'libasound\.so\.2 ' || faltam+=(libasound2)
   if [ ${#faltam[@]} -gt 0 ]; then
     apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${faltam[@]}" || return 1
   fi
+  saida_de_som_nula
+}
+
+# On a machine without a sound card ALSA's default output is a null device (scripts/alsa-sem-placa.conf), unless
+# ALSA is already configured there (ALSA_CONFIG_PATH, /etc/asound.conf, ~/.asoundrc): the programs' sounds then
+# end at once instead of keeping a thread busy each.
+saida_de_som_nula() {
+  grep -qs '^ *[0-9]' /proc/asound/cards && return 0
+  if [ -z "${ALSA_CONFIG_PATH:-}" ] && [ ! -e /etc/asound.conf ] && [ ! -e "$HOME/.asoundrc" ]; then
+    export ALSA_CONFIG_PATH="$RAIZ/scripts/alsa-sem-placa.conf"
+  fi
+  return 0
 }
 
 # Whether something listens on 127.0.0.1:$1.
