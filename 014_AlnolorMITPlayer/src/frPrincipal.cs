@@ -531,9 +531,10 @@ namespace Alnolor.MIT.Player
                 if (this.InvokeRequired)
                 {
                     SetModeloCallback d = new SetModeloCallback(SetModelo);
-                    // This runs on the UI thread and waits for the model switch to finish before
-                    // the event returns.
-                    this.Invoke(d, new object[] { modelo});
+                    // This is queued on the UI thread and the event returns at once: the monitor
+                    // raises it while holding the programming lock, which the zone timers on the UI
+                    // thread wait for.
+                    this.BeginInvoke(d, new object[] { modelo});
                 }
                 else
                 {

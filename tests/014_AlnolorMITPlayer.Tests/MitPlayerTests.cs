@@ -321,5 +321,50 @@ namespace AlnolorMITPlayer.Tests
             Assert.Equal("Pao quentinho as 17h. ", mit.ObtemTextoScroll());
             File.Delete(Path.Combine(Dados, "PROGRAMACAO.DAT"));
         }
+
+        [Fact]
+        public void TrocaDeModeloPeloMonitorNaoEsperaATela()
+        {
+            // The monitor finds a new model while it holds the programming lock; the screen thread (here the test's,
+            // which pumps no messages meanwhile, as when its zone timer waits for that lock) applies it afterwards.
+            File.WriteAllText(Path.Combine(Dados, "PROGRAMACAO.DAT"),
+                "<NewDataSet><P><PRG_SEQUENCIA>1</PRG_SEQUENCIA><PRG_INICIO>0</PRG_INICIO><PRG_FIM>0</PRG_FIM><PRG_POSSUI_FIM>false</PRG_POSSUI_FIM>" +
+                "<PRG_MODELO>7</PRG_MODELO><PRG_MSG></PRG_MSG><MIT_DESCONSIDERA_DT_PROGRAMACAO>true</MIT_DESCONSIDERA_DT_PROGRAMACAO>" +
+                "<PRG_DIAS>0123456</PRG_DIAS><SEQ_NOTICIA></SEQ_NOTICIA><PRG_CODIGO_DISPOSITIVO_MIT>1</PRG_CODIGO_DISPOSITIVO_MIT></P></NewDataSet>");
+            MitController mit = MitController.Instancia;
+            var modeloAntes = mit.ModeloAtual;
+            mit.ModeloAtual = Alnolor.MIT.Player.Enumerates.ModelosApresentacao.ModeloSemDados;
+            Chama(mit, "RecarregaListaProgramacao");
+            using (var tela = new frPrincipal())
+            {
+                IntPtr janela = tela.Handle;   // the form's window is made on this thread, the screen thread
+                Chama(tela, "InicializaMetodosModelos");
+                var troca = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), tela, "NaTrocaModelo");
+                mit.OnTrocaModelo += troca;
+                var monitor = new System.Threading.Thread(() => mit.VerificaSeGradeEhComSenha());
+                try
+                {
+                    monitor.Start();
+                    Assert.True(monitor.Join(10000), "the monitor waited for the screen while holding the lock");
+                    var z1 = (Control)typeof(frPrincipal).GetField("playerZ1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
+                    for (int i = 0; i < 100 && z1.Dock != DockStyle.None; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(100);
+                    }
+                    Assert.Equal(DockStyle.None, z1.Dock);
+                }
+                finally
+                {
+                    while (!monitor.Join(100))
+                        Application.DoEvents();
+                    mit.OnTrocaModelo -= troca;
+                    File.Delete(Path.Combine(Dados, "PROGRAMACAO.DAT"));
+                    ((System.Collections.ArrayList)typeof(MitController).GetField("listaProgramacao", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mit)).Clear();
+                    ((System.Collections.Hashtable)typeof(MitController).GetField("tabelaProgramacao", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+                    mit.ModeloAtual = modeloAntes;
+                }
+            }
+        }
     }
 }
