@@ -22,7 +22,10 @@ namespace Alnolor.MIT.Player
 
             foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses())
             {
-                String processFullName = p.ProcessName;
+                String processFullName;
+                // Sob o Mono o nome é lido agora: um processo encerrado desde a lista é pulado.
+                try { processFullName = p.ProcessName; }
+                catch (InvalidOperationException) { continue; }
                 String productFullName = Application.ProductName;
                 // Sob o Mono todo processo gerenciado se chama mono-sgen: o player é reconhecido pelo
                 // seu exe entre os módulos que o processo carregou.
