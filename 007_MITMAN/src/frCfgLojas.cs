@@ -405,9 +405,9 @@ namespace MIT_MAN
             //Campos Código
             if (e.ColumnIndex == 0)
             {
-                if (dgLojas.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null)
+                if (dgLojas.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue != null)
                 {
-                    string valor = dgLojas.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Trim();
+                    string valor = dgLojas.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue.ToString().Trim();
 
                     if (valor != string.Empty)
                     {
