@@ -699,14 +699,13 @@ namespace MIT_MAN
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            // Ordem is rewritten as 0 to n-1 from final list position, and the items are saved
-            // with the table in that order.
+            // Ordem is rewritten as 0 to n-1 from final list position, so whatever reads the table
+            // after closing sees positions that match the list order.
             if (Tabela.Entidade != null && Tabela.Entidade.ItensTabela != null && Tabela.Entidade.ItensTabela.Count > 0)
             {
                 for (int i = 0; i < Tabela.Entidade.ItensTabela.Count; i++)
                     Tabela.Entidade.ItensTabela[i].Ordem = i;
             }
-            Tabela.Salva();
             base.OnFormClosed(e);
         }
 

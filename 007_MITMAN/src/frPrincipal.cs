@@ -23,15 +23,18 @@ namespace MIT_MAN
         }
 
         /// <summary>
-        /// Inclui no menu o item que abre a tela criada por criaTela, como diálogo
+        /// Inclui no menu o item que abre a tela criada por criaTela, como diálogo; depoisDeFechar, quando há, recebe a tela fechada
         /// </summary>
-        private void AdicionaTela(ToolStripMenuItem menu, string texto, Func<Form> criaTela)
+        private void AdicionaTela<T>(ToolStripMenuItem menu, string texto, Func<T> criaTela, Action<T> depoisDeFechar = null) where T : Form
         {
             ToolStripMenuItem item = new ToolStripMenuItem(texto);
             item.Click += delegate
             {
-                using (Form lTela = criaTela())
+                using (T lTela = criaTela())
+                {
                     lTela.ShowDialog(this);
+                    depoisDeFechar?.Invoke(lTela);
+                }
             };
             menu.DropDownItems.Add(item);
         }
@@ -94,7 +97,8 @@ namespace MIT_MAN
             ToolStripMenuItem mnProgramacao = AdicionaMenu("&Programação");
             AdicionaTela(mnProgramacao, "Grades", () => new frCadGrades());
             AdicionaTela(mnProgramacao, "Grades MIT Cast Pro", () => new frCadGradesMitCast());
-            AdicionaTela(mnProgramacao, "Itens da tabela de preços", () => new frAssociarItens { Tabela = TabelaPrecoInicial() });
+            // a tela, ao fechar, deixa a ordem dos itens como a lista a mostra; os itens são gravados com a tabela depois
+            AdicionaTela(mnProgramacao, "Itens da tabela de preços", () => new frAssociarItens { Tabela = TabelaPrecoInicial() }, tela => tela.Tabela.Salva());
             AdicionaTela(mnProgramacao, "Músicas", () => new frAssociarMusicas { ListaDeMusica = new List<ItemListaMusicaVO>() });
             AdicionaTela(mnProgramacao, "Listas de músicas", () => new frAssociarListasDeMusicas());
 

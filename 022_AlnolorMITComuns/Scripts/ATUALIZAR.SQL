@@ -767,7 +767,7 @@ CREATE TABLE [dbo].[tbTabelaPreco] (
 END
 GO
 
--- tbItemTabelaPreco: itens de uma tabela de preço (TabelaPrecoVO.ItensTabela, ItemVO.Ordem; 007 frAssociarItens).
+-- tbItemTabelaPreco: itens de uma tabela de preço (TabelaPrecoVO.ItensTabela, ItemVO.Ordem e Promocao; 007 frAssociarItens).
 IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbItemTabelaPreco')
 BEGIN
 CREATE TABLE [dbo].[tbItemTabelaPreco] (
@@ -775,8 +775,14 @@ CREATE TABLE [dbo].[tbItemTabelaPreco] (
     [TPR_SEQUENCIAL] [int] NOT NULL,
     [ITN_SEQUENCIAL] [int] NOT NULL,
     [ITP_ORDEM] [int] NULL,
+    [ITP_PROMOCAO] [bit] NULL,
     CONSTRAINT [PK_tbItemTabelaPreco] PRIMARY KEY CLUSTERED ([ITP_SEQUENCIAL])
 ) ON [PRIMARY];
+END
+GO
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'tbItemTabelaPreco' AND COLUMN_NAME = 'ITP_PROMOCAO')
+BEGIN
+    ALTER TABLE [dbo].[tbItemTabelaPreco] ADD [ITP_PROMOCAO] [bit] NULL;
 END
 GO
 

@@ -128,11 +128,35 @@ namespace MIT_MAN.Tests
                 File.WriteAllBytes(arquivoLojas, original);
             }
         }
-        private static frAssociarItens TelaItensDaTabela()
+        /// <summary>Abre os itens da tabela de preços pelo menu de frPrincipal, faz o passo na tela carregada e a fecha</summary>
+        private static void ItensDaTabelaPelaTelaPrincipal(Action<frAssociarItens> passo)
         {
-            // como frPrincipal a abre: sobre a primeira tabela de preços da loja
-            TabelaPreco tabela = (TabelaPreco)typeof(frPrincipal).GetMethod("TabelaPrecoInicial", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            return new frAssociarItens { Tabela = tabela };
+            Exception falha = null;
+            using (frPrincipal principal = new frPrincipal())
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    frAssociarItens tela = null;
+                    foreach (Form aberta in Application.OpenForms)
+                        tela = aberta as frAssociarItens ?? tela;
+                    // a carga da tela termina com o total dos itens associados
+                    if (tela == null || !Campo<Label>(tela, "lblTotalAssociados").Text.StartsWith("Total"))
+                        return;
+                    timer.Stop();
+                    try { passo(tela); }
+                    catch (Exception ex) { falha = ex; }
+                    tela.Close();
+                };
+                principal.Show();
+                timer.Start();
+                foreach (ToolStripMenuItem menu in principal.MainMenuStrip.Items)
+                    foreach (ToolStripMenuItem item in menu.DropDownItems)
+                        if (item.Text == "Itens da tabela de preços")
+                            item.PerformClick();
+            }
+            if (falha != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(falha).Throw();
         }
 
         [Fact]
@@ -151,24 +175,25 @@ namespace MIT_MAN.Tests
                 Assert.True(tabela.Salva());
             }
 
-            using (frAssociarItens tela = TelaItensDaTabela())
+            ItensDaTabelaPelaTelaPrincipal(tela =>
             {
-                tela.Show();
                 Assert.Equal(3, tela.lvItens.Items.Count);
                 foreach (ListViewItem linha in tela.lvItens.Items)
                     linha.Selected = linha.Text != "500001";
                 Invoca(tela, "btAssociarItens_Click", EventArgs.Empty);
                 Assert.Equal(2, tela.lvItensAssociados.Items.Count);
-                tela.Close();
-            }
+                // 500003, sem preço promocional no cadastro, posto em promoção na tabela
+                Assert.Equal("Não", tela.lvItensAssociados.Items[1].SubItems[3].Text);
+                tela.lvItensAssociados.Items[1].Selected = true;
+                Invoca(tela, "btnColocaPromocao_Click", EventArgs.Empty);
+            });
             Assert.Equal(2, banco.Consulta("select count(*) from tbItemTabelaPreco it join tbTabelaPreco t on t.TPR_SEQUENCIAL = it.TPR_SEQUENCIAL where t.TPR_DESCRICAO = 'Hortifruti'"));
 
-            using (frAssociarItens tela = TelaItensDaTabela())
+            ItensDaTabelaPelaTelaPrincipal(tela =>
             {
-                tela.Show();
                 Assert.Equal(new[] { "500002", "500003" }, new[] { tela.lvItensAssociados.Items[0].Text, tela.lvItensAssociados.Items[1].Text });
-                tela.Close();
-            }
+                Assert.Equal("Sim", tela.lvItensAssociados.Items[1].SubItems[3].Text);
+            });
         }
         [Fact]
         public void BackupFeitoPelaTelaApareceNaRestauracaoEDevolveALinha()
