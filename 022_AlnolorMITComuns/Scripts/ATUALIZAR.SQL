@@ -767,7 +767,7 @@ CREATE TABLE [dbo].[tbTabelaPreco] (
 END
 GO
 
--- tbItemTabelaPreco: itens de uma tabela de preço (TabelaPrecoVO.ItensTabela, ItemVO.Ordem e Promocao; 007 frAssociarItens).
+-- tbItemTabelaPreco: itens de uma tabela de preço (TabelaPrecoVO.ItensTabela, ItemVO.Ordem, Promocao e ValorEmPromocaoInformadoNoItem; 007 frAssociarItens).
 IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbItemTabelaPreco')
 BEGIN
 CREATE TABLE [dbo].[tbItemTabelaPreco] (
@@ -776,6 +776,7 @@ CREATE TABLE [dbo].[tbItemTabelaPreco] (
     [ITN_SEQUENCIAL] [int] NOT NULL,
     [ITP_ORDEM] [int] NULL,
     [ITP_PROMOCAO] [bit] NULL,
+    [ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM] [bit] NULL,
     CONSTRAINT [PK_tbItemTabelaPreco] PRIMARY KEY CLUSTERED ([ITP_SEQUENCIAL])
 ) ON [PRIMARY];
 END
@@ -783,6 +784,11 @@ GO
 IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'tbItemTabelaPreco' AND COLUMN_NAME = 'ITP_PROMOCAO')
 BEGIN
     ALTER TABLE [dbo].[tbItemTabelaPreco] ADD [ITP_PROMOCAO] [bit] NULL;
+END
+GO
+IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'tbItemTabelaPreco' AND COLUMN_NAME = 'ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM')
+BEGIN
+    ALTER TABLE [dbo].[tbItemTabelaPreco] ADD [ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM] [bit] NULL;
 END
 GO
 

@@ -193,6 +193,8 @@ namespace MIT_MAN.Tests
             {
                 Assert.Equal(new[] { "500002", "500003" }, new[] { tela.lvItensAssociados.Items[0].Text, tela.lvItensAssociados.Items[1].Text });
                 Assert.Equal("Sim", tela.lvItensAssociados.Items[1].SubItems[3].Text);
+                // 500002 foi associado com o preço promocional do cadastro em vigor
+                Assert.Equal("Preço Promocional", tela.lvItensAssociados.Items[0].SubItems[5].Text);
             });
         }
         [Fact]

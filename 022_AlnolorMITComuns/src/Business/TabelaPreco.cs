@@ -28,7 +28,8 @@ namespace Alnolor.MIT.Comuns
 
         /// <summary>
         /// O layout (fontes, cores, legendas) vem serializado de TPR_DADOS_CONFIGURACAO; os itens, de tbItemTabelaPreco, com a
-        /// promoção do item na tabela (ITP_PROMOCAO; sem ela, a do cadastro do item)
+        /// promoção do item na tabela e a do cadastro ao associá-lo (ITP_PROMOCAO e ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM; sem
+        /// elas, as do cadastro do item)
         /// </summary>
         protected override void CarregaDependentes()
         {
@@ -41,13 +42,15 @@ namespace Alnolor.MIT.Comuns
                     cor.SetValue(Entidade, System.Drawing.Color.FromArgb(((System.Drawing.Color)cor.GetValue(Entidade, null)).ToArgb()), null);
             Entidade.ItensTabela = new List<ItemVO>();
             using (Item item = new Item { StringConexao = StringConexao })
-                foreach (DataRow linha in ConsultaSQL("select I.*, IT.ITP_ORDEM, IT.ITP_PROMOCAO from tbItemTabelaPreco IT inner join tbItem I on I.ITN_SEQUENCIAL = IT.ITN_SEQUENCIAL where IT.TPR_SEQUENCIAL = @tabela order by IT.ITP_ORDEM",
+                foreach (DataRow linha in ConsultaSQL("select I.*, IT.ITP_ORDEM, IT.ITP_PROMOCAO, IT.ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM from tbItemTabelaPreco IT inner join tbItem I on I.ITN_SEQUENCIAL = IT.ITN_SEQUENCIAL where IT.TPR_SEQUENCIAL = @tabela order by IT.ITP_ORDEM",
                                                       new SqlParameter("@tabela", Entidade.Sequencial)).Rows)
                 {
                     ItemVO vo = item.CarregaEntidade(linha);
                     vo.Ordem = linha["ITP_ORDEM"] == DBNull.Value ? 0 : Convert.ToInt32(linha["ITP_ORDEM"]);
                     if (linha["ITP_PROMOCAO"] != DBNull.Value)
                         vo.Promocao = Convert.ToBoolean(linha["ITP_PROMOCAO"]);
+                    if (linha["ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM"] != DBNull.Value)
+                        vo.ValorEmPromocaoInformadoNoItem = Convert.ToBoolean(linha["ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM"]);
                     Entidade.ItensTabela.Add(vo);
                 }
         }
@@ -63,9 +66,9 @@ namespace Alnolor.MIT.Comuns
                 return;
             ExecutaSQL("delete from tbItemTabelaPreco where TPR_SEQUENCIAL = @tabela", transacao, new SqlParameter("@tabela", Entidade.Sequencial));
             foreach (ItemVO item in itens)
-                ExecutaSQL("insert into tbItemTabelaPreco (TPR_SEQUENCIAL, ITN_SEQUENCIAL, ITP_ORDEM, ITP_PROMOCAO) values (@tabela, @item, @ordem, @promocao)", transacao,
+                ExecutaSQL("insert into tbItemTabelaPreco (TPR_SEQUENCIAL, ITN_SEQUENCIAL, ITP_ORDEM, ITP_PROMOCAO, ITP_VALOR_EM_PROMOCAO_INFORMADO_NO_ITEM) values (@tabela, @item, @ordem, @promocao, @valorPromocao)", transacao,
                            new SqlParameter("@tabela", Entidade.Sequencial), new SqlParameter("@item", item.Sequencial), new SqlParameter("@ordem", item.Ordem),
-                           new SqlParameter("@promocao", item.Promocao));
+                           new SqlParameter("@promocao", item.Promocao), new SqlParameter("@valorPromocao", item.ValorEmPromocaoInformadoNoItem));
         }
 
         public DataTable SelecionaTabelasPrecoDaGrade(int sequencialGrade)
