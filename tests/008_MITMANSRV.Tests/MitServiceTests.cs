@@ -419,6 +419,58 @@ namespace MIT_MAN_SRV.Tests
         }
 
         [Fact]
+        public void SenhaPedidaPeloCastProChegaAFilaQueOCastProLe()
+        {
+            // Cast Pro programado com a grade da senha do departamento 1, com um número interno que nenhum Player W tem
+            // (a busca pelo Player W vem antes e não o acha); uma senha por MIT Player: a senha vai para a fila do Cast Pro
+            int sequencial = 0, codigo = 30;
+            using (GradeCastPro grade = new GradeCastPro { StringConexao = FServico.Conexao })
+            using (MITCastPro cast = new MITCastPro { StringConexao = FServico.Conexao })
+            using (MITPlayerLight playerW = new MITPlayerLight { StringConexao = FServico.Conexao })
+            {
+                grade.Novo();
+                grade.Codigo = "000031";
+                grade.Entidade.Descricao = "Senha";
+                grade.Entidade.Modelo = ModeloGrade.Modelo7;
+                grade.Entidade.DadosConfiguracao = "[{\"IdentificadorArea\":1,\"TipoConteudo\":12,\"ConteudoCustomizado\":[{\"Ordem\":1,\"TipoConteudo\":5,\"DepartamentoAssociado\":1}]}]";
+                Assert.True(grade.Salva(), grade.UltimaExcecao?.ToString());
+                while (sequencial == 0 || playerW.SelecionaPlayerPorSequencial(sequencial) != null)
+                {
+                    cast.Novo();
+                    cast.Codigo = (++codigo).ToString("000000");
+                    cast.Entidade.Descricao = "Cast Pro " + codigo;
+                    cast.Entidade.EnderecoMAC = "00:1A:2B:3C:4E:" + codigo;
+                    cast.Entidade.CodigoDepartamento = 1;
+                    cast.Entidade.NomeDepartamento = "Vitrine";
+                    cast.Entidade.Programacao = new List<ProgramacaoMITCastProVO> { new ProgramacaoMITCastProVO { Grade = grade.Entidade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
+                    Assert.True(cast.Salva(), cast.UltimaExcecao?.ToString());
+                    sequencial = cast.Entidade.Sequencial;
+                }
+            }
+            string sessao = Alnolor.MIT.Comuns.Helpers.CriptografiaHelper.CriptografarSessao("00:1A:2B:3C:4E:" + codigo + "|" + DateTime.Now.AddDays(1).ToString("yyyyMMddHHmmss"));
+            MIT_MAN_WCF.MitWcf wcf = new MIT_MAN_WCF.MitWcf();
+            FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 1);
+            ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+            try
+            {
+                disp.Pede(OpcodeBalanca.SENHAINCREMENTA, "000001" + sequencial.ToString("0000000"));
+                // a senha leva o código do Cast Pro como dispositivo (a fila também recebe as senhas do departamento)
+                List<ControleSenhasVO> senhas = new List<ControleSenhasVO>();
+                for (int i = 0; i < 50 && !senhas.Exists(s => s.Mensagem.StartsWith(codigo.ToString("00"))); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    senhas.AddRange(wcf.ObtemSenhasMitCastPro(sessao, "127.0.0.1", "1"));
+                }
+                Assert.Contains(senhas, s => s.Mensagem.StartsWith(codigo.ToString("00")));
+            }
+            finally
+            {
+                FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 0);
+                ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+            }
+        }
+
+        [Fact]
         public void PosicaoNaFilaDaSenhaDoTotemPeloMitWcf()
         {
             // senha preferencial emitida pelo totem (departamento 1) pelo MitWcf, e a posição dela pedida como a página da fila

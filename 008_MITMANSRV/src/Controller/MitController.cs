@@ -990,7 +990,7 @@ namespace MIT_MAN_SRV.Controller
             result.Dispositivo = mitCastPro.SelecionaCastProPorSequencial(codigoMit);
           }
         }
-        return result;
+        return result.Dispositivo != null ? result : null;
       }
       catch (Exception ex)
       {
@@ -1280,8 +1280,11 @@ namespace MIT_MAN_SRV.Controller
         if (dif.Minutes > 2)
         {
           dadosLojaMIT = this.ObtemDadosMitPlayerECast(codigoMit, codigoLoja, tipoMit);
-          dadosLojaMIT.DataUltimoAcessoRegistro = DateTime.Now;
-          this._dicMITSCached[chaveCacheLojaMIT] = dadosLojaMIT; // atualiza tempo de cache
+          if (dadosLojaMIT != null)
+          {
+            dadosLojaMIT.DataUltimoAcessoRegistro = DateTime.Now;
+            this._dicMITSCached[chaveCacheLojaMIT] = dadosLojaMIT; // atualiza tempo de cache
+          }
         }
       }
       else
