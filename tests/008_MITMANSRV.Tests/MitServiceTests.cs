@@ -239,7 +239,7 @@ namespace MIT_MAN_SRV.Tests
         [Fact]
         public void ProgramacaoEnviadaPorFTPEhLidaPeloPlayer()
         {
-            // a loja: uma imagem na zona 1 do modelo 2 (zona e letreiro) e uma notícia de rodapé, na programação do MIT 000001
+            // a loja: uma imagem na zona 1 do modelo 7 (com senha) e uma notícia de rodapé, na programação do MIT 000001, que mostra a senha em pop-up
             string imagem = Path.Combine(Path.GetTempPath(), "oferta_" + Guid.NewGuid().ToString("N") + ".jpg");
             using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(640, 360))
             {
@@ -270,12 +270,13 @@ namespace MIT_MAN_SRV.Tests
                 cadGrade.Novo();
                 cadGrade.Codigo = "1";
                 cadGrade.Entidade.Descricao = "Grade 1";
-                cadGrade.Entidade.Modelo = ModeloGrade.Modelo2;
+                cadGrade.Entidade.Modelo = ModeloGrade.Modelo7;
                 cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.MidiaImagem, Zona = 1, Ordem = 1, TempoApresentacao = 10, Midia = midia.Entidade });
                 cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.NoticiaLocalRodape, Ordem = 2, Noticia = noticia.Entidade });
                 Assert.True(cadGrade.Salva());
                 grade = cadGrade.Entidade;
                 mit.Posiciona(1);
+                mit.Entidade.UsoPopupSenha = true;
                 mit.Entidade.Programacao = new List<ProgramacaoVO> { new ProgramacaoVO { Grade = grade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
                 Assert.True(mit.Salva());
             }
@@ -309,7 +310,10 @@ namespace MIT_MAN_SRV.Tests
                     Assert.True(File.Exists(Path.Combine(dados, "MIDIAS.DAT")));
                     Assert.Equal(1, ServicoFixture.Chama(player, "ObtemProgramacaoAtual"));
                     ServicoFixture.Chama(player, "AtualizaDadosGrade", 1);
-                    Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo2, player.ModeloAtual);
+                    Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo7, player.ModeloAtual);
+                    // o modelo pede senha e o pop-up vem do MIT: o teclado pede senhas e a senha recebida aparece
+                    Assert.True(player.VerificaSeGradeEhComSenha());
+                    Assert.True(player.PopUpSenhaAtivo);
                     Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
                     Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
                     Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
