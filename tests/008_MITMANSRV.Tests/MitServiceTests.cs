@@ -285,13 +285,14 @@ namespace MIT_MAN_SRV.Tests
             string dados = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), "Data");
             Directory.CreateDirectory(dados);
             Player.MitController player = Player.MitController.Instancia;
+            bool validaIP = Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager;
             Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
-            if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
-                UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
-            UserData.Get().SetUserStartingDirectory(ConstantesMIT.UsuarioFTP, dados + Path.DirectorySeparatorChar);
-            ServicoFixture.Chama(player, "IniciaFTPServer");
             try
             {
+                if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
+                    UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
+                UserData.Get().SetUserStartingDirectory(ConstantesMIT.UsuarioFTP, dados + Path.DirectorySeparatorChar);
+                ServicoFixture.Chama(player, "IniciaFTPServer");
                 // o laço da loja também envia ao player (e descarta o pedido enquanto um envio corre): com o
                 // lock dos envios da loja, nenhum envio dele corre durante este envio e a leitura do player
                 lock (ServicoFixture.Campo(FServico.Loja, "locker"))
@@ -326,8 +327,9 @@ namespace MIT_MAN_SRV.Tests
             finally
             {
                 FieldInfo campoFtp = typeof(Player.MitController).GetField("ftpServer", BindingFlags.Instance | BindingFlags.NonPublic);
-                ((FtpServer)campoFtp.GetValue(player)).Stop();
+                ((FtpServer)campoFtp.GetValue(player))?.Stop();
                 campoFtp.SetValue(player, null);
+                Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = validaIP;
                 File.Delete(imagem);
             }
         }
@@ -397,7 +399,7 @@ namespace MIT_MAN_SRV.Tests
                 sequencial = playerW.Entidade.Sequencial;
             }
             string pedido = "000001" + sequencial.ToString("0000000");
-            Func<int> filaPlayerW = () => Convert.ToInt32(FServico.Escalar("SELECT COUNT(*) FROM tbControleSenhas WHERE MPL_SEQUENCIAL = " + sequencial));
+            Func<int> filaPlayerW = () => Convert.ToInt32(FServico.Escalar("SELECT COUNT(*) FROM tbControleSenhas WHERE MPL_SEQUENCIAL = @sequencial", "@sequencial", sequencial));
             Action modo = () => ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
 
             // por departamento: o MIT Player do departamento 1 recebe a senha (dispositivo 07 do Player W)
