@@ -29,6 +29,7 @@ namespace MitPlayerW.Tests
     readonly ServiceHost servico;
     readonly ServidorMitPlayerW web;
     readonly int tabela;
+    readonly string conexao;
 
     public LojaPeloServicoWCFTests()
     {
@@ -39,7 +40,7 @@ namespace MitPlayerW.Tests
       InfoBanco info = new InfoBanco();
       info.InicializaSemBdSql(string.Format("Data Source={0};Initial Catalog=MIT_W_{1};User ID=sa;Password=mit", servidor, DateTime.Now.ToString("HHmmssfff")));
       string configuracao = info.SalvaAsString(true);
-      string conexao = Lojas.ConnectionString(configuracao);
+      conexao = Lojas.ConnectionString(configuracao);
       Assert.True(FuncoesInstalador.AtualizaBancoDeDados(InfoProduto.AreaSalvacaoDadosComum(), conexao, "7.0.97", false, 1, false));
       Lojas lojas = new Lojas();
       lojas.LojasCadastradas.Add(new LojaVO { Codigo = 1, Nome = "Loja 1", Configuracao = configuracao });
@@ -102,6 +103,9 @@ namespace MitPlayerW.Tests
       servico = new ServiceHost(typeof(MIT_MAN_WCF.MitWcf), new Uri(endereco));
       servico.AddServiceEndpoint(typeof(MIT_MAN_WCF.IMitWcf), new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue }, endereco);
       servico.Open();
+      // o Open do ServiceHost no Mono deixa uma transação ambiente nesta thread: o que os testes gravam na loja entraria
+      // nela e se perderia
+      System.Transactions.Transaction.Current = null;
       web = new ServidorMitPlayerW(endereco);
     }
 
@@ -139,6 +143,43 @@ namespace MitPlayerW.Tests
       JArray tabelas = JArray.Parse((string)cast["retornoObj"]);
       Assert.Equal(tabela, (int)tabelas[0]["Id"]);
       Assert.Equal(3, (int)tabelas[0]["NumeroPaginas"]);
+    }
+
+    [Fact]
+    public async Task PrevisaoDeTempestadeViraImagemNoPlayerW()
+    {
+      // previsão do CPTEC com tempestade ("t") num Player W com o seu modelo (e um MAC que o MitWcf ainda não guardou de
+      // outra loja): a notícia lê o XML e o MitPlayerW desenha a imagem da condição, t.jpg
+      const string mac = "00:1A:2B:3C:4D:73";
+      MITPlayerLight player = new MITPlayerLight { StringConexao = conexao };
+      player.Novo();
+      player.Codigo = "000003";
+      player.Entidade.Descricao = "Player W tempo";
+      player.Entidade.EnderecoMAC = mac;
+      player.Entidade.DadosConfiguracaoModelo = "[]";
+      Assert.True(player.Salva(), player.UltimaExcecao?.ToString());
+      string xml = Path.GetTempFileName();
+      File.WriteAllText(xml, "<cidade><nome>Santos</nome><uf>SP</uf><previsao><dia>2026-12-14</dia><tempo>t</tempo><maxima>31</maxima><minima>22</minima></previsao></cidade>");
+      try
+      {
+        Noticia noticia = new Noticia { StringConexao = conexao };
+        noticia.Novo();
+        noticia.Codigo = "000001";
+        noticia.Entidade.TipoNoticia = TipoNoticia.RSSPrevisaoDoTempo;
+        noticia.Entidade.EnderecoRSS = new Uri(xml).AbsoluteUri;
+        Assert.True(noticia.Salva(), noticia.UltimaExcecao?.ToString());
+        Assert.Contains(";t.jpg;Tempestade;", new MIT_MAN_WCF.MitWcf().ObtemNoticia(noticia.Entidade.Sequencial, HttpUtility.UrlDecode(Sessao(mac))));
+
+        var resposta = await web.Get("/PrevisaoTempo/ObtemImagemPrevisaoTempo?sequencialNoticia=" + noticia.Entidade.Sequencial + "&larguraF=700&alturaF=400&dadosSessao=" + Sessao(mac));
+
+        Assert.Equal(HttpStatusCode.OK, resposta.StatusCode);
+        using (var imagem = Image.FromStream(new MemoryStream(await resposta.Content.ReadAsByteArrayAsync())))
+          Assert.Equal(700, imagem.Width);
+      }
+      finally
+      {
+        File.Delete(xml);
+      }
     }
 
     static void ApagaArquivosDeDados()
