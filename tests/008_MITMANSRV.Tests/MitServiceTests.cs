@@ -239,7 +239,7 @@ namespace MIT_MAN_SRV.Tests
         [Fact]
         public void ProgramacaoEnviadaPorFTPEhLidaPeloPlayer()
         {
-            // a loja: uma imagem na zona 1 do modelo 2 (zona e letreiro) e uma notícia de rodapé, na programação do MIT 000001
+            // a loja: uma imagem na zona 1 do modelo 7 (com senha) e uma notícia de rodapé, na programação do MIT 000001, que mostra a senha em pop-up
             string imagem = Path.Combine(Path.GetTempPath(), "oferta_" + Guid.NewGuid().ToString("N") + ".jpg");
             using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(640, 360))
             {
@@ -270,12 +270,13 @@ namespace MIT_MAN_SRV.Tests
                 cadGrade.Novo();
                 cadGrade.Codigo = "1";
                 cadGrade.Entidade.Descricao = "Grade 1";
-                cadGrade.Entidade.Modelo = ModeloGrade.Modelo2;
+                cadGrade.Entidade.Modelo = ModeloGrade.Modelo7;
                 cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.MidiaImagem, Zona = 1, Ordem = 1, TempoApresentacao = 10, Midia = midia.Entidade });
                 cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.NoticiaLocalRodape, Ordem = 2, Noticia = noticia.Entidade });
                 Assert.True(cadGrade.Salva());
                 grade = cadGrade.Entidade;
                 mit.Posiciona(1);
+                mit.Entidade.UsoPopupSenha = true;
                 mit.Entidade.Programacao = new List<ProgramacaoVO> { new ProgramacaoVO { Grade = grade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
                 Assert.True(mit.Salva());
             }
@@ -284,13 +285,14 @@ namespace MIT_MAN_SRV.Tests
             string dados = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), "Data");
             Directory.CreateDirectory(dados);
             Player.MitController player = Player.MitController.Instancia;
+            bool validaIP = Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager;
             Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
-            if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
-                UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
-            UserData.Get().SetUserStartingDirectory(ConstantesMIT.UsuarioFTP, dados + Path.DirectorySeparatorChar);
-            ServicoFixture.Chama(player, "IniciaFTPServer");
             try
             {
+                if (!UserData.Get().HasUser(ConstantesMIT.UsuarioFTP))
+                    UserData.Get().AddUser(ConstantesMIT.UsuarioFTP);
+                UserData.Get().SetUserStartingDirectory(ConstantesMIT.UsuarioFTP, dados + Path.DirectorySeparatorChar);
+                ServicoFixture.Chama(player, "IniciaFTPServer");
                 // o laço da loja também envia ao player (e descarta o pedido enquanto um envio corre): com o
                 // lock dos envios da loja, nenhum envio dele corre durante este envio e a leitura do player
                 lock (ServicoFixture.Campo(FServico.Loja, "locker"))
@@ -309,7 +311,10 @@ namespace MIT_MAN_SRV.Tests
                     Assert.True(File.Exists(Path.Combine(dados, "MIDIAS.DAT")));
                     Assert.Equal(1, ServicoFixture.Chama(player, "ObtemProgramacaoAtual"));
                     ServicoFixture.Chama(player, "AtualizaDadosGrade", 1);
-                    Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo2, player.ModeloAtual);
+                    Assert.Equal(Player.Enumerates.ModelosApresentacao.Modelo7, player.ModeloAtual);
+                    // o modelo pede senha e o pop-up vem do MIT: o teclado pede senhas e a senha recebida aparece
+                    Assert.True(player.VerificaSeGradeEhComSenha());
+                    Assert.True(player.PopUpSenhaAtivo);
                     Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
                     Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
                     Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
@@ -322,8 +327,9 @@ namespace MIT_MAN_SRV.Tests
             finally
             {
                 FieldInfo campoFtp = typeof(Player.MitController).GetField("ftpServer", BindingFlags.Instance | BindingFlags.NonPublic);
-                ((FtpServer)campoFtp.GetValue(player)).Stop();
+                ((FtpServer)campoFtp.GetValue(player))?.Stop();
                 campoFtp.SetValue(player, null);
+                Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = validaIP;
                 File.Delete(imagem);
             }
         }
@@ -393,7 +399,7 @@ namespace MIT_MAN_SRV.Tests
                 sequencial = playerW.Entidade.Sequencial;
             }
             string pedido = "000001" + sequencial.ToString("0000000");
-            Func<int> filaPlayerW = () => Convert.ToInt32(FServico.Escalar("SELECT COUNT(*) FROM tbControleSenhas WHERE MPL_SEQUENCIAL = " + sequencial));
+            Func<int> filaPlayerW = () => Convert.ToInt32(FServico.Escalar("SELECT COUNT(*) FROM tbControleSenhas WHERE MPL_SEQUENCIAL = @sequencial", "@sequencial", sequencial));
             Action modo = () => ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
 
             // por departamento: o MIT Player do departamento 1 recebe a senha (dispositivo 07 do Player W)
@@ -415,6 +421,58 @@ namespace MIT_MAN_SRV.Tests
             {
                 FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 0);
                 modo();
+            }
+        }
+
+        [Fact]
+        public void SenhaPedidaPeloCastProChegaAFilaQueOCastProLe()
+        {
+            // Cast Pro programado com a grade da senha do departamento 1, com um número interno que nenhum Player W tem
+            // (a busca pelo Player W vem antes e não o acha); uma senha por MIT Player: a senha vai para a fila do Cast Pro
+            int sequencial = 0, codigo = 30;
+            using (GradeCastPro grade = new GradeCastPro { StringConexao = FServico.Conexao })
+            using (MITCastPro cast = new MITCastPro { StringConexao = FServico.Conexao })
+            using (MITPlayerLight playerW = new MITPlayerLight { StringConexao = FServico.Conexao })
+            {
+                grade.Novo();
+                grade.Codigo = "000031";
+                grade.Entidade.Descricao = "Senha";
+                grade.Entidade.Modelo = ModeloGrade.Modelo7;
+                grade.Entidade.DadosConfiguracao = "[{\"IdentificadorArea\":1,\"TipoConteudo\":12,\"ConteudoCustomizado\":[{\"Ordem\":1,\"TipoConteudo\":5,\"DepartamentoAssociado\":1}]}]";
+                Assert.True(grade.Salva(), grade.UltimaExcecao?.ToString());
+                while (sequencial == 0 || playerW.SelecionaPlayerPorSequencial(sequencial) != null)
+                {
+                    cast.Novo();
+                    cast.Codigo = (++codigo).ToString("000000");
+                    cast.Entidade.Descricao = "Cast Pro " + codigo;
+                    cast.Entidade.EnderecoMAC = "00:1A:2B:3C:4E:" + codigo;
+                    cast.Entidade.CodigoDepartamento = 1;
+                    cast.Entidade.NomeDepartamento = "Vitrine";
+                    cast.Entidade.Programacao = new List<ProgramacaoMITCastProVO> { new ProgramacaoMITCastProVO { Grade = grade.Entidade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
+                    Assert.True(cast.Salva(), cast.UltimaExcecao?.ToString());
+                    sequencial = cast.Entidade.Sequencial;
+                }
+            }
+            string sessao = Alnolor.MIT.Comuns.Helpers.CriptografiaHelper.CriptografarSessao("00:1A:2B:3C:4E:" + codigo + "|" + DateTime.Now.AddDays(1).ToString("yyyyMMddHHmmss"));
+            MIT_MAN_WCF.MitWcf wcf = new MIT_MAN_WCF.MitWcf();
+            FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 1);
+            ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+            try
+            {
+                disp.Pede(OpcodeBalanca.SENHAINCREMENTA, "000001" + sequencial.ToString("0000000"));
+                // a senha leva o código do Cast Pro como dispositivo (a fila também recebe as senhas do departamento)
+                List<ControleSenhasVO> senhas = new List<ControleSenhasVO>();
+                for (int i = 0; i < 50 && !senhas.Exists(s => s.Mensagem.StartsWith(codigo.ToString("00"))); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    senhas.AddRange(wcf.ObtemSenhasMitCastPro(sessao, "127.0.0.1", "1"));
+                }
+                Assert.Contains(senhas, s => s.Mensagem.StartsWith(codigo.ToString("00")));
+            }
+            finally
+            {
+                FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 0);
+                ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
             }
         }
 
