@@ -134,6 +134,10 @@ namespace MIT_MAN
             // setting index 0 raises no event when it was already 0.
             cbModelos.SelectedIndex = 0;
             SelecionaModelo();
+            // Mono's Rows.Clear fails in OnCellLeave while a cell is current: the edit is dropped and no cell is left
+            // current first.
+            dgConteudo.CancelEdit();
+            dgConteudo.CurrentCell = null;
             dgConteudo.Rows.Clear();
             BtnExportar.Enabled = false;
         }
@@ -166,6 +170,9 @@ namespace MIT_MAN
         {
             try
             {
+                // As in grade_OnCadastroVazio, no cell is left current before the rows are cleared.
+                dgConteudo.CancelEdit();
+                dgConteudo.CurrentCell = null;
                 dgConteudo.Rows.Clear();
                 foreach (ConteudoVO vo in grade.Entidade.Conteudo)
                 {
@@ -205,6 +212,9 @@ namespace MIT_MAN
                     // duration.
                     TrataInfoMidia(1, dgConteudo.Rows.Count - 1);
                 }
+                // The first row's type edit began as the row went in, before its type was set; it is dropped so the
+                // next edit starts on the row's type.
+                dgConteudo.CancelEdit();
             }
             catch (Exception ex)
             {
@@ -301,6 +311,7 @@ namespace MIT_MAN
         {
             // Marks the record as edited before the grid changes.
             navegacao.EstadoInsercaoEdicao();
+            TerminaEdicao();
             dgConteudo.ClearSelection();
             dgConteudo.Rows.Add();
             // Type 0 is the first entry of TabelaTipoMidia.
@@ -800,7 +811,21 @@ namespace MIT_MAN
 
         private void ModificacaoMouseDown(object sender, MouseEventArgs e)
         {
+            TerminaEdicao();
             navegacao.EstadoInsercaoEdicao();
+        }
+
+        /// <summary>
+        /// Ends the grid's edit before a click picks another cell or a row goes in (see frCadastroPadrao.TerminaEdicao):
+        /// a combo's value then goes through CellEndEdit as an ended edit does, since Mono raises none for the
+        /// cancelled edit.
+        /// </summary>
+        private void TerminaEdicao()
+        {
+            DataGridViewCell celula = dgConteudo.IsCurrentCellInEditMode ? dgConteudo.CurrentCell : null;
+            TerminaEdicao(dgConteudo);
+            if (celula != null)
+                dgConteudo_CellEndEdit(dgConteudo, new DataGridViewCellEventArgs(celula.ColumnIndex, celula.RowIndex));
         }
 
         /// <summary>
@@ -815,12 +840,13 @@ namespace MIT_MAN
         }
 
         /// <summary>
-        /// Mostra na coluna de conteúdo o nome do conteúdo: o Mono formata a célula da combo com o próprio valor (o
-        /// sequencial), sem o procurar na fonte de dados. O nome vem da fonte de dados da própria célula.
+        /// Shows the type's and the content's name in their columns: Mono formats the combo cell with its own value (the
+        /// code or the sequential) without looking it up in the data source. The name comes from the cell's own data
+        /// source.
         /// </summary>
         private void dgConteudo_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (e.ColumnIndex != clConteudo.Index || e.RowIndex < 0 || e.Value == null)
+            if ((e.ColumnIndex != clConteudo.Index && e.ColumnIndex != clTipo.Index) || e.RowIndex < 0 || e.Value == null)
                 return;
             DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)dgConteudo.Rows[e.RowIndex].Cells[e.ColumnIndex];
             DataTable tabela = cell.DataSource as DataTable;
@@ -1263,6 +1289,9 @@ namespace MIT_MAN
             // subscription.
             e.Control.KeyPress -= new KeyPressEventHandler(CellValidation);
             e.Control.KeyPress += new KeyPressEventHandler(CellValidation); 
+            // Mono reuses the combo from cell to cell and leaves it on the value chosen before: it starts on the cell's.
+            if (e.Control is ComboBox && dgConteudo.CurrentCell.Value != null)
+                ((ComboBox)e.Control).SelectedValue = dgConteudo.CurrentCell.Value;
         }
 
         public void CellValidation(object sender, KeyPressEventArgs e)

@@ -499,6 +499,9 @@ namespace MIT_MAN
                     }
                     dgProgramacao.Rows[dgProgramacao.Rows.Count - 1].Cells[7].Value = prog.DiasSemana;
                 }
+                // The first row's grade edit began as the row went in, before its grade was set, so the combo shows
+                // another grade; the edit is dropped and the next one starts on the row's grade.
+                dgProgramacao.CancelEdit();
             }
 
             ckNaoUtilizado.Checked = !mit.Entidade.UtilizaTeclado;
@@ -636,8 +639,8 @@ namespace MIT_MAN
             dtGrade.Primeiro();
             if (dtGrade.Entidade.Sequencial > 0)
                 dgProgramacao.Rows[dgProgramacao.Rows.Count - 1].Cells[0].Value = dtGrade.Entidade.Sequencial;
-            // a grade sem célula atual torna atual a primeira célula da linha que entra, já em edição
-            TerminaEdicao();
+            // A grid with no current cell makes the first cell of the incoming row current, already in edit.
+            TerminaEdicao(dgProgramacao);
             dgProgramacao.CurrentCell = dgProgramacao.Rows[dgProgramacao.Rows.Count - 1].Cells[0];
             dgProgramacao.Focus();
             dgProgramacao.Refresh();
@@ -649,38 +652,21 @@ namespace MIT_MAN
             if (dgProgramacao.CurrentRow != null)
             {
                 DataGridViewRow linha = dgProgramacao.CurrentRow;
-                TerminaEdicao();
+                TerminaEdicao(dgProgramacao);
                 dgProgramacao.CurrentCell = null;
                 dgProgramacao.Rows.Remove(linha);
                 navegacao.EstadoInsercaoEdicao();
             }
         }
 
-        /// <summary>
-        /// Termina a edição da célula atual antes de linhas entrarem ou saírem da grade e antes de um clique escolher
-        /// outra célula. O Mono não converte o nome da grade mostrado na combo no código dela: a gravação da edição
-        /// falha e a célula fica presa em edição, e a grade não aceita outra célula atual. A grade escolhida vai então
-        /// da combo para a célula e a edição é cancelada.
-        /// </summary>
-        private void TerminaEdicao()
-        {
-            ComboBox combo = dgProgramacao.EditingControl as ComboBox;
-            if (dgProgramacao.IsCurrentCellInEditMode && combo != null)
-            {
-                dgProgramacao.CurrentCell.Value = combo.SelectedValue;
-                dgProgramacao.CancelEdit();
-            }
-            dgProgramacao.EndEdit();
-        }
-
         private void dgProgramacao_MouseDown(object sender, MouseEventArgs e)
         {
-            TerminaEdicao();
+            TerminaEdicao(dgProgramacao);
         }
 
         /// <summary>
-        /// A combo da grade começa a edição na grade da linha: o Mono a reaproveita de linha em linha e a deixa na grade
-        /// escolhida antes.
+        /// The grade combo starts its edit on the row's grade: Mono reuses it from row to row and leaves it on the grade
+        /// chosen before.
         /// </summary>
         private void dgProgramacao_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
@@ -689,7 +675,7 @@ namespace MIT_MAN
         }
 
         /// <summary>
-        /// Mostra na coluna da grade o nome dela: o Mono formata a célula da combo com o próprio valor (o sequencial).
+        /// Shows the grade's name in the grade column: Mono formats the combo cell with its own value (the sequential).
         /// </summary>
         private void dgProgramacao_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -768,10 +754,10 @@ namespace MIT_MAN
         /// </summary>
         private void MovimentaLinhas(int indiceRowParaInserir, int indiceRowCorrente)
         {
-            // A linha de origem é tomada antes da inserção, que a desloca quando entra acima dela. Ela sai sem célula
-            // atual: a grade não tenta mover a célula atual para outra linha.
+            // The source row is taken before the insert, which shifts it when it goes in above it. It is removed with no
+            // current cell, so the grid does not try to move the current cell to another row.
             DataGridViewRow origem = dgProgramacao.CurrentRow;
-            TerminaEdicao();
+            TerminaEdicao(dgProgramacao);
             dgProgramacao.Rows.InsertCopy(origem.Index, indiceRowParaInserir);
             dgProgramacao.Rows[indiceRowParaInserir].Cells[0].Value = origem.Cells[0].Value;
             dgProgramacao.Rows[indiceRowParaInserir].Cells[1].Value = origem.Cells[1].Value;

@@ -128,52 +128,56 @@ namespace MIT_MAN.Tests
             HKController.Instancia.Encerra();
             FieldInfo licenca = typeof(HKController).GetField("dadosHK", BindingFlags.Instance | BindingFlags.NonPublic);
             licenca.SetValue(HKController.Instancia, new DadosHK { HardkeyInserida = EnumHardkey.LMP, NumeroLicencasMITPlayerLight = 1 });
-            using (frCadMitPlayerLight tela = new frCadMitPlayerLight())
-            using (Timer escolhe = new Timer { Interval = 200 })
+            try
             {
-                tela.Show();
-                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
-                TextBox descricao = Campo<TextBox>(tela, "txtDescricaoMIT");
-                navegacao.FazNovo();
-                Campo<TextBox>(tela, "txtCodigo").Text = "3";
-                Invoca(tela, "txtCodigo_Validating", new CancelEventArgs());
-                descricao.Text = "Player W da entrada";
-                Campo<TextBox>(tela, "txtMacAddress").Text = "00:1A:2B:3C:4D:6F";
-                Campo<NumericUpDown>(tela, "edDispositivo").Value = 7;
-                // a zona única do modelo 1 recebe o site pela janela de seleção de conteúdo, aberta no clique nela
-                escolhe.Tick += delegate
+                using (frCadMitPlayerLight tela = new frCadMitPlayerLight())
                 {
-                    frPopupSelecaoModeloLight selecao = Application.OpenForms.OfType<frPopupSelecaoModeloLight>().FirstOrDefault();
-                    if (selecao == null)
-                        return;
-                    escolhe.Stop();
-                    Campo<ComboBox>(selecao, "cbTipoConteudo").SelectedValue = TipoConteudoLight.WEB_SITE;
-                    Campo<ListBox>(selecao, "lstConteudo").SelectedIndex = 0;
-                    Invoca(selecao, "lstConteudo_DoubleClick", EventArgs.Empty);
-                    Invoca(selecao, "btnSelecionar_Click", EventArgs.Empty);
-                };
-                escolhe.Start();
-                ucModelo modelo = Campo<ucModelo>(tela, "ucModelo1");
-                Invoca(modelo, "ucModelo_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
-                Respondendo(DialogResult.OK, () => Invoca(modelo, "ucModelo_Click", EventArgs.Empty));
-                Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
-                Assert.Equal("00-1A-2B-3C-4D-6F", banco.Consulta("select MPL_ENDERECO_MAC from tbMitPlayerLight where MPL_CODIGO = '000003' and MPL_MODELO = 1 and MPL_CODIGO_DISPOSITIVO = 7 and MPL_DADOS_CONFIGURACAO_MODELO like '%Site da loja%'"));
+                    tela.Show();
+                    Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                    TextBox descricao = Campo<TextBox>(tela, "txtDescricaoMIT");
+                    navegacao.FazNovo();
+                    Campo<TextBox>(tela, "txtCodigo").Text = "3";
+                    Invoca(tela, "txtCodigo_Validating", new CancelEventArgs());
+                    descricao.Text = "Player W da entrada";
+                    Campo<TextBox>(tela, "txtMacAddress").Text = "00:1A:2B:3C:4D:6F";
+                    Campo<NumericUpDown>(tela, "edDispositivo").Value = 7;
+                    // a zona única do modelo 1 recebe o site pela janela de seleção de conteúdo, aberta no clique nela
+                    ucModelo modelo = Campo<ucModelo>(tela, "ucModelo1");
+                    NaJanela<frPopupSelecaoModeloLight>(selecao =>
+                    {
+                        Campo<ComboBox>(selecao, "cbTipoConteudo").SelectedValue = TipoConteudoLight.WEB_SITE;
+                        Campo<ListBox>(selecao, "lstConteudo").SelectedIndex = 0;
+                        Invoca(selecao, "lstConteudo_DoubleClick", EventArgs.Empty);
+                        Invoca(selecao, "btnSelecionar_Click", EventArgs.Empty);
+                    }, () =>
+                    {
+                        Invoca(modelo, "ucModelo_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                        Respondendo(DialogResult.OK, () => Invoca(modelo, "ucModelo_Click", EventArgs.Empty));
+                    });
+                    Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
+                    Assert.Equal("00-1A-2B-3C-4D-6F", banco.Consulta("select MPL_ENDERECO_MAC from tbMitPlayerLight where MPL_CODIGO = '000003' and MPL_MODELO = 1 and MPL_CODIGO_DISPOSITIVO = 7 and MPL_DADOS_CONFIGURACAO_MODELO like '%Site da loja%'"));
 
-                // a pesquisa da tela procura o código com seis dígitos
-                descricao.Text = "";
-                Campo<TextBox>(tela, "txtPesquisa").Text = "3";
-                Respondendo(DialogResult.OK, () => Invoca(tela, "btnProcurar_Click", EventArgs.Empty));
-                Assert.Equal("Player W da entrada", descricao.Text);
+                    // a pesquisa da tela procura o código com seis dígitos
+                    descricao.Text = "";
+                    Campo<TextBox>(tela, "txtPesquisa").Text = "3";
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "btnProcurar_Click", EventArgs.Empty));
+                    Assert.Equal("Player W da entrada", descricao.Text);
 
-                descricao.Text = "Player W do caixa";
-                Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
-                Assert.Equal("Player W do caixa", banco.Consulta("select MPL_DESCRICAO from tbMitPlayerLight where MPL_CODIGO = '000003'"));
+                    descricao.Text = "Player W do caixa";
+                    Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
+                    Assert.Equal("Player W do caixa", banco.Consulta("select MPL_DESCRICAO from tbMitPlayerLight where MPL_CODIGO = '000003'"));
 
-                // a exclusão confirmada apaga antes as senhas do player, numa tarefa
-                Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
-                Assert.Equal(0, banco.Aguarda("select count(*) from tbMitPlayerLight", 0));
+                    // a exclusão confirmada apaga antes as senhas do player, numa tarefa
+                    Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
+                    Assert.Equal(0, banco.Aguarda("select count(*) from tbMitPlayerLight", 0));
+                }
             }
-            licenca.SetValue(HKController.Instancia, new DadosHK());
+            finally
+            {
+                // a licença concedida volta a ser a do servidor, e a verificação periódica volta a correr
+                licenca.SetValue(HKController.Instancia, new DadosHK());
+                HKController.Instancia.Inicializa(true);
+            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -21,28 +20,6 @@ namespace MIT_MAN.Tests
         public TelasEspelhoTabelaBackupTests(BancoLoja banco)
         {
             this.banco = banco;
-        }
-
-        private static object Consulta(string conexao, string sql)
-        {
-            using (SqlConnection cnx = new SqlConnection(conexao))
-            using (SqlCommand cmd = new SqlCommand(sql, cnx))
-            {
-                cnx.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
-
-        private static int Departamento(string conexao, string codigo, string nome)
-        {
-            using (Departamento cadastro = new Departamento { StringConexao = conexao })
-            {
-                cadastro.Novo();
-                cadastro.Codigo = codigo;
-                cadastro.Entidade.Nome = nome;
-                Assert.True(cadastro.Salva());
-                return cadastro.Entidade.Sequencial;
-            }
         }
 
         [Fact]
@@ -80,7 +57,7 @@ namespace MIT_MAN.Tests
                         Respondendo(DialogResult.OK, () => Invoca(cadastros, "btnSalvar_Click", EventArgs.Empty));
                     }
                 }
-                Assert.Equal("[\"Departamento\",\"Item\"]", Consulta(global, "select CEL_CADASTROS_PARA_ESPELHAMENTO from tbCfgEspelhoLoja"));
+                Assert.Equal("[\"Departamento\",\"Item\"]", BancoLoja.Consulta(global, "select CEL_CADASTROS_PARA_ESPELHAMENTO from tbCfgEspelhoLoja"));
 
                 // a configuração volta na tela
                 using (frCfgEspelhoLoja tela = new frCfgEspelhoLoja())
@@ -93,11 +70,11 @@ namespace MIT_MAN.Tests
 
                 // na principal: departamento alterado (sequencial diferente do primeiro) e item dele; na espelho,
                 // uma mídia própria (mídia não está marcada e fica)
-                Departamento(banco.Conexao, "31", "Provisório");
-                int padaria = Departamento(banco.Conexao, "32", "Padaria");
+                banco.NovoDepartamento("31", "Provisório");
+                int padaria = banco.NovoDepartamento("32", "Padaria");
                 banco.Consulta("update tbDepartamento set DPT_NOME = 'Padaria e confeitaria' where DPT_CODIGO = '32'; " +
-                               "insert into tbItem (ITN_CODIGO, ITN_DESCRICAO, DPT_SEQUENCIAL, ITN_PRECO, ITN_COMPOSTO) values ('789001', 'Pão francês', " + padaria + ", 12.9, 0)");
-                Consulta(espelho, "insert into tbMidia (MID_CODIGO, MID_DESCRICAO) values ('000001', 'Fachada da loja 2')");
+                               "insert into tbItem (ITN_CODIGO, ITN_DESCRICAO, DPT_SEQUENCIAL, ITN_PRECO, ITN_COMPOSTO) values ('789001', 'Pão francês', @padaria, 12.9, 0)", "@padaria", padaria);
+                BancoLoja.Consulta(espelho, "insert into tbMidia (MID_CODIGO, MID_DESCRICAO) values ('000001', 'Fachada da loja 2')");
 
                 using (frSincronizacaoLojaPrincipal tela = new frSincronizacaoLojaPrincipal())
                 {
@@ -105,23 +82,21 @@ namespace MIT_MAN.Tests
                     Campo<CheckedListBox>(tela, "cbLojasPrincipal").SetItemChecked(0, true);
                     Respondendo(DialogResult.OK, () => Invoca(tela, "btnAtualizar_Click", EventArgs.Empty));
                 }
-                Assert.Equal(0, Consulta(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2"));
+                Assert.Equal(0, BancoLoja.Consulta(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2"));
 
                 // o trabalhador do MitService7 (ControleThread o inicia) cumpre o pedido
                 PedidoDeSincronizacaoController.Instancia.Inicializa();
                 try
                 {
-                    for (int i = 0; i < 200 && !Equals(Consulta(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2"), 1); i++)
-                        System.Threading.Thread.Sleep(50);
+                    Assert.Equal(1, BancoLoja.Aguarda(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2", 1));
                 }
                 finally
                 {
                     PedidoDeSincronizacaoController.Instancia.Encerra();
                 }
-                Assert.Equal(1, Consulta(global, "select PSI_STATUS from tbPedidoSincronizacao where PSI_LOJA = 2"));
-                Assert.Equal("Padaria e confeitaria", Consulta(espelho, "select DPT_NOME from tbDepartamento where DPT_SEQUENCIAL = " + padaria));
-                Assert.Equal(padaria, Consulta(espelho, "select DPT_SEQUENCIAL from tbItem where ITN_CODIGO = '789001'"));
-                Assert.Equal("Fachada da loja 2", Consulta(espelho, "select MID_DESCRICAO from tbMidia"));
+                Assert.Equal("Padaria e confeitaria", BancoLoja.Consulta(espelho, "select DPT_NOME from tbDepartamento where DPT_SEQUENCIAL = @padaria", "@padaria", padaria));
+                Assert.Equal(padaria, BancoLoja.Consulta(espelho, "select DPT_SEQUENCIAL from tbItem where ITN_CODIGO = '789001'"));
+                Assert.Equal("Fachada da loja 2", BancoLoja.Consulta(espelho, "select MID_DESCRICAO from tbMidia"));
             }
             finally
             {
@@ -138,7 +113,7 @@ namespace MIT_MAN.Tests
         [Fact]
         public void ItensImportadosAssociadosATabelaPelaTelaVoltamAoReabrir()
         {
-            Departamento(banco.Conexao, "41", "Hortifruti");
+            banco.NovoDepartamento("41", "Hortifruti");
             string arquivo = Path.Combine(Path.GetTempPath(), "ITENS_" + Guid.NewGuid().ToString("N") + ".MIT");
             File.WriteAllText(arquivo, "500001;Banana prata;5,99;;41\r\n500002;Uva itália;9,90;7,90;41\r\n500003;Laranja;4,50;;41\r\n", System.Text.Encoding.GetEncoding("ISO-8859-1"));
             using (Item item = new Item { StringConexao = banco.Conexao })
@@ -174,7 +149,7 @@ namespace MIT_MAN.Tests
         public void BackupFeitoPelaTelaApareceNaRestauracaoEDevolveALinha()
         {
             string pasta = Path.Combine(Path.GetTempPath(), "bkp_" + Guid.NewGuid().ToString("N"));
-            Departamento(banco.Conexao, "51", "Açougue");
+            banco.NovoDepartamento("51", "Açougue");
             // um backup de 40 dias atrás, que a limpeza de 30 dias apaga
             Directory.CreateDirectory(pasta);
             string antigo = Path.Combine(pasta, "Backup_011126_0800.ZIP");

@@ -14,9 +14,9 @@ using static MIT_MAN.Tests.TelasTests;
 namespace MIT_MAN.Tests
 {
     /// <summary>
-    /// Programação pelas telas: linhas de programação do MIT Player (frCadMitPlayer), grade do MIT Cast Pro
-    /// (frCadGradesMitCast), músicas de uma lista de música (frCadMidias, frAssociarMusicas) e listas de música do
-    /// player (frAssociarListasDeMusicas), no banco da loja de BancoLoja.
+    /// Programação pelas telas: linhas de programação do MIT Player (frCadMitPlayer), grades do MIT Player (frCadGrades),
+    /// grade do MIT Cast Pro (frCadGradesMitCast), músicas de uma lista de música (frCadMidias, frAssociarMusicas) e
+    /// listas de música do player (frAssociarListasDeMusicas), no banco da loja de BancoLoja.
     /// </summary>
     public class TelasProgramacaoTests : IClassFixture<BancoLoja>
     {
@@ -41,17 +41,6 @@ namespace MIT_MAN.Tests
             }
         }
 
-        private void NovoDepartamento(string codigo, string nome)
-        {
-            using (Departamento departamento = new Departamento { StringConexao = banco.Conexao })
-            {
-                departamento.Novo();
-                departamento.Codigo = codigo;
-                departamento.Entidade.Nome = nome;
-                Assert.True(departamento.Salva());
-            }
-        }
-
         private int NovaGrade(string codigo, string descricao)
         {
             using (Grade grade = new Grade { StringConexao = banco.Conexao })
@@ -64,38 +53,12 @@ namespace MIT_MAN.Tests
             }
         }
 
-        /// <summary>Faz a ação e, quando ela abrir a janela T, faz nela o passo (que a fecha)</summary>
-        private static void NaJanela<T>(Action<T> passo, Action acao) where T : Form
-        {
-            using (Timer timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += delegate
-                {
-                    T janela = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (janela == null)
-                        return;
-                    timer.Stop();
-                    passo(janela);
-                };
-                timer.Start();
-                acao();
-            }
-        }
-
-        /// <summary>O clique numa célula da programação: o MouseDown da grade e depois a célula atual, como a grade faz</summary>
-        private static void Clica(frCadMitPlayer tela, DataGridView grade, int linha, int coluna)
-        {
-            Invoca(tela, "dgProgramacao_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            grade.CurrentCell = grade.Rows[linha].Cells[coluna];
-            Assert.Equal(linha, grade.CurrentCell.RowIndex);
-        }
-
         [Fact]
         public void ProgramacaoDoPlayerMovidaERemovidaEGravadaComoMostrada()
         {
-            int ofertas = NovaGrade("31", "Ofertas");
-            int noite = NovaGrade("32", "Noite");
-            NovoDepartamento("21", "Padaria");
+            int ofertas = NovaGrade("000031", "Ofertas");
+            int noite = NovaGrade("000032", "Noite");
+            banco.NovoDepartamento("21", "Padaria");
             using (frCadMitPlayer tela = new frCadMitPlayer())
             {
                 tela.Show();
@@ -111,34 +74,101 @@ namespace MIT_MAN.Tests
                 Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
                 Assert.Equal(1, grade.CurrentCell.RowIndex);
                 ((ComboBox)grade.EditingControl).SelectedValue = noite;
-                Clica(tela, grade, 0, 1);
+                Clica(grade, 0, 1);
                 Assert.Equal(noite, grade.Rows[1].Cells[0].Value);
                 DateTime hoje = DateTime.Today;
                 grade.Rows[0].Cells[2].Value = hoje.AddHours(8);
                 grade.Rows[1].Cells[2].Value = hoje.AddHours(16);
 
                 // 16:00 acima de 08:00, uma terceira linha (12:00), 16:00 abaixo de 08:00 e 08:00 removida
-                Clica(tela, grade, 1, 1);
+                Clica(grade, 1, 1);
                 Invoca(tela, "btnAcima_Click", EventArgs.Empty);
                 Assert.Equal(0, grade.CurrentCell.RowIndex);
                 Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
                 grade.Rows[2].Cells[2].Value = hoje.AddHours(12);
-                Clica(tela, grade, 0, 1);
+                Clica(grade, 0, 1);
                 Invoca(tela, "btnAbaixo_Click", EventArgs.Empty);
                 Assert.Equal(1, grade.CurrentCell.RowIndex);
-                Clica(tela, grade, 0, 1);
+                Clica(grade, 0, 1);
                 Invoca(tela, "btnRemover_Click", EventArgs.Empty);
                 Assert.Equal(new[] { 16, 12 }, grade.Rows.Cast<DataGridViewRow>().Select(l => ((DateTime)l.Cells[2].Value).Hour));
                 Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
 
                 // o código do player com seis dígitos e as linhas mostradas, na ordem, no player gravado
                 object player = banco.Consulta("select MIT_SEQUENCIAL from tbMIT where MIT_CODIGO = '000052'");
-                string linhas = "from tbProgramacao where MIT_SEQUENCIAL = " + player + " and PRG_SEQUENCIA = ";
-                Assert.Equal(noite, banco.Consulta("select GRD_SEQUENCIAL " + linhas + 1));
-                Assert.Equal(16, ((DateTime)banco.Consulta("select PRG_INICIO " + linhas + 1)).Hour);
-                Assert.Equal(ofertas, banco.Consulta("select GRD_SEQUENCIAL " + linhas + 2));
-                Assert.Equal(12, ((DateTime)banco.Consulta("select PRG_INICIO " + linhas + 2)).Hour);
-                Assert.Equal(2, banco.Consulta("select count(*) from tbProgramacao where MIT_SEQUENCIAL = " + player));
+                const string linha = " from tbProgramacao where MIT_SEQUENCIAL = @player and PRG_SEQUENCIA = @sequencia";
+                Assert.Equal(noite, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 1));
+                Assert.Equal(16, ((DateTime)banco.Consulta("select PRG_INICIO" + linha, "@player", player, "@sequencia", 1)).Hour);
+                Assert.Equal(ofertas, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 2));
+                Assert.Equal(12, ((DateTime)banco.Consulta("select PRG_INICIO" + linha, "@player", player, "@sequencia", 2)).Hour);
+                Assert.Equal(2, banco.Consulta("select count(*) from tbProgramacao where MIT_SEQUENCIAL = @player", "@player", player));
+
+                // reaberto numa tela nova, o player mostra a grade de cada linha, e cliques nas linhas e a gravação a mantêm
+                using (frCadMitPlayer reaberta = new frCadMitPlayer())
+                {
+                    reaberta.Show();
+                    DataGridView linhas = Campo<DataGridView>(reaberta, "dgProgramacao");
+                    Campo<TextBox>(reaberta, "txtPesquisa").Text = "52";
+                    Invoca(reaberta, "btnProcurar_Click", EventArgs.Empty);
+                    Clica(linhas, 1, 2);
+                    Clica(linhas, 0, 1);
+                    Clica(linhas, 1, 0);
+                    Clica(linhas, 0, 2);
+                    Invoca(reaberta, "ModificacaoKey", new KeyPressEventArgs('a'));
+                    Respondendo(DialogResult.OK, () => Campo<Navegacao>(reaberta, "navegacao").FazSalvar());
+                }
+                Assert.Equal(noite, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 1));
+                Assert.Equal(ofertas, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 2));
+            }
+        }
+
+        [Fact]
+        public void GradesDigitadasNaTelaLocalizadasEReabertasCadaUmaComAsSuasLinhas()
+        {
+            int[] imagens = { NovaMidia("000081", "Vitrine", TipoMidia.Imagem, 0), NovaMidia("000082", "Padaria", TipoMidia.Imagem, 0),
+                              NovaMidia("000083", "Açougue", TipoMidia.Imagem, 0), NovaMidia("000084", "Frutas", TipoMidia.Imagem, 0) };
+            using (frCadGrades tela = new frCadGrades())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                DataGridView conteudo = Campo<DataGridView>(tela, "dgConteudo");
+                // duas grades de duas imagens: a linha nova abre o tipo em edição; conteúdo, tempo e zona são escolhidos
+                // e digitados célula a célula, com um clique em cada uma
+                for (int i = 0; i < 4; i++)
+                {
+                    if (i % 2 == 0)
+                    {
+                        navegacao.FazNovo();
+                        Campo<TextBox>(tela, "txtCodigoGrade").Text = (41 + i / 2).ToString();
+                        Invoca(tela, "txtCodigoGrade_Validating", new CancelEventArgs());
+                        Campo<TextBox>(tela, "txtDescricaoGrade").Text = "Grade " + (41 + i / 2);
+                    }
+                    Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
+                    Clica(conteudo, i % 2, 1);
+                    ((ComboBox)conteudo.EditingControl).SelectedValue = imagens[i];
+                    Clica(conteudo, i % 2, 2);
+                    conteudo.EditingControl.Text = "00:00:1" + i;
+                    Clica(conteudo, i % 2, 3);
+                    ((ComboBox)conteudo.EditingControl).SelectedValue = 1;
+                    Clica(conteudo, i % 2, 0);
+                    if (i % 2 == 1)
+                        navegacao.FazSalvar();
+                }
+                for (int i = 0; i < 4; i++)
+                    Assert.Equal(1, banco.Consulta("select count(*) from tbConteudoGrade c join tbGrade g on g.GRD_SEQUENCIAL = c.GRD_SEQUENCIAL where g.GRD_CODIGO = @codigo " +
+                                                   "and c.MID_SEQUENCIAL = @imagem and c.CGR_ORDEM = @ordem and c.CGR_TEMPO_APRESENTACAO = @tempo and c.CGR_ZONA = 1",
+                                                   "@codigo", (41 + i / 2).ToString("000000"), "@imagem", imagens[i], "@ordem", i % 2 + 1, "@tempo", 10 + i));
+
+                // a pesquisa acha cada grade, que volta com as suas linhas, e cliques nelas não as mudam
+                for (int i = 0; i < 4; i += 2)
+                {
+                    Campo<TextBox>(tela, "txtPesquisa").Text = (41 + i / 2).ToString();
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "btnProcurar_Click", EventArgs.Empty));
+                    Assert.Equal("Grade " + (41 + i / 2), Campo<TextBox>(tela, "txtDescricaoGrade").Text);
+                    Clica(conteudo, 1, 2);
+                    Clica(conteudo, 0, 3);
+                    Assert.Equal(new object[] { imagens[i], imagens[i + 1] }, conteudo.Rows.Cast<DataGridViewRow>().Select(l => l.Cells[1].Value));
+                }
             }
         }
 
@@ -147,8 +177,8 @@ namespace MIT_MAN.Tests
         {
             int tarde = NovaMidia("000061", "Lista da tarde", TipoMidia.ListaDeMusica, 380);
             int noite = NovaMidia("000062", "Lista da noite", TipoMidia.ListaDeMusica, 400);
-            NovaGrade("33", "Vitrine");
-            NovoDepartamento("22", "Vitrine");
+            NovaGrade("000033", "Vitrine");
+            banco.NovoDepartamento("22", "Vitrine");
             using (frCadMitPlayer tela = new frCadMitPlayer())
             {
                 tela.Show();
@@ -172,8 +202,8 @@ namespace MIT_MAN.Tests
                 }, () => Invoca(tela, "btAssociarMusicas_Click", EventArgs.Empty));
                 Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
                 object player = banco.Consulta("select MIT_SEQUENCIAL from tbMIT where MIT_CODIGO = '000053'");
-                Assert.Equal(noite, banco.Consulta("select MID_SEQUENCIAL from tbMITListaMusica where MLM_ORDEM = 1 and MIT_SEQUENCIAL = " + player));
-                Assert.Equal(tarde, banco.Consulta("select MID_SEQUENCIAL from tbMITListaMusica where MLM_ORDEM = 2 and MIT_SEQUENCIAL = " + player));
+                Assert.Equal(noite, banco.Consulta("select MID_SEQUENCIAL from tbMITListaMusica where MLM_ORDEM = 1 and MIT_SEQUENCIAL = @player", "@player", player));
+                Assert.Equal(tarde, banco.Consulta("select MID_SEQUENCIAL from tbMITListaMusica where MLM_ORDEM = 2 and MIT_SEQUENCIAL = @player", "@player", player));
 
                 // o player lido do banco abre a janela com as listas dele, na ordem
                 Campo<TextBox>(tela, "txtPesquisa").Text = "53";
@@ -213,7 +243,8 @@ namespace MIT_MAN.Tests
                 }, () => Invoca(tela, "btAssociarMusicas_Click", EventArgs.Empty));
                 navegacao.FazSalvar();
                 object lista = banco.Consulta("select MID_SEQUENCIAL from tbMidia where MID_CODIGO = '000073'");
-                Assert.Equal(2, banco.Consulta("select count(*) from tbListaMusica where LMU_MIDIA_MUSICA in (" + samba + ", " + bossa + ") and MID_SEQUENCIAL = " + lista));
+                Assert.Equal(2, banco.Consulta("select count(*) from tbListaMusica where LMU_MIDIA_MUSICA in (@samba, @bossa) and MID_SEQUENCIAL = @lista",
+                                               "@samba", samba, "@bossa", bossa, "@lista", lista));
 
                 tela.PesquisaCodigo("000073");
                 string[] associadas = null;

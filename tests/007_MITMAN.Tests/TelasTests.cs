@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Alnolor.Componentes;
@@ -60,25 +62,50 @@ namespace MIT_MAN.Tests
             return info.SalvaAsString(true);
         }
 
-        public object Consulta(string sql)
+        public object Consulta(string sql, params object[] parametros)
         {
-            using (SqlConnection cnx = new SqlConnection(Conexao))
+            return Consulta(Conexao, sql, parametros);
+        }
+
+        /// <summary>O primeiro valor da consulta no banco da conexão; os parâmetros vão aos pares, nome e valor</summary>
+        internal static object Consulta(string conexao, string sql, params object[] parametros)
+        {
+            using (SqlConnection cnx = new SqlConnection(conexao))
             using (SqlCommand cmd = new SqlCommand(sql, cnx))
             {
+                for (int i = 0; i < parametros.Length; i += 2)
+                    cmd.Parameters.AddWithValue((string)parametros[i], parametros[i + 1]);
                 cnx.Open();
                 return cmd.ExecuteScalar();
             }
         }
 
-        /// <summary>Processa as mensagens da tela até a consulta dar o valor esperado (ou 10 s)</summary>
         public object Aguarda(string sql, object esperado)
         {
-            for (int i = 0; i < 200 && !Equals(Consulta(sql), esperado); i++)
+            return Aguarda(Conexao, sql, esperado);
+        }
+
+        /// <summary>Processa as mensagens da tela até a consulta dar o valor esperado (ou 10 s)</summary>
+        internal static object Aguarda(string conexao, string sql, object esperado)
+        {
+            for (int i = 0; i < 200 && !Equals(Consulta(conexao, sql), esperado); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(50);
             }
-            return Consulta(sql);
+            return Consulta(conexao, sql);
+        }
+
+        public int NovoDepartamento(string codigo, string nome)
+        {
+            using (Departamento departamento = new Departamento { StringConexao = Conexao })
+            {
+                departamento.Novo();
+                departamento.Codigo = codigo;
+                departamento.Entidade.Nome = nome;
+                Assert.True(departamento.Salva());
+                return departamento.Entidade.Sequencial;
+            }
         }
     }
 
@@ -121,6 +148,42 @@ namespace MIT_MAN.Tests
                 respondedor.Start();
                 acao();
             }
+        }
+
+        /// <summary>
+        /// Faz a ação e, quando ela abrir a janela T e a carga da janela terminar (is_loaded do Form do Mono, marcado ao fim
+        /// do Load), faz nela o passo (que a fecha). A carga processa mensagens enquanto preenche as listas, com a janela
+        /// já visível.
+        /// </summary>
+        internal static void NaJanela<T>(Action<T> passo, Action acao) where T : Form
+        {
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    T janela = Application.OpenForms.OfType<T>().FirstOrDefault(f => Campo<bool>(f, "is_loaded"));
+                    if (janela == null)
+                        return;
+                    timer.Stop();
+                    passo(janela);
+                };
+                timer.Start();
+                acao();
+            }
+        }
+
+        /// <summary>
+        /// Um clique na célula da grade como o mouse o dá: o foco na grade, depois o MouseDown e o MouseUp dela no meio da
+        /// célula
+        /// </summary>
+        internal static void Clica(DataGridView grade, int linha, int coluna)
+        {
+            grade.Focus();
+            Rectangle celula = grade.GetCellDisplayRectangle(coluna, linha, false);
+            MouseEventArgs clique = new MouseEventArgs(MouseButtons.Left, 1, celula.X + celula.Width / 2, celula.Y + celula.Height / 2, 0);
+            foreach (string metodo in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grade, new object[] { clique });
+            Assert.Equal(new Point(coluna, linha), grade.CurrentCellAddress);
         }
 
         [Fact]
