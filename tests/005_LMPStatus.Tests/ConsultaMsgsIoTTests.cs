@@ -14,11 +14,13 @@ namespace LMPStatus.Tests
   /// </summary>
   public class ConsultaMsgsIoTTests
   {
-    static void Executa(string conexao, string sql)
+    static void Executa(string conexao, string sql, params object[] parametros)
     {
       using (var cn = new SqlConnection(conexao))
       using (var cmd = new SqlCommand(sql, cn))
       {
+        for (var i = 0; i < parametros.Length; i += 2)
+          cmd.Parameters.AddWithValue((string)parametros[i], parametros[i + 1]);
         cn.Open();
         cmd.ExecuteNonQuery();
       }
@@ -34,7 +36,7 @@ namespace LMPStatus.Tests
       var conexao = baseConexao + banco;
       Executa(conexao, "CREATE TABLE tbFilaMsgIoT (Codigo int IDENTITY(1,1) NOT NULL, DataAdd datetime, DataUltimaTentativa datetime, QtdeTentativasEnvio int, Enviada bit, Unidade int, SharedKey varchar(255), DeviceId varchar(255), MensagemJson varchar(max), SegundosValidade int)");
       for (var i = 0; i < 3; i++)
-        Executa(conexao, "INSERT INTO tbFilaMsgIoT (DataAdd, DataUltimaTentativa, QtdeTentativasEnvio, Enviada, Unidade, SharedKey, DeviceId, MensagemJson, SegundosValidade) VALUES (GETDATE(), GETDATE(), 1, 0, 1, 'chave', 'LMP-00000005', '{\"n\":" + i + "}', 60)");
+        Executa(conexao, "INSERT INTO tbFilaMsgIoT (DataAdd, DataUltimaTentativa, QtdeTentativasEnvio, Enviada, Unidade, SharedKey, DeviceId, MensagemJson, SegundosValidade) VALUES (GETDATE(), GETDATE(), 1, 0, 1, 'chave', 'LMP-00000005', @json, 60)", "@json", "{\"n\":" + i + "}");
 
       frConsultaMsgsIoT form = null;
       var passo = 0;

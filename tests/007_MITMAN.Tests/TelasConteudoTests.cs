@@ -23,9 +23,9 @@ namespace MIT_MAN.Tests
             this.banco = banco;
         }
 
-        private object Conta(string tabela, string condicao)
+        private object Conta(string tabela, string condicao, params object[] parametros)
         {
-            return Convert.ToInt32(banco.Consulta("select count(*) from " + tabela + " where " + condicao));
+            return Convert.ToInt32(banco.Consulta("select count(*) from " + tabela + " where " + condicao, parametros));
         }
 
         [Fact]
@@ -118,11 +118,12 @@ namespace MIT_MAN.Tests
                 conteudo.Rows[0].Cells[3].Value = 1;
                 navegacao.FazSalvar();
                 int sequencial = Convert.ToInt32(banco.Consulta("select GRD_SEQUENCIAL from tbGrade where GRD_CODIGO = 8 and GRD_DESCRICAO = 'Grade da manhã'"));
-                Assert.Equal(15, Convert.ToInt32(banco.Consulta("select CGR_TEMPO_APRESENTACAO from tbConteudoGrade where GRD_SEQUENCIAL = " + sequencial + " and MID_SEQUENCIAL = " + midia.Entidade.Sequencial)));
+                Assert.Equal(15, Convert.ToInt32(banco.Consulta("select CGR_TEMPO_APRESENTACAO from tbConteudoGrade where GRD_SEQUENCIAL = @grade and MID_SEQUENCIAL = @midia",
+                                                                 "@grade", sequencial, "@midia", midia.Entidade.Sequencial)));
 
                 Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
                 Assert.Equal(0, Conta("tbGrade", "GRD_CODIGO = 8"));
-                Assert.Equal(0, Conta("tbConteudoGrade", "GRD_SEQUENCIAL = " + sequencial));
+                Assert.Equal(0, Conta("tbConteudoGrade", "GRD_SEQUENCIAL = @grade", "@grade", sequencial));
             }
         }
     }

@@ -29,16 +29,7 @@ namespace MIT_MAN.Tests
         [Fact]
         public void MitPlayerIncluidoLocalizadoAlteradoEExcluidoPelaTela()
         {
-            int departamento;
-            using (Departamento cadastro = new Departamento())
-            {
-                cadastro.StringConexao = banco.Conexao;
-                cadastro.Novo();
-                cadastro.Codigo = "11";
-                cadastro.Entidade.Nome = "Frios";
-                Assert.True(cadastro.Salva());
-                departamento = cadastro.Entidade.Sequencial;
-            }
+            int departamento = banco.NovoDepartamento("11", "Frios");
             // a grade que a tela lista ao abrir e põe na linha de programação nova
             using (Grade grade = new Grade())
             {

@@ -125,7 +125,7 @@ namespace MIT_MAN.Tests
                 ComDialogo(() => Chama(tela, "navegacao_OnBotaoExcluirPressionado", null, EventArgs.Empty));
                 Assert.Equal(0, Convert.ToInt32(banco.Consulta("select count(*) from tbMidia where MID_CODIGO = '000002'")));
                 Assert.False(File.Exists(local));
-                Assert.Equal(1, Convert.ToInt32(banco.Consulta("select count(*) from tbArquivoMidia where ARQ_SEQUENCIAL = " + arquivoImagem)));
+                Assert.Equal(1, Convert.ToInt32(banco.Consulta("select count(*) from tbArquivoMidia where ARQ_SEQUENCIAL = @arquivo", "@arquivo", arquivoImagem)));
 
                 tela.PesquisaCodigo("000001");
                 Assert.Equal("Fachada", Campo<TextBox>(tela, "txtDescricaoMidia").Text);

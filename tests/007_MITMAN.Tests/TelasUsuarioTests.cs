@@ -49,8 +49,8 @@ namespace MIT_MAN.Tests
                 string codigo = Campo<TextBox>(tela, "txtCodigo").Text;
                 Assert.Equal("MARIA SOUZA", Convert.ToString(banco.Consulta("select USR_NOME from tbUsuario where USR_LOGIN = 'maria'")));
                 Assert.Equal(1, Convert.ToInt32(banco.Consulta("select count(*) from tbUsuarioPerfil p inner join tbPerfilUsuario f on f.PRF_SEQUENCIAL = p.PRF_SEQUENCIAL " +
-                                                               "where f.PRF_CODIGO = 'ADM01' and p.USR_SEQUENCIAL = " + codigo)));
-                Assert.Equal("segredo1", Convert.ToString(banco.Consulta("select HSU_SENHA_ANTERIOR from tbHistoricoSenhasUsuario where USR_SEQUENCIAL = " + codigo)));
+                                                               "where f.PRF_CODIGO = 'ADM01' and p.USR_SEQUENCIAL = @usuario", "@usuario", codigo)));
+                Assert.Equal("segredo1", Convert.ToString(banco.Consulta("select HSU_SENHA_ANTERIOR from tbHistoricoSenhasUsuario where USR_SEQUENCIAL = @usuario", "@usuario", codigo)));
 
                 // pesquisa pelo código: volta ao usuário com perfil marcado e histórico de senhas
                 navegacao.FazNovo();
@@ -63,10 +63,10 @@ namespace MIT_MAN.Tests
                 // alteração sem trocar a senha
                 Texto(tela, "txtNome", "MARIA SOUZA LIMA");
                 navegacao.FazSalvar();
-                Assert.Equal("MARIA SOUZA LIMA", Convert.ToString(banco.Consulta("select USR_NOME from tbUsuario where USR_SEQUENCIAL = " + codigo)));
+                Assert.Equal("MARIA SOUZA LIMA", Convert.ToString(banco.Consulta("select USR_NOME from tbUsuario where USR_SEQUENCIAL = @usuario", "@usuario", codigo)));
 
                 navegacao.FazExcluir();
-                Assert.Equal(0, Convert.ToInt32(banco.Consulta("select count(*) from tbUsuario where USR_SEQUENCIAL = " + codigo)));
+                Assert.Equal(0, Convert.ToInt32(banco.Consulta("select count(*) from tbUsuario where USR_SEQUENCIAL = @usuario", "@usuario", codigo)));
             }
         }
 
@@ -86,7 +86,7 @@ namespace MIT_MAN.Tests
                 navegacao.FazSalvar();
 
                 object perfil = banco.Consulta("select PRF_SEQUENCIAL from tbPerfilUsuario where PRF_CODIGO = 'CX01'");
-                Assert.Equal("Caixa", Convert.ToString(banco.Consulta("select PRF_DESCRICAO from tbPerfilUsuario where PRF_SEQUENCIAL = " + perfil)));
+                Assert.Equal("Caixa", Convert.ToString(banco.Consulta("select PRF_DESCRICAO from tbPerfilUsuario where PRF_SEQUENCIAL = @perfil", "@perfil", perfil)));
                 int[] marcados = { ((GenericVO)acessos.Items[0]).Sequencial, ((GenericVO)acessos.Items[2]).Sequencial };
                 Assert.Equal(2, Convert.ToInt32(banco.Consulta(string.Format(
                     "select count(*) from tbAcessosPerfil where PRF_SEQUENCIAL = {0} and ACP_TIPO_ACESSO in ({1}, {2})", perfil, marcados[0], marcados[1]))));
@@ -118,7 +118,7 @@ namespace MIT_MAN.Tests
                 Campo<CheckBox>(tela, "ckSenhaAlfa").Checked = true;
                 navegacao.FazSalvar();
                 string codigo = Campo<TextBox>(tela, "txtCodigo").Text;
-                Assert.Equal(8, Convert.ToInt32(banco.Consulta("select PSU_TAMANHO_MINIMO from tbPoliticaSegurancaUser where PSU_CODIGO = " + codigo)));
+                Assert.Equal(8, Convert.ToInt32(banco.Consulta("select PSU_TAMANHO_MINIMO from tbPoliticaSegurancaUser where PSU_CODIGO = @codigo", "@codigo", codigo)));
 
                 // volta ao primeiro registro (política padrão) e pesquisa a nova
                 navegacao.FazPrimeiro();
