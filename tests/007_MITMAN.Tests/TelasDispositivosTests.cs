@@ -134,17 +134,7 @@ namespace MIT_MAN.Tests
                     Campo<NumericUpDown>(tela, "edDispositivo").Value = 7;
                     // a zona única do modelo 1 recebe o site pela janela de seleção de conteúdo, aberta no clique nela
                     ucModelo modelo = Campo<ucModelo>(tela, "ucModelo1");
-                    NaJanela<frPopupSelecaoModeloLight>(selecao =>
-                    {
-                        Campo<ComboBox>(selecao, "cbTipoConteudo").SelectedValue = TipoConteudoLight.WEB_SITE;
-                        Campo<ListBox>(selecao, "lstConteudo").SelectedIndex = 0;
-                        Invoca(selecao, "lstConteudo_DoubleClick", EventArgs.Empty);
-                        Invoca(selecao, "btnSelecionar_Click", EventArgs.Empty);
-                    }, () =>
-                    {
-                        Invoca(modelo, "ucModelo_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
-                        Respondendo(DialogResult.OK, () => Invoca(modelo, "ucModelo_Click", EventArgs.Empty));
-                    });
+                    SiteNaZona(modelo);
                     Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
                     Assert.Equal("00-1A-2B-3C-4D-6F", banco.Consulta("select MPL_ENDERECO_MAC from tbMitPlayerLight where MPL_CODIGO = '000003' and MPL_MODELO = 1 and MPL_CODIGO_DISPOSITIVO = 7 and MPL_DADOS_CONFIGURACAO_MODELO like '%Site da loja%'"));
 

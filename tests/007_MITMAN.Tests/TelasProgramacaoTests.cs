@@ -282,17 +282,7 @@ namespace MIT_MAN.Tests
                 Campo<ComboBox>(tela, "cbModelo").SelectedIndex = 0;
                 ucModelo modelo = Campo<ucModelo>(tela, "ucModelo1");
                 // o clique na zona abre a janela de seleção, que põe o site no roteiro da zona
-                NaJanela<frPopupSelecaoModeloLight>(selecao =>
-                {
-                    Campo<ComboBox>(selecao, "cbTipoConteudo").SelectedValue = TipoConteudoLight.WEB_SITE;
-                    Campo<ListBox>(selecao, "lstConteudo").SelectedIndex = 0;
-                    Invoca(selecao, "lstConteudo_DoubleClick", EventArgs.Empty);
-                    Invoca(selecao, "btnSelecionar_Click", EventArgs.Empty);
-                }, () =>
-                {
-                    Invoca(modelo, "ucModelo_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
-                    Respondendo(DialogResult.OK, () => Invoca(modelo, "ucModelo_Click", EventArgs.Empty));
-                });
+                SiteNaZona(modelo);
                 // a zona com conteúdo é desenhada com a legenda dele
                 using (Bitmap imagem = new Bitmap(modelo.Width, modelo.Height))
                     modelo.DrawToBitmap(imagem, new Rectangle(Point.Empty, modelo.Size));

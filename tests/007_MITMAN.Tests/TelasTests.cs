@@ -173,6 +173,24 @@ namespace MIT_MAN.Tests
         }
 
         /// <summary>
+        /// O clique na zona do modelo abre a janela de seleção de conteúdo, que põe nela o primeiro site
+        /// </summary>
+        internal static void SiteNaZona(MIT_MAN.Controles.ucModelo modelo)
+        {
+            NaJanela<frPopupSelecaoModeloLight>(selecao =>
+            {
+                Campo<ComboBox>(selecao, "cbTipoConteudo").SelectedValue = Alnolor.MIT.MobileLib.GradeLight.TipoConteudoLight.WEB_SITE;
+                Campo<ListBox>(selecao, "lstConteudo").SelectedIndex = 0;
+                Invoca(selecao, "lstConteudo_DoubleClick", EventArgs.Empty);
+                Invoca(selecao, "btnSelecionar_Click", EventArgs.Empty);
+            }, () =>
+            {
+                Invoca(modelo, "ucModelo_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                Respondendo(DialogResult.OK, () => Invoca(modelo, "ucModelo_Click", EventArgs.Empty));
+            });
+        }
+
+        /// <summary>
         /// Um clique na célula da grade como o mouse o dá: o foco na grade, depois o MouseDown e o MouseUp dela no meio da
         /// célula
         /// </summary>
