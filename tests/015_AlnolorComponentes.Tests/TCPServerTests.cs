@@ -10,6 +10,10 @@ using System.Threading.Tasks;
 using Alnolor.Componentes;
 using Xunit;
 
+// One test at a time: under Mono a test making a control (the ticker, CheckBanco's form) beside the other classes'
+// socket and thread-pool work now and then crashed the test host.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Alnolor.Componentes.Tests
 {
     public class TCPServerTests
