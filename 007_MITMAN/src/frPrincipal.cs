@@ -98,7 +98,11 @@ namespace MIT_MAN
             AdicionaTela(mnProgramacao, "Grades", () => new frCadGrades());
             AdicionaTela(mnProgramacao, "Grades MIT Cast Pro", () => new frCadGradesMitCast());
             // a tela, ao fechar, deixa a ordem dos itens como a lista a mostra; os itens são gravados com a tabela depois
-            AdicionaTela(mnProgramacao, "Itens da tabela de preços", () => new frAssociarItens { Tabela = TabelaPrecoInicial() }, tela => tela.Tabela.Salva());
+            AdicionaTela(mnProgramacao, "Itens da tabela de preços", () =>
+            {
+                TabelaPreco tabela = TabelaPrecoInicial();
+                return new frAssociarItens { Tabela = tabela, Ordenacao = tabela.Entidade.Ordenacao };
+            }, tela => tela.Tabela.Salva());
             AdicionaTela(mnProgramacao, "Músicas", () => new frAssociarMusicas { ListaDeMusica = new List<ItemListaMusicaVO>() });
             AdicionaTela(mnProgramacao, "Listas de músicas", () => new frAssociarListasDeMusicas());
 

@@ -147,6 +147,7 @@ namespace MIT_MAN.Tests
                 tabela.Novo();
                 tabela.Codigo = "1";
                 tabela.Entidade.Descricao = "Hortifruti";
+                tabela.Entidade.Ordenacao = Alnolor.MIT.Comuns.Enumerates.Ordenacao.Manual;
                 Assert.True(tabela.Salva());
             }
 
@@ -170,7 +171,12 @@ namespace MIT_MAN.Tests
                 Assert.Equal("Sim", tela.lvItensAssociados.Items[1].SubItems[3].Text);
                 // 500002 foi associado com o preço promocional do cadastro em vigor
                 Assert.Equal("Preço Promocional", tela.lvItensAssociados.Items[0].SubItems[5].Text);
+                // manual-order table: 500003 moves up with the Acima button and keeps its place once saved
+                System.Drawing.Rectangle linha = tela.lvItensAssociados.Items[1].Bounds;
+                Invoca(tela, "lvItensAssociados_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, linha.X + 2, linha.Y + 2, 0));
+                Campo<Button>(tela, "btOrdenarParaCima").PerformClick();
             });
+            Assert.Equal(0, banco.Consulta("select it.ITP_ORDEM from tbItemTabelaPreco it join tbItem i on i.ITN_SEQUENCIAL = it.ITN_SEQUENCIAL where i.ITN_CODIGO = @codigo", "@codigo", "500003"));
         }
         [Fact]
         public void BackupFeitoPelaTelaApareceNaRestauracaoEDevolveALinha()
