@@ -428,7 +428,7 @@ namespace MIT_MAN_SRV.Tests
         public void SenhaPedidaPeloCastProChegaAFilaQueOCastProLe()
         {
             // Cast Pro programado com a grade da senha do departamento 1, com um número interno que nenhum Player W tem
-            // (a busca pelo Player W vem antes e não o acha); uma senha por MIT Player: a senha vai para a fila do Cast Pro
+            // (a busca pelo Player W vem antes e não o acha); por departamento e uma por MIT Player: a senha vai para a fila do Cast Pro
             int sequencial = 0, codigo = 30;
             using (GradeCastPro grade = new GradeCastPro { StringConexao = FServico.Conexao })
             using (MITCastPro cast = new MITCastPro { StringConexao = FServico.Conexao })
@@ -455,19 +455,22 @@ namespace MIT_MAN_SRV.Tests
             }
             string sessao = Alnolor.MIT.Comuns.Helpers.CriptografiaHelper.CriptografarSessao("00:1A:2B:3C:4E:" + codigo + "|" + DateTime.Now.AddDays(1).ToString("yyyyMMddHHmmss"));
             MIT_MAN_WCF.MitWcf wcf = new MIT_MAN_WCF.MitWcf();
-            FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 1);
-            ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
             try
             {
-                disp.Pede(OpcodeBalanca.SENHAINCREMENTA, "000001" + sequencial.ToString("0000000"));
-                // a senha leva o código do Cast Pro como dispositivo (a fila também recebe as senhas do departamento)
-                List<ControleSenhasVO> senhas = new List<ControleSenhasVO>();
-                for (int i = 0; i < 50 && !senhas.Exists(s => s.Mensagem.StartsWith(codigo.ToString("00"))); i++)
+                foreach (int tipo in new[] { 0, 1 })
                 {
-                    System.Threading.Thread.Sleep(100);
-                    senhas.AddRange(wcf.ObtemSenhasMitCastPro(sessao, "127.0.0.1", "1"));
+                    FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", tipo);
+                    ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+                    disp.Pede(OpcodeBalanca.SENHAINCREMENTA, "000001" + sequencial.ToString("0000000"));
+                    // a senha leva o código do Cast Pro como dispositivo (a fila também recebe as senhas do departamento)
+                    List<ControleSenhasVO> senhas = new List<ControleSenhasVO>();
+                    for (int i = 0; i < 50 && !senhas.Exists(s => s.Mensagem.StartsWith(codigo.ToString("00"))); i++)
+                    {
+                        System.Threading.Thread.Sleep(100);
+                        senhas.AddRange(wcf.ObtemSenhasMitCastPro(sessao, "127.0.0.1", "1"));
+                    }
+                    Assert.Contains(senhas, s => s.Mensagem.StartsWith(codigo.ToString("00")));
                 }
-                Assert.Contains(senhas, s => s.Mensagem.StartsWith(codigo.ToString("00")));
             }
             finally
             {

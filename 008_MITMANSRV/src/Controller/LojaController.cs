@@ -1452,6 +1452,10 @@ namespace MIT_MAN_SRV.Controller
                     dispositivoTratado = @"MIT Player W: " + (dispositivo as MitPlayerLightVO).Sequencial.ToString();
                     CodigoDepto = (dispositivo as MitPlayerLightVO).CodigoDepartamento;
                     break;
+                case MitCastProVO _:
+                    dispositivoTratado = @"MIT Cast Pro: " + (dispositivo as MitCastProVO).Sequencial.ToString();
+                    CodigoDepto = (dispositivo as MitCastProVO).CodigoDepartamento;
+                    break;
             }
 
             if (!CodigoDepto.HasValue)
