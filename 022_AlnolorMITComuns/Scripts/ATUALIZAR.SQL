@@ -395,7 +395,7 @@ GO
 -- ============================================================================
 
 -- tbGrade: Grade (007 FrCadGrades Tabela/Chave GRD_CODIGO, CamposPesquisaAvancada GRD_MODELO, export grd_codigo/grd_sequencial;
--- frCadMitPlayer GRD_SEQUENCIAL/GRD_DESCRICAO; 013 ConstantesMIT GRD_ROTACIONADA/GRD_PAUSA_LISTA_MUSICA).
+-- frCadMitPlayer GRD_SEQUENCIAL/GRD_DESCRICAO).
 IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'tbGrade')
 BEGIN
 CREATE TABLE [dbo].[tbGrade] (
@@ -404,8 +404,6 @@ CREATE TABLE [dbo].[tbGrade] (
     [GRD_DESCRICAO] [varchar](100) NULL,
     [GRD_MODELO] [int] NULL,
     [GRD_DATA] [datetime] NULL,
-    [GRD_ROTACIONADA] [bit] NULL,
-    [GRD_PAUSA_LISTA_MUSICA] [bit] NULL,
     CONSTRAINT [PK_tbGrade] PRIMARY KEY CLUSTERED ([GRD_SEQUENCIAL])
 ) ON [PRIMARY];
 END

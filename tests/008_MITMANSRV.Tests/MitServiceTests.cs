@@ -277,6 +277,7 @@ namespace MIT_MAN_SRV.Tests
                 grade = cadGrade.Entidade;
                 mit.Posiciona(1);
                 mit.Entidade.UsoPopupSenha = true;
+                mit.Entidade.PausaListaMusica = true;
                 mit.Entidade.Programacao = new List<ProgramacaoVO> { new ProgramacaoVO { Grade = grade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
                 Assert.True(mit.Salva());
             }
@@ -315,6 +316,8 @@ namespace MIT_MAN_SRV.Tests
                     // o modelo pede senha e o pop-up vem do MIT: o teclado pede senhas e a senha recebida aparece
                     Assert.True(player.VerificaSeGradeEhComSenha());
                     Assert.True(player.PopUpSenhaAtivo);
+                    // the box ticked on the player's screen pauses its music list while a video plays
+                    Assert.True(player.PausarListaDeMusica);
                     Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
                     Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
                     Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());

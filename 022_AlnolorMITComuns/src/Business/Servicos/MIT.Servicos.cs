@@ -152,7 +152,7 @@ namespace Alnolor.MIT.Comuns
                 Directory.Delete(pasta, true);
             Directory.CreateDirectory(pasta);
             SqlParameter[] mit = { new SqlParameter("@mit", Entidade.Sequencial) };
-            DataTable programacoes = ConsultaSQL("select P.*, G.GRD_MODELO, G.GRD_ROTACIONADA, G.GRD_PAUSA_LISTA_MUSICA, M.MIT_USO_POPUP_SENHA, " +
+            DataTable programacoes = ConsultaSQL("select P.*, G.GRD_MODELO, M.MIT_PAUSA_LISTA_MUSICA, M.MIT_USO_POPUP_SENHA, " +
                                                  "M.MIT_DESCONSIDERA_DT_PROGRAMACAO, M.MIT_POSICAO_DISPLAY, M.MIT_CODIGO_DISPOSITIVO from tbProgramacao P " +
                                                  "inner join tbGrade G on G.GRD_SEQUENCIAL = P.GRD_SEQUENCIAL inner join tbMIT M on M.MIT_SEQUENCIAL = P.MIT_SEQUENCIAL " +
                                                  "where P.MIT_SEQUENCIAL = @mit order by P.PRG_SEQUENCIA", mit);
@@ -209,10 +209,11 @@ namespace Alnolor.MIT.Comuns
                                         ConverteValor(conteudo["CGR_ZONA"], typeof(int)), sequencia, noticia);
                     }
                     object dispositivo = linha["PRG_CODIGO_DISPOSITIVO_MIT"] != DBNull.Value ? linha["PRG_CODIGO_DISPOSITIVO_MIT"] : linha["MIT_CODIGO_DISPOSITIVO"];
+                    MobileLib.Enumerates.ModeloGrade modelo = (MobileLib.Enumerates.ModeloGrade)Convert.ToInt32(ConverteValor(linha["GRD_MODELO"], typeof(int)));
                     programacao.Rows.Add(sequencia, DataArquivo(linha["PRG_INICIO"]), DataArquivo(linha["PRG_FIM"]), ConverteValor(linha["PRG_POSSUI_FIM"], typeof(bool)),
                                          ConverteValor(linha["GRD_MODELO"], typeof(int)), Convert.ToString(linha["PRG_MSG"]), ConverteValor(linha["MIT_DESCONSIDERA_DT_PROGRAMACAO"], typeof(bool)),
-                                         Convert.ToString(linha["PRG_DIAS"]), Enumerador.RecuperaGradeComSenha((MobileLib.Enumerates.ModeloGrade)Convert.ToInt32(ConverteValor(linha["GRD_MODELO"], typeof(int)))),
-                                         ConverteValor(linha["GRD_ROTACIONADA"], typeof(bool)), ConverteValor(linha["MIT_USO_POPUP_SENHA"], typeof(bool)), ConverteValor(linha["GRD_PAUSA_LISTA_MUSICA"], typeof(bool)),
+                                         Convert.ToString(linha["PRG_DIAS"]), Enumerador.RecuperaGradeComSenha(modelo),
+                                         Enumerador.RecuperaRotacao(modelo), ConverteValor(linha["MIT_USO_POPUP_SENHA"], typeof(bool)), ConverteValor(linha["MIT_PAUSA_LISTA_MUSICA"], typeof(bool)),
                                          Math.Max(1, Convert.ToInt32(ConverteValor(linha["MIT_POSICAO_DISPLAY"], typeof(int)))), ConverteValor(linha["PRG_VELOCIDADE_NOTICIA"], typeof(int)),
                                          string.Join(";", rodape), ConverteValor(dispositivo, typeof(int)));
                 }
