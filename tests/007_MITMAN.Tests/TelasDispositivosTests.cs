@@ -31,14 +31,7 @@ namespace MIT_MAN.Tests
         {
             int departamento = banco.NovoDepartamento("11", "Frios");
             // a grade que a tela lista ao abrir e põe na linha de programação nova
-            using (Grade grade = new Grade())
-            {
-                grade.StringConexao = banco.Conexao;
-                grade.Novo();
-                grade.Codigo = "21";
-                grade.Entidade.Descricao = "Ofertas";
-                Assert.True(grade.Salva());
-            }
+            banco.NovaGrade("21", "Ofertas");
             using (frCadMitPlayer tela = new frCadMitPlayer())
             {
                 tela.Show();

@@ -41,23 +41,11 @@ namespace MIT_MAN.Tests
             }
         }
 
-        private int NovaGrade(string codigo, string descricao)
-        {
-            using (Grade grade = new Grade { StringConexao = banco.Conexao })
-            {
-                grade.Novo();
-                grade.Codigo = codigo;
-                grade.Entidade.Descricao = descricao;
-                Assert.True(grade.Salva(), grade.UltimaExcecao?.ToString());
-                return grade.Entidade.Sequencial;
-            }
-        }
-
         [Fact]
         public void ProgramacaoDoPlayerMovidaERemovidaEGravadaComoMostrada()
         {
-            int ofertas = NovaGrade("000031", "Ofertas");
-            int noite = NovaGrade("000032", "Noite");
+            int ofertas = banco.NovaGrade("000031", "Ofertas");
+            int noite = banco.NovaGrade("000032", "Noite");
             banco.NovoDepartamento("21", "Padaria");
             using (frCadMitPlayer tela = new frCadMitPlayer())
             {
@@ -177,7 +165,7 @@ namespace MIT_MAN.Tests
         {
             int tarde = NovaMidia("000061", "Lista da tarde", TipoMidia.ListaDeMusica, 380);
             int noite = NovaMidia("000062", "Lista da noite", TipoMidia.ListaDeMusica, 400);
-            NovaGrade("000033", "Vitrine");
+            banco.NovaGrade("000033", "Vitrine");
             banco.NovoDepartamento("22", "Vitrine");
             using (frCadMitPlayer tela = new frCadMitPlayer())
             {

@@ -107,6 +107,18 @@ namespace MIT_MAN.Tests
                 return departamento.Entidade.Sequencial;
             }
         }
+
+        public int NovaGrade(string codigo, string descricao)
+        {
+            using (Grade grade = new Grade { StringConexao = Conexao })
+            {
+                grade.Novo();
+                grade.Codigo = codigo;
+                grade.Entidade.Descricao = descricao;
+                Assert.True(grade.Salva(), grade.UltimaExcecao?.ToString());
+                return grade.Entidade.Sequencial;
+            }
+        }
     }
 
     public class TelasTests : IClassFixture<BancoLoja>
