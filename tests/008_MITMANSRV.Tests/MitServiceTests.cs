@@ -460,11 +460,30 @@ namespace MIT_MAN_SRV.Tests
             MIT_MAN_WCF.MitWcf wcf = new MIT_MAN_WCF.MitWcf();
             try
             {
-                foreach (int tipo in new[] { 0, 1 })
+                foreach (int tipo in new[] { 1, 0 })
                 {
                     FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", tipo);
                     ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
                     disp.Pede(OpcodeBalanca.SENHAINCREMENTA, "000001" + sequencial.ToString("0000000"));
+                    if (tipo == 0)
+                    {
+                        // gravada a senha do Cast Pro, um Player W do departamento com o número do Cast Pro (cadastrado só agora,
+                        // pois o pedido por esse número seria dele) lê a sua fila antes do Cast Pro e não leva nenhuma senha do Cast Pro
+                        for (int i = 0; i < 50 && Convert.ToInt32(FServico.Escalar("SELECT COUNT(*) FROM tbControleSenhas WHERE MPL_SEQUENCIAL = @mit AND CDS_TIPO = @tipo", "@mit", sequencial, "@tipo", (int)TipoMITPlayer.MITCastPro)) == 0; i++)
+                            System.Threading.Thread.Sleep(100);
+                        using (MITPlayerLight playerW = new MITPlayerLight { StringConexao = FServico.Conexao })
+                        {
+                            playerW.Novo();
+                            playerW.Codigo = "000060";
+                            playerW.Entidade.Descricao = "Player W padaria";
+                            playerW.Entidade.EnderecoMAC = "00:1A:2B:3C:4F:" + codigo;
+                            playerW.Entidade.CodigoDepartamento = 1;
+                            Assert.True(playerW.Salva(), playerW.UltimaExcecao?.ToString());
+                            Assert.Equal(sequencial, playerW.Entidade.Sequencial);
+                            string sessaoW = Alnolor.MIT.Comuns.Helpers.CriptografiaHelper.CriptografarSessao(playerW.Entidade.EnderecoMAC + "|" + DateTime.Now.AddDays(1).ToString("yyyyMMddHHmmss"));
+                            Assert.DoesNotContain(wcf.ObtemSenhasDisponiveis(sessaoW, "127.0.0.1", "1", -1), s => s.Tipo == (int)TipoMITPlayer.MITCastPro);
+                        }
+                    }
                     // a senha leva o código do Cast Pro como dispositivo (a fila também recebe as senhas do departamento)
                     List<ControleSenhasVO> senhas = new List<ControleSenhasVO>();
                     for (int i = 0; i < 50 && !senhas.Exists(s => s.Mensagem.StartsWith(codigo.ToString("00"))); i++)

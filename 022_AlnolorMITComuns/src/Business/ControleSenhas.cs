@@ -19,12 +19,13 @@ namespace Alnolor.MIT.Comuns
         }
 
         /// <summary>
-        /// Senhas do player (MPL_SEQUENCIAL) ou das balanças associadas a ele, depois do sequencial informado
+        /// Senhas do MIT Player W (MPL_SEQUENCIAL) ou das balanças associadas a ele, depois do sequencial informado
         /// </summary>
         public List<ControleSenhasVO> ObtemSenhasMitLight(int sequencialPlayer, int aPartirDe, IList<int> balancasAssociadas)
         {
             List<SqlParameter> parametros = new List<SqlParameter>();
             parametros.Add(new SqlParameter("@player", sequencialPlayer));
+            parametros.Add(new SqlParameter("@tipo", (int)Alnolor.MIT.Comuns.Enumerates.TipoMITPlayer.MitPlayerLight));
             parametros.Add(new SqlParameter("@inicio", aPartirDe));
             string balancas = "";
             if (balancasAssociadas != null)
@@ -33,7 +34,7 @@ namespace Alnolor.MIT.Comuns
                     balancas += (i > 0 ? ", " : "") + "@balanca" + i;
                     parametros.Add(new SqlParameter("@balanca" + i, balancasAssociadas[i]));
                 }
-            string filtro = "CDS_SEQUENCIAL > @inicio and (MPL_SEQUENCIAL = @player" + (balancas != "" ? " or BAL_SEQUENCIAL in (" + balancas + ")" : "") + ")";
+            string filtro = "CDS_SEQUENCIAL > @inicio and ((MPL_SEQUENCIAL = @player and CDS_TIPO = @tipo)" + (balancas != "" ? " or BAL_SEQUENCIAL in (" + balancas + ")" : "") + ")";
             return ListaEntidades(filtro, parametros.ToArray());
         }
 
@@ -51,9 +52,9 @@ namespace Alnolor.MIT.Comuns
         /// </summary>
         public void LimparSenhasExcetoUltima(string enderecoMac)
         {
-            ExecutaSQL("delete from tbControleSenhas where MPL_SEQUENCIAL in (select MPL_SEQUENCIAL from tbMitPlayerLight where MPL_ENDERECO_MAC = @mac) " +
-                       "and CDS_SEQUENCIAL < (select MAX(c.CDS_SEQUENCIAL) from tbControleSenhas c inner join tbMitPlayerLight p on p.MPL_SEQUENCIAL = c.MPL_SEQUENCIAL where p.MPL_ENDERECO_MAC = @mac)",
-                       null, new SqlParameter("@mac", enderecoMac));
+            ExecutaSQL("delete from tbControleSenhas where CDS_TIPO = @tipo and MPL_SEQUENCIAL in (select MPL_SEQUENCIAL from tbMitPlayerLight where MPL_ENDERECO_MAC = @mac) " +
+                       "and CDS_SEQUENCIAL < (select MAX(c.CDS_SEQUENCIAL) from tbControleSenhas c inner join tbMitPlayerLight p on p.MPL_SEQUENCIAL = c.MPL_SEQUENCIAL where p.MPL_ENDERECO_MAC = @mac and c.CDS_TIPO = @tipo)",
+                       null, new SqlParameter("@mac", enderecoMac), new SqlParameter("@tipo", (int)Alnolor.MIT.Comuns.Enumerates.TipoMITPlayer.MitPlayerLight));
         }
         /// <summary>
         /// Última senha chamada no departamento e nos players ligados a ele
