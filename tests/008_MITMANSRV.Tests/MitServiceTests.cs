@@ -250,6 +250,8 @@ namespace MIT_MAN_SRV.Tests
                 }
                 bmp.Save(imagem, System.Drawing.Imaging.ImageFormat.Jpeg);
             }
+            string som = Path.ChangeExtension(imagem, ".mp3");
+            File.WriteAllBytes(som, new byte[] { 0xFF, 0xFB, 0x90, 0x44, 1, 2, 3 });
             GradeVO grade;
             using (Midia midia = new Midia { StringConexao = FServico.Conexao })
             using (Noticia noticia = new Noticia { StringConexao = FServico.Conexao })
@@ -275,9 +277,23 @@ namespace MIT_MAN_SRV.Tests
                 cadGrade.Entidade.Conteudo.Add(new ConteudoVO { Tipo = Alnolor.MIT.Comuns.Enumerates.TipoConteudo.NoticiaLocalRodape, Ordem = 2, Noticia = noticia.Entidade });
                 Assert.True(cadGrade.Salva());
                 grade = cadGrade.Entidade;
+                // e uma lista de música com uma música, associada ao MIT na sua tela
+                midia.Novo();
+                midia.Codigo = "000002";
+                midia.Entidade.Tipo = TipoMidia.Musica;
+                midia.Entidade.Duracao = 42;
+                midia.CaminhoDeOrigemArquivoMidia = som;
+                Assert.True(midia.Salva());
+                int musica = midia.Entidade.Sequencial;
+                midia.Novo();
+                midia.Codigo = "000003";
+                midia.Entidade.Tipo = TipoMidia.ListaDeMusica;
+                midia.ListaDeMusica = new List<ItemListaMusicaVO> { new ItemListaMusicaVO { CodigoMusica = musica } };
+                Assert.True(midia.Salva());
                 mit.Posiciona(1);
                 mit.Entidade.UsoPopupSenha = true;
                 mit.Entidade.PausaListaMusica = true;
+                mit.Entidade.ListaDeMusicasAssociadas = new List<MITListaDeMusicaVO> { new MITListaDeMusicaVO { CodigoLista = midia.Entidade.Sequencial, Ordem = 1 } };
                 mit.Entidade.Programacao = new List<ProgramacaoVO> { new ProgramacaoVO { Grade = grade, Sequencia = 1, DataInicio = DateTime.Today, DiasSemana = "0123456" } };
                 Assert.True(mit.Salva());
             }
@@ -321,6 +337,10 @@ namespace MIT_MAN_SRV.Tests
                     Player.VO.MidiaInfo midiaZona1 = player.ObtemProximaMidia(1);
                     Assert.Equal(File.ReadAllBytes(imagem), File.ReadAllBytes(midiaZona1.Midia.Replace('\\', Path.DirectorySeparatorChar)));
                     Assert.Equal("Pao quentinho as 17h. ", player.ObtemTextoScroll());
+                    // a lista de músicas do player toca a música da lista associada, com a duração dela
+                    Player.VO.MidiaInfo proximaMusica = (Player.VO.MidiaInfo)ServicoFixture.Chama(player, "ObtemProximaMidiaDeMusica", 0);
+                    Assert.Equal(File.ReadAllBytes(som), File.ReadAllBytes(proximaMusica.Midia.Replace('\\', Path.DirectorySeparatorChar)));
+                    Assert.Equal(42, proximaMusica.TempoApresentacao);
                     // o STATUS.STS fica marcado como lido, com a data que o player devolve ao serviço
                     Assert.Contains("<STS_ATUALIZOU>S</STS_ATUALIZOU>", File.ReadAllText(Path.Combine(dados, "STATUS.STS")));
                     // e o endereço do serviço, que o envio integral apaga, volta para o player continuar a falar com ele
@@ -334,6 +354,7 @@ namespace MIT_MAN_SRV.Tests
                 campoFtp.SetValue(player, null);
                 Player.ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = validaIP;
                 File.Delete(imagem);
+                File.Delete(som);
             }
         }
 

@@ -141,7 +141,7 @@ namespace Alnolor.MIT.Comuns
         /// Gera, numa pasta temporária do MIT, os arquivos do tipo de atualização como o MIT Player os lê (DataSet em XML com
         /// esquema, uma tabela por arquivo): STATUS.STS sempre; 1: tabelas de preço (CONF_TABELA.CONF e ITENS_TABELA.DAT,
         /// o ITENS_TABELA.TAB compactado); 2: notícias (NOTICIAS.NOT, inclusive a previsão do tempo); 3: programação
-        /// (PROGRAMACAO.LST), lista de mídias (MIDIAS.LST) com os arquivos das mídias, notícias e tabelas. Volta a lista com o
+        /// (PROGRAMACAO.LST), lista de mídias (MIDIAS.LST) e de músicas (MIDIAS_MUSICA.LST) com os arquivos das mídias, notícias e tabelas. Volta a lista com o
         /// caminho de cada um.
         /// </summary>
         public List<string> PreparaProgramacao(int loja, bool novoLayout, string erro, int tipoAtualizacao)
@@ -219,6 +219,22 @@ namespace Alnolor.MIT.Comuns
                 }
                 arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoProgramacao, programacao));
                 arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoListaMidias, midias));
+                // a lista de músicas do player: as músicas das listas associadas a ele, na ordem das listas e das músicas de cada uma
+                DataTable musicas = TabelaArquivo("MIDIAS_MUSICA", "MUS_ARQUIVO", typeof(string), "MUS_TEMPO_APRESENTACAO", typeof(int));
+                foreach (DataRow musica in ConsultaSQL("select M.ARQ_SEQUENCIAL, M.MID_DURACAO from tbMITListaMusica L inner join tbListaMusica LM on LM.MID_SEQUENCIAL = L.MID_SEQUENCIAL " +
+                                                       "inner join tbMidia M on M.MID_SEQUENCIAL = LM.LMU_MIDIA_MUSICA where L.MIT_SEQUENCIAL = @mit order by L.MLM_ORDEM, LM.LMU_ORDEM",
+                                                       new SqlParameter("@mit", Entidade.Sequencial)).Rows)
+                {
+                    int idArquivo = Convert.ToInt32(ConverteValor(musica["ARQ_SEQUENCIAL"], typeof(int)));
+                    if (!arquivosMidia.ContainsKey(idArquivo))
+                    {
+                        arquivosMidia[idArquivo] = ArquivoMidia.ExtraiArquivoDoBanco(idArquivo, pasta, StringConexao);
+                        if (!string.IsNullOrEmpty(arquivosMidia[idArquivo]))
+                            arquivos.Add(arquivosMidia[idArquivo]);
+                    }
+                    musicas.Rows.Add(Path.GetFileName(arquivosMidia[idArquivo] ?? ""), ConverteValor(musica["MID_DURACAO"], typeof(int)));
+                }
+                arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoListaMidiasMusica, musicas));
                 // o envio integral apaga do player a configuração de comunicação com o serviço (CFG_COM_MIT_MAN.DAT): ela vai de novo
                 if (File.Exists(Lojas.CaminhoArqConfigMitManager()))
                     arquivos.Add(Lojas.CaminhoArqConfigMitManager());
