@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
@@ -147,6 +148,8 @@ namespace MIT_MAN
         private void navegacao_AntesDeSalvar(object sender, EventArgs e)
         {
             bool sucesso = true;
+            // A grade just picked in the grid is still in the combo's edit, which Mono does not commit on the click.
+            TerminaEdicao(this.dgProgramacao);
             // Computed first because the department and caption checks only apply when some grade
             // uses passwords.
             bool usaSenha = this.VerificaGradeComSenha();
@@ -411,6 +414,8 @@ namespace MIT_MAN
             // Clears the screen for a blank record. The first department is preselected if any
             // exist, and the keyboard starts as not used.
             this.cbDepto.SelectedIndex = this.cbDepto.Items.Count > 0 ? 0 : -1;
+            // Mono can't commit a grade combo edit, so clearing in edit mode would leave a removed cell current.
+            this.dgProgramacao.CancelEdit();
             this.dgProgramacao.Rows.Clear();
             this.edDispositivo.Value = 0M;
             this.cbReiniciarProgramacaoPosTermino.Checked = false;
@@ -457,6 +462,8 @@ namespace MIT_MAN
                 this.txtNomeDepto.Text = this.mit.Entidade.NomeDepartamento;
             else
                 this.txtNomeDepto.Text = string.Empty;
+            // Mono can't commit a grade combo edit, so clearing in edit mode would leave a removed cell current.
+            this.dgProgramacao.CancelEdit();
             this.dgProgramacao.Rows.Clear();
             if (this.mit.Entidade.Programacao != null)
             {
@@ -481,6 +488,9 @@ namespace MIT_MAN
                     }
                     this.dgProgramacao.Rows[this.dgProgramacao.Rows.Count - 1].Cells[7].Value = (object)vo.DiasSemana;
                 }
+                // The first row's grade edit began as the row went in, before its grade was set, so the combo shows
+                // another grade; the edit is dropped and the next one starts on the row's grade.
+                this.dgProgramacao.CancelEdit();
             }
             this.ckNaoUtilizado.Checked = !this.mit.Entidade.UtilizaTeclado;
             // A stored department is selected only while the combo is enabled. Otherwise the
@@ -618,6 +628,8 @@ namespace MIT_MAN
             gradeCastPro.Primeiro(null);
             if (gradeCastPro.Entidade.Sequencial > 0)
                 this.dgProgramacao.Rows[this.dgProgramacao.Rows.Count - 1].Cells[0].Value = (object)gradeCastPro.Entidade.Sequencial;
+            // A grid with no current cell makes the first cell of the incoming row current, already in edit.
+            TerminaEdicao(this.dgProgramacao);
             this.dgProgramacao.CurrentCell = this.dgProgramacao.Rows[this.dgProgramacao.Rows.Count - 1].Cells[0];
             this.dgProgramacao.Focus();
             this.dgProgramacao.Refresh();
@@ -628,8 +640,42 @@ namespace MIT_MAN
         {
             if (this.dgProgramacao.CurrentRow == null)
                 return;
-            this.dgProgramacao.Rows.Remove(this.dgProgramacao.CurrentRow);
+            DataGridViewRow linha = this.dgProgramacao.CurrentRow;
+            TerminaEdicao(this.dgProgramacao);
+            this.dgProgramacao.CurrentCell = null;
+            this.dgProgramacao.Rows.Remove(linha);
             this.navegacao.EstadoInsercaoEdicao();
+        }
+
+        private void dgProgramacao_MouseDown(object sender, MouseEventArgs e)
+        {
+            TerminaEdicao(this.dgProgramacao);
+        }
+
+        /// <summary>
+        /// The grade combo starts its edit on the row's grade: Mono reuses it from row to row and leaves it on the grade
+        /// chosen before.
+        /// </summary>
+        private void dgProgramacao_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            if (e.Control is ComboBox && this.dgProgramacao.CurrentCell.Value != null)
+                ((ComboBox)e.Control).SelectedValue = this.dgProgramacao.CurrentCell.Value;
+        }
+
+        /// <summary>
+        /// Shows the grade's name in the grade column: Mono formats the combo cell with its own value (GCP_SEQUENCIAL).
+        /// </summary>
+        private void dgProgramacao_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            DataTable grades = this.clGrade.DataSource as DataTable;
+            if (e.ColumnIndex != this.clGrade.Index || e.Value == null || grades == null)
+                return;
+            foreach (DataRow linha in grades.Rows)
+                if (e.Value.Equals(linha[this.clGrade.ValueMember]))
+                {
+                    e.Value = linha[this.clGrade.DisplayMember].ToString();
+                    e.FormattingApplied = true;
+                }
         }
 
         private void dgProgramacao_CellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -686,15 +732,20 @@ namespace MIT_MAN
         /// </summary>
         private void MovimentaLinhas(int indiceRowParaInserir, int indiceRowCorrente)
         {
-            this.dgProgramacao.Rows.InsertCopy(this.dgProgramacao.CurrentRow.Index, indiceRowParaInserir);
-            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[0].Value = this.dgProgramacao.Rows[this.dgProgramacao.CurrentRow.Index].Cells[0].Value;
-            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[1].Value = this.dgProgramacao.Rows[this.dgProgramacao.CurrentRow.Index].Cells[1].Value;
-            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[2].Value = this.dgProgramacao.Rows[this.dgProgramacao.CurrentRow.Index].Cells[2].Value;
-            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[3].Value = this.dgProgramacao.Rows[this.dgProgramacao.CurrentRow.Index].Cells[3].Value;
-            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[4].Value = this.dgProgramacao.Rows[this.dgProgramacao.CurrentRow.Index].Cells[4].Value;
-            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[5].Value = this.dgProgramacao.Rows[this.dgProgramacao.CurrentRow.Index].Cells[5].Value;
-            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[7].Value = this.dgProgramacao.Rows[this.dgProgramacao.CurrentRow.Index].Cells[7].Value;
-            this.dgProgramacao.Rows.Remove(this.dgProgramacao.CurrentRow);
+            // The source row is taken before the insert, which shifts it when it goes in above it. It is removed with no
+            // current cell, so the grid does not try to move the current cell to another row.
+            DataGridViewRow origem = this.dgProgramacao.CurrentRow;
+            TerminaEdicao(this.dgProgramacao);
+            this.dgProgramacao.Rows.InsertCopy(origem.Index, indiceRowParaInserir);
+            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[0].Value = origem.Cells[0].Value;
+            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[1].Value = origem.Cells[1].Value;
+            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[2].Value = origem.Cells[2].Value;
+            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[3].Value = origem.Cells[3].Value;
+            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[4].Value = origem.Cells[4].Value;
+            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[5].Value = origem.Cells[5].Value;
+            this.dgProgramacao.Rows[indiceRowParaInserir].Cells[7].Value = origem.Cells[7].Value;
+            this.dgProgramacao.CurrentCell = null;
+            this.dgProgramacao.Rows.Remove(origem);
             this.dgProgramacao.CurrentCell = this.dgProgramacao.Rows[indiceRowCorrente].Cells[0];
             this.navegacao.EstadoInsercaoEdicao();
         }
@@ -1226,6 +1277,9 @@ namespace MIT_MAN
             this.dgProgramacao.CellValueChanged += new DataGridViewCellEventHandler(this.dgProgramacao_CellValueChanged);
             this.dgProgramacao.KeyDown += new KeyEventHandler(this.ModificacaoKeyDown);
             this.dgProgramacao.KeyPress += new KeyPressEventHandler(this.ModificacaoKey);
+            this.dgProgramacao.MouseDown += new MouseEventHandler(this.dgProgramacao_MouseDown);
+            this.dgProgramacao.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dgProgramacao_EditingControlShowing);
+            this.dgProgramacao.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dgProgramacao_CellFormatting);
             // 
             // clGrade
             // 

@@ -71,26 +71,47 @@ namespace MIT_MAN.Tests
         [Fact]
         public void MitCastProIncluidoEExcluidoPelaTela()
         {
+            int[] grades = new int[2];
+            for (int i = 0; i < 2; i++)
+                using (GradeCastPro grade = new GradeCastPro { StringConexao = banco.Conexao })
+                {
+                    grade.Novo();
+                    grade.Codigo = "00000" + (i + 1);
+                    grade.Entidade.Descricao = i == 0 ? "Manhã" : "Tarde";
+                    Assert.True(grade.Salva());
+                    grades[i] = grade.Entidade.Sequencial;
+                }
             using (frCadMitCast tela = new frCadMitCast())
             {
                 tela.Show();
                 Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
                 TextBox descricao = Campo<TextBox>(tela, "txtDescricaoMIT");
+                DataGridView linhas = Campo<DataGridView>(tela, "dgProgramacao");
                 navegacao.FazNovo();
                 Campo<TextBox>(tela, "txtCodigoMIT").Text = "8";
                 Invoca(tela, "txtCodigoMIT_Validating", new CancelEventArgs());
                 descricao.Text = "Cast Pro da vitrine";
                 // o MAC digitado com dois-pontos é gravado com hífens
                 Campo<TextBox>(tela, "txtMacMIT").Text = "00:1A:2B:3C:4D:5E";
+                // a segunda linha fica com a combo em edição, onde a outra grade é escolhida antes de salvar
+                Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
+                Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
+                ((ComboBox)linhas.EditingControl).SelectedValue = grades[1];
                 navegacao.FazSalvar();
                 Assert.Equal("00-1A-2B-3C-4D-5E", banco.Consulta("select MCP_ENDERECO_MAC from tbMITCastPro where MCP_CODIGO = '000008' and MCP_DESCRICAO = 'Cast Pro da vitrine'"));
+                Assert.Equal(2, banco.Consulta("select count(*) from tbProgramacaoMITCastPro p join tbMITCastPro m on m.MCP_SEQUENCIAL = p.MCP_SEQUENCIAL where m.MCP_CODIGO = '000008' " +
+                                               "and p.GCP_SEQUENCIAL = case p.PMC_SEQUENCIA when 1 then @manha when 2 then @tarde end", "@manha", grades[0], "@tarde", grades[1]));
 
-                // a pesquisa da tela procura o código com seis dígitos
+                // Incluir com o Cast Pro carregado e uma linha clicada dá um registro vazio; a pesquisa da tela procura o
+                // código com seis dígitos e o reabre com as linhas e o nome da grade de cada uma
+                Clica(linhas, 1, 0);
                 navegacao.FazNovo();
-                navegacao.FazIgnorar();
+                Assert.Empty(linhas.Rows);
+                Respondendo(DialogResult.OK, () => navegacao.FazIgnorar());
                 descricao.Text = "";
                 Respondendo(DialogResult.OK, () => tela.PesquisaCodigo("8"));
                 Assert.Equal("Cast Pro da vitrine", descricao.Text);
+                Assert.Equal(new object[] { "Manhã", "Tarde" }, linhas.Rows.Cast<DataGridViewRow>().Select(l => l.Cells[0].FormattedValue));
 
                 Respondendo(DialogResult.Yes, () => Invoca(navegacao, "btnExcluir_Click", EventArgs.Empty));
                 Assert.Equal(0, banco.Consulta("select count(*) from tbMITCastPro where MCP_CODIGO = '000008'"));
