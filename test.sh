@@ -14,6 +14,18 @@ saida=$(mktemp)
 # One test project at a time: some start services on fixed ports (MitPlayerW, 010 stops every MitPlayerW).
 xvfb-run -a dotnet test Enterprise.sln --no-build -nologo -m:1 2>&1 | tee "$saida"
 rc=${PIPESTATUS[0]}
+# Mono's System.Drawing draws text through pango, whose own threads match fonts in fontconfig beside the UI thread;
+# now and then (here about once in 45 runs of the 005 forms tests) that native race aborts the test host. With no
+# failed test, a project whose host aborted runs once more on its own; a failed test is not run again.
+abortados=$(awk '/^Test run for /{ dll = $4 } /Test host process crashed/ && !/Unhandled Exception/ { print dll }' "$saida")
+if [ -n "$abortados" ] && ! grep -q "Failed!" "$saida"; then
+  rc=0
+  for dll in $abortados; do
+    echo "the test host of $(basename "$dll") aborted: running it once more"
+    xvfb-run -a dotnet test "tests/$(basename "$dll" .dll)" --no-build -nologo 2>&1 | tee -a "$saida"
+    [ "${PIPESTATUS[0]}" -eq 0 ] || rc=1
+  done
+fi
 # One closing line for all test projects: "N passed, N failed".
 awk '/(Passed|Failed)!/ { for (i = 1; i <= NF; i++) { if ($i == "Failed:") f += $(i+1); if ($i == "Passed:") p += $(i+1) } }
      END { printf "tests: %d passed, %d failed\n", p, f }' FS='[ ,]+' "$saida"
