@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Data;
 using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.MIT.Comuns;
@@ -652,30 +651,14 @@ namespace MIT_MAN
             TerminaEdicao(this.dgProgramacao);
         }
 
-        /// <summary>
-        /// The grade combo starts its edit on the row's grade: Mono reuses it from row to row and leaves it on the grade
-        /// chosen before.
-        /// </summary>
         private void dgProgramacao_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            if (e.Control is ComboBox && this.dgProgramacao.CurrentCell.Value != null)
-                ((ComboBox)e.Control).SelectedValue = this.dgProgramacao.CurrentCell.Value;
+            IniciaComboNoValorDaCelula(this.dgProgramacao, e);
         }
 
-        /// <summary>
-        /// Shows the grade's name in the grade column: Mono formats the combo cell with its own value (GCP_SEQUENCIAL).
-        /// </summary>
         private void dgProgramacao_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            DataTable grades = this.clGrade.DataSource as DataTable;
-            if (e.ColumnIndex != this.clGrade.Index || e.Value == null || grades == null)
-                return;
-            foreach (DataRow linha in grades.Rows)
-                if (e.Value.Equals(linha[this.clGrade.ValueMember]))
-                {
-                    e.Value = linha[this.clGrade.DisplayMember].ToString();
-                    e.FormattingApplied = true;
-                }
+            MostraNomeNaColuna(this.clGrade, e);
         }
 
         private void dgProgramacao_CellValueChanged(object sender, DataGridViewCellEventArgs e)

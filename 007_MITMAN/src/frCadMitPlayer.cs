@@ -664,30 +664,14 @@ namespace MIT_MAN
             TerminaEdicao(dgProgramacao);
         }
 
-        /// <summary>
-        /// The grade combo starts its edit on the row's grade: Mono reuses it from row to row and leaves it on the grade
-        /// chosen before.
-        /// </summary>
         private void dgProgramacao_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            if (e.Control is ComboBox && dgProgramacao.CurrentCell.Value != null)
-                ((ComboBox)e.Control).SelectedValue = dgProgramacao.CurrentCell.Value;
+            IniciaComboNoValorDaCelula(dgProgramacao, e);
         }
 
-        /// <summary>
-        /// Shows the grade's name in the grade column: Mono formats the combo cell with its own value (the sequential).
-        /// </summary>
         private void dgProgramacao_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            DataTable grades = clGrade.DataSource as DataTable;
-            if (e.ColumnIndex != clGrade.Index || e.Value == null || grades == null)
-                return;
-            foreach (DataRow linha in grades.Rows)
-                if (e.Value.Equals(linha[clGrade.ValueMember]))
-                {
-                    e.Value = linha[clGrade.DisplayMember].ToString();
-                    e.FormattingApplied = true;
-                }
+            MostraNomeNaColuna(clGrade, e);
         }
 
         private void dgProgramacao_CellValueChanged(object sender, DataGridViewCellEventArgs e)

@@ -23,19 +23,8 @@ namespace Alnolor.MIT.Comuns
         /// </summary>
         public List<ControleSenhasVO> ObtemSenhasMitLight(int sequencialPlayer, int aPartirDe, IList<int> balancasAssociadas)
         {
-            List<SqlParameter> parametros = new List<SqlParameter>();
-            parametros.Add(new SqlParameter("@player", sequencialPlayer));
-            parametros.Add(new SqlParameter("@tipo", (int)Alnolor.MIT.Comuns.Enumerates.TipoMITPlayer.MitPlayerLight));
-            parametros.Add(new SqlParameter("@inicio", aPartirDe));
-            string balancas = "";
-            if (balancasAssociadas != null)
-                for (int i = 0; i < balancasAssociadas.Count; i++)
-                {
-                    balancas += (i > 0 ? ", " : "") + "@balanca" + i;
-                    parametros.Add(new SqlParameter("@balanca" + i, balancasAssociadas[i]));
-                }
-            string filtro = "CDS_SEQUENCIAL > @inicio and ((MPL_SEQUENCIAL = @player and CDS_TIPO = @tipo)" + (balancas != "" ? " or BAL_SEQUENCIAL in (" + balancas + ")" : "") + ")";
-            return ListaEntidades(filtro, parametros.ToArray());
+            return ObtemSenhas("(MPL_SEQUENCIAL = @player and CDS_TIPO = @tipo)", sequencialPlayer, aPartirDe, balancasAssociadas,
+                               new SqlParameter("@tipo", (int)Alnolor.MIT.Comuns.Enumerates.TipoMITPlayer.MitPlayerLight));
         }
 
         /// <summary>

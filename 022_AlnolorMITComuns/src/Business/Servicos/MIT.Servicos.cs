@@ -166,6 +166,18 @@ namespace Alnolor.MIT.Comuns
                 DataTable midias = TabelaArquivo("MIDIAS", "LST_TIPO", typeof(int), "LST_ARQUIVO", typeof(string), "LST_CODIGO", typeof(string), "LST_TEMPO_APRESENTACAO", typeof(int),
                                           "LST_ZONA", typeof(int), "PRG_SEQUENCIA", typeof(int), "SEQ_NOTICIA", typeof(string));
                 Dictionary<int, string> arquivosMidia = new Dictionary<int, string>();
+                // cada arquivo de mídia é extraído uma vez na pasta e entra na lista do envio; as listas o citam pelo nome
+                string ArquivoDaMidia(object sequencialArquivo)
+                {
+                    int idArquivo = Convert.ToInt32(ConverteValor(sequencialArquivo, typeof(int)));
+                    if (!arquivosMidia.ContainsKey(idArquivo))
+                    {
+                        arquivosMidia[idArquivo] = ArquivoMidia.ExtraiArquivoDoBanco(idArquivo, pasta, StringConexao);
+                        if (!string.IsNullOrEmpty(arquivosMidia[idArquivo]))
+                            arquivos.Add(arquivosMidia[idArquivo]);
+                    }
+                    return Path.GetFileName(arquivosMidia[idArquivo] ?? "");
+                }
                 foreach (DataRow linha in programacoes.Rows)
                 {
                     int sequencia = Convert.ToInt32(linha["PRG_SEQUENCIA"]);
@@ -185,14 +197,7 @@ namespace Alnolor.MIT.Comuns
                         }
                         if (tipo == TipoConteudo.MidiaImagem || tipo == TipoConteudo.MidiaVideo)
                         {
-                            int idArquivo = Convert.ToInt32(ConverteValor(conteudo["ARQ_SEQUENCIAL"], typeof(int)));
-                            if (!arquivosMidia.ContainsKey(idArquivo))
-                            {
-                                arquivosMidia[idArquivo] = ArquivoMidia.ExtraiArquivoDoBanco(idArquivo, pasta, StringConexao);
-                                if (!string.IsNullOrEmpty(arquivosMidia[idArquivo]))
-                                    arquivos.Add(arquivosMidia[idArquivo]);
-                            }
-                            arquivo = Path.GetFileName(arquivosMidia[idArquivo] ?? "");
+                            arquivo = ArquivoDaMidia(conteudo["ARQ_SEQUENCIAL"]);
                         }
                         else if (tipo == TipoConteudo.TabelaPreco)
                             arquivo = conteudo["TPR_CODIGO"] + ".TAB";
@@ -224,16 +229,7 @@ namespace Alnolor.MIT.Comuns
                 foreach (DataRow musica in ConsultaSQL("select M.ARQ_SEQUENCIAL, M.MID_DURACAO from tbMITListaMusica L inner join tbListaMusica LM on LM.MID_SEQUENCIAL = L.MID_SEQUENCIAL " +
                                                        "inner join tbMidia M on M.MID_SEQUENCIAL = LM.LMU_MIDIA_MUSICA where L.MIT_SEQUENCIAL = @mit order by L.MLM_ORDEM, LM.LMU_ORDEM",
                                                        new SqlParameter("@mit", Entidade.Sequencial)).Rows)
-                {
-                    int idArquivo = Convert.ToInt32(ConverteValor(musica["ARQ_SEQUENCIAL"], typeof(int)));
-                    if (!arquivosMidia.ContainsKey(idArquivo))
-                    {
-                        arquivosMidia[idArquivo] = ArquivoMidia.ExtraiArquivoDoBanco(idArquivo, pasta, StringConexao);
-                        if (!string.IsNullOrEmpty(arquivosMidia[idArquivo]))
-                            arquivos.Add(arquivosMidia[idArquivo]);
-                    }
-                    musicas.Rows.Add(Path.GetFileName(arquivosMidia[idArquivo] ?? ""), ConverteValor(musica["MID_DURACAO"], typeof(int)));
-                }
+                    musicas.Rows.Add(ArquivoDaMidia(musica["ARQ_SEQUENCIAL"]), ConverteValor(musica["MID_DURACAO"], typeof(int)));
                 arquivos.Add(GravaArquivo(pasta, ConstantesMIT.ArquivoListaMidiasMusica, musicas));
                 // o envio integral apaga do player a configuração de comunicação com o serviço (CFG_COM_MIT_MAN.DAT): ela vai de novo
                 if (File.Exists(Lojas.CaminhoArqConfigMitManager()))
