@@ -10,6 +10,8 @@ export MONO_IOMAP=all
 dotnet build Enterprise.sln -nologo -v q || exit 1
 inicia_standins
 trap para_standins EXIT
+# Mono's file dialog remembers its last folder here; once an earlier run's clone is gone, it stops on a "does not exist" box.
+rm -f "$HOME/.mono/mwf_config"
 saida=$(mktemp)
 # One test project at a time: some start services on fixed ports (MitPlayerW, 010 stops every MitPlayerW).
 xvfb-run -a dotnet test Enterprise.sln --no-build -nologo -m:1 2>&1 | tee "$saida"
