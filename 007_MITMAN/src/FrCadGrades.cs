@@ -339,6 +339,8 @@ namespace MIT_MAN
 
         private void navegacao_AntesDeSalvar(object sender, EventArgs e)
         {
+            // A content or zone just picked in the grid is still in the combo's edit, which Mono does not commit on the click.
+            TerminaEdicao();
             // Runs before the record is saved; setting CancelaProximaAcao stops the save.
             if (txtDescricaoGrade.Text.Trim() == string.Empty)
             {

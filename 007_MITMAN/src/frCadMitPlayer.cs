@@ -98,6 +98,8 @@ namespace MIT_MAN
 
         private void navegacao_AntesDeSalvar(object sender, EventArgs e)
         {
+            // A grade just picked in the grid is still in the combo's edit, which Mono does not commit on the click.
+            TerminaEdicao(dgProgramacao);
             bool podeSalvar = true;                     
 
             // This result decides whether the department and its legend are required.

@@ -44,8 +44,9 @@ namespace MIT_MAN.Tests
         [Fact]
         public void ProgramacaoDoPlayerMovidaERemovidaEGravadaComoMostrada()
         {
-            int ofertas = banco.NovaGrade("000031", "Ofertas");
+            banco.NovaGrade("000031", "Ofertas");
             int noite = banco.NovaGrade("000032", "Noite");
+            int tarde = banco.NovaGrade("000034", "Tarde");
             banco.NovoDepartamento("21", "Padaria");
             using (frCadMitPlayer tela = new frCadMitPlayer())
             {
@@ -80,6 +81,9 @@ namespace MIT_MAN.Tests
                 Clica(grade, 0, 1);
                 Invoca(tela, "btnRemover_Click", EventArgs.Empty);
                 Assert.Equal(new[] { 16, 12 }, grade.Rows.Cast<DataGridViewRow>().Select(l => ((DateTime)l.Cells[2].Value).Hour));
+                // a grade escolhida na combo e gravada logo em seguida, sem outro clique, vale
+                Clica(grade, 1, 0);
+                ((ComboBox)grade.EditingControl).SelectedValue = tarde;
                 Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
 
                 // o código do player com seis dígitos e as linhas mostradas, na ordem, no player gravado
@@ -87,7 +91,7 @@ namespace MIT_MAN.Tests
                 const string linha = " from tbProgramacao where MIT_SEQUENCIAL = @player and PRG_SEQUENCIA = @sequencia";
                 Assert.Equal(noite, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 1));
                 Assert.Equal(16, ((DateTime)banco.Consulta("select PRG_INICIO" + linha, "@player", player, "@sequencia", 1)).Hour);
-                Assert.Equal(ofertas, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 2));
+                Assert.Equal(tarde, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 2));
                 Assert.Equal(12, ((DateTime)banco.Consulta("select PRG_INICIO" + linha, "@player", player, "@sequencia", 2)).Hour);
                 Assert.Equal(2, banco.Consulta("select count(*) from tbProgramacao where MIT_SEQUENCIAL = @player", "@player", player));
 
@@ -106,7 +110,7 @@ namespace MIT_MAN.Tests
                     Respondendo(DialogResult.OK, () => Campo<Navegacao>(reaberta, "navegacao").FazSalvar());
                 }
                 Assert.Equal(noite, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 1));
-                Assert.Equal(ofertas, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 2));
+                Assert.Equal(tarde, banco.Consulta("select GRD_SEQUENCIAL" + linha, "@player", player, "@sequencia", 2));
             }
         }
 
@@ -138,9 +142,11 @@ namespace MIT_MAN.Tests
                     conteudo.EditingControl.Text = "00:00:1" + i;
                     Clica(conteudo, i % 2, 3);
                     ((ComboBox)conteudo.EditingControl).SelectedValue = 1;
-                    Clica(conteudo, i % 2, 0);
+                    // a zona escolhida por último é gravada logo em seguida, sem outro clique
                     if (i % 2 == 1)
-                        navegacao.FazSalvar();
+                        Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
+                    else
+                        Clica(conteudo, i % 2, 0);
                 }
                 for (int i = 0; i < 4; i++)
                     Assert.Equal(1, banco.Consulta("select count(*) from tbConteudoGrade c join tbGrade g on g.GRD_SEQUENCIAL = c.GRD_SEQUENCIAL where g.GRD_CODIGO = @codigo " +
