@@ -125,7 +125,8 @@ namespace Alnolor.Componentes
             this.lbBase.Text = "Base de dados:";
             this.lbBase.SetBounds(12, 178, 300, 16);
             this.cbBase.SetBounds(12, 196, 416, 21);
-            this.cbBase.DropDown += new EventHandler(this.cbBase_DropDown);
+            // Filled on Enter, which a click raises first: Mono opens the list on a click only when it already holds items.
+            this.cbBase.Enter += new EventHandler(this.cbBase_DropDown);
             this.lbSugestaoBase.Text = "Nome da nova base:";
             this.lbSugestaoBase.SetBounds(12, 226, 300, 16);
             this.txtNomeBaseSugestao.SetBounds(12, 244, 416, 20);

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Windows.Forms;
 using Alnolor.Componentes;
 using Alnolor.Componentes.Logger;
 using Xunit;
@@ -116,6 +118,46 @@ namespace Alnolor.Componentes.Tests
                 Assert.Equal(CheckBanco.TipoConexaoEnum.SqlServer, tipo);
                 Assert.Equal(conexao, viaStream);
             }
+        }
+
+        /// <summary>O formulário como a tela de lojas o mostra: servidor do stand-in, login, e a caixa da base entrada como o clique a entra</summary>
+        static frConfiguracaoBanco FormDoBanco(string pasta, string script)
+        {
+            var fr = new frConfiguracaoBanco();
+            fr.LocalArquivosConfiguracao = pasta;
+            fr.ArquivoNovoBanco = script;
+            fr.Show();
+            fr.cbServidor.Text = Environment.GetEnvironmentVariable("MIT_SQL_SERVER") ?? "127.0.0.1,1433";
+            fr.rbSqlServer.Checked = true;
+            fr.txtLogin.Text = "sa";
+            fr.txtSenha.Text = "mit";
+            fr.ActiveControl = fr.cbBase;
+            return fr;
+        }
+
+        [Fact]
+        public void CaixaDaBaseListaAoSerEntradaENovaBaseCriadaPeloOK()
+        {
+            string pasta = PastaTemp(), script = Path.Combine(pasta, "NOVA.sql");
+            File.WriteAllText(script, "CREATE DATABASE [Nome_Base]");
+            string banco = "ALNC_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var fr = FormDoBanco(pasta, script))
+            {
+                // a lista já está cheia quando o clique a abre
+                Assert.Equal(fr.InstrucaoNovaBase, fr.cbBase.Items.Cast<string>().FirstOrDefault());
+                fr.cbBase.SelectedIndex = 0;
+                fr.SugestaoBancoDeDados = banco;
+                fr.btnOK.PerformClick();
+                Assert.Equal(DialogResult.OK, fr.DialogResult);
+            }
+            using (var info = new InfoBanco())
+            {
+                info.Inicializa(pasta);
+                Assert.Equal(banco, new System.Data.SqlClient.SqlConnectionStringBuilder(info.ConexaoConfigurada()).InitialCatalog);
+            }
+            // a segunda loja acha a base criada na lista do servidor
+            using (var fr = FormDoBanco(pasta, script))
+                Assert.Contains(banco, fr.cbBase.Items.Cast<string>());
         }
     }
 }
