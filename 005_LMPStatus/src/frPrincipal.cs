@@ -203,6 +203,11 @@ namespace LMPStatus
                                     }
                                 }
                     }
+                    catch (Exception)
+                    {
+                        if (this.IsDisposed || this.Disposing)
+                            this.threadMonitoramentoAtiva = false;
+                    }
                     finally
                     {
                         // The timestamp is set in finally so that a failed cycle still waits the
@@ -577,7 +582,7 @@ namespace LMPStatus
                         listview.Items.Add(msgParts[1]);
                         listview.Items[listview.Items.Count - 1].SubItems.Add(msgParts[2]);
                         listview.Items[listview.Items.Count - 1].SubItems.Add(msgParts[0]);
-                        listview.Items[listview.Items.Count - 1].SubItems.Add(msgParts[3]);
+                        listview.Items[listview.Items.Count - 1].SubItems.Add(msgParts.Length > 3 ? msgParts[3] : string.Empty);
                     }
                 }
             }
