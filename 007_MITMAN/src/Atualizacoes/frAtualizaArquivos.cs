@@ -98,7 +98,6 @@ namespace MIT_MAN.Atualizacoes
             }
             finally
             {
-                timerFecha.Enabled = true;
                 // The finally block restores the cursor even when the synchronization fails.
                 Cursor = Cursors.Default;
             }

@@ -1,0 +1,67 @@
+using System;
+using System.ComponentModel;
+using System.Threading;
+using System.Windows.Forms;
+using Alnolor.Componentes;
+using Alnolor.MIT.Comuns;
+using Alnolor.MIT.MobileLib.Enumerates;
+using MIT_MAN.Atualizacoes;
+using MIT_MAN.ControleAcesso;
+using Xunit;
+using static MIT_MAN.Tests.TelasTests;
+
+namespace MIT_MAN.Tests
+{
+    /// <summary>
+    /// Gravação pelas telas de cadastro: o que cada uma aceita ou recusa ao salvar e o estado da barra de navegação
+    /// depois de carregar um registro, no banco da loja de BancoLoja.
+    /// </summary>
+    public class TelasCadastroTests : IClassFixture<BancoLoja>
+    {
+        private readonly BancoLoja banco;
+
+        public TelasCadastroTests(BancoLoja banco)
+        {
+            this.banco = banco;
+        }
+
+        [Fact]
+        public void SincronizacaoComFalhaSoComecaAContagemParaFecharDepoisDoAviso()
+        {
+            // mídia sem arquivo guardado nem cópia em disco: a sincronização falha nela e avisa
+            using (Midia midia = new Midia { StringConexao = banco.Conexao })
+            {
+                midia.Novo();
+                midia.Codigo = "000090";
+                midia.Entidade.Descricao = "Sem arquivo";
+                midia.Entidade.Tipo = TipoMidia.Imagem;
+                Assert.True(midia.Salva(), midia.UltimaExcecao?.ToString());
+            }
+            bool? contandoDuranteOAviso = null;
+            using (frAtualizaArquivos tela = new frAtualizaArquivos())
+            using (System.Windows.Forms.Timer respondedor = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                respondedor.Tick += delegate
+                {
+                    Form ultima = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (ultima.Modal && ultima.Text == "Sincronização de Mídias")
+                    {
+                        contandoDuranteOAviso = Campo<System.Windows.Forms.Timer>(tela, "timerFecha").Enabled;
+                        ultima.DialogResult = DialogResult.OK;
+                    }
+                };
+                respondedor.Start();
+                tela.Show();
+                Button manterAberta = Campo<Button>(tela, "btnImpedirFechar");
+                for (int i = 0; i < 400 && !manterAberta.Visible; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.Equal(false, contandoDuranteOAviso);
+                Assert.True(manterAberta.Visible);
+                Assert.True(Campo<System.Windows.Forms.Timer>(tela, "timerFecha").Enabled);
+            }
+        }
+    }
+}
