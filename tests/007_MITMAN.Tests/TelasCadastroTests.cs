@@ -63,5 +63,30 @@ namespace MIT_MAN.Tests
                 Assert.True(Campo<System.Windows.Forms.Timer>(tela, "timerFecha").Enabled);
             }
         }
+
+        [Fact]
+        public void PerfilLocalizadoPelaPesquisaFicaEmNavegacao()
+        {
+            using (frCadPerfilUsuario tela = new frCadPerfilUsuario())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                TextBox codigo = Campo<TextBox>(tela, "txtCodigoPerfil");
+                // o perfil administrador abre primeiro: o código fica travado, e a inclusão segue possível
+                Assert.Equal("ADM01", codigo.Text);
+                Assert.False(codigo.Enabled);
+                Assert.True(Campo<Button>(navegacao, "btnIncluir").Enabled);
+                navegacao.FazNovo();
+                codigo.Text = "CX02";
+                Campo<TextBox>(tela, "txtNomePerfil").Text = "Caixa";
+                Campo<CheckedListBox>(tela, "ckAcessos").SetItemChecked(1, true);
+                navegacao.FazSalvar();
+                Assert.Equal(StatusNavegacao.snNavegacao, navegacao.StatusNavegacao);
+
+                // carregar os acessos marcados do perfil não o põe em edição
+                tela.PesquisaCodigo("CX02");
+                Assert.Equal(StatusNavegacao.snNavegacao, navegacao.StatusNavegacao);
+            }
+        }
     }
 }

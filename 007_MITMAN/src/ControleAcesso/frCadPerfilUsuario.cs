@@ -69,14 +69,22 @@ namespace MIT_MAN.ControleAcesso
                 GenericVO gVO;
                 // Check states come from each item's Acesso flag, since binding the data source
                 // alone leaves every item unchecked.
-                for (int i = 0; i < ckAcessos.Items.Count; i++)
+                ckAcessos.ItemCheck -= ckAcessos_ItemCheck;
+                try
                 {
-                    gVO = ckAcessos.Items[i] as GenericVO;
-                    if (gVO.Acesso)
-                        ckAcessos.SetItemChecked(i, true);
-                    else
-                        ckAcessos.SetItemChecked(i, false);
+                    for (int i = 0; i < ckAcessos.Items.Count; i++)
+                    {
+                        gVO = ckAcessos.Items[i] as GenericVO;
+                        if (gVO.Acesso)
+                            ckAcessos.SetItemChecked(i, true);
+                        else
+                            ckAcessos.SetItemChecked(i, false);
 
+                    }
+                }
+                finally
+                {
+                    ckAcessos.ItemCheck += ckAcessos_ItemCheck;
                 }
 
                 // A new EstadoBotoesNavegacao is assigned on every load, so hiding Excluir for
@@ -95,8 +103,9 @@ namespace MIT_MAN.ControleAcesso
                     navegacao.ModoReadOnly = false;
                 }
 
-                // For ADM01 the accesses, the name and the check-all control are locked, so its
-                // access list cannot be edited here.
+                // For ADM01 the code, the accesses, the name and the check-all control are locked, so
+                // the profile cannot be edited here.
+                txtCodigoPerfil.Enabled = !txtCodigoPerfil.Text.Equals("ADM01");
                 ckAcessos.Enabled = !txtCodigoPerfil.Text.Equals("ADM01");
                 txtNomePerfil.Enabled = !txtCodigoPerfil.Text.Equals("ADM01");
                 ucMarcaDesmarcaTodos1.Enabled = !txtCodigoPerfil.Text.Equals("ADM01");
