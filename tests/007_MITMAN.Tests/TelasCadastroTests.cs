@@ -88,5 +88,35 @@ namespace MIT_MAN.Tests
                 Assert.Equal(StatusNavegacao.snNavegacao, navegacao.StatusNavegacao);
             }
         }
+
+        [Fact]
+        public void LoginDeOutroUsuarioEhRecusadoNaAlteracao()
+        {
+            using (frUsuario tela = new frUsuario())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                foreach (string login in new[] { "ana", "bia" })
+                {
+                    navegacao.FazNovo();
+                    Campo<TextBox>(tela, "txtLogin").Text = login;
+                    Campo<TextBox>(tela, "txtNome").Text = login.ToUpper();
+                    Campo<TextBox>(tela, "txtEmail").Text = login.ToUpper() + "@LOJA.COM.BR";
+                    Campo<TextBox>(tela, "txtSenha").Text = "segredo1";
+                    Campo<TextBox>(tela, "txtConfirmaSenha").Text = "segredo1";
+                    Campo<CheckedListBox>(tela, "ckPerfil").SetItemChecked(0, true);
+                    Campo<ComboBox>(tela, "cbPolitica").SelectedIndex = 0;
+                    Campo<ComboBox>(tela, "cbBloqueado").SelectedIndex = 1;
+                    navegacao.FazSalvar();
+                }
+                string bia = Campo<TextBox>(tela, "txtCodigo").Text;
+
+                // bia passa a usar o login de ana: a gravação é recusada
+                Campo<TextBox>(tela, "txtLogin").Text = "ana";
+                Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
+                Assert.Equal(1, Convert.ToInt32(banco.Consulta("select count(*) from tbUsuario where USR_LOGIN = 'ana'")));
+                Assert.Equal("bia", Convert.ToString(banco.Consulta("select USR_LOGIN from tbUsuario where USR_SEQUENCIAL = @usuario", "@usuario", bia)));
+            }
+        }
     }
 }

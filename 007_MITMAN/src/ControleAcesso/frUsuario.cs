@@ -179,7 +179,7 @@ namespace MIT_MAN.ControleAcesso
                     usuarioCadastrado = negocio.ConsultaUsuarioPorLogin(txtLogin.Text.Trim());
                     //Verifica se o login já existe.
                     if ((usuarioCadastrado != null && txtCodigo.Text.Length == 0) ||
-                        (usuarioCadastrado != null && !usuarioCadastrado.Login.Equals(txtLogin.Text.Trim())))
+                        (usuarioCadastrado != null && usuarioCadastrado.Sequencial != Alnolor.Componentes.Metodos.TryConvert(txtCodigo.Text, 0)))
                     {
                         temErro = true;
                         errorProvider.SetError(txtLogin, "O login informado já está em uso.");
@@ -320,14 +320,16 @@ namespace MIT_MAN.ControleAcesso
             {
                 tela.ShowDialog();
 
-                // Assigning a new DataSource resets the selection, so the position is kept. It is
-                // restored by index, not by Sequencial.
-                int indice = cbPolitica.SelectedIndex;
+                // Assigning a new DataSource resets the selection, so the selected value is kept. It is
+                // restored by Sequencial, not by index.
+                object valor = cbPolitica.SelectedValue;
 
                 PreenchePoliticasUser();
 
-                if (cbPolitica.Items.Count > 0)
-                    cbPolitica.SelectedIndex = indice;
+                if (valor != null)
+                    cbPolitica.SelectedValue = valor;
+                else
+                    cbPolitica.SelectedIndex = -1;
             }
         }
 
