@@ -219,6 +219,8 @@ namespace MIT_MAN.Controles
                     // the tick nor the legend. The return leaves the method, so a mirrored region
                     // in this case also gets no padlock.
                     if ((regiao as RegiaoImplementation).DadosConteudoAssociado.TipoConteudo == (int)(Alnolor.MIT.MobileLib.GradeLight.TipoConteudoLight.ModoCustomizado) &&
+                        (regiao as RegiaoImplementation).DadosConteudoAssociado.ConteudoCustomizado != null &&
+                        (regiao as RegiaoImplementation).DadosConteudoAssociado.ConteudoCustomizado.Count > 0 &&
                         (regiao as RegiaoImplementation).DadosConteudoAssociado.ConteudoCustomizado[0].DepartamentoAssociado == 0)
                         return;
 
@@ -293,21 +295,12 @@ namespace MIT_MAN.Controles
 
         /// <summary>
         /// As an explicit interface reimplementation, this runs only through an IDisposable
-        /// reference, such as a using block. Dispose(bool) below does not release the pens, the
-        /// format or the icons.
+        /// reference, such as a using block. It hands over to Dispose(bool) below, which releases
+        /// the pens, the format and the icons.
         /// </summary>
         void IDisposable.Dispose()
         {
-            if (canetaContornoExterno != null)
-                canetaContornoExterno.Dispose();
-            if (canetaContornoInterno != null)
-                canetaContornoInterno.Dispose();
-            if (formatoDoTexto != null)
-                formatoDoTexto.Dispose();
-            if (iconeChecado != null)
-                iconeChecado.Dispose();
-            if (iconeCadeado != null)
-                iconeCadeado.Dispose();
+            Dispose();
         }
 
         /// <summary>
@@ -440,6 +433,19 @@ namespace MIT_MAN.Controles
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (canetaContornoExterno != null)
+                    canetaContornoExterno.Dispose();
+                if (canetaContornoInterno != null)
+                    canetaContornoInterno.Dispose();
+                if (formatoDoTexto != null)
+                    formatoDoTexto.Dispose();
+                if (iconeChecado != null)
+                    iconeChecado.Dispose();
+                if (iconeCadeado != null)
+                    iconeCadeado.Dispose();
             }
             base.Dispose(disposing);
         }
