@@ -38,6 +38,7 @@ namespace MIT_MAN
 
         bool ValidouModeloPrevisaoTempo = false;
         bool ValidouModeloNoticiaRodape = false;
+        bool ConteudoIncompleto = false;
         private TextBox txtDescricaoGrade;
         private Label label3;
         private TextBox txtDataAlteracaoGrade;
@@ -139,6 +140,7 @@ namespace MIT_MAN
             dgConteudo.CancelEdit();
             dgConteudo.CurrentCell = null;
             dgConteudo.Rows.Clear();
+            ConteudoIncompleto = false;
             BtnExportar.Enabled = false;
         }
 
@@ -173,6 +175,7 @@ namespace MIT_MAN
                 // As in grade_OnCadastroVazio, no cell is left current before the rows are cleared.
                 dgConteudo.CancelEdit();
                 dgConteudo.CurrentCell = null;
+                ConteudoIncompleto = false;
                 dgConteudo.Rows.Clear();
                 foreach (ConteudoVO vo in grade.Entidade.Conteudo)
                 {
@@ -218,8 +221,11 @@ namespace MIT_MAN
             }
             catch (Exception ex)
             {
-                // Load errors are only logged; the grid keeps the rows added before the failure.
+                // Load errors are logged and shown; the grid keeps the rows added before the
+                // failure, and saving is refused until the content loads completely.
+                ConteudoIncompleto = true;
                 LoggerApp.GeraLogBD(InformacoesMIT.LojaLogadaConnectionString, InformacoesMIT.LojaLogada, MethodBase.GetCurrentMethod().Name, ex.Message, Logger.CategoriaLogAplicacao.Erro);
+                MessageBox.Show("Não foi possível carregar todo o conteúdo da grade.", "Erro");
             }
         }
 
@@ -352,6 +358,14 @@ namespace MIT_MAN
             {
                 try
                 {
+                    ValidouModeloPrevisaoTempo = false;
+                    ValidouModeloNoticiaRodape = false;
+                    if (ConteudoIncompleto)
+                    {
+                        MessageBox.Show("Não foi possível carregar todo o conteúdo da grade. O registro não pode ser salvo.", "Erro");
+                        navegacao.CancelaProximaAcao = true;
+                        return;
+                    }
                     grade.Codigo = txtCodigoGrade.Text;
                     grade.Entidade.Descricao = txtDescricaoGrade.Text;
                     grade.Entidade.Modelo = (ModeloGrade)cbModelos.SelectedIndex + 1;

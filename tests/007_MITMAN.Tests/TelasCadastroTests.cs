@@ -118,5 +118,45 @@ namespace MIT_MAN.Tests
                 Assert.Equal("bia", Convert.ToString(banco.Consulta("select USR_LOGIN from tbUsuario where USR_SEQUENCIAL = @usuario", "@usuario", bia)));
             }
         }
+
+        [Fact]
+        public void PrevisaoDoTempoEmModeloSemSuporteEhRecusadaATodaGravacao()
+        {
+            int previsao;
+            using (Noticia noticia = new Noticia { StringConexao = banco.Conexao })
+            {
+                noticia.Novo();
+                noticia.Codigo = "000091";
+                noticia.Entidade.Titulo = "Tempo hoje";
+                noticia.Entidade.TipoNoticia = TipoNoticia.RSSPrevisaoDoTempo;
+                Assert.True(noticia.Salva(), noticia.UltimaExcecao?.ToString());
+                previsao = noticia.Entidade.Sequencial;
+            }
+            using (frCadGrades tela = new frCadGrades())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                navegacao.FazNovo();
+                Campo<TextBox>(tela, "txtCodigoGrade").Text = "9";
+                Invoca(tela, "txtCodigoGrade_Validating", new CancelEventArgs());
+                Campo<TextBox>(tela, "txtDescricaoGrade").Text = "Grade do tempo";
+                // o modelo 1 não tem previsão do tempo
+                Campo<ComboBox>(tela, "cbModelos").SelectedIndex = 0;
+                Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
+                DataGridView conteudo = Campo<DataGridView>(tela, "dgConteudo");
+                // a linha nova abre o tipo em edição: previsão do tempo, que já traz a primeira previsão; depois o tempo
+                ((ComboBox)conteudo.EditingControl).SelectedValue = (int)Alnolor.MIT.Comuns.Enumerates.TipoConteudo.PrevisaoTempo;
+                Clica(conteudo, 0, 2);
+                Assert.Equal(previsao, conteudo.Rows[0].Cells[1].Value);
+                conteudo.EditingControl.Text = "00:00:15";
+
+                // a segunda tentativa, depois do aviso da primeira, também é recusada
+                for (int tentativa = 0; tentativa < 2; tentativa++)
+                {
+                    Respondendo(DialogResult.OK, () => navegacao.FazSalvar());
+                    Assert.Equal(0, Convert.ToInt32(banco.Consulta("select count(*) from tbGrade where GRD_CODIGO = '000009'")));
+                }
+            }
+        }
     }
 }
