@@ -635,10 +635,14 @@ namespace MIT_MAN
 
 // Gravo a posição atual do registro, para que depois eu tenha certeza que não
                 // haverá itens com a mesma ordenação e poder manter a ordem do usuário.
+                List<string> posicoes = new List<string>();
+                foreach (ListViewItem itemPosicao in lvItensAssociados.Items)
+                    posicoes.Add(itemPosicao.SubItems[4].Text);
+                posicoes.Sort(StringComparer.Ordinal);
                 for (int i = 0; i < lvItensAssociados.Items.Count; i++)
                 {
                     ListViewItem item = lvItensAssociados.Items[i];
-                    item.SubItems[4].Text = string.Format("{0:000000}", i);
+                    item.SubItems[4].Text = posicoes[i];
                 }
 
                 if (paraBaixo)
@@ -651,7 +655,7 @@ namespace MIT_MAN
                         lvItensAssociados.Items[listViewItem.Index + 1].SubItems[4].Text =
                             lvItensAssociados.Items[listViewItem.Index].SubItems[4].Text;
                         lvItensAssociados.Items[listViewItem.Index].SubItems[4].Text =
-                            string.Format("{0:000000}", (listViewItem.Index + 1));
+                            posicoes[listViewItem.Index + 1];
                     }
                 }
                 else
@@ -661,7 +665,7 @@ namespace MIT_MAN
                         lvItensAssociados.Items[listViewItem.Index - 1].SubItems[4].Text =
                             lvItensAssociados.Items[listViewItem.Index].SubItems[4].Text;
                         lvItensAssociados.Items[listViewItem.Index].SubItems[4].Text =
-                            string.Format("{0:000000}", (listViewItem.Index - 1));
+                            posicoes[listViewItem.Index - 1];
                     }
                 }
                 // lvItens_ColumnClick sorts ascending when the column Tag is 1, so setting it here
