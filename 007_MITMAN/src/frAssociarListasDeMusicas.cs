@@ -33,7 +33,7 @@ namespace MIT_MAN
 
         private void AssociaOrdenadores()
         {
-            lvListaAssociadas.ListViewItemSorter = lvwColumnSorter;
+            lvListaNaoAssociadas.ListViewItemSorter = lvwColumnSorter;
         }
 
         private void btnSair_Click(object sender, EventArgs e)
@@ -55,6 +55,7 @@ namespace MIT_MAN
 
         private void CarregaDadosListaMIT()
         {
+            lvListaAssociadas.ListViewItemSorter = null;
             lvListaAssociadas.Items.Clear();
             int _duracaoTotal = 0;
             using (frGauge gauge = new frGauge())
@@ -315,8 +316,8 @@ namespace MIT_MAN
                 ListViewItem itemSelecionado = lvListaAssociadas.SelectedItems[0];
                 MITListaDeMusicaVO lista = EncontraListasDeMusicasNoPlayer(Convert.ToInt32(itemSelecionado.Text));
                 int posicaoNova = lista.Ordem + 1;
-                // The upper bound is the number of rows shown in the associated view.
-                if (posicaoNova <= lvListaAssociadas.Items.Count)
+                // The upper bound is the number of entries in the associated list.
+                if (posicaoNova <= ListaAssociadasAoPlayer.Count)
                 {
                     MITListaDeMusicaVO listaNaEstaPosicao = EncontraListaPorPosicao(posicaoNova);
                     listaNaEstaPosicao.Ordem -= 1;
