@@ -112,7 +112,7 @@ namespace MIT_MAN
             errorProvider.Clear();
 
             FBalanca.Codigo = txtCodigo.Text.Trim();            
-            if (Convert.ToInt32(txtCodigo.Text) < 0)
+            if (txtCodigo.Text.Trim().Length == 0 || Convert.ToInt32(txtCodigo.Text) < 0)
             {
                 errorProvider.SetError(txtCodigo, "Campo de preenchimento obrigatório.");
                 navegacao.CancelaProximaAcao = true;
@@ -164,7 +164,7 @@ namespace MIT_MAN
             // The entity is filled from the fields even after a check has failed. Only
             // CancelaProximaAcao decides whether the save goes ahead.
             FBalanca.Codigo = txtCodigo.Text.Trim();
-            (FBalanca.Entidade as PadraoVO).Sequencial = Convert.ToInt32(txtCodigo.Text);
+            (FBalanca.Entidade as PadraoVO).Sequencial = txtCodigo.Text.Trim().Length == 0 ? 0 : Convert.ToInt32(txtCodigo.Text);
             // Convert.ToInt32 turns a null SelectedValue into 0, so with no department selected
             // the entity gets department 0. OnDadoAtualizado shows that as no selection.
             FBalanca.Entidade.CodigoDepartamento = Convert.ToInt32(cbDepto.SelectedValue);

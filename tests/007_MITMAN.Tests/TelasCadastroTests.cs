@@ -158,5 +158,21 @@ namespace MIT_MAN.Tests
                 }
             }
         }
+
+        [Fact]
+        public void BalancaSemCodigoMarcaOCampoEmVezDeFalharAoSalvar()
+        {
+            using (frCadBalanca tela = new frCadBalanca())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                navegacao.FazNovo();
+                Campo<TextBox>(tela, "txtIP").Text = "10.0.0.9";
+                Campo<TextBox>(tela, "txtDescricao").Text = "Balança sem código";
+                navegacao.FazSalvar();
+                Assert.Equal("Campo de preenchimento obrigatório.", Campo<ErrorProvider>(tela, "errorProvider").GetError(Campo<TextBox>(tela, "txtCodigo")));
+                Assert.Equal(0, Convert.ToInt32(banco.Consulta("select count(*) from tbBalanca where BAL_IP = '10.0.0.9'")));
+            }
+        }
     }
 }
