@@ -160,6 +160,7 @@ namespace MIT_MAN
 
         private void EditaImagem(HtmlElement elemento)
         {
+            IniciaEdicao();
             openFileDialog.Title = $"Escolha a imagem do campo {elemento.Name}";
             DialogResult resultado = openFileDialog.ShowDialog();
             if (resultado == DialogResult.OK)
@@ -658,6 +659,7 @@ namespace MIT_MAN
             catch (Exception ex)
             {
                 Logger.GeraLog($"{MethodBase.GetCurrentMethod().Name} - {ex.Message}", CategoriaLogAplicacao.LogAplicacao_Erro);
+                navegacao.CancelaProximaAcao = true;
                 MessageBox.Show("Ocorreu um erro. Consulte o log para maiores detalhes.", "Erro");
             }
         }
@@ -1124,7 +1126,7 @@ namespace MIT_MAN
             cboModelo.Location = new Point(22, 156);
             cboModelo.Name = "cboModelo";
             cboModelo.Size = new Size(208, 21);
-            cboModelo.Sorted = true;
+            cboModelo.Sorted = false;
             cboModelo.TabIndex = 3;
             cboModelo.SelectedIndexChanged += cboModelo_SelectedIndexChanged;
             // label4
