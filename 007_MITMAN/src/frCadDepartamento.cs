@@ -226,7 +226,10 @@ namespace MIT_MAN
 				this.departamento.Entidade.TempoMinimoPreferencial = (int)this.edTempoMinimoPreferencial.Value;
 			}
 			this.navegacao.CancelaProximaAcao = !this.ValidaRegistro();
-			this.TrataMitPlayerLightComDeptoAssociado();
+			if (!this.navegacao.CancelaProximaAcao)
+			{
+				this.TrataMitPlayerLightComDeptoAssociado();
+			}
 		}
 
 		private bool ValidaRegistro()
@@ -497,8 +500,9 @@ namespace MIT_MAN
 
 		private void btnImportar_Click(object sender, EventArgs e)
 		{
-			// Import opens only while the navigator is in insert or edit state. A successful
-			// import moves to the last record.
+			// Import opens only while browsing or empty (the states that Inclusao and Edicao name
+			// in StatusNavegacao), not during insert or edit. A successful import moves to the last
+			// record.
 			if (this.navegacao.StatusNavegacao != StatusNavegacao.Inclusao && this.navegacao.StatusNavegacao != StatusNavegacao.Edicao)
 			{
 				MessageBox.Show("Termine a edição do registro antes de efetuar a importação", "Atenção!!!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
