@@ -873,7 +873,7 @@ namespace MIT_MAN
             using (frCadDepartamento frCadDepartamento = new frCadDepartamento())
                 frCadDepartamento.ShowDialog();
             this.PreencheDepto();
-            if (nullable.GetValueOrDefault() != -1 || nullable.HasValue)
+            if (nullable.GetValueOrDefault() != -1 && nullable.HasValue)
                 this.cbDepto.SelectedValue = (object)nullable;
         }
 
