@@ -905,7 +905,7 @@ namespace MIT_MAN
             // up, then the earlier selection is restored.
             PreencheDepto();
 
-            if((idSelect != -1) || (idSelect != null))
+            if((idSelect != -1) && (idSelect != null))
                 cbDepto.SelectedValue = idSelect;
         }
 
