@@ -1196,10 +1196,15 @@ namespace MIT_MAN
             // Modelo instance that the combo holds.
             if (UtilizadoComoMITMestre && iModeloOriginal != cbModelo.SelectedItem)
             {
-                // Answering No returns before the grid is replaced, but the combo already shows
-                // the new model.
+                // Answering No puts the original model back in the combo and returns before the
+                // grid is replaced.
                 if (MessageBox.Show("Esse cadastro serve de referência para outros Players. O troca do Modelo implica na dessasociação desses players, deseja continuar mesmo assim ?", "MIT - Manager", MessageBoxButtons.YesNo) == DialogResult.No)
+                {
+                    cbModelo.SelectedIndexChanged -= cbModelo_SelectedIndexChanged;
+                    cbModelo.SelectedItem = iModeloOriginal;
+                    cbModelo.SelectedIndexChanged += cbModelo_SelectedIndexChanged;
                     return;
+                }
             }
 
             ucModelo1.Modelo = (Modelo)cbModelo.SelectedItem;
@@ -1244,9 +1249,9 @@ namespace MIT_MAN
         {
             using (MITCastPro _Preferencial = new MITCastPro())
             {
-                short _Codigo = Convert.ToInt16(txtCodigoMIT.Text);
+                int _Codigo;
                 bool _excelaoErroProvider = ValidaChave(mit, txtCodigoMIT, errorProvider, true);
-                if (!_excelaoErroProvider)
+                if (!_excelaoErroProvider && int.TryParse(txtCodigoMIT.Text, out _Codigo))
                 {
                     _excelaoErroProvider = _Preferencial.ChecaExistenciaCodigoEntreLightEPro(_Codigo);
                     if (_excelaoErroProvider)

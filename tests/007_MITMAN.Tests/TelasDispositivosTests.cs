@@ -119,6 +119,34 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
+        public void CodigoDeSeisDigitosJaUsadoPorUmCastProEhRecusadoNoPlayerW()
+        {
+            banco.Consulta("insert into tbMITCastPro (MCP_CODIGO) values ('040000')");
+            // a inclusão de um Player W pede uma licença concedida, como no teste acima
+            HKController.Instancia.Encerra();
+            FieldInfo licenca = typeof(HKController).GetField("dadosHK", BindingFlags.Instance | BindingFlags.NonPublic);
+            licenca.SetValue(HKController.Instancia, new DadosHK { HardkeyInserida = EnumHardkey.LMP, NumeroLicencasMITPlayerLight = 1 });
+            try
+            {
+                using (frCadMitPlayerLight tela = new frCadMitPlayerLight())
+                {
+                    tela.Show();
+                    Campo<Navegacao>(tela, "navegacao").FazNovo();
+                    Campo<TextBox>(tela, "txtCodigo").Text = "40000";
+                    CancelEventArgs validacao = new CancelEventArgs();
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "txtCodigo_Validating", validacao));
+                    Assert.True(validacao.Cancel);
+                }
+            }
+            finally
+            {
+                licenca.SetValue(HKController.Instancia, new DadosHK());
+                HKController.Instancia.Inicializa(true);
+                banco.Consulta("delete from tbMITCastPro where MCP_CODIGO = '040000'");
+            }
+        }
+
+        [Fact]
         public void MitPlayerWIncluidoLocalizadoAlteradoEExcluidoPelaTela()
         {
             using (ConteudoWebNegocio site = new ConteudoWebNegocio { StringConexao = banco.Conexao })
