@@ -74,8 +74,8 @@ namespace MIT_MAN
             try
             {
                 // Checks run in this order: empty selection, then dependency rules, then the
-                // content group. Only cbCadastros counts, so field exclusions alone cannot be
-                // saved.
+                // content group, whose added ticks go through the rules again. Only cbCadastros
+                // counts, so field exclusions alone cannot be saved.
                 if (NenhumItemEstaChecado())
                 {
                     MessageBox.Show("Nenhum conteúdo foi selecionado.", "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -105,6 +105,14 @@ namespace MIT_MAN
                     // Each tick raises ItemCheck. If the selected row is one of these four and was
                     // unticked, its rule runs as well.
                     SelecionaConteudosParaArquivo();
+
+                    if (!ValidaRegras(out msg))
+                    {
+                        stringMensagem = "As regras de seleção de conteúdo não foram atendidas." + Environment.NewLine + Environment.NewLine
+                                    + msg;
+                        MessageBox.Show(stringMensagem, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                 }
 
                 configuracao.Entidade.CadastrosParaEspelhamento = SerializarItensMarcados(cbCadastros);

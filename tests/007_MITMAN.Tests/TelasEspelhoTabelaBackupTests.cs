@@ -103,6 +103,26 @@ namespace MIT_MAN.Tests
                 File.WriteAllBytes(arquivoLojas, original);
             }
         }
+
+        [Fact]
+        public void NoticiaSemMidiaEItemNaoEhSalvaComOGrupoDeConteudos()
+        {
+            using (frCfgEspelhoLoja tela = new frCfgEspelhoLoja())
+            {
+                tela.Show();
+                using (frCfgCadastroEspelho cadastros = new frCfgCadastroEspelho(Campo<CfgEspelhoLoja>(tela, "configuracao")))
+                {
+                    cadastros.Show();
+                    CheckedListBox lista = Campo<CheckedListBox>(cadastros, "cbCadastros");
+                    lista.SelectedIndex = 6;
+                    lista.SetItemChecked(6, true);
+                    // Sim na pergunta que marca cartaz, tabela e conteúdo web com a notícia
+                    Respondendo(DialogResult.Yes, () => Invoca(cadastros, "btnSalvar_Click", EventArgs.Empty));
+                }
+            }
+            Assert.DoesNotContain("Cartaz", Convert.ToString(BancoLoja.Consulta(FuncoesBanco.ObtemConnectionStringGlobal(), "select CEL_CADASTROS_PARA_ESPELHAMENTO from tbCfgEspelhoLoja")));
+        }
+
         /// <summary>Abre os itens da tabela de preços pelo menu de frPrincipal, faz o passo na tela carregada e a fecha</summary>
         private static void ItensDaTabelaPelaTelaPrincipal(Action<frAssociarItens> passo)
         {
