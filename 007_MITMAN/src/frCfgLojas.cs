@@ -258,8 +258,8 @@ namespace MIT_MAN
         private void btnSalvar_Click(object sender, EventArgs e)
         {
             // The order matters. The first loop guarantees column 3 is non-null, so the duplicate
-            // check below can call ToString on it. Data folders are deleted before Salva runs, so
-            // if saving throws, the folders are already gone and the form stays open.
+            // check below can call ToString on it. Data folders are deleted only after Salva
+            // succeeds, so if saving throws, the folders are kept and the form stays open.
             try
             {
                 // Verifica se foram configuradas as informações do banco de dados
@@ -317,16 +317,6 @@ namespace MIT_MAN
                     }
                 }
 
-                // Remove as lojas que estão no array lojasExcluidas
-                foreach (int lojaExcluida in lojasExcluidas)
-                {
-                    // For example, store 12 maps to "<common data area>\DATA_TX\0012".
-                    string destino = string.Format("{0}\\DATA_TX\\", InfoProduto.AreaSalvacaoDadosComum());
-
-                    if (System.IO.Directory.Exists(string.Format("{0}{1:0000}", destino, lojaExcluida)))
-                        System.IO.Directory.Delete(string.Format("{0}{1:0000}", destino, lojaExcluida), true);
-                }
-
                 // Criando arquivo de lojas
                 Lojas lojas = new Lojas();
                 LojaVO loja;
@@ -337,7 +327,7 @@ namespace MIT_MAN
                     loja = new LojaVO();
                     loja.Codigo = Convert.ToInt32(dgLojas.Rows[linha].Cells[0].Value);
                     dgLojas.Rows[linha].Cells[0].ReadOnly = true;
-                    loja.Nome = dgLojas.Rows[linha].Cells[1].Value.ToString();
+                    loja.Nome = Convert.ToString(dgLojas.Rows[linha].Cells[1].Value);
                     loja.Configuracao = dgLojas.Rows[linha].Cells[3].Value.ToString();
                     lojas.LojasCadastradas.Add(loja);
                 }
@@ -352,6 +342,16 @@ namespace MIT_MAN
                 lojas.LojaGlobal = loja;
 
                 lojas.Salva();
+
+                // Remove as lojas que estão no array lojasExcluidas
+                foreach (int lojaExcluida in lojasExcluidas)
+                {
+                    // For example, store 12 maps to "<common data area>\DATA_TX\0012".
+                    string destino = string.Format("{0}\\DATA_TX\\", InfoProduto.AreaSalvacaoDadosComum());
+
+                    if (System.IO.Directory.Exists(string.Format("{0}{1:0000}", destino, lojaExcluida)))
+                        System.IO.Directory.Delete(string.Format("{0}{1:0000}", destino, lojaExcluida), true);
+                }
 
                 // Sincronizando Mídias das Lojas
                 if (SincronizaMidiasDasLojas)

@@ -367,6 +367,35 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
+        public void LojaIncluidaSemNomeEhSalvaPelaTela()
+        {
+            string arquivo = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS);
+            byte[] original = File.ReadAllBytes(arquivo);
+            try
+            {
+                InfoBanco info = new InfoBanco();
+                info.InicializaSemBdSql(new SqlConnectionStringBuilder(banco.Conexao) { InitialCatalog = "MIT_7_0003" }.ConnectionString);
+                using (frCfgLojas tela = new frCfgLojas())
+                {
+                    tela.Show();
+                    DataGridView grade = Campo<DataGridView>(tela, "dgLojas");
+                    Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
+                    grade.EditingControl.Text = "3";
+                    grade.EndEdit();
+                    grade.Rows[grade.Rows.Count - 1].Cells[3].Value = info.SalvaAsString(true);
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "btnSalvar_Click", EventArgs.Empty));
+                }
+                Lojas lojas = new Lojas();
+                lojas.CarregaArquivoCFGLojas();
+                Assert.Equal(new[] { 1, 3 }, lojas.LojasCadastradas.ConvertAll(l => l.Codigo));
+            }
+            finally
+            {
+                File.WriteAllBytes(arquivo, original);
+            }
+        }
+
+        [Fact]
         public void ListaDeLojasSalvaPelaTelaEhRelida()
         {
             string arquivo = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS);
