@@ -71,12 +71,15 @@ namespace MIT_MAN
                         cfg.Primeiro();
                         txtIPServidorLMP.Text = cfg.Entidade.IP_Servidor_LMP;
                         txtIpCompResponsavel.Text = cfg.Entidade.ComputadorResponsavelComunicacao;
-                        // An empty stored port falls back to 4000. A stored value outside the
-                        // control's 1024–65000 range makes NumericUpDown throw.
-                        if (string.IsNullOrEmpty(cfg.Entidade.Porta_Servidor_LMP))
+                        // An empty, non-numeric or out-of-range stored port (outside the
+                        // control's 1024–65000 range) falls back to 4000.
+                        decimal portaArmazenada;
+                        if (string.IsNullOrEmpty(cfg.Entidade.Porta_Servidor_LMP) ||
+                            !decimal.TryParse(cfg.Entidade.Porta_Servidor_LMP, out portaArmazenada) ||
+                            portaArmazenada < txtPortaServidorLMP.Minimum || portaArmazenada > txtPortaServidorLMP.Maximum)
                             txtPortaServidorLMP.Value = CONSTANTES.PORTA_DEFAULT;
                         else
-                            txtPortaServidorLMP.Value = Convert.ToDecimal(cfg.Entidade.Porta_Servidor_LMP);
+                            txtPortaServidorLMP.Value = portaArmazenada;
 
                         // The baseline for HouveAlteracao is taken after the controls are filled.
                         // It stays null when no store is configured.
@@ -108,7 +111,10 @@ namespace MIT_MAN
         private void btnSalvar_Click(object sender, EventArgs e)
         {
             if (CamposOk())
+            {
                 Salvar();
+                this.DialogResult = DialogResult.OK;
+            }
         }
 
         private bool CamposOk()
@@ -142,6 +148,8 @@ namespace MIT_MAN
             {
                 // Texts are compared untrimmed while Salvar trims them, so added spaces alone
                 // count as a change.
+                if (DadosOriginais == null)
+                    return false;
                 if (DadosOriginais.Item1 != txtIPServidorLMP.Text ||
                     DadosOriginais.Item2 != txtPortaServidorLMP.Value ||
                     DadosOriginais.Item3 != txtIpCompResponsavel.Text)
@@ -198,7 +206,7 @@ namespace MIT_MAN
 
         private void frCfgServidor_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // btnSalvar carries DialogResult.OK, so closing through it never reaches this prompt.
+            // A successful save through btnSalvar sets DialogResult.OK, so it never reaches this prompt.
             if (this.DialogResult != DialogResult.OK)
             {
                 // Asks only when editing was enabled and there is something unsaved. No is the
@@ -286,7 +294,7 @@ namespace MIT_MAN
             // btnSalvar
             // 
             this.btnSalvar.BackColor = SystemColors.ButtonFace;
-            this.btnSalvar.DialogResult = DialogResult.OK;
+            this.btnSalvar.DialogResult = DialogResult.None;
             this.btnSalvar.Enabled = false;
             this.btnSalvar.Image = MIT_MAN.Properties.Resources.Salvar;
             this.btnSalvar.Location = new Point(12, 3);

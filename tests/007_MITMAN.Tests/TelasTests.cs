@@ -430,6 +430,40 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
+        public void ServidorLMPComPortaGravadaForaDaFaixaAbreComAPortaPadrao()
+        {
+            object porta = banco.Consulta("select CFG_PORTA_SERVIDOR_LMP from tbConfiguracao");
+            banco.Consulta("update tbConfiguracao set CFG_PORTA_SERVIDOR_LMP = '80'");
+            try
+            {
+                using (frCfgServidor tela = new frCfgServidor())
+                {
+                    tela.Show();
+                    // a carga segue até o fim: o título recebe o nome da loja
+                    Assert.Equal(4000, Campo<NumericUpDown>(tela, "txtPortaServidorLMP").Value);
+                    Assert.Contains("[Loja 1]", tela.Text);
+                }
+            }
+            finally
+            {
+                banco.Consulta("update tbConfiguracao set CFG_PORTA_SERVIDOR_LMP = @porta", "@porta", porta);
+            }
+        }
+
+        [Fact]
+        public void ServidorLMPSalvoComCampoVazioNaoFechaComOK()
+        {
+            using (frCfgServidor tela = new frCfgServidor())
+            {
+                tela.Show();
+                Campo<CheckBox>(tela, "chkHabilitaEdicao").Checked = true;
+                Campo<TextBox>(tela, "txtIpCompResponsavel").Text = "";
+                Respondendo(DialogResult.OK, () => Campo<Button>(tela, "btnSalvar").PerformClick());
+                Assert.NotEqual(DialogResult.OK, tela.DialogResult);
+            }
+        }
+
+        [Fact]
         public void PortasSalvasPelaTelaDeConfiguracaoChegamAoMitPlayerW()
         {
             // o MitPlayerW fica na pasta WEB_SITES da instalação, com o appsettings.json do seu projeto
