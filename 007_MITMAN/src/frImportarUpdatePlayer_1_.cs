@@ -365,8 +365,8 @@ namespace MIT_MAN
 
         private void AtualizaInformacaoBancoLojas(string VersaoArquivoUpdate, string tipoAtualizacao)
         {
-            // Any failure stops the remaining stores and is only logged, not thrown. The caller
-            // then goes on to rename the package and report success.
+            // Any failure stops the remaining stores, is logged and is thrown again, so the caller
+            // does not rename the package or report success.
             try
             {
                 //Acessar o arquivo de conexões.
@@ -421,6 +421,7 @@ namespace MIT_MAN
             catch (Exception exception)
             {
                 LoggerApp.GeraLogBD(InformacoesMIT.LojaLogadaConnectionString, InformacoesMIT.LojaLogada, MethodBase.GetCurrentMethod().Name, exception.Message, CategoriaLogAplicacao.Loja);
+                throw;
             }
         }
 
