@@ -472,7 +472,7 @@ namespace MIT_MAN
             // the constructor, since it otherwise stays null and Where throws. The query is
             // deferred, so each Any below runs it again.
             var regioesOutrosDeptos = dadosRegioes.Where(d => d.IdentificadorArea != dadosConteudoSelecionado.IdentificadorArea)
-                                           .SelectMany(d => d.ConteudoCustomizado)
+                                           .SelectMany(d => d.ConteudoCustomizado ?? new List<ConteudoCustomizado>())
                                            .Where(c => c.DepartamentoAssociado == Convert.ToInt32(cbDepartamento.SelectedValue) && c.TipoConteudo == (int)TipoConteudoLight.CONFIG_SENHA);
 
             // Se já há algum conteúdo para o mesmo departamento sem exibição de tipo específico habilitada - nao permite continuar.
@@ -768,6 +768,8 @@ namespace MIT_MAN
                 // Tabela de preço não pode ter o tempo inferior a 15 segundos.
                 if (tipoConteudo == (int)TipoConteudoLight.TAB_PRECO)
                     item.Tempo = Math.Max(item.Tempo, 15);
+                if (!TipoDeConteudoPermiteAssociacao(tipoConteudo))
+                    RoteiroContemItemExclusivo = true;
                 AddRoteiro(item);           
             }                                  
         }
@@ -840,7 +842,7 @@ namespace MIT_MAN
 
             // Hiding applies to the whole column: once a TEXTO row is added, no row shows the
             // button until the form is opened again.
-            if (conteudo.TipoConteudo == (int)TipoConteudoLight.TEXTO)
+            if (conteudo.TipoConteudo == (int)TipoConteudoLight.TEXTO && dgRoteiro.Columns.Contains(CONSTANTES.ROT_OPCOES_AVANCADAS))
                 dgRoteiro.Columns[CONSTANTES.ROT_OPCOES_AVANCADAS].Visible = false;
 
         }
@@ -1185,7 +1187,7 @@ namespace MIT_MAN
             {
                 // Se não houver nenhuma configuração e for MIT-Player já deixa o primeiro item do cb depto selecionado
                 if (_tipoEnvioSenha == TipoEnvioSenhaEnum.MIT_PLAYER)
-                    cbDepartamento.SelectedIndex = 0;
+                    cbDepartamento.SelectedIndex = cbDepartamento.Items.Count > 0 ? 0 : -1;
                 else
                     cbDepartamento.SelectedIndex = - 1;
 
@@ -1439,6 +1441,8 @@ namespace MIT_MAN
             if (dgRoteiro.CurrentRow != null)
             {
                 dgRoteiro.Rows.Remove(dgRoteiro.CurrentRow);
+                if (dgRoteiro.Rows.Count == 0)
+                    RoteiroContemItemExclusivo = false;
             }
         }
 
