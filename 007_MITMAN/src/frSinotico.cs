@@ -115,6 +115,13 @@ namespace MIT_MAN
         }
         #endregion Metodos
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            sinotico.OnMensagemRecebida -= Sinotico_OnMensagemRecebida;
+            sinotico.Encerra();
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

@@ -254,6 +254,33 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
+        public void SinoticoFechadoEncerraAConexaoComOPlayer()
+        {
+            // o servidor de sinótico do player
+            System.Net.Sockets.TcpListener player = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, Alnolor.MIT.MobileLib.ConstantesMIT.PORTA_SINOTICO);
+            player.Start();
+            try
+            {
+                using (frSinotico tela = new frSinotico { IPPlayer = "127.0.0.1" })
+                {
+                    tela.Show();
+                    System.Threading.Tasks.Task<System.Net.Sockets.TcpClient> aceita = player.AcceptTcpClientAsync();
+                    Assert.True(aceita.Wait(10000));
+                    using (System.Net.Sockets.TcpClient conexao = aceita.Result)
+                    {
+                        tela.Close();
+                        conexao.ReceiveTimeout = 5000;
+                        Assert.Equal(0, conexao.GetStream().Read(new byte[1], 0, 1));
+                    }
+                }
+            }
+            finally
+            {
+                player.Stop();
+            }
+        }
+
+        [Fact]
         public void DepartamentoIncluidoLocalizadoAlteradoEExcluidoPelaTela()
         {
             using (frCadDepartamento tela = new frCadDepartamento())
