@@ -438,7 +438,16 @@ namespace MIT_MAN
                         if (lLstMITsPlayerLight != null)
                         {
                             foreach (MitPlayerLightVO lMitPlayerLight in lLstMITsPlayerLight)
-                                EnviarMensagemParaReinicioPlayers(lMitPlayerLight);
+                            {
+                                try
+                                {
+                                    EnviarMensagemParaReinicioPlayers(lMitPlayerLight);
+                                }
+                                catch (Exception)
+                                {
+                                    // Already logged in EnviarMensagemParaReinicioPlayers.
+                                }
+                            }
                         }
                     }
                 }
@@ -494,8 +503,8 @@ namespace MIT_MAN
             catch (Exception ex)
             {
                 LoggerApp.GeraLogBD(InformacoesMIT.LojaLogadaConnectionString, InformacoesMIT.LojaLogada, MethodBase.GetCurrentMethod().Name, ex.Message, Logger.CategoriaLogAplicacao.Excecoes);
-                // Rethrowing leaves the player loop in VerificaNecessidadeReiniciarPlayeW, so the
-                // players and stores after the failing one get no message.
+                // The exception is rethrown to VerificaNecessidadeReiniciarPlayeW, which moves on
+                // to the next player.
                 throw new Exception(String.Format("Erro ao enviar mensagem. Erro: {0} ", ex.Message));
             }
         }
@@ -640,9 +649,10 @@ namespace MIT_MAN
                     {
                         System.Windows.Forms.MessageBox.Show("Verifique se o servidor de banco de dados esta rodando.", "Erro ao acessar banco de dados", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         LoggerApp.GeraLogTXT(MethodBase.GetCurrentMethod().Name, "Erro ao tentar acessar banco de dados para iniciar aplicação " + e.Message, Logger.CategoriaLogAplicacao.Erros);
-                        // Exit does not end this loop; the remaining stores are still checked
-                        // before the method returns.
+                        // Exit does not end this loop, so it is left here and the check fails.
                         Application.Exit();
+                        lRetorno = false;
+                        break;
                     }
                 } 
             }
