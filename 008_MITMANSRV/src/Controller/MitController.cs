@@ -866,7 +866,8 @@ namespace MIT_MAN_SRV.Controller
     {
       try
       {
-
+        lock (_dicMITSCached)
+        {
         DadosLoja result;
         PadraoVO mitEncontrado = null;
         var ipCorrigido = FuncoesGerais.CorrigeIP(ip);
@@ -954,6 +955,7 @@ namespace MIT_MAN_SRV.Controller
               return result;
             }
           }
+        }
         }
       }
       catch (Exception ex)
@@ -1271,7 +1273,9 @@ namespace MIT_MAN_SRV.Controller
       int codigoLoja = Convert.ToInt32(dado.Substring(0, 6));
       int codigoMit = Convert.ToInt32(dado.Substring(6, 7));
       DadosLoja dadosLojaMIT;
-      String chaveCacheLojaMIT = "L_" + codigoLoja.ToString() + "_MW_" + codigoMit.ToString();
+      String chaveCacheLojaMIT = "L_" + codigoLoja.ToString() + "_MW_" + tipoMit.ToString() + "_" + codigoMit.ToString();
+      lock (_dicMITSCached)
+      {
       if (this._dicMITSCached.ContainsKey(chaveCacheLojaMIT))
       {
         dadosLojaMIT = this._dicMITSCached[chaveCacheLojaMIT];
@@ -1295,6 +1299,7 @@ namespace MIT_MAN_SRV.Controller
           dadosLojaMIT.DataUltimoAcessoRegistro = DateTime.Now;
           this._dicMITSCached.Add(chaveCacheLojaMIT, dadosLojaMIT); //Coloca em cache
         }
+      }
       }
       if (dadosLojaMIT != null)
       {
