@@ -1085,6 +1085,14 @@ namespace MIT_MAN_WCF
                 }
             }
             catch (Exception ex) { LoggerApp.GeraLogTXT(MethodBase.GetCurrentMethod().Name, ex.ToString(), Logger.CategoriaLogAplicacao.ERRO); }
+            finally
+            {
+                if (cnxLoja != null)
+                {
+                    cnxLoja.Close();
+                    cnxLoja.Dispose();
+                }
+            }
 
             return retorno;
         }
@@ -1120,7 +1128,7 @@ namespace MIT_MAN_WCF
                         if (totemBase != null)
                         {
                             var baseDir = AppDomain.CurrentDomain.BaseDirectory;
-                            string logNomeArquivo = $"LOG_{nomeLoja}_{totemBase.Descricao}.txt";
+                            string logNomeArquivo = string.Join("_", $"LOG_{nomeLoja}_{totemBase.Descricao}.txt".Split(Path.GetInvalidFileNameChars()));
                             baseDir = System.IO.Path.Combine(baseDir, "LOG");
                             baseDir = System.IO.Path.Combine(baseDir, "LOGS_TOTEM");
 
