@@ -70,7 +70,7 @@ namespace MIT_MAN_WEB.Componentes
 
             System.Drawing.Image image = new System.Drawing.Bitmap(largura, altura);
             // Throws if nomeArquivo does not name a readable image under images\previsao.
-            System.Drawing.Image imagemClimaPQSD = System.Drawing.Image.FromFile(basePath);
+            using System.Drawing.Image imagemClimaPQSD = System.Drawing.Image.FromFile(basePath);
             var proporcoaImagemClimaPQSD = ((float)imagemClimaPQSD.Width / (float)imagemClimaPQSD.Height);
 
             // Cores
@@ -135,7 +135,7 @@ namespace MIT_MAN_WEB.Componentes
                 }
 
                 // These objects are only released on success; an exception before here leaves them
-                // and both images undisposed.
+                // and the canvas image undisposed.
                 fontCidadeEstado.Dispose();
                 fontTempMaxMin.Dispose();
                 fontDescricaoTempo.Dispose();
