@@ -29,6 +29,7 @@ namespace MitPlayerW.Tests
     readonly ServiceHost servico;
     readonly ServidorMitPlayerW web;
     readonly int tabela;
+    readonly TabelaPreco tabelaPreco;
     readonly string conexao;
 
     public LojaPeloServicoWCFTests()
@@ -59,7 +60,7 @@ namespace MitPlayerW.Tests
         item.Entidade.Ordem = itens.Count + 1;
         itens.Add(item.Entidade);
       }
-      TabelaPreco tabelaPreco = new TabelaPreco { StringConexao = conexao };
+      tabelaPreco = new TabelaPreco { StringConexao = conexao };
       tabelaPreco.Novo();
       tabelaPreco.Codigo = "1";
       TabelaPrecoVO vo = tabelaPreco.Entidade;
@@ -143,6 +144,19 @@ namespace MitPlayerW.Tests
       JArray tabelas = JArray.Parse((string)cast["retornoObj"]);
       Assert.Equal(tabela, (int)tabelas[0]["Id"]);
       Assert.Equal(3, (int)tabelas[0]["NumeroPaginas"]);
+    }
+
+    [Fact]
+    public async Task TabelaEmDuasColunasComCodigoOcultoViraImagem()
+    {
+      // sem preço promocional e com o código oculto, cada item tem só descrição e preço; duas colunas levam dois itens por linha
+      tabelaPreco.Entidade.NumeroColunas = 2;
+      tabelaPreco.Entidade.OcultarCodigo = true;
+      Assert.True(tabelaPreco.Salva(), tabelaPreco.UltimaExcecao?.ToString());
+
+      var resposta = await web.Get("/TabelaDigital/ObtemTabelaDigital?sequencialTabela=" + tabela + "&larguraF=800&alturaF=450&pagina=1&dadosSessao=" + Sessao(MAC));
+
+      Assert.StartsWith("data:image/jpg;base64,", await resposta.Content.ReadAsStringAsync());
     }
 
     [Fact]

@@ -411,8 +411,7 @@ namespace MIT_MAN_WEB.Controllers.TabelaDigital
         private void TabulaDados(LinhaTabela[] dadosTabela, TabelaPrecoVO dadosWCF, bool exibePrecoPromocional)
         {
             string colunaDescricao = string.Empty;
-            // Declared outside the loop and passed by ref. If IdentificaPrecoExibicao matches no
-            // case for an item, that item shows the prices left by the previous item.
+            // Declared outside the loop and passed by ref.
             string colunaDe = "-";
             string colunaPara = "-";
 
@@ -519,12 +518,10 @@ namespace MIT_MAN_WEB.Controllers.TabelaDigital
                 colunaPara = "-";
             }
 
-            // A Promocional item shown without promotional display also keeps only precoDe. With
-            // Promocional, display on and the item not in promotion, no case matches and the ref
-            // values stay as they came in.
+            // A Promocional item shown without promotional display, or not in promotion, also
+            // keeps only precoDe.
             if (_vigor == ValorEmVigor.Promocional
-                && !exibePrecoPromocional
-                && itemEmPromocao)
+                && !(exibePrecoPromocional && itemEmPromocao))
             {
                 colunaDe = precoDe;
                 colunaPara = "-";
@@ -582,8 +579,8 @@ namespace MIT_MAN_WEB.Controllers.TabelaDigital
                 }
                 else
                 {
-                    // Takes cells 1 and 2 (description and price) of the code-column layout,
-                    // leaving out the code. Widths 0.35+0.15 per side add up to 1.
+                    // Takes the last two cells (description and price), leaving out the code
+                    // when present. Widths 0.35+0.15 per side add up to 1.
                     LinhaTabela _novaLinha = new LinhaTabela();
 
                     _novaLinha.ColunaEmPromocao = new bool?[]{
@@ -593,10 +590,10 @@ namespace MIT_MAN_WEB.Controllers.TabelaDigital
                         _dadosColunaDir?.ColunaEmPromocao[0]};
 
                     _novaLinha.ConteudoColunas = new string[]{
-                        _dadosColunaEsq.ConteudoColunas[1],
-                        _dadosColunaEsq.ConteudoColunas[2],
-                        _dadosColunaDir?.ConteudoColunas[1] ?? String.Empty,
-                        _dadosColunaDir?.ConteudoColunas[2] ?? String.Empty};
+                        _dadosColunaEsq.ConteudoColunas[_dadosColunaEsq.ConteudoColunas.Length - 2],
+                        _dadosColunaEsq.ConteudoColunas[_dadosColunaEsq.ConteudoColunas.Length - 1],
+                        _dadosColunaDir?.ConteudoColunas[_dadosColunaDir.ConteudoColunas.Length - 2] ?? String.Empty,
+                        _dadosColunaDir?.ConteudoColunas[_dadosColunaDir.ConteudoColunas.Length - 1] ?? String.Empty};
 
                     _novaLinha.PercentualLargura = new float[] { 0.35f, 0.15f, 0.35f, 0.15f };
                     _novaLinha.Alinhamento = new StringAlignment[]{
