@@ -39,7 +39,7 @@ namespace MitPlayerW.Controllers.ConteudoWebMitCastPro
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = ex;
+                result.Erro = new Exception("Não foi possível processar a solicitação.");
                 return Json(result);
             }
         }
