@@ -50,8 +50,8 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                // The exception object itself is serialised into the JSON response body.
-                result.Erro = ex;
+                // Only a generic message is returned in the JSON response body.
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
@@ -79,7 +79,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = ex;
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
@@ -155,7 +155,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -181,7 +181,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -207,7 +207,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -248,7 +248,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -275,7 +275,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -356,7 +356,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -385,7 +385,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = ex;
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
@@ -412,7 +412,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = ex;
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
