@@ -80,7 +80,8 @@ namespace Alnolor.MIT.Player
             // overwrote them on the shared object.
             configuracao = new ConfiguracaoMITTO();
             Deserealiza(out configuracao);
-            ConfiguracaoMIT = configuracao;
+            if (!ReferenceEquals(configuracao, null))
+                ConfiguracaoMIT = configuracao;
 
             return ret;
         }
@@ -256,9 +257,10 @@ namespace Alnolor.MIT.Player
                     return tipo;
 
                 // From the core library, only the System, System.Collections and
-                // System.Collections.Generic namespaces are accepted; sub-namespaces such as
-                // System.IO fail the exact match.
+                // System.Collections.Generic namespaces are accepted, except object-reference
+                // holder types; sub-namespaces such as System.IO fail the exact match.
                 if (tipo.Assembly == typeof(object).Assembly &&
+                    !typeof(IObjectReference).IsAssignableFrom(tipo) &&
                     (tipo.Namespace == "System" || tipo.Namespace == "System.Collections" || tipo.Namespace == "System.Collections.Generic"))
                     return tipo;
 
