@@ -178,11 +178,11 @@ namespace Alnolor.MIT.Player
                         if (proxy.Credentials != null)
                         {
                             var credentials = (System.Net.NetworkCredential)proxy.Credentials;
-                            // The credentials are embedded as user:password@address in ProxyServer
-                            // so that callers reading only this value get the login too. The cast
-                            // assumes Credentials is a NetworkCredential, as ConfigurarProxy sets
-                            // it.
-                            proxyAddress = string.Format("{0}:{1}@{2}", credentials.UserName, credentials.Password, proxy.Address);
+                            // Only the user name is embedded as user@address in ProxyServer; the
+                            // password is kept in the WebProxy credentials and not in the registry.
+                            // The cast assumes Credentials is a NetworkCredential, as
+                            // ConfigurarProxy sets it.
+                            proxyAddress = string.Format("{0}@{1}", credentials.UserName, proxy.Address);
                         }
                         reg.SetValue("ProxyServer", proxyAddress);
                     }
