@@ -341,7 +341,7 @@ namespace Alnolor.MIT.Player
                     //Os arquivos de tabela de preço são salvos como Arquivo_%CodFilial%.JPG/GIF
                     //Portando, para saber se a imagem foi modificada, deve-se verificar somente os 23 primeiros caractréres
                     //da cadeia da mesma
-                    if (nomeArquivoSelecionado.Length >= 23 && (nomeArquivoSelecionado.Substring(0, 23) == nomeArquivoTocando.Substring(0, 23)))
+                    if (nomeArquivoSelecionado.Length >= 23 && nomeArquivoTocando.Length >= 23 && (nomeArquivoSelecionado.Substring(0, 23) == nomeArquivoTocando.Substring(0, 23)))
                     {
                         FileInfo lastWriteFile = new FileInfo(arquivo);
                         if (lastWriteFile.LastWriteTime != dataUltimoArquivoCarregado)

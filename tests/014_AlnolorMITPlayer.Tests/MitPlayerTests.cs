@@ -282,6 +282,26 @@ namespace AlnolorMITPlayer.Tests
         }
 
         [Fact]
+        public void TabelaDeNomeCurtoNaTelaNaoParaAZona()
+        {
+            string gerada = Path.Combine(Dados, "tabelaPreco_T000008_P01_20261201.JPG");
+            File.WriteAllBytes(gerada, new byte[] { 0xFF, 0xD8 });
+            try
+            {
+                using (var zona = new Player())
+                {
+                    typeof(Player).GetField("ultimaMidiaTocada", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zona,
+                        new MidiaInfo { TipoConteudo = Alnolor.MIT.Player.Enumerates.TipoConteudo.TabelaPreco, Midia = Path.Combine(Dados, "TABELA.JPG") });
+                    Chama(zona, "PlayTabelaAtualizada");
+                }
+            }
+            finally
+            {
+                File.Delete(gerada);
+            }
+        }
+
+        [Fact]
         public void Modelo03DispoeZona1AEsquerdaSobreZona2()
         {
             using (var tela = new frPrincipal())
