@@ -589,7 +589,7 @@ namespace Alnolor.Componentes
                 string sql;
                 if ((this.Filtro != null) && (this.Filtro != ""))
                 {
-                    sql = string.Format("select top 1 {0} from {1} where ({2} < @indice) and ({3}) order by {4} DESC",
+                    sql = string.Format("select top 1 {0} from {1} where ({2} < @indice) and ({3}) order by {2} DESC",
                                          this.CamposCadastro,
                                          this.Tabela,
                                          this.Chave,
@@ -598,7 +598,7 @@ namespace Alnolor.Componentes
                 }
                 else
                 {
-                    sql = string.Format("select top 1 {0} from {1} where {2} < @indice order by {3} DESC",
+                    sql = string.Format("select top 1 {0} from {1} where {2} < @indice order by {2} DESC",
                                          this.CamposCadastro,
                                          this.Tabela,
                                          this.Chave,
@@ -658,7 +658,7 @@ namespace Alnolor.Componentes
                 if ((this.Filtro != null) && (this.Filtro != ""))
                 {
                     sql = string.Format("select top 1 {0} from {1} where ({2} > @indice) and ({3})" + 
-                                        "order by {4}",
+                                        "order by {2}",
                                         this.CamposCadastro,
                                         this.Tabela,
                                         this.Chave,
@@ -667,7 +667,7 @@ namespace Alnolor.Componentes
                 }
                 else
                 {
-                    sql = string.Format("select top 1 {0} from {1} where {2} > @indice order by {3}",
+                    sql = string.Format("select top 1 {0} from {1} where {2} > @indice order by {2}",
                                          this.CamposCadastro,
                                          this.Tabela,
                                          this.Chave,
@@ -974,6 +974,8 @@ namespace Alnolor.Componentes
            catch (System.Exception exc)
            {
                _UltimaExcecao = exc;
+               InvocaErroConexao();
+               throw;
            }
            finally
            {
@@ -1000,6 +1002,8 @@ namespace Alnolor.Componentes
            catch (System.Exception exc)
            {
                _UltimaExcecao = exc;
+               InvocaErroConexao();
+               throw;
            }
            finally
            {
