@@ -348,9 +348,8 @@ namespace Alnolor.Componentes
                     
                 // Short-circuit: child entities are saved only after the main record succeeds, and
                 // any false result rolls back.
-                if (BeginTransaction(transacao) && SalvaRegistro() && SalvaEntidadesFilhas())
+                if (BeginTransaction(transacao) && SalvaRegistro() && SalvaEntidadesFilhas() && CommitTransaction())
                 {
-                    CommitTransaction();
                     NovoRegistro = false;
                     base.IndiceAtual = Codigo;
                     ret = true;
@@ -606,8 +605,7 @@ namespace Alnolor.Componentes
                 {
                     if (base.Exclui(Transacao))
                     {
-                        ret = true;
-                        CommitTransaction();
+                        ret = CommitTransaction();
                     }
                     else
                         msg = MsgErroReferencia.ToString();
