@@ -224,7 +224,7 @@ namespace Alnolor.Componentes
 
                 //Defindo os Possíveis Espaços para Decriptar
                 if ((FTamanhoString + 1) > gm)
-				    Ca = 255;
+				    Ca = (byte)(255 ^ Ca);
                 if ((FTamanhoString + 1) > gm) Cri = (byte)(255 ^ Cri);
 
                 gk = gk + 1;
@@ -298,10 +298,10 @@ namespace Alnolor.Componentes
                 { 
                     int Pos = Convert.ToInt32(Vetor_H.IndexOf(Convert.ToChar(HexString[Tamanho - 1])));
 				   I = Pos + 1;
-                   aux[Tamanho - 1] = (byte)((I - 1) * 16);
+                   aux[(Tamanho - 1) / 2] = (byte)((I - 1) * 16);
                    Pos = Convert.ToInt32(Vetor_H.IndexOf(Convert.ToChar(HexString[Tamanho])));
 				   I = Pos + 1;
-                   aux[Tamanho - 1] = (byte)(aux[Tamanho -1] + (I - 1));
+                   aux[(Tamanho - 1) / 2] = (byte)(aux[(Tamanho - 1) / 2] + (I - 1));
                    
                 }
                 FDadoOperacao = aux;
