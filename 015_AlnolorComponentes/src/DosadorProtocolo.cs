@@ -72,8 +72,8 @@ namespace Alnolor.Componentes
                     DosadorEventArgs Eventos = new DosadorEventArgs();
                     Eventos.MensagemPronta = System.Text.Encoding.ASCII.GetString(msgRec, 0, bytesMsgRec);
                     // The first two characters select the handler in TrataChegadaMensagem; a
-                    // one-character message throws here, outside any catch in this method.
-                    Eventos.Identificador = Eventos.MensagemPronta.Substring(0, 2);
+                    // one-character message keeps its single character, which matches no handler.
+                    Eventos.Identificador = Eventos.MensagemPronta.Substring(0, Math.Min(2, Eventos.MensagemPronta.Length));
 
                     // Inicializa variáveis
                     Eventos.MensagemTemporaria = 0;
@@ -280,12 +280,11 @@ namespace Alnolor.Componentes
         /// </summary>
         private DosadorEventArgs TrataEnvioFormula(DosadorEventArgs Evento)
         {
-            // Posicao stays 0 here, so the error code is read from offsets 3 and 4 of the whole
-            // message, not relative to the '?'.
+            // Posicao holds the index of the '?', so the error code is read relative to it.
             int Posicao = 0;
             try
             {
-                if (Evento.MensagemPronta.IndexOf("?") == -1)
+                if ((Posicao = Evento.MensagemPronta.IndexOf("?")) == -1)
                 {
                     if (Evento.MensagemPronta.IndexOf("OK") == -1)
                     {
