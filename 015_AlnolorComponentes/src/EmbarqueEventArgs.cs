@@ -116,7 +116,9 @@ namespace Alnolor.Componentes
 		}
 		public string ResultadoString()
 		{
-			return FDadoPronto.ToString();
+			if (FDadoPronto == null)
+				return string.Empty;
+			return System.Text.Encoding.Default.GetString(FDadoPronto, 0, FQtdBytes);
 		}
 
 		public string Opcode
