@@ -180,9 +180,9 @@ namespace Alnolor.Componentes
             ErrosEnumExceptionHandler exceptionHandled = ErrosEnumExceptionHandler.Desconhecido;
             try
             {
-                // Casting an int to an enum never throws, so every number, listed or not, passes
-                // through and only -1000 itself counts as unknown.
-                exceptionHandled = (ErrosEnumExceptionHandler)(ex.Number);
+                // Only numbers listed in the enum are converted; any other number counts as unknown.
+                exceptionHandled = System.Enum.IsDefined(typeof(ErrosEnumExceptionHandler), ex.Number)
+                    ? (ErrosEnumExceptionHandler)(ex.Number) : ErrosEnumExceptionHandler.Desconhecido;
             }
             catch
             {
@@ -197,10 +197,8 @@ namespace Alnolor.Componentes
             if (exceptionHandled != ErrosEnumExceptionHandler.Desconhecido)
             {
                 ExecaoTratada = true;
-                // The lookup uses the enum as key; an absent key returns null and
-                // Convert.ToInt32(null) gives 0. A stored message string that is not numeric
-                // throws FormatException here.
-                TagErro = System.Convert.ToInt32(hshTable[exceptionHandled]);
+                // The tag is the numeric value of the identified error type.
+                TagErro = (int)exceptionHandled;
             }
             return ExecaoTratada;
         }

@@ -59,5 +59,22 @@ namespace Alnolor.Componentes.Tests
             cadastro.Proximo();
             Assert.Equal("2", cadastro.IndiceAtual);
         }
+
+        [Fact]
+        public void ErroSqlForaDaListaNaoContaComoTratado()
+        {
+            string conexao = BaseNova("CREATE TABLE tbFila (Codigo int NOT NULL)");
+            SqlException erro = null;
+            using (var cn = new SqlConnection(conexao))
+            using (var cmd = new SqlCommand("SELECT Unidade FROM tbFila", cn))
+            {
+                cn.Open();
+                try { cmd.ExecuteScalar(); }
+                catch (SqlException ex) { erro = ex; }
+            }
+
+            Assert.NotNull(erro);
+            Assert.False(ExceptionHandler.TrataTiposErros(erro));
+        }
     }
 }
