@@ -68,7 +68,7 @@ namespace Alnolor.Componentes {
         /// Retorna a URL de acesso com login, senha e servidor
         /// </summary>
         public string URL {
-            get { return string.Format("ftp://{0}:{1}@{2}", this.Usuario, this.Senha,this.Servidor); }
+            get { return string.Format("ftp://{0}:{1}@{2}", Uri.EscapeDataString(this.Usuario ?? string.Empty), Uri.EscapeDataString(this.Senha ?? string.Empty),this.Servidor); }
         }
         #endregion
 
@@ -212,7 +212,7 @@ namespace Alnolor.Componentes {
                 ok = true;
                 for (int i = 0; i < arquivos.Count; i++) {
                     arquivo = arquivos[i];
-                    if (arquivosServer.IndexOf(new FileInfo(arquivo).Name) == -1) {
+                    if (!listaArquivos.Contains(new FileInfo(arquivo).Name)) {
                         if (onEnvioArquivo != null)
                             onEnvioArquivo(this, new EventoPadrao(arquivo, (i + 1).ToString(), arquivos.Count.ToString()));
 
@@ -235,7 +235,7 @@ namespace Alnolor.Componentes {
                 ok = true;
                 for (int i = 0; i < arquivos.Length; i++) {
                     arquivo = arquivos[i];
-                    if (arquivosServer.IndexOf(new FileInfo(arquivo).Name) == -1) {
+                    if (!listaArquivos.Contains(new FileInfo(arquivo).Name)) {
                         if (onEnvioArquivo != null)
                             onEnvioArquivo(this, new EventoPadrao(arquivo, (i + 1).ToString(), arquivos.Length.ToString()));
 
