@@ -29,7 +29,7 @@ namespace Alnolor.Componentes
 			ea.DrawBackground();
 			ea.DrawFocusRectangle();
 			ImageComboItem item;
-			Size imgSize = this.imageList.ImageSize;
+			Size imgSize = this.imageList != null ? this.imageList.ImageSize : Size.Empty;
 			Rectangle bounds = ea.Bounds;
 			
 			try
