@@ -405,8 +405,7 @@ namespace Alnolor.Componentes
 
                             this.FormataBematech(out tam, out form, out ali);
 
-                            // Print failures are swallowed, so a line can be lost without any
-                            // error reported.
+                            // Print failures are reported through OnErroProtocolo.
                             try
                             {
                                 Bematech.Texto.TextoFormatado mensagem = new Bematech.Texto.TextoFormatado(this.Dadosaenviar + "\r\n", tam, form, ali);
@@ -415,7 +414,9 @@ namespace Alnolor.Componentes
                                 this.ImpBema.Imprimir(mensagem);
                             }
                             catch
-                            { }
+                            {
+                                NoErroProtocolo(this, EventArgs.Empty);
+                            }
                         }
                         break;
                     
