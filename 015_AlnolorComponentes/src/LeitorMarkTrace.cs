@@ -123,7 +123,7 @@ namespace Alnolor.Componentes
             {
                 LeitorEventArgs eventArgs = new LeitorEventArgs();
                 eventArgs.DadoLido = string.Empty;
-                for (int i = 7; i <= 18; i++)
+                for (int i = 7; i <= 18 && i < e.Tamanho; i++)
                 {
                     eventArgs.DadoLido += string.Format("{0:X}", e.Dado[i]).PadLeft(2,'0');
                 }
