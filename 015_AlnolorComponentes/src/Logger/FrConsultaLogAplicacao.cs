@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Text;
 using System.Data;
+using System.Globalization;
 
 namespace Alnolor.Componentes.Logger
 {
@@ -212,8 +213,8 @@ namespace Alnolor.Componentes.Logger
             {
                 // These strings are parsed by Convert style 103 above, so their format has to
                 // match day/month/year.
-                string dataInicial = dtpDataInicial.Value.ToShortDateString() + " " + dtpDataInicial.Value.ToShortTimeString();
-                string dataFinal = dtpDataFinal.Value.ToShortDateString() + " " + dtpDataFinal.Value.ToShortTimeString();
+                string dataInicial = dtpDataInicial.Value.ToString("dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
+                string dataFinal = dtpDataFinal.Value.ToString("dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
                 sBuilder.Append(" AND " + String.Format(CONDICAO_SQL_BETWEEN, "LAP_DATA",dataInicial,dataFinal));
             }
 
