@@ -310,7 +310,7 @@ namespace Alnolor.Componentes.Logger
             bool retorno = false;
             TimeSpan ts = new TimeSpan(DateTime.Now.Ticks - tmpUltimaVerificacaoLA);
 
-            if (ts.Seconds > tempVerificacaoLog)
+            if (ts.TotalSeconds > tempVerificacaoLog)
             {
                 NVSLogAplicacao cadastroLog = new NVSLogAplicacao(PegaStringConexaoLoja());
 
