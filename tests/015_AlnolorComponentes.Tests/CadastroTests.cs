@@ -76,5 +76,20 @@ namespace Alnolor.Componentes.Tests
             Assert.NotNull(erro);
             Assert.False(ExceptionHandler.TrataTiposErros(erro));
         }
+
+        [Fact]
+        public void LogDeHojeCedoContaComoNovoDepoisDeOntemATarde()
+        {
+            DateTime hoje = DateTime.Today;
+            string conexao = BaseNova(
+                "CREATE TABLE tbCategoriaLog (CLG_SEQUENCIAL int NOT NULL, CLG_EXIBE_MSG bit)",
+                "CREATE TABLE tbLogAplicacao (LAP_SEQUENCIAL int IDENTITY(1,1) NOT NULL, LAP_DATA datetime, CLG_SEQUENCIAL int)",
+                "INSERT INTO tbCategoriaLog (CLG_SEQUENCIAL, CLG_EXIBE_MSG) VALUES (1, 1)",
+                "INSERT INTO tbLogAplicacao (LAP_DATA, CLG_SEQUENCIAL) VALUES ('" + hoje.ToString("yyyy-MM-dd") + "T08:00:00', 1)");
+
+            DataTable novos = new NVSLogAplicacao(conexao).PossuiLogParaExibicao(hoje.AddDays(-1).AddHours(15));
+
+            Assert.Equal(1, novos.Rows.Count);
+        }
     }
 }

@@ -218,15 +218,14 @@ namespace Alnolor.Componentes.Logger
         {
             String Consulta;
 
-            Consulta = String.Format("select top 1 LAP_DATA from tbLogAplicacao inner join tbCategoriaLog on tbCategoriaLog.clg_sequencial = tbLogAplicacao.clg_sequencial where convert(varchar(10),LAP_DATA,102) >=  '{0}'  AND  Convert(varchar(10),LAP_DATA,108) > '{1}'  AND tbCategoriaLog.CLG_EXIBE_MSG = 1 Order by Lap_data Desc",
-                                                      data.ToString("yyyy.MM.dd"),
-                                                      data.ToString("HH:mm:ss"));
+            Consulta = "select top 1 LAP_DATA from tbLogAplicacao inner join tbCategoriaLog on tbCategoriaLog.clg_sequencial = tbLogAplicacao.clg_sequencial where convert(varchar(19),LAP_DATA,126) > @data  AND tbCategoriaLog.CLG_EXIBE_MSG = 1 Order by Lap_data Desc";
 
             DataTable dt = new DataTable();
             try
             {
                 AbreConexao();
                 SqlDataAdapter da = new SqlDataAdapter(Consulta, Conexao);
+                da.SelectCommand.Parameters.AddWithValue("@data", data.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
                 da.Fill(dt);
             }
             finally
