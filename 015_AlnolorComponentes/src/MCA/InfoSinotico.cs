@@ -150,9 +150,8 @@ namespace Alnolor.Componentes.MCA
             // int as true.
             this.TimeoutSensoresExcedido = Convert.ToBoolean(dadosSinotico[146] - 48);
             this.PesoProntoParaPesar = Convert.ToBoolean(dadosSinotico[147] - 48);
-            // Read from offset 119, two characters wide, so it overlaps the first character of
-            // Versao at 120.
-            this.UltimoEventoOcorrido = dadosSinotico.Substring(119, 2);
+            // Read from offset 118, two characters wide, ending just before Versao at 120.
+            this.UltimoEventoOcorrido = dadosSinotico.Substring(118, 2);
 
             this.ModoTeste = Convert.ToBoolean(dadosSinotico[148] - 48);
             this.VeiculoIdentificado = (EstadoVeiculoIdentificado)(Convert.ToInt32(dadosSinotico[149]) - 48);
