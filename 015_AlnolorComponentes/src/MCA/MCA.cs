@@ -495,7 +495,7 @@ namespace Alnolor.Componentes.MCA
                 _InfoSinotico.MensagemDisplayA = obtemTexto(DadoSinotico, 35, 40, false);
                 _InfoSinotico.MensagemDisplayB = obtemTexto(DadoSinotico, 76, 40, false);
                 _InfoSinotico.Impressor = (EstadoImpressor)(DadoSinotico[117] - (byte)(ASCII.Zero));
-                _InfoSinotico.UltimoEventoOcorrido = obtemTexto(DadoSinotico, 119, 2);
+                _InfoSinotico.UltimoEventoOcorrido = obtemTexto(DadoSinotico, 118, 2);
                 _InfoSinotico.Versao = obtemTexto(DadoSinotico, 120, 6, false);
                 _InfoSinotico.NumeroControleConfiguracao = obtemTexto(DadoSinotico, 126, 20, false);
                 // Convert.ToBoolean gives true for any digit other than '0'.
