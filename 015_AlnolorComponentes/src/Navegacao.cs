@@ -49,7 +49,7 @@ namespace Alnolor.Componentes
             InitializeComponent();
             // InitializeComponent must run first, because the state is set only after the buttons
             // exist.
-            AlteraEstadoNavegacao(StatusNavegacao.snVazio);
+            EstadoVazio();
             EstadoSair = false;
         }
 
