@@ -7,7 +7,7 @@ namespace Alnolor.Componentes
 {
 	/// <summary>
 	/// Base form for corner pop-ups. One timer drives it: it fades in, stays visible for a count of
-	/// ticks, fades out and then closes itself.
+	/// ticks, fades out and then hides itself.
 	/// </summary>
 	public class Notificacao : System.Windows.Forms.Form
 	{
@@ -93,10 +93,10 @@ namespace Alnolor.Componentes
 						Opacity -= 0.1;
 					else  
 					{
-						// The timer stops before Close so that no further tick runs against a
-						// closed form.
+						// The timer stops before Hide so that no further tick runs against a
+						// hidden form; the form is kept so that it can be shown again.
 						timerAnimate.Enabled = false;
-						Close();
+						Hide();
 					}
 					break;
 			}
