@@ -88,10 +88,13 @@ namespace Alnolor.Componentes
 		public string Subject()
 		{
 			string str = message;
-			// The marker "\r\nSubject:" is 10 characters long. The result runs from just after it
-			// to the next carriage return, so "\r\nSubject: Hi\r\n" gives " Hi", with the leading
-			// space kept.
-			str = str.Remove(0, str.IndexOf("\r\nSubject:") + 10);
+			// A "\r\n" is put in front so that a subject on the very first line is found too. The
+			// result runs from just after "Subject:" (8 characters) to the next carriage return, so
+			// "\r\nSubject: Hi\r\n" gives " Hi", with the leading space kept.
+			int pos = ("\r\n" + str).IndexOf("\r\nSubject:");
+			if (pos < 0)
+				return "";
+			str = str.Remove(0, pos + 8);
 			str = str.Remove(str.IndexOf('\r'), str.Length - str.IndexOf('\r'));
 			return str;
 		}
