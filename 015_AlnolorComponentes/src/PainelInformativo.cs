@@ -105,7 +105,8 @@ namespace Alnolor.Componentes
 					// The text is wrapped in the Spider frame before it goes to the port, and the
 					// buffer is emptied after each send.
 					Dadosaenviar = ((PainelSpider)ProtocoloComunicacao).MontaDados( Dados );
-					EnviaMensagemPeriferico( Dadosaenviar.ToCharArray() );
+					if ( Dadosaenviar != null )
+						EnviaMensagemPeriferico( Dadosaenviar.ToCharArray() );
 					Dadosaenviar = "";
 					break;
 				case ProtocoloPainelInf.DDR500:
