@@ -195,6 +195,8 @@ namespace Alnolor.Componentes
         {           
             public event EventHandler Acionamento;
 
+            private static readonly System.Collections.Generic.List<System.Threading.Timer> timersAtivos = new System.Collections.Generic.List<System.Threading.Timer>();
+
             // Wrap event invocations inside a protected virtual method
             // to allow derived classes to override the event invocation behavior
             protected virtual void OnAcionamento(EventArgs e)
@@ -207,6 +209,8 @@ namespace Alnolor.Componentes
             {
                 System.Threading.Timer aTimer = new System.Threading.Timer(new
                       System.Threading.TimerCallback(TimerProc));
+                lock (timersAtivos)
+                    timersAtivos.Add(aTimer);
                 // A period of 0 makes the timer fire only once.
                 aTimer.Change(dueTime, 0);
  
@@ -216,6 +220,8 @@ namespace Alnolor.Componentes
             private void TimerProc(object state)
             {
                 System.Threading.Timer aTimer = (System.Threading.Timer)state;
+                lock (timersAtivos)
+                    timersAtivos.Remove(aTimer);
                 aTimer.Dispose();
                 this.OnAcionamento(EventArgs.Empty);
             }
