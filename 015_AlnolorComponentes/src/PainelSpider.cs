@@ -79,9 +79,9 @@ namespace Alnolor.Componentes
                 this.st[posq] = Convert.ToByte(this.QtdCaracter);
                 st[++i] = 0x03;
                 st[++i] = CalcBcc;
-                // Decoding the bytes as UTF-7 yields the string that is returned and stored in
+                // Decoding the bytes as Latin-1 yields the string that is returned and stored in
                 // Mensagem.
-                this.Mensagem = System.Text.Encoding.UTF7.GetString(this.st, 0, ++i);
+                this.Mensagem = System.Text.Encoding.GetEncoding(28591).GetString(this.st, 0, ++i);
 
                 // After every send the state machine waits for the panel's acknowledge.
                 maquina = new FuncaoMaquinaEstado(AguardaResp);
