@@ -135,8 +135,11 @@ namespace Alnolor.Componentes.Protocolos
             string retorno = string.Empty;
             // Synchronous: the camera-ready notice goes out only after the file is written. A
             // failure here propagates to the caller.
-            Image image = Image.FromStream(ObtemStreamImagem());
-            image.Save(arquivo);
+            using (Stream stream = ObtemStreamImagem())
+            using (Image image = Image.FromStream(stream))
+            {
+                image.Save(arquivo);
+            }
             FConfiguracaoCamera.InvocaCameraPronta();
             return arquivo;
         }
