@@ -21,6 +21,7 @@ namespace Alnolor.Componentes
         private Thread threadControle;
         private bool _ThreadAtiva = false;
         private bool _ProcessandoThread = false;  //Variável para indicar se a thread está processando. 
+        private Random _Aleatorio = new Random();
 
         public event EventHandler<EventoPadrao> onMensagemNaoEnviada;
         public event EventHandler<EventoPadrao> onErro;
@@ -139,7 +140,7 @@ namespace Alnolor.Componentes
             // random digits. For example, "1230451" is 7 characters and gets 7 random digits.
             // Next(0, 9) gives digits from 0 to 8.
             string HashInicial = System.DateTime.Now.ToString("HHmmssFFFF");
-            Random Ale = new Random();
+            Random Ale = this._Aleatorio;
             int i = HashInicial.Length;
             for (; i < TAMANHO_HASHCODE; i++)
                 HashInicial += Ale.Next(0, 9).ToString();
@@ -178,6 +179,8 @@ namespace Alnolor.Componentes
                 // 2, so "7" becomes "07".
                 tempMsg.OpCode = string.Format("{0:00}", Convert.ToInt32(opCode));
                 string tempHash = this.CriaHashCode();
+                while (controleDeEntrega && this.ListaMensagens.ContainsKey(tempHash))
+                    tempHash = this.CriaHashCode();
                 tempMsg.HashCode = tempHash;
                 // The hash goes at the end of the text. The terminal's reply carries it back, and
                 // PegaHashCode reads the last 14 characters.
@@ -262,8 +265,17 @@ namespace Alnolor.Componentes
                 Ping Vs = new Ping();
                 // A 10 ms ping runs before each attempt. If the ping fails, nothing is sent and
                 // the attempt still counts.
-                PingReply PrVs = Vs.Send(dadosmsg.IP.Trim(), 10);
-                if (PrVs.Status == IPStatus.Success)
+                PingReply PrVs = null;
+                try
+                {
+                    PrVs = Vs.Send(dadosmsg.IP.Trim(), 10);
+                }
+                catch (Exception ex)
+                {
+                    if (this.onErro != null)
+                        this.onErro(this, new EventoPadrao(ex.Message, dadosmsg));
+                }
+                if (PrVs != null && PrVs.Status == IPStatus.Success)
                 {
                     byte[] DadosEnviar = new byte[dadosmsg.Mensagem.Length];
                     int i = 0;
