@@ -29,6 +29,7 @@ namespace Alnolor.Componentes
                 {
                     if (socketUdp != null)
                         socketUdp.Close();
+                    socketUdp = null;
 
                     if (ThreadTScan != null)
                         ThreadTScan.Abort();
@@ -146,6 +147,7 @@ namespace Alnolor.Componentes
                 }
                 catch
                 {
+                    Thread.Sleep(250);
                 }
             }
         }

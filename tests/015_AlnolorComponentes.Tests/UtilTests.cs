@@ -93,6 +93,45 @@ namespace Alnolor.Componentes.Tests
         }
 
         [Fact]
+        public void TScanVoltaAResponderDepoisDeParadoEIniciadoDeNovo()
+        {
+            int porta;
+            using (var u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                porta = ((IPEndPoint)u.Client.LocalEndPoint).Port;
+            byte[] Sonda()
+            {
+                using (var cliente = new UdpClient())
+                {
+                    cliente.Client.ReceiveTimeout = 1000;
+                    byte[] sonda = Encoding.ASCII.GetBytes("?XERIF?TSCAN");
+                    var origem = new IPEndPoint(IPAddress.Any, 0);
+                    for (int i = 0; i < 10; i++)
+                    {
+                        cliente.Send(sonda, sonda.Length, new IPEndPoint(IPAddress.Loopback, porta));
+                        try { return cliente.Receive(ref origem); }
+                        catch (SocketException) { }
+                    }
+                    return null;
+                }
+            }
+            var scan = new TScan();
+            scan.Aplicacao = "MIT PLAYER";
+            scan.Versao = "1.3.21";
+            scan.Start(porta);
+            try
+            {
+                Assert.NotNull(Sonda());
+                scan.Stop();
+                scan.Start(porta);
+                Assert.NotNull(Sonda());
+            }
+            finally
+            {
+                scan.Stop();
+            }
+        }
+
+        [Fact]
         public void CheckBancoGravaERecarregaConfiguracaoDeConexao()
         {
             string configuracao;
