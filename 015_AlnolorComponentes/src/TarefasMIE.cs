@@ -205,6 +205,7 @@ namespace Alnolor.Componentes
                     // The current path must be read before AlteraCaminhoMIE overwrites it.
                     // Otherwise the finally block would have nothing to restore.
                     string caminhoOriginalTarefa = ObtemCaminhoOriginalMIE(tarefa);
+                    DataTable caminhosOriginais = ObtemCaminhosOriginaisMIE(tarefa);
                     if (AlteraCaminhoMIE(tarefa, caminho))
                     {
                         try
@@ -224,7 +225,8 @@ namespace Alnolor.Componentes
                         {
                             // This runs even after a timeout. So the path can be restored while
                             // the service may still be handling the job.
-                            AlteraCaminhoMIE(tarefa, caminhoOriginalTarefa);
+                            if (!RestauraCaminhosMIE(caminhosOriginais))
+                                AlteraCaminhoMIE(tarefa, caminhoOriginalTarefa);
                         }
                     }
                     else
@@ -264,6 +266,44 @@ namespace Alnolor.Componentes
                 ret = @"C:\MIE";
             }
             return ret;
+        }
+
+        private DataTable ObtemCaminhosOriginaisMIE(int tarefa)
+        {
+            try
+            {
+                string strSQL = "select CIE_CODIGO, CIE_DIRETORIO_LOCALIZACAO from tbCfgImpExp where CIE_CODIGO in (select CIE_CODIGO from tbSteps where TAR_CODIGO = @tarefa)";
+                SqlDataAdapter adp = new SqlDataAdapter(strSQL, this.Conexao);
+                adp.SelectCommand.Parameters.AddWithValue("@tarefa", tarefa);
+                DataTable dt = new DataTable();
+                adp.Fill(dt);
+                return dt;
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        private bool RestauraCaminhosMIE(DataTable caminhos)
+        {
+            if (caminhos == null || caminhos.Rows.Count == 0)
+                return false;
+            try
+            {
+                foreach (DataRow row in caminhos.Rows)
+                {
+                    SqlCommand upd = new SqlCommand("update tbCfgImpExp set CIE_DIRETORIO_LOCALIZACAO = @caminho where CIE_CODIGO = @codigo", this.Conexao);
+                    upd.Parameters.AddWithValue("@caminho", row["CIE_DIRETORIO_LOCALIZACAO"]);
+                    upd.Parameters.AddWithValue("@codigo", row["CIE_CODIGO"]);
+                    upd.ExecuteNonQuery();
+                }
+            }
+            catch
+            {
+                return false;
+            }
+            return true;
         }
 
         public bool AlteraValorParametro(int filtro, string valor)
