@@ -25,8 +25,8 @@ namespace Alnolor.Componentes
 		}
 
 		/// <summary>
-		/// Any failure is swallowed, so callers get no signal. If it fails inside the loop, the new
-		/// array is left partly filled.
+		/// Any failure reaches the caller after the connection is closed. If it fails inside the loop,
+		/// the new array is left partly filled.
 		/// </summary>
 		public void CarregaTextos(int Idioma, bool OrdemAlfabetica)
 		{
@@ -58,6 +58,7 @@ namespace Alnolor.Componentes
 			}
 			catch (Exception )
 			{
+				throw;
 			}
 			finally
 			{
