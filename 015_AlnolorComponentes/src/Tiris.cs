@@ -69,16 +69,17 @@ namespace Alnolor.Componentes
                     e.DadoLido = "";
                     if (bytesDado > 2)
                     {
-                        e.DadoLido = UTF7Encoding.UTF7.GetString(msgRec, 8, bytesDado - 8);
+                        e.DadoLido = UTF7Encoding.UTF7.GetString(msgRec, 8, Math.Max(bytesDado - 8, 0));
+                        long valorLido;
                         // The same frame text read twice in a row raises nothing. A frame of two
                         // bytes or fewer clears DadoAnterior, so the next read of that tag is
                         // reported again.
-                        if(DadoAnterior != e.DadoLido)
+                        if(DadoAnterior != e.DadoLido && Int64.TryParse(e.DadoLido, out valorLido))
                             {
                                 DadoAnterior = e.DadoLido;
                                 // The decimal text becomes 16 uppercase hex digits, e.g. "255"
                                 // gives "00000000000000FF".
-                                e.DadoLido = String.Format("{0:X16}", Convert.ToInt64(DadoAnterior));
+                                e.DadoLido = String.Format("{0:X16}", valorLido);
 
                                 bool enviar = false;
                                 if (e.DadoLido != ultimoDadoLido)
