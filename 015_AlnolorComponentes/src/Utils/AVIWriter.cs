@@ -216,13 +216,15 @@ namespace Alnolor.Componentes.Utils
             int strideBytesStreamArquivo = FStride;
             // This is the address of the bitmap's last row. The loop walks upward one stride per
             // pass while the buffer fills downward.
-            int bitmapBits = dados.Scan0.ToInt32() + (strideBytesNovoQuadro * (FAltura - 1));
-            int nonOSBuffer = (FBuffer).ToInt32();
+            long bitmapBits = dados.Scan0.ToInt64() + ((long)strideBytesNovoQuadro * (FAltura - 1));
+            long nonOSBuffer = (FBuffer).ToInt64();
+            byte[] linha = new byte[strideBytesStreamArquivo];
 
             for (int i = 0; i < FAltura; i++)
             {
                 // Copies FStride bytes per row, the padded row width of the file.
-                Win32.memcpy(nonOSBuffer, bitmapBits, strideBytesStreamArquivo);
+                Marshal.Copy(new IntPtr(bitmapBits), linha, 0, strideBytesStreamArquivo);
+                Marshal.Copy(linha, 0, new IntPtr(nonOSBuffer), strideBytesStreamArquivo);
                 nonOSBuffer += strideBytesStreamArquivo;
                 bitmapBits = (bitmapBits - strideBytesNovoQuadro);
             }
