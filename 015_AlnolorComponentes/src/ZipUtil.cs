@@ -27,7 +27,8 @@ namespace Alnolor.Componentes
             // "C:\dados" is 8 characters, plus 1 for the separator gives 9, so
             // "C:\dados\fotos\a.jpg" is stored as "fotos\a.jpg".
             int TrimLength = (Directory.GetParent(inputFolderPath)).ToString().Length;
-            TrimLength += 1; //add one for the last osep
+            if (!(Directory.GetParent(inputFolderPath)).ToString().EndsWith(Path.DirectorySeparatorChar.ToString()))
+                TrimLength += 1; //add one for the last osep
             FileStream ostream;
             byte[] obuffer;
             string outPath = outputPathAndFile;
