@@ -281,9 +281,11 @@ namespace Alnolor.Componentes
                 //Trata Where interno no sql
                 string sqlWhere = string.Empty;
                 // The " where " keyword is added only when the SQL text has no WHERE in any letter
-                // case; otherwise the condition below is appended straight after the caller's SQL.
+                // case; otherwise the condition below is joined to the caller's SQL with " and ".
                 if (!SQLConsulta.ToUpper().Contains("WHERE"))
                     sqlWhere = " where ";
+                else
+                    sqlWhere = " and ";
 
                 //Pega os registros no Grid de acordo com a consulta
                 if (zeraConsulta)
