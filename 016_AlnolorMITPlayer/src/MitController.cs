@@ -971,7 +971,14 @@ namespace Alnolor.MIT.Player
                 }
                 if (encontrou)
                 {
-                    TrataOpcodeRecebido(msgRecebida);
+                    try
+                    {
+                        TrataOpcodeRecebido(msgRecebida);
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggerApp.GeraLogErro(MethodInfo.GetCurrentMethod().Name, ex.Message);
+                    }
                 }
             }
             threadRecebMsg = null;
@@ -1850,7 +1857,7 @@ namespace Alnolor.MIT.Player
                 // For weather news the "file" is the news item's Valor text, a ';'-separated
                 // record. Its sixth field, index 5, names the icon image.
                 noticiaSeq = Convert.ToInt32(row["SEQ_NOTICIA"].ToString());
-                for (int i = 0; i <= listaNoticias.Count; i++)
+                for (int i = 0; i < listaNoticias.Count; i++)
                 {
                     if(listaNoticias[i].Sequencia == noticiaSeq)
                     {
@@ -1864,7 +1871,7 @@ namespace Alnolor.MIT.Player
                 arquivo = ObtemArquivoMidiaInfo(row);
             }
             //caso exista o arquivo executa a triagem dele.
-            if (!string.IsNullOrEmpty(arquivo) || tpConteudo == TipoConteudo.NoticiaPrevisaoTempo)
+            if (!string.IsNullOrEmpty(arquivo))
             {
                 if (ValidaArquivoMidiaInfo(arquivo, tpConteudo))
                 {
@@ -2731,15 +2738,14 @@ namespace Alnolor.MIT.Player
                 numItensImagem = 1;
                 colunaLista = 1;
                 numeroImagem++;
-                var inoFundo = new FileInfo(tabela.ImagemFundo);
                 // The table number in the name is the code plus one, so code "5" gives
                 // "tabelaPreco_T000006_P01_<timestamp>". A non-numeric code throws
                 // FormatException.
                 var workFolderImagen = string.Format("tabelaPreco_T{0:000000}_P{1:00}_{2}", (Convert.ToInt32(tabela.Codigo) + 1), numeroImagem, GetInfoDataAtual());
                 var imgNome = workFolder + workFolderImagen;
-                // The saved file takes the background image's extension, while the data is
-                // JPEG-encoded by the Save call below.
-                imgNome = FuncoesGerais.RetiraAcentosString(imgNome) + inoFundo.Extension;
+                // The saved file always takes the .JPG extension, matching the JPEG encoding
+                // of the Save call below and the name added to the list.
+                imgNome = FuncoesGerais.RetiraAcentosString(imgNome) + ".JPG";
 
                 //A linha abaixo pega as posições dos itens.
                 var ponto = new Point();
