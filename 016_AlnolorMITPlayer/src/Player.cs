@@ -336,8 +336,8 @@ namespace Alnolor.MIT.Player
 
                     // Files are matched on their first 23 characters: a new file with the same
                     // prefix but a different write time replaces the table on screen. A played
-                    // file name shorter than 23 characters throws, and the tick logs the error.
-                    if (nomeResumidoArquivoLoop.Length >= 23 && nomeResumidoArquivoLoop.Substring(0, 23) == nomeResumidoArquivoTocado.Substring(0, 23))
+                    // file name shorter than 23 characters matches no file.
+                    if (nomeResumidoArquivoLoop.Length >= 23 && nomeResumidoArquivoTocado.Length >= 23 && nomeResumidoArquivoLoop.Substring(0, 23) == nomeResumidoArquivoTocado.Substring(0, 23))
                     {
                         FileInfo fileInfo = new FileInfo(file);
                         if (fileInfo.LastWriteTime != dataUltimoArquivoCarregado)
