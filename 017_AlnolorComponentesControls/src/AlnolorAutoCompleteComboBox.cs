@@ -162,6 +162,8 @@ namespace Alnolor.Componentes.Controls
 
             if (Navegacao != null)
                 Navegacao.EstadoInsercaoEdicao();
+
+            base.OnSelectionChangeCommitted(e);
         }
 
         protected override void OnValidating(CancelEventArgs e)
@@ -289,6 +291,9 @@ namespace Alnolor.Componentes.Controls
                 }
             }
 
+            if (!VerificaChange && !(AutoCompletar && _mAutoCompletar && Items.Count > 0))
+                base.OnTextChanged(e);
+
         }
 
         public int PegaValorComboViaSelectedValue()
@@ -301,14 +306,15 @@ namespace Alnolor.Componentes.Controls
             }
             else
             {
-                if (DataSource != null && DataSource is DataTable)
+                if (DataSource != null && (DataSource is DataTable || DataSource is DataView))
                 {
+                    DataTable tabela = DataSource is DataView ? (DataSource as DataView).ToTable() : DataSource as DataTable;
                     try
                     {
-                        this.SelectedIndex = EncontraIndice(this.Text, (DataSource as DataTable));
+                        this.SelectedIndex = EncontraIndice(this.Text, tabela);
                         // An unmatched text gives index -1, and the row access throws. The catch
-                        // turns that into 0, and 0 is also the result with no DataTable source.
-                        return Convert.ToInt32((DataSource as DataTable).Rows[this.SelectedIndex][Value]);
+                        // turns that into 0, and 0 is also the result with no table or view source.
+                        return Convert.ToInt32(tabela.Rows[this.SelectedIndex][Value]);
                     }
                     catch
                     {

@@ -23,6 +23,39 @@ namespace Alnolor.Componentes.Controls.Tests
             }
         }
 
+        /// <summary>
+        /// Combo que confirma a escolha de um item como quando o usuário o escolhe na lista
+        /// </summary>
+        private class Combo : AlnolorAutoCompleteComboBox
+        {
+            public void Escolhe(int indice)
+            {
+                SelectedIndex = indice;
+                OnSelectionChangeCommitted(System.EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void ComboAvisaTextoDigitadoEItemEscolhido()
+        {
+            using (Form form = new Form())
+            {
+                Combo combo = new Combo { Digitar = true };
+                combo.Items.AddRange(new object[] { "ACOUGUE", "PADARIA" });
+                form.Controls.Add(combo);
+                form.Show();
+                int textos = 0, escolhas = 0;
+                combo.TextChanged += (s, e) => textos++;
+                combo.SelectionChangeCommitted += (s, e) => escolhas++;
+
+                // sem completar, o texto digitado avisa quem acompanha o combo
+                combo.Text = "PAD";
+                Assert.Equal(1, textos);
+                combo.Escolhe(0);
+                Assert.Equal(1, escolhas);
+            }
+        }
+
         [Fact]
         public void CaixaNumericaObrigatoriaEComboQueCompletaNaLista()
         {
