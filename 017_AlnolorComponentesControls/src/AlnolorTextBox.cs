@@ -123,7 +123,7 @@ namespace Alnolor.Componentes.Controls
         private bool TesteTamanhoMinimo()
         {
             var retorno = true;
-            if (Text.Length < MinLength)
+            if (!string.IsNullOrEmpty(Text) && Text.Length < MinLength)
             {
                 DefineErro(String.Format("{0}: {1}", TextoErroTamanhoMinimo, MinLength));
                 retorno = false;

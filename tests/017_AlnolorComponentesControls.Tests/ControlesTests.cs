@@ -57,6 +57,22 @@ namespace Alnolor.Componentes.Controls.Tests
         }
 
         [Fact]
+        public void CaixaOpcionalComTamanhoMinimoPodeFicarVazia()
+        {
+            using (Form form = new Form())
+            using (ErrorProvider erros = new ErrorProvider())
+            {
+                AlnolorTextBox opcional = new AlnolorTextBox { MinLength = 5, ErrorProvider = erros };
+                form.Controls.Add(opcional);
+                form.Show();
+
+                Assert.True(opcional.ValidaDados());
+                opcional.Text = "42";
+                Assert.False(opcional.ValidaDados());
+            }
+        }
+
+        [Fact]
         public void CaixaNumericaObrigatoriaEComboQueCompletaNaLista()
         {
             using (Form form = new Form())
