@@ -258,8 +258,8 @@ namespace talnevan.lmp.comuns.Backup
         }
 
         /// <summary>
-        /// The zip path is returned even when zipping failed and was only logged. The caller then
-        /// hashes whatever file is at that path.
+        /// Zipping errors are logged and rethrown, so the zip path is returned only when zipping
+        /// finished.
         /// </summary>
         public static string MontaArquivoFinalZipado(string arquivoBkp, string nomeArqZip, int idAssinatura, List<string> pastasBkp = null)
         {
@@ -294,6 +294,7 @@ namespace talnevan.lmp.comuns.Backup
             catch (Exception ex)
             {
                 LoggerEventoBackup.GeraEvento(ex.Message, MethodBase.GetCurrentMethod().Name, "Backup", idAssinatura, CategoriaLogAplicacao.Erro);
+                throw;
             }
             return nomeArqZip;
         }
