@@ -227,10 +227,14 @@ internal sealed class FileQueueSender : LicenseBase
                     else
                     {
                         retryIntervalMinutes = 5;
-                        // On an unsuccessful status or an exception, only the first item is
-                        // requeued. The other items in the list are not touched here and stay as
-                        // they were in the database until the next reload.
-                        RequeueItem(items[0], connectionString);
+                        // On an unsuccessful status every item in the batch is requeued. On an
+                        // exception only the first item is requeued; the other items in the list
+                        // are not touched there and stay as they were in the database until the
+                        // next reload.
+                        foreach (FilaArquivo pending in items)
+                        {
+                            RequeueItem(pending, connectionString);
+                        }
                     }
                 }
                 catch (Exception ex)
