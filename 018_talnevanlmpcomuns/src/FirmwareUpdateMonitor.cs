@@ -24,8 +24,8 @@ internal sealed class FirmwareUpdateMonitor : LicenseBase
     private Thread versionCheckThread;
     private bool running;
     private object syncLock = new Object();
-    private bool storedProceduresCreated = false;
-    private bool requisicaoCommandExecuted = false;
+    private HashSet<string> conexoesComStoredProcedures = new HashSet<string>();
+    private HashSet<string> conexoesComRequisicaoCommand = new HashSet<string>();
 
     public FirmwareUpdateMonitor()
     {
@@ -383,10 +383,10 @@ internal sealed class FirmwareUpdateMonitor : LicenseBase
                                 {
                                     rvaNegocio.StringConexao = vDado.StringConexao;
 
-                                    if (!requisicaoCommandExecuted)
+                                    if (!conexoesComRequisicaoCommand.Contains(vDado.StringConexao))
                                     {
                                         rvaNegocio.ExecuteRequisicaoCommand();
-                                        requisicaoCommandExecuted = true;
+                                        conexoesComRequisicaoCommand.Add(vDado.StringConexao);
                                     }
                                     rvstAfazer = rvaNegocio.ConsultaSolicitacaoPendente();
                                     if (rvstAfazer != null)
@@ -406,10 +406,10 @@ internal sealed class FirmwareUpdateMonitor : LicenseBase
                                         {
                                             mvsNegocio.StringConexao = vDado.StringConexao;
 
-                                            if (!storedProceduresCreated)
+                                            if (!conexoesComStoredProcedures.Contains(vDado.StringConexao))
                                             {
                                                 mvsNegocio.CreateStoredProcedures();
-                                                storedProceduresCreated = true;
+                                                conexoesComStoredProcedures.Add(vDado.StringConexao);
                                             }
 
                                             al_ResultadoDownloads = mvsNegocio.EncontraSoftwaresMonitoradosVersaoEspecifica(EnumStatusMonitoramentoDonwloadSoftware.Solicitado, rvstAfazer.Loja);
