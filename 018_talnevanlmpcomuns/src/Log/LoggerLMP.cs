@@ -29,8 +29,8 @@ namespace talnevan.lmp.comuns.Log
         /// </summary>
         private readonly ConcurrentQueue<LogLMP> _registrosParaEnviarAoCloudPrix = new ConcurrentQueue<LogLMP>();
         /// <summary>
-        /// Touched only by the send thread. Records stay here until a send call finishes, and then
-        /// the set is cleared.
+        /// Filled by the send thread and read by the send call, both under a lock on the set.
+        /// Records stay here until a send call that carried them finishes, and then they are removed.
         /// </summary>
         private readonly HashSet<LogLMP> _registrosAguardandoEnvioAuciliar = new HashSet<LogLMP>();
         private readonly ProxySettingsTO _proxySettings = null;
@@ -294,12 +294,15 @@ namespace talnevan.lmp.comuns.Log
                     MetodosShared.Wait(60000, ref ExecucaoThreadAtiva);
                     // Moves everything queued so far into the pending set. Records that arrive
                     // during the move are either taken now or left for the next cycle.
-                    while (!_registrosParaEnviarAoCloudPrix.IsEmpty && _registrosParaEnviarAoCloudPrix.TryDequeue(out registro))
+                    lock (_registrosAguardandoEnvioAuciliar)
                     {
-                        _registrosAguardandoEnvioAuciliar.Add(registro);
+                        while (!_registrosParaEnviarAoCloudPrix.IsEmpty && _registrosParaEnviarAoCloudPrix.TryDequeue(out registro))
+                        {
+                            _registrosAguardandoEnvioAuciliar.Add(registro);
+                        }
                     }
-                    // This is async void. The loop does not wait for the send, and exceptions
-                    // thrown after the first await do not reach the catch below.
+                    // This is async void. The loop does not wait for the send, which catches
+                    // and logs its own exceptions.
                     EnviaRegistrosAguardandoEnvio();
                 }
                 catch (Exception ex)
@@ -310,15 +313,30 @@ namespace talnevan.lmp.comuns.Log
         }
 
         /// <summary>
-        /// The set is cleared only after the awaited send returns. If the send throws, the records
-        /// stay and are retried with the next batch.
+        /// The sent records are removed from the set only after the awaited send returns. If the
+        /// send throws, the records stay and are retried with the next batch.
         /// </summary>
         private async void EnviaRegistrosAguardandoEnvio()
         {
-            if (_registrosAguardandoEnvioAuciliar.Count != 0)
+            try
             {
-                await APICallLMP.ExecutaApiEnviaLogLMP(_registrosAguardandoEnvioAuciliar, _proxySettings);
-                _registrosAguardandoEnvioAuciliar.Clear();
+                HashSet<LogLMP> enviando;
+                lock (_registrosAguardandoEnvioAuciliar)
+                {
+                    enviando = new HashSet<LogLMP>(_registrosAguardandoEnvioAuciliar);
+                }
+                if (enviando.Count != 0)
+                {
+                    await APICallLMP.ExecutaApiEnviaLogLMP(enviando, _proxySettings);
+                    lock (_registrosAguardandoEnvioAuciliar)
+                    {
+                        _registrosAguardandoEnvioAuciliar.ExceptWith(enviando);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                GeraLog("Falha no envio de log: " + ex?.ToString(), CategoriaLogAplicacao.Erro);
             }
         }
     }
