@@ -83,9 +83,9 @@ END", null);
         /// <param name="e">Automático C#</param>
         private void TrataErroCadastro(object sender, EventArgs e)
         {            
-            // The table update runs only when the error text names SegundosValidade. Any other
+            // The table update runs only when the error text names Unidade. Any other
             // save error passes through without a schema change.
-            if (this.MensagemErroCadastro.Contains("SegundosValidade"))
+            if (this.MensagemErroCadastro.Contains("Unidade"))
             {
                 ExecutaUpdateTabela();
             }
@@ -150,10 +150,11 @@ END", null);
             mensagem.DataUltimaTentativa = Convert.ToDateTime(linha["DataUltimaTentativa"]);
             mensagem.QtdeTentativasEnvio = Convert.ToInt32(linha["QtdeTentativasEnvio"]);
             mensagem.Enviada = Convert.ToBoolean(linha["Enviada"]);
-            // Convert.ToInt32 throws on DBNull, so a row saved before the Unidade column existed,
-            // or with a NULL SegundosValidade, cannot be mapped.
-            mensagem.Unidade = Convert.ToInt32(linha["Unidade"]);
-            mensagem.SegundosValidade = Convert.ToInt32(linha["SegundosValidade"]);
+            // A NULL Unidade or SegundosValidade leaves the field at its default value.
+            if (linha["Unidade"] != DBNull.Value)
+                mensagem.Unidade = Convert.ToInt32(linha["Unidade"]);
+            if (linha["SegundosValidade"] != DBNull.Value)
+                mensagem.SegundosValidade = Convert.ToInt32(linha["SegundosValidade"]);
 
             // ToString on DBNull gives an empty string, so missing device data arrives as "" and
             // never as null.
@@ -259,10 +260,12 @@ END", null);
             entidade.DataUltimaTentativa = Convert.ToDateTime(linha["DataUltimaTentativa"]);
             entidade.QtdeTentativasEnvio = Convert.ToInt32(linha["QtdeTentativasEnvio"]);
             entidade.Enviada = Convert.ToBoolean(linha["Enviada"]);
-            entidade.Unidade = Convert.ToInt32(linha["Unidade"]);
+            if (linha["Unidade"] != DBNull.Value)
+                entidade.Unidade = Convert.ToInt32(linha["Unidade"]);
             // This mapping repeats MapRow field by field, so a new column has to be added in both
             // places.
-            entidade.SegundosValidade = Convert.ToInt32(linha["SegundosValidade"]);
+            if (linha["SegundosValidade"] != DBNull.Value)
+                entidade.SegundosValidade = Convert.ToInt32(linha["SegundosValidade"]);
 
             entidade.Msg.DeviceId = linha["DeviceId"].ToString();
             entidade.Msg.SharedKey = linha["SharedKey"].ToString();
