@@ -189,7 +189,7 @@ namespace talnevan.lmp.comuns
                 Process[] processosExistentesComMesmoNome = System.Diagnostics.Process.GetProcessesByName(executableName);
                 bool ehVazio = processosExistentesComMesmoNome.EhVazio<System.Diagnostics.Process>();
 
-                if (ehVazio)
+                if (!ehVazio)
                 {
                     return;
                 }
