@@ -132,6 +132,9 @@ namespace UpdateDB
             {
                 foreach (LojaTO loja in lojas.ObtemLojasCadastradasTO())
                 {
+                    if (AtualizarApenas1Loja && loja.CodigoInt != LojaParaAtualizar.CodigoInt)
+                        continue;
+
                     BackgroundWorker worker = new BackgroundWorker();
                     worker.DoWork += new DoWorkEventHandler(worker_DoWork);
                     worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
