@@ -95,6 +95,7 @@ internal sealed class UpdateRunner
         try
         {
             bool processesStopped = false;
+            bool allCopied = true;
             string baseDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string updateDirectory = Path.Combine(baseDirectory, StringTable.cg(691228343));
             // The install folder is one level above this executable, so the update folder is
@@ -180,10 +181,11 @@ internal sealed class UpdateRunner
                                 Thread.Sleep(2000);
                             }
                         }
-                        // A file that failed all 5 tries is only logged, and the loop continues
-                        // with the next file.
+                        // A file that failed all 5 tries is logged and keeps the update folder,
+                        // and the loop continues with the next file.
                         if (!copied)
                         {
+                            allCopied = false;
                             WriteLog($"{StringTable.cg(691227746)}{file}{StringTable.cg(691227885)}{targetFile}{StringTable.cg(691227701)}");
                         }
                     }
@@ -194,8 +196,12 @@ internal sealed class UpdateRunner
                 FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(mainExecutable);
                 WriteLog($"{StringTable.cg(691228158)}{versionInfo.FileVersion}");
             }
-            // Runs even when nothing was copied because the update folder was missing or empty.
-            DeleteDirectory(updateDirectory);
+            // Runs even when nothing was copied because the update folder was missing or empty,
+            // but not when a file failed to copy.
+            if (allCopied)
+            {
+                DeleteDirectory(updateDirectory);
+            }
             WriteLog(StringTable.cg(691228121));
             RunFinalCommand();
         }
@@ -556,9 +562,12 @@ internal sealed class UpdateRunner
         string fourthPath = Path.Combine(directory, $"{processNames[3]}{StringTable.cg(691226131)}");
         if (File.Exists(firstPath) || File.Exists(secondPath) || File.Exists(thirdPath) || File.Exists(fourthPath))
         {
-            // The version is read from the first file even when only one of the others exists.
-            FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(firstPath);
-            WriteLog($"{StringTable.cg(691226142)}{versionInfo.FileVersion}");
+            // The version is read from the first file only when that file exists.
+            if (File.Exists(firstPath))
+            {
+                FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(firstPath);
+                WriteLog($"{StringTable.cg(691226142)}{versionInfo.FileVersion}");
+            }
             stopwatch = new Stopwatch();
             stopwatch.Restart();
             while ((Process.GetProcessesByName(processNames[0]).Length > 0 || Process.GetProcessesByName(processNames[1]).Length > 0 ||
