@@ -54,7 +54,7 @@ internal sealed class DownloadMonitor : LicenseBase
         }
     }
 
-    bool TabelaMonitoramentoCriadaProduto = false;
+    HashSet<string> conexoesComTabelaMonitoramento = new HashSet<string>();
     public void MonitorLoop()
     {
         try
@@ -110,16 +110,14 @@ internal sealed class DownloadMonitor : LicenseBase
                                 using (MonitoramentoVersaoSoftwareNegocio m_MonitoramentoVersaoSoftwareNegocio = new MonitoramentoVersaoSoftwareNegocio(DadoConfiguracao.StringConexao))
                                 {
                                     m_MonitoramentoVersaoSoftwareNegocio.StringConexao = DadoConfiguracao.StringConexao;
-                                    // This flag belongs to the instance, not to a database.
-                                    // CreateSchema and CreateStoredProcedures therefore run only
-                                    // for the first licence that reaches this point. Later
-                                    // licences in the same or later passes skip them.
-                                    if (!TabelaMonitoramentoCriadaProduto)
+                                    // CreateSchema and CreateStoredProcedures run once for each
+                                    // database.
+                                    if (!conexoesComTabelaMonitoramento.Contains(DadoConfiguracao.StringConexao))
                                     {
                                         m_MonitoramentoVersaoSoftwareNegocio.CreateSchema();
                                         m_MonitoramentoVersaoSoftwareNegocio.CreateStoredProcedures();
 
-                                        TabelaMonitoramentoCriadaProduto = true;
+                                        conexoesComTabelaMonitoramento.Add(DadoConfiguracao.StringConexao);
                                     }
 
                                     List<TOs.MonitoramentoDownloadTO> lstMonitoramento = m_MonitoramentoVersaoSoftwareNegocio.EncontraSoftwaresMonitoradosUltimaVersao();
