@@ -86,6 +86,11 @@ namespace MIT_MAN.Tests
                 // carregar os acessos marcados do perfil não o põe em edição
                 tela.PesquisaCodigo("CX02");
                 Assert.Equal(StatusNavegacao.snNavegacao, navegacao.StatusNavegacao);
+
+                // nem carregar o nome de outro perfil
+                navegacao.FazPrimeiro();
+                tela.PesquisaCodigo("CX02");
+                Assert.Equal(StatusNavegacao.snNavegacao, navegacao.StatusNavegacao);
             }
         }
 

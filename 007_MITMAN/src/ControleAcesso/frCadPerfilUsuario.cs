@@ -51,7 +51,9 @@ namespace MIT_MAN.ControleAcesso
             try
             {
                 PerfilUsuarioVO vo = FperfilUsuarioNegocio.Entidade;
+                txtNomePerfil.TextChanged -= txtNomePerfil_TextChanged;
                 txtNomePerfil.Text = vo.Descricao;
+                txtNomePerfil.TextChanged += txtNomePerfil_TextChanged;
                 txtCodigoPerfil.Text = vo.CodigoPerfil;
                 // Day/month/year then 24-hour time. '/' and ':' become the current culture's
                 // separators.
