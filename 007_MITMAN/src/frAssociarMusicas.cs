@@ -455,8 +455,8 @@ namespace MIT_MAN
                 var objLista = lvMusicasAssociadas.SelectedItems[0];
                 var musicaSelecionada = EncontraMusicaNaLista(Convert.ToInt32(objLista.Text));
                 var ordemAbaixo = musicaSelecionada.Ordem + 1;
-                // The upper bound is the number of rows shown in the playlist view.
-                if (ordemAbaixo <= lvMusicasAssociadas.Items.Count)
+                // The upper bound is the number of songs in the playlist.
+                if (ordemAbaixo <= ListaDeMusica.Count)
                 {
                     var musicaAbaixo = EncontraMusicaNaListaPorPosicao(ordemAbaixo);
                     musicaAbaixo.Ordem = musicaAbaixo.Ordem - 1;
