@@ -319,10 +319,10 @@ namespace MIT_MAN
             {
                 List<Regiao> zonasDeSenha = ucModelo1.Modelo.Regioes.FindAll(t => t.ConteudosPermitidos.Contains(TipoConteudoLight.CNPJDisplay));
                 // The password zones are the regions that accept CNPJDisplay, in the order of the
-                // model's region list. The first zone counts as empty when it has no association
-                // or when its first content item has no department (0 or less). Only item [0] of
-                // each zone is read.
-                if (zonasDeSenha[0].DadosConteudoAssociado == null || ((zonasDeSenha[0].DadosConteudoAssociado != null) && zonasDeSenha[0].DadosConteudoAssociado.ConteudoCustomizado[0].DepartamentoAssociado <= 0))
+                // model's region list. The first zone counts as empty when it has no association,
+                // no content item, or when its first content item has no department (0 or less).
+                // Only item [0] of each zone is read.
+                if (zonasDeSenha[0].DadosConteudoAssociado == null || ((zonasDeSenha[0].DadosConteudoAssociado != null) && (zonasDeSenha[0].DadosConteudoAssociado.ConteudoCustomizado.Count == 0 || zonasDeSenha[0].DadosConteudoAssociado.ConteudoCustomizado[0].DepartamentoAssociado <= 0)))
                 {
                     MessageBox.Show("Ao menos a primeira zona de senha deve ser preenchida.",
                         "Atenção",
@@ -339,7 +339,7 @@ namespace MIT_MAN
                     // rejected. With filled, filled, empty it passes.
                     for (int i = 1; i < zonasDeSenha.Count; i++)
                     {
-                        if (zonasDeSenha[i].DadosConteudoAssociado == null || ((zonasDeSenha[i].DadosConteudoAssociado != null) && zonasDeSenha[i].DadosConteudoAssociado.ConteudoCustomizado[0].DepartamentoAssociado <= 0))
+                        if (zonasDeSenha[i].DadosConteudoAssociado == null || ((zonasDeSenha[i].DadosConteudoAssociado != null) && (zonasDeSenha[i].DadosConteudoAssociado.ConteudoCustomizado.Count == 0 || zonasDeSenha[i].DadosConteudoAssociado.ConteudoCustomizado[0].DepartamentoAssociado <= 0)))
                             regiaoAnterior = true;
                         else
                         {
