@@ -561,9 +561,9 @@ namespace MIT_MAN
         {
             using (MITCastPro mitCastPro = new MITCastPro())
             {
-                short num = Convert.ToInt16(txtCodigoMIT.Text);
+                int num;
                 bool flag = this.ValidaChave(mit, txtCodigoMIT, errorProvider, true);
-                if (!flag)
+                if (!flag && int.TryParse(txtCodigoMIT.Text, out num))
                 {
                     flag = mitCastPro.ChecaExistenciaCodigoEntreLightEPro(num);
                     if (flag)
