@@ -1152,6 +1152,8 @@ namespace MIT_MAN
                     if (!string.IsNullOrEmpty(tempDescricao))
                         item.DescricaoConteudo = tempDescricao;
 
+                    if (!TipoDeConteudoPermiteAssociacao(item.TipoConteudo))
+                        RoteiroContemItemExclusivo = true;
                     AddRoteiro(item);
                 }
             }
