@@ -71,7 +71,7 @@ namespace MIT_MAN_WEB.Controllers.Noticia
             {
                 resultado.Sucesso = false;
                 resultado.IsSuccessStatusCode = false;
-                resultado.Erro = ex;
+                resultado.MsgErro = "Não foi possível processar a solicitação.";
 
                 return Json(resultado);
             }
