@@ -101,9 +101,8 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             }
             catch (Exception e)
             {
-                // On failure only the stack trace is returned, not the message or the exception
-                // type.
-                return Json(new { sucesso = false, excecao = e.StackTrace });
+                // On failure only a generic message is returned, not the exception's details.
+                return Json(new { sucesso = false, excecao = "Não foi possível processar a solicitação." });
             }
         }
 
@@ -126,7 +125,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             }
             catch (Exception e)
             {
-                return Json(new { sucesso = false, exception = e.StackTrace, url = retorno });
+                return Json(new { sucesso = false, exception = "Não foi possível processar a solicitação.", url = retorno });
             }
         }
 
