@@ -748,7 +748,14 @@ namespace Alnolor.MIT.Player
                 //2. Processar
                 if (RecebeuMensagem)
                 {
-                    TrataOpcodeRecebido(Mensagem);
+                    try
+                    {
+                        TrataOpcodeRecebido(Mensagem);
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggerApp.GeraLogErro(MethodInfo.GetCurrentMethod().Name, ex.Message);
+                    }
                 }
 
             }//while

@@ -210,6 +210,43 @@ namespace AlnolorMITPlayer.Tests
         }
 
         [Fact]
+        public void SenhaSemUltimoCampoNaoParaAFilaDeMensagens()
+        {
+            MitController mit = MitController.Instancia;
+            ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
+            var fila = (List<DadosProntosPTOLEventArgs>)typeof(MitController).GetField("FilaMsgRecebidas", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mit);
+            FieldInfo ativa = typeof(MitController).GetField("threadProcessaMensagensRecebidas", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<string, DadosProntosPTOLEventArgs> senha = dado => new DadosProntosPTOLEventArgs
+                { Opcode = "01", DadoPronto = Encoding.ASCII.GetBytes(dado), QtdBytes = dado.Length, EnderecoRemetente = "127.0.0.1" };
+            // A ticket without its last field (show origin), then a whole one.
+            fila.Add(senha("05" + "0042" + "BAL 05 " + "ACOUGUE".PadRight(50) + "SS054"));
+            fila.Add(senha("06" + "0043" + "BAL 06 " + "ACOUGUE".PadRight(50) + "SS0541"));
+            ativa.SetValue(mit, true);
+            var parada = new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 50 && fila.Count > 0; i++)
+                    System.Threading.Thread.Sleep(100);
+                System.Threading.Thread.Sleep(200);
+                ativa.SetValue(mit, false);
+            });
+            parada.Start();
+            try
+            {
+                Chama(mit, "ProcessaMsgsRecebidas");
+                mit.PopUpSenhaAtivo = true;
+                mit.PodeChamarProximaSenha = true;
+                Chama(mit, "VerificaProximaSenha");
+                Assert.Equal(43, mit.SenhaDisplay);
+            }
+            finally
+            {
+                parada.Join();
+                fila.Clear();
+                mit.PopUpSenhaAtivo = false;
+            }
+        }
+
+        [Fact]
         public void SinoticoNaPorta10000EnviaSaudacaoEMensagens()
         {
             // Lines queued by other tests are dropped, so the greeting comes first.
