@@ -1509,7 +1509,7 @@ namespace Alnolor.MIT.Player
             else
                 arquivo = ObtemArquivoMidiaInfo(row);
 
-            if (!String.IsNullOrEmpty(arquivo) || tipo == TipoConteudo.NoticiaPrevisaoTempo)
+            if (!String.IsNullOrEmpty(arquivo))
             {
                 if (ValidaArquivoMidiaInfo(arquivo, tipo))
                 {

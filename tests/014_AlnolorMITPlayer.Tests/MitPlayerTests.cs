@@ -380,6 +380,36 @@ namespace AlnolorMITPlayer.Tests
         }
 
         [Fact]
+        public void PrevisaoDeNoticiaForaDaListaNaoDescartaAsMidiasSeguintes()
+        {
+            File.WriteAllText(Path.Combine(Dados, "PROGRAMACAO.DAT"),
+                "<NewDataSet><P><PRG_SEQUENCIA>1</PRG_SEQUENCIA><PRG_INICIO>0</PRG_INICIO><PRG_FIM>0</PRG_FIM><PRG_POSSUI_FIM>false</PRG_POSSUI_FIM>" +
+                "<PRG_MODELO>2</PRG_MODELO><PRG_MSG></PRG_MSG><MIT_DESCONSIDERA_DT_PROGRAMACAO>true</MIT_DESCONSIDERA_DT_PROGRAMACAO>" +
+                "<PRG_DIAS>0123456</PRG_DIAS><SEQ_NOTICIA></SEQ_NOTICIA><PRG_CODIGO_DISPOSITIVO_MIT>1</PRG_CODIGO_DISPOSITIVO_MIT></P></NewDataSet>");
+            File.WriteAllBytes(Path.Combine(Dados, "OFERTA.JPG"), new byte[] { 0xFF, 0xD8 });
+            string midia = "<M><LST_TIPO>{0}</LST_TIPO><SEQ_NOTICIA>{1}</SEQ_NOTICIA><LST_ARQUIVO>{2}</LST_ARQUIVO><LST_TEMPO_APRESENTACAO>10</LST_TEMPO_APRESENTACAO>" +
+                "<LST_ZONA>1</LST_ZONA><PRG_SEQUENCIA>1</PRG_SEQUENCIA><LST_CODIGO>1</LST_CODIGO></M>";
+            // The weather row names news 99, which the news list does not hold.
+            File.WriteAllText(Path.Combine(Dados, "MIDIAS.DAT"),
+                "<NewDataSet>" + string.Format(midia, 10, 99, "") + string.Format(midia, 0, 0, "OFERTA.JPG") + "</NewDataSet>");
+            MitController mit = MitController.Instancia;
+            try
+            {
+                Chama(mit, "RecarregaListaProgramacao");
+                Chama(mit, "RecarregaListaMidias");
+                var conteudo = (List<MidiaInfo>)Chama(typeof(MitController), "ObtemConteudo", 1, 1);
+                Assert.EndsWith("OFERTA.JPG", Assert.Single(conteudo).Midia);
+            }
+            finally
+            {
+                foreach (string arquivo in new[] { "PROGRAMACAO.DAT", "MIDIAS.DAT", "OFERTA.JPG" })
+                    File.Delete(Path.Combine(Dados, arquivo));
+                ((System.Collections.ArrayList)typeof(MitController).GetField("listaProgramacao", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mit)).Clear();
+                ((System.Collections.Hashtable)typeof(MitController).GetField("tabelaProgramacao", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            }
+        }
+
+        [Fact]
         public void TrocaDeModeloPeloMonitorNaoEsperaATela()
         {
             // The monitor finds a new model while it holds the programming lock; the screen thread (here the test's,
