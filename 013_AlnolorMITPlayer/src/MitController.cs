@@ -2422,10 +2422,9 @@ namespace Alnolor.MIT.Player
                 contador = 1;
                 contaColunaLista = 1;
                 ContaArquivo++;
-                FileInfo infoTabela = new FileInfo(tabela.ImagemFundo);
                 String arquivoOrigem = String.Format("tabelaPreco_T{0:000000}_P{1:00}_{2}", Convert.ToInt32(tabela.Codigo) + 1, ContaArquivo, GetInfoDataAtual());
                 String arquivoDestino = workFolder + arquivoOrigem;
-                arquivoDestino = FuncoesGerais.RetiraAcentosString(arquivoDestino) + infoTabela.Extension;
+                arquivoDestino = FuncoesGerais.RetiraAcentosString(arquivoDestino) + ".JPG";
                 Point pontocoluna = new Point();
                 Point pontoCodigo = new Point();
                 Point pontoDescricao = new Point();

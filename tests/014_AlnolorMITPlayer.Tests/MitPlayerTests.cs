@@ -288,13 +288,16 @@ namespace AlnolorMITPlayer.Tests
             ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
         }
 
-        [Fact]
-        public void TabelaDePrecoGeraImagemJpeg()
+        [Theory]
+        [InlineData("jpg")]
+        [InlineData("png")]
+        public void TabelaDePrecoGeraImagemJpeg(string extensaoFundo)
         {
             using (var fundo = new System.Drawing.Bitmap(1280, 720))
-                fundo.Save(Path.Combine(Dados, "FUNDO_TABELA.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                fundo.Save(Path.Combine(Dados, "FUNDO_TABELA." + extensaoFundo),
+                    extensaoFundo == "png" ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg);
             File.WriteAllText(Path.Combine(Dados, "CONF_TABELA.CONF"),
-                "<NewDataSet><T><CODIGO>7</CODIGO><DESCRICAO>Padaria</DESCRICAO><IMAGEM_FUNDO>FUNDO_TABELA.jpg</IMAGEM_FUNDO>" +
+                "<NewDataSet><T><CODIGO>7</CODIGO><DESCRICAO>Padaria</DESCRICAO><IMAGEM_FUNDO>FUNDO_TABELA." + extensaoFundo + "</IMAGEM_FUNDO>" +
                 "<NUMERO_COLUNAS>1</NUMERO_COLUNAS><ORDENACAO>1</ORDENACAO><DESTACA_PROMOCAO>true</DESTACA_PROMOCAO><COR_DESTAQUE>-65536</COR_DESTAQUE>" +
                 "<COR_PADRAO>-1</COR_PADRAO><EXIBE_PRECO_PROMOCIONAL>false</EXIBE_PRECO_PROMOCIONAL><NUMERO_LINHAS>10</NUMERO_LINHAS></T></NewDataSet>");
             string item = "<I><CODIGO_TABELA>7</CODIGO_TABELA><SEQUENCIAL>{0}</SEQUENCIAL><DATA>01/12/2026</DATA><CODIGO_ITEM>{0}</CODIGO_ITEM>" +
