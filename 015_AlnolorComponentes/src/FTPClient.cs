@@ -138,7 +138,7 @@ namespace Alnolor.Componentes {
                 arquivo = Path.GetFileName(arquivo);
 
                 if (ListFiles(keepConnection)) {
-                    if (arquivosServer.IndexOf(new FileInfo(arquivo).Name) != -1) {
+                    if (listaArquivos.Contains(new FileInfo(arquivo).Name)) {
                         reqFTP = (FtpWebRequest)FtpWebRequest.Create(URL + "/" + arquivo);
                         reqFTP.Method = WebRequestMethods.Ftp.DeleteFile;
 
