@@ -40,12 +40,11 @@ namespace Alnolor.Componentes
             }
         }
 
-        /// <summary>
-        /// This calls ToString on the byte array itself, not on its contents.
-        /// </summary>
         public string ResultadoString()
         {
-            return this.FDado.ToString();
+            if (this.FDado == null)
+                return string.Empty;
+            return System.Text.Encoding.Default.GetString(this.FDado, 0, this.FQtdBytes);
         }
 
         public string EnderecoRemetente
