@@ -561,9 +561,9 @@ namespace MIT_MAN
         {
             using (MITCastPro mitCastPro = new MITCastPro())
             {
-                short num = Convert.ToInt16(txtCodigoMIT.Text);
+                int num;
                 bool flag = this.ValidaChave(mit, txtCodigoMIT, errorProvider, true);
-                if (!flag)
+                if (!flag && int.TryParse(txtCodigoMIT.Text, out num))
                 {
                     flag = mitCastPro.ChecaExistenciaCodigoEntreLightEPro(num);
                     if (flag)
@@ -873,7 +873,7 @@ namespace MIT_MAN
             using (frCadDepartamento frCadDepartamento = new frCadDepartamento())
                 frCadDepartamento.ShowDialog();
             this.PreencheDepto();
-            if (nullable.GetValueOrDefault() != -1 || nullable.HasValue)
+            if (nullable.GetValueOrDefault() != -1 && nullable.HasValue)
                 this.cbDepto.SelectedValue = (object)nullable;
         }
 

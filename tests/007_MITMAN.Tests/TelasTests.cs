@@ -254,6 +254,33 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
+        public void SinoticoFechadoEncerraAConexaoComOPlayer()
+        {
+            // o servidor de sinótico do player
+            System.Net.Sockets.TcpListener player = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, Alnolor.MIT.MobileLib.ConstantesMIT.PORTA_SINOTICO);
+            player.Start();
+            try
+            {
+                using (frSinotico tela = new frSinotico { IPPlayer = "127.0.0.1" })
+                {
+                    tela.Show();
+                    System.Threading.Tasks.Task<System.Net.Sockets.TcpClient> aceita = player.AcceptTcpClientAsync();
+                    Assert.True(aceita.Wait(10000));
+                    using (System.Net.Sockets.TcpClient conexao = aceita.Result)
+                    {
+                        tela.Close();
+                        conexao.ReceiveTimeout = 5000;
+                        Assert.Equal(0, conexao.GetStream().Read(new byte[1], 0, 1));
+                    }
+                }
+            }
+            finally
+            {
+                player.Stop();
+            }
+        }
+
+        [Fact]
         public void DepartamentoIncluidoLocalizadoAlteradoEExcluidoPelaTela()
         {
             using (frCadDepartamento tela = new frCadDepartamento())
@@ -367,6 +394,35 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
+        public void LojaIncluidaSemNomeEhSalvaPelaTela()
+        {
+            string arquivo = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS);
+            byte[] original = File.ReadAllBytes(arquivo);
+            try
+            {
+                InfoBanco info = new InfoBanco();
+                info.InicializaSemBdSql(new SqlConnectionStringBuilder(banco.Conexao) { InitialCatalog = "MIT_7_0003" }.ConnectionString);
+                using (frCfgLojas tela = new frCfgLojas())
+                {
+                    tela.Show();
+                    DataGridView grade = Campo<DataGridView>(tela, "dgLojas");
+                    Invoca(tela, "btnAdicionar_Click", EventArgs.Empty);
+                    grade.EditingControl.Text = "3";
+                    grade.EndEdit();
+                    grade.Rows[grade.Rows.Count - 1].Cells[3].Value = info.SalvaAsString(true);
+                    Respondendo(DialogResult.OK, () => Invoca(tela, "btnSalvar_Click", EventArgs.Empty));
+                }
+                Lojas lojas = new Lojas();
+                lojas.CarregaArquivoCFGLojas();
+                Assert.Equal(new[] { 1, 3 }, lojas.LojasCadastradas.ConvertAll(l => l.Codigo));
+            }
+            finally
+            {
+                File.WriteAllBytes(arquivo, original);
+            }
+        }
+
+        [Fact]
         public void ListaDeLojasSalvaPelaTelaEhRelida()
         {
             string arquivo = Path.Combine(InfoProduto.AreaSalvacaoDadosComum(), Lojas.NOME_ARQUIVO_LOJAS);
@@ -397,6 +453,40 @@ namespace MIT_MAN.Tests
             finally
             {
                 File.WriteAllBytes(arquivo, original);
+            }
+        }
+
+        [Fact]
+        public void ServidorLMPComPortaGravadaForaDaFaixaAbreComAPortaPadrao()
+        {
+            object porta = banco.Consulta("select CFG_PORTA_SERVIDOR_LMP from tbConfiguracao");
+            banco.Consulta("update tbConfiguracao set CFG_PORTA_SERVIDOR_LMP = '80'");
+            try
+            {
+                using (frCfgServidor tela = new frCfgServidor())
+                {
+                    tela.Show();
+                    // a carga segue até o fim: o título recebe o nome da loja
+                    Assert.Equal(4000, Campo<NumericUpDown>(tela, "txtPortaServidorLMP").Value);
+                    Assert.Contains("[Loja 1]", tela.Text);
+                }
+            }
+            finally
+            {
+                banco.Consulta("update tbConfiguracao set CFG_PORTA_SERVIDOR_LMP = @porta", "@porta", porta);
+            }
+        }
+
+        [Fact]
+        public void ServidorLMPSalvoComCampoVazioNaoFechaComOK()
+        {
+            using (frCfgServidor tela = new frCfgServidor())
+            {
+                tela.Show();
+                Campo<CheckBox>(tela, "chkHabilitaEdicao").Checked = true;
+                Campo<TextBox>(tela, "txtIpCompResponsavel").Text = "";
+                Respondendo(DialogResult.OK, () => Campo<Button>(tela, "btnSalvar").PerformClick());
+                Assert.NotEqual(DialogResult.OK, tela.DialogResult);
             }
         }
 

@@ -210,6 +210,43 @@ namespace AlnolorMITPlayer.Tests
         }
 
         [Fact]
+        public void SenhaSemUltimoCampoNaoParaAFilaDeMensagens()
+        {
+            MitController mit = MitController.Instancia;
+            ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
+            var fila = (List<DadosProntosPTOLEventArgs>)typeof(MitController).GetField("FilaMsgRecebidas", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mit);
+            FieldInfo ativa = typeof(MitController).GetField("threadProcessaMensagensRecebidas", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<string, DadosProntosPTOLEventArgs> senha = dado => new DadosProntosPTOLEventArgs
+                { Opcode = "01", DadoPronto = Encoding.ASCII.GetBytes(dado), QtdBytes = dado.Length, EnderecoRemetente = "127.0.0.1" };
+            // A ticket without its last field (show origin), then a whole one.
+            fila.Add(senha("05" + "0042" + "BAL 05 " + "ACOUGUE".PadRight(50) + "SS054"));
+            fila.Add(senha("06" + "0043" + "BAL 06 " + "ACOUGUE".PadRight(50) + "SS0541"));
+            ativa.SetValue(mit, true);
+            var parada = new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 50 && fila.Count > 0; i++)
+                    System.Threading.Thread.Sleep(100);
+                System.Threading.Thread.Sleep(200);
+                ativa.SetValue(mit, false);
+            });
+            parada.Start();
+            try
+            {
+                Chama(mit, "ProcessaMsgsRecebidas");
+                mit.PopUpSenhaAtivo = true;
+                mit.PodeChamarProximaSenha = true;
+                Chama(mit, "VerificaProximaSenha");
+                Assert.Equal(43, mit.SenhaDisplay);
+            }
+            finally
+            {
+                parada.Join();
+                fila.Clear();
+                mit.PopUpSenhaAtivo = false;
+            }
+        }
+
+        [Fact]
         public void SinoticoNaPorta10000EnviaSaudacaoEMensagens()
         {
             // Lines queued by other tests are dropped, so the greeting comes first.
@@ -251,13 +288,16 @@ namespace AlnolorMITPlayer.Tests
             ConfiguracaoController.Instancia.ConfiguracaoMIT.ValidaIPdoMITManager = false;
         }
 
-        [Fact]
-        public void TabelaDePrecoGeraImagemJpeg()
+        [Theory]
+        [InlineData("jpg")]
+        [InlineData("png")]
+        public void TabelaDePrecoGeraImagemJpeg(string extensaoFundo)
         {
             using (var fundo = new System.Drawing.Bitmap(1280, 720))
-                fundo.Save(Path.Combine(Dados, "FUNDO_TABELA.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                fundo.Save(Path.Combine(Dados, "FUNDO_TABELA." + extensaoFundo),
+                    extensaoFundo == "png" ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg);
             File.WriteAllText(Path.Combine(Dados, "CONF_TABELA.CONF"),
-                "<NewDataSet><T><CODIGO>7</CODIGO><DESCRICAO>Padaria</DESCRICAO><IMAGEM_FUNDO>FUNDO_TABELA.jpg</IMAGEM_FUNDO>" +
+                "<NewDataSet><T><CODIGO>7</CODIGO><DESCRICAO>Padaria</DESCRICAO><IMAGEM_FUNDO>FUNDO_TABELA." + extensaoFundo + "</IMAGEM_FUNDO>" +
                 "<NUMERO_COLUNAS>1</NUMERO_COLUNAS><ORDENACAO>1</ORDENACAO><DESTACA_PROMOCAO>true</DESTACA_PROMOCAO><COR_DESTAQUE>-65536</COR_DESTAQUE>" +
                 "<COR_PADRAO>-1</COR_PADRAO><EXIBE_PRECO_PROMOCIONAL>false</EXIBE_PRECO_PROMOCIONAL><NUMERO_LINHAS>10</NUMERO_LINHAS></T></NewDataSet>");
             string item = "<I><CODIGO_TABELA>7</CODIGO_TABELA><SEQUENCIAL>{0}</SEQUENCIAL><DATA>01/12/2026</DATA><CODIGO_ITEM>{0}</CODIGO_ITEM>" +
@@ -279,6 +319,26 @@ namespace AlnolorMITPlayer.Tests
             byte[] jpeg = File.ReadAllBytes(Path.Combine(Dados, imagem));
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { jpeg[0], jpeg[1] });
             File.Delete(Path.Combine(Dados, imagem));
+        }
+
+        [Fact]
+        public void TabelaDeNomeCurtoNaTelaNaoParaAZona()
+        {
+            string gerada = Path.Combine(Dados, "tabelaPreco_T000008_P01_20261201.JPG");
+            File.WriteAllBytes(gerada, new byte[] { 0xFF, 0xD8 });
+            try
+            {
+                using (var zona = new Player())
+                {
+                    typeof(Player).GetField("ultimaMidiaTocada", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zona,
+                        new MidiaInfo { TipoConteudo = Alnolor.MIT.Player.Enumerates.TipoConteudo.TabelaPreco, Midia = Path.Combine(Dados, "TABELA.JPG") });
+                    Chama(zona, "PlayTabelaAtualizada");
+                }
+            }
+            finally
+            {
+                File.Delete(gerada);
+            }
         }
 
         [Fact]
@@ -320,6 +380,36 @@ namespace AlnolorMITPlayer.Tests
 
             Assert.Equal("Pao quentinho as 17h. ", mit.ObtemTextoScroll());
             File.Delete(Path.Combine(Dados, "PROGRAMACAO.DAT"));
+        }
+
+        [Fact]
+        public void PrevisaoDeNoticiaForaDaListaNaoDescartaAsMidiasSeguintes()
+        {
+            File.WriteAllText(Path.Combine(Dados, "PROGRAMACAO.DAT"),
+                "<NewDataSet><P><PRG_SEQUENCIA>1</PRG_SEQUENCIA><PRG_INICIO>0</PRG_INICIO><PRG_FIM>0</PRG_FIM><PRG_POSSUI_FIM>false</PRG_POSSUI_FIM>" +
+                "<PRG_MODELO>2</PRG_MODELO><PRG_MSG></PRG_MSG><MIT_DESCONSIDERA_DT_PROGRAMACAO>true</MIT_DESCONSIDERA_DT_PROGRAMACAO>" +
+                "<PRG_DIAS>0123456</PRG_DIAS><SEQ_NOTICIA></SEQ_NOTICIA><PRG_CODIGO_DISPOSITIVO_MIT>1</PRG_CODIGO_DISPOSITIVO_MIT></P></NewDataSet>");
+            File.WriteAllBytes(Path.Combine(Dados, "OFERTA.JPG"), new byte[] { 0xFF, 0xD8 });
+            string midia = "<M><LST_TIPO>{0}</LST_TIPO><SEQ_NOTICIA>{1}</SEQ_NOTICIA><LST_ARQUIVO>{2}</LST_ARQUIVO><LST_TEMPO_APRESENTACAO>10</LST_TEMPO_APRESENTACAO>" +
+                "<LST_ZONA>1</LST_ZONA><PRG_SEQUENCIA>1</PRG_SEQUENCIA><LST_CODIGO>1</LST_CODIGO></M>";
+            // The weather row names news 99, which the news list does not hold.
+            File.WriteAllText(Path.Combine(Dados, "MIDIAS.DAT"),
+                "<NewDataSet>" + string.Format(midia, 10, 99, "") + string.Format(midia, 0, 0, "OFERTA.JPG") + "</NewDataSet>");
+            MitController mit = MitController.Instancia;
+            try
+            {
+                Chama(mit, "RecarregaListaProgramacao");
+                Chama(mit, "RecarregaListaMidias");
+                var conteudo = (List<MidiaInfo>)Chama(typeof(MitController), "ObtemConteudo", 1, 1);
+                Assert.EndsWith("OFERTA.JPG", Assert.Single(conteudo).Midia);
+            }
+            finally
+            {
+                foreach (string arquivo in new[] { "PROGRAMACAO.DAT", "MIDIAS.DAT", "OFERTA.JPG" })
+                    File.Delete(Path.Combine(Dados, arquivo));
+                ((System.Collections.ArrayList)typeof(MitController).GetField("listaProgramacao", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mit)).Clear();
+                ((System.Collections.Hashtable)typeof(MitController).GetField("tabelaProgramacao", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            }
         }
 
         [Fact]

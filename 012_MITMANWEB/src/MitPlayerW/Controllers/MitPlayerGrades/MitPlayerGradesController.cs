@@ -50,8 +50,8 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                // The exception object itself is serialised into the JSON response body.
-                result.Erro = ex;
+                // Only a generic message is returned in the JSON response body.
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
@@ -79,7 +79,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = ex;
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
@@ -101,9 +101,8 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             }
             catch (Exception e)
             {
-                // On failure only the stack trace is returned, not the message or the exception
-                // type.
-                return Json(new { sucesso = false, excecao = e.StackTrace });
+                // On failure only a generic message is returned, not the exception's details.
+                return Json(new { sucesso = false, excecao = "Não foi possível processar a solicitação." });
             }
         }
 
@@ -126,7 +125,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             }
             catch (Exception e)
             {
-                return Json(new { sucesso = false, exception = e.StackTrace, url = retorno });
+                return Json(new { sucesso = false, exception = "Não foi possível processar a solicitação.", url = retorno });
             }
         }
 
@@ -155,7 +154,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -181,7 +180,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -207,7 +206,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -248,7 +247,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -275,7 +274,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -356,7 +355,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = e;
+                result.MsgErro = "Não foi possível processar a solicitação.";
             }
             return Json(result);
         }
@@ -385,7 +384,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = ex;
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
@@ -412,7 +411,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.Erro = ex;
+                result.MsgErro = "Não foi possível processar a solicitação.";
                 return Json(result);
             }
         }
