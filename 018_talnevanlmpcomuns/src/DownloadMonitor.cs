@@ -24,7 +24,7 @@ internal sealed class DownloadMonitor : LicenseBase
     Boolean m_ThreadRunningAtualizacaoVersao = false;
     Object m_KeyLockAtualizacaoVersao = new Object();
 
-    public void StartMonitor(Boolean s)
+    public void StartMonitor(Boolean isBackground)
     {
         // The lock and the flag together allow only one monitor thread per instance. A second call
         // while it is running does nothing.
@@ -38,7 +38,7 @@ internal sealed class DownloadMonitor : LicenseBase
                     m_thrAtualizacaoVersao.Name = "(LMPBSP) Thread de atualização de versões";
                     // Passing true makes the thread a background thread that does not keep the
                     // process alive. Passing false keeps the process alive until the loop ends.
-                    m_thrAtualizacaoVersao.IsBackground = s;
+                    m_thrAtualizacaoVersao.IsBackground = isBackground;
                     m_ThreadRunningAtualizacaoVersao = true;
                     m_thrAtualizacaoVersao.Start();
                 }

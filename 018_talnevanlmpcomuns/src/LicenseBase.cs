@@ -36,9 +36,9 @@ internal class LicenseBase
         return this.ItensConfiguracao;
     }
 
-    public void SetLicences(List<TOs.DadoLicencaLMP> s)
+    public void SetLicences(List<TOs.DadoLicencaLMP> licencas)
     {
-        this.ItensConfiguracao = s;
+        this.ItensConfiguracao = licencas;
     }
 
     /// <summary>
@@ -52,21 +52,21 @@ internal class LicenseBase
         return ConfiguracoesIntegracao;
     }
 
-    public static void SetSettingsCache(Dictionary<string, string> s)
+    public static void SetSettingsCache(Dictionary<string, string> configuracoes)
     {
-        ConfiguracoesIntegracao = s;
+        ConfiguracoesIntegracao = configuracoes;
     }
 
-    protected string DescribeProcess(Process s)
+    protected string DescribeProcess(Process processo)
     {
         try
         {
             // A null argument falls back to the current process.
-            if (s == null)
-            { s = Process.GetCurrentProcess(); }
+            if (processo == null)
+            { processo = Process.GetCurrentProcess(); }
             // StartTime and Threads can throw for processes that have exited or cannot be
             // accessed. The catch turns that into a message instead of failing the caller.
-            return string.Format("Atualizado em {0} - Inicio em {1} - THD {2}:HND {3}", DateTime.Now.ToString(), s.StartTime.ToString(), s.Threads.Count, s.HandleCount);
+            return string.Format("Atualizado em {0} - Inicio em {1} - THD {2}:HND {3}", DateTime.Now.ToString(), processo.StartTime.ToString(), processo.Threads.Count, processo.HandleCount);
         }
         catch (Exception ex)
         {
@@ -118,23 +118,23 @@ internal class LicenseBase
     /// The registry is re-read on every call, so changes to GeraLogIoT take effect without a
     /// restart.
     /// </summary>
-    public static void LogIoT(string s, string @as, string by)
+    public static void LogIoT(string mensagem, string metodo, string classe)
     {
-        ConfiguracaoLMP by2 = new ConfiguracaoLMP();
-        by2.CarregaDoRegistro();
-        if (by2.GeraLogIoT)
+        ConfiguracaoLMP configuracao = new ConfiguracaoLMP();
+        configuracao.CarregaDoRegistro();
+        if (configuracao.GeraLogIoT)
         {
-            LoggerLMP.GeraLogIoT(@as, by, s, Alnolor.Componentes.Logger.CategoriaLogAplicacao.Log);
+            LoggerLMP.GeraLogIoT(metodo, classe, mensagem, Alnolor.Componentes.Logger.CategoriaLogAplicacao.Log);
         }
     }
 
     /// <summary>
     /// Products not listed here, including any values added to the enum later, map to Outro.
     /// </summary>
-    protected EnumTipoDispositivo MapDeviceType(EnumProdutoTALNEVAN s)
+    protected EnumTipoDispositivo MapDeviceType(EnumProdutoTALNEVAN produto)
     {
         EnumTipoDispositivo result = EnumTipoDispositivo.Outro;
-        switch (s)
+        switch (produto)
         {
             case EnumProdutoTALNEVAN.IND474:
             case EnumProdutoTALNEVAN.IND474_LAN:
@@ -267,14 +267,14 @@ internal class LicenseBase
         IoTDevicesController.Objeto.OnIoTDeviceException += new UnhandledExceptionEventHandler(m_EventoOnIoTDeviceException);
     }
 
-    private static void m_EventoOnIoTDeviceException(object s, UnhandledExceptionEventArgs @as)
+    private static void m_EventoOnIoTDeviceException(object sender, UnhandledExceptionEventArgs e)
     {
         // ExceptionObject is cast to Exception without a check. A non-Exception payload would
         // throw inside this handler. Only one level of inner exception is logged.
-        string text = "EventoOnIoTDeviceException: " + ((Exception)@as.ExceptionObject).Message + Environment.NewLine + ((Exception)@as.ExceptionObject).StackTrace;
-        if (((Exception)@as.ExceptionObject).InnerException != null)
+        string text = "EventoOnIoTDeviceException: " + ((Exception)e.ExceptionObject).Message + Environment.NewLine + ((Exception)e.ExceptionObject).StackTrace;
+        if (((Exception)e.ExceptionObject).InnerException != null)
         {
-            text = text + Environment.NewLine + "EventoOnIoTDeviceException.InnerException: " + ((Exception)@as.ExceptionObject).InnerException.Message;
+            text = text + Environment.NewLine + "EventoOnIoTDeviceException.InnerException: " + ((Exception)e.ExceptionObject).InnerException.Message;
         }
         LoggerLMP.GeraLog(text, Alnolor.Componentes.Logger.CategoriaLogAplicacao.Erro);
     }
