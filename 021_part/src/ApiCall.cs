@@ -17,7 +17,7 @@ namespace UpdateLmpService
         public static async Task<bool> AdicionaNaBlackListAsync(InfoComputador infoComputador)
         {
             string portal;
-            LicenseSettings.cx(out portal);
+            LicenseSettings.ReadCloudPortal(out portal);
             using (HttpClient httpClient = new HttpClient())
             {
                 StringContent conteudo = new StringContent(JsonConvert.SerializeObject(infoComputador), Encoding.UTF8, "application/json");

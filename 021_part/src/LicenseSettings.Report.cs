@@ -8,7 +8,7 @@ using System.Text;
 /// </summary>
 public static partial class LicenseSettings
 {
-    public static string fu()
+    public static string DescribeHardware()
     {
         StringBuilder descricao = new StringBuilder();
         descricao.AppendLine($"Computador: {Environment.MachineName}");
@@ -18,7 +18,7 @@ public static partial class LicenseSettings
         return descricao.ToString();
     }
 
-    public static void cx(out string portal)
+    public static void ReadCloudPortal(out string portal)
     {
         if (!isLoaded)
         {

@@ -402,7 +402,7 @@ internal sealed class UpdateRunner
     private static void LogHardwareInfo()
     {
         AppendReport(StringTable.cg(691225016));
-        string hardwareInfo = LicenseSettings.fu();
+        string hardwareInfo = LicenseSettings.DescribeHardware();
         AppendReport(hardwareInfo);
     }
 
@@ -419,7 +419,7 @@ internal sealed class UpdateRunner
         };
         string settingsText;
         // The output text is not used afterward.
-        LicenseSettings.cx(out settingsText);
+        LicenseSettings.ReadCloudPortal(out settingsText);
         // Unsubscribing before subscribing keeps one handler even if this runs more than once.
         ApiCall.Log -= OnApiLog;
         ApiCall.Log += OnApiLog;
