@@ -13,7 +13,6 @@ public static class MacAddressReader
     public static string GetFirstMacAddress()
     {
         string macAddress = NetworkInterface.GetAllNetworkInterfaces().Where(me => me.OperationalStatus == OperationalStatus.Up).Select(me => me.GetPhysicalAddress().ToString()).FirstOrDefault();
-        string result = macAddress;
-        return result;
+        return macAddress;
     }
 }
