@@ -99,14 +99,10 @@ namespace talnevan.lmp.comuns.Backup
                         " ID Backup: {0} " +
                         "ID Envio Backup: {1}", containerConfigBackup.Id, envioBackup.Id), MethodBase.GetCurrentMethod().Name, "Backup", containerConfigBackup.IdAssinatura, CategoriaLogAplicacao.Informacao);
 
-                    #region PRIX4 – Problema no backup LMP - 16/10/2024
-
                     if (File.Exists(nomeArquivoZip))
                     {
                         File.Delete(nomeArquivoZip);
                     }
-
-                    #endregion
 
                     LoggerEventoBackup.GeraEvento(string.Format("Realizando Backup da Maquina {0}", containerConfigBackup.IdAssinatura), MethodBase.GetCurrentMethod().Name, "Backup", containerConfigBackup.IdAssinatura, CategoriaLogAplicacao.Informacao);
                     // Deletes every .bkp file in the folder whatever its name, but only zips that
