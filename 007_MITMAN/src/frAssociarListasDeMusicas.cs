@@ -174,8 +174,7 @@ namespace MIT_MAN
 
         private bool ListasDeMusicasJaAssociada(int codigoLista)
         {
-            bool _result = EncontraListasDeMusicasNoPlayer(codigoLista) != null;
-            return _result;
+            return EncontraListasDeMusicasNoPlayer(codigoLista) != null;
         }
 
         /// <summary>
