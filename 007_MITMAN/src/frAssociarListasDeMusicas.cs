@@ -104,9 +104,9 @@ namespace MIT_MAN
         /// </summary>
         private static List<MITListaDeMusicaVO> OrdenaLista(List<MITListaDeMusicaVO> lista)
         {
-            lista.Sort(delegate (MITListaDeMusicaVO midia1, MITListaDeMusicaVO midia2)
+            lista.Sort(delegate (MITListaDeMusicaVO lista1, MITListaDeMusicaVO lista2)
             {
-                return midia1.Ordem.CompareTo(midia2.Ordem);
+                return lista1.Ordem.CompareTo(lista2.Ordem);
             });
             return lista;
         }
@@ -183,10 +183,10 @@ namespace MIT_MAN
         private MITListaDeMusicaVO EncontraListasDeMusicasNoPlayer(int codigoLista)
         {
             MITListaDeMusicaVO _result = null;
-            foreach (MITListaDeMusicaVO MIT in ListaAssociadasAoPlayer)
-                if (MIT.CodigoLista == codigoLista)
+            foreach (MITListaDeMusicaVO lista in ListaAssociadasAoPlayer)
+                if (lista.CodigoLista == codigoLista)
                 {
-                    _result = MIT;
+                    _result = lista;
                     break;
                 }
             return _result;
@@ -226,10 +226,10 @@ namespace MIT_MAN
         private void AlteraOrdemLista()
         {
             int i = 0;
-            foreach (MITListaDeMusicaVO MIT in ListaAssociadasAoPlayer)
+            foreach (MITListaDeMusicaVO lista in ListaAssociadasAoPlayer)
             {
                 i++;
-                MIT.Ordem = i;
+                lista.Ordem = i;
             }
         }
 
@@ -329,10 +329,10 @@ namespace MIT_MAN
         private MITListaDeMusicaVO EncontraListaPorPosicao(int Ordem)
         {
             MITListaDeMusicaVO _result = null;
-            foreach (MITListaDeMusicaVO Midia in ListaAssociadasAoPlayer)
-                if (Midia.Ordem == Ordem)
+            foreach (MITListaDeMusicaVO lista in ListaAssociadasAoPlayer)
+                if (lista.Ordem == Ordem)
                 {
-                    _result = Midia;
+                    _result = lista;
                     break;
                 }
             return _result;
