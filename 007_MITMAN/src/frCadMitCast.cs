@@ -187,7 +187,7 @@ namespace MIT_MAN
             // is checked only while the keyboard is in use.
             if (this.edDispositivo.Value <= 0M && this.edDispositivo.Enabled)
             {
-                int num = (int)MessageBox.Show("O código do identificador do teclado deve ser um valor entre 1 e 99.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("O código do identificador do teclado deve ser um valor entre 1 e 99.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 flag = false;
                 this.navegacao.CancelaProximaAcao = true;
                 this.edDispositivo.Focus();
@@ -200,7 +200,7 @@ namespace MIT_MAN
             bool flag = true;
             if (this.txtNomeDepto.Enabled && this.txtNomeDepto.Text.Trim().Length == 0 && usaSenha)
             {
-                int num = (int)MessageBox.Show("Por favor, informe a legenda do departamento.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Por favor, informe a legenda do departamento.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 flag = false;
                 this.navegacao.CancelaProximaAcao = true;
                 this.txtNomeDepto.Focus();
@@ -213,7 +213,7 @@ namespace MIT_MAN
             bool flag = true;
             if (this.txtDescricaoMIT.Text.Trim().Length == 0)
             {
-                int num = (int)MessageBox.Show("Por favor, informe a descrição do MIT.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Por favor, informe a descrição do MIT.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 flag = false;
                 this.navegacao.CancelaProximaAcao = true;
                 this.txtDescricaoMIT.Focus();
@@ -227,7 +227,7 @@ namespace MIT_MAN
             // With passwords issued by scales, at least one department must exist in the combo.
             if (this.FTipoEnvioSenha == TipoEnvioSenhaEnum.PelaBalanca && this.cbDepto.Items.Count <= 0)
             {
-                int num = (int)MessageBox.Show("É necessário cadastrar ao menos um departamento, para utilizar a configuração de senha por MIT-Player.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("É necessário cadastrar ao menos um departamento, para utilizar a configuração de senha por MIT-Player.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 flag = false;
                 this.navegacao.CancelaProximaAcao = true;
             }
@@ -256,7 +256,7 @@ namespace MIT_MAN
                     dateTime3 = new DateTime(dateTime1.Year, dateTime1.Month, dateTime1.Day);
                     if (dateTime2 > dateTime3)
                     {
-                        int num = (int)MessageBox.Show("A data de início é maior que a data de fim", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("A data de início é maior que a data de fim", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         flag = false;
                         this.navegacao.CancelaProximaAcao = true;
                         break;
@@ -302,7 +302,7 @@ namespace MIT_MAN
                         {
                             if (str.IndexOf(row.Cells[7].Value.ToString()[index]) < 0)
                             {
-                                int num3 = (int)MessageBox.Show("Os dias da semana configurados na agenda, estão fora da data de início e fim da execução da grade", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                MessageBox.Show("Os dias da semana configurados na agenda, estão fora da data de início e fim da execução da grade", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 flag = false;
                                 this.navegacao.CancelaProximaAcao = true;
                                 break;
@@ -525,7 +525,7 @@ namespace MIT_MAN
             if (!this.mit.Localiza(this.navegacao.Cadastro.Chave, string.Format("{0:000000}", Convert.ToInt32(Codigo)), null))
             {
                 this.mit.Localiza(this.navegacao.Cadastro.Chave, string.Format("{0:000000}", num), null);
-                int num1 = (int)MessageBox.Show("Código não encontrado!!!", "Erro");
+                MessageBox.Show("Código não encontrado!!!", "Erro");
             }
         }
 
@@ -540,7 +540,7 @@ namespace MIT_MAN
             }
             catch
             {
-                int num = (int)MessageBox.Show("Código inválido!!!", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Código inválido!!!", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -568,7 +568,7 @@ namespace MIT_MAN
                     flag = mitCastPro.ChecaExistenciaCodigoEntreLightEPro(num);
                     if (flag)
                     {
-                        int num1 = (int)MessageBox.Show("Código já cadastrado.");
+                        MessageBox.Show("Código já cadastrado.");
                     }
                 }
                 // The length limit is checked only when not editing an existing record.
@@ -881,14 +881,14 @@ namespace MIT_MAN
         {
             if (this.txtMacMIT.Text.Trim().Length == 0)
             {
-                int num1 = (int)MessageBox.Show("Por favor, verifique o MAC Address informado.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Por favor, verifique o MAC Address informado.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 this.navegacao.CancelaProximaAcao = true;
                 this.txtMacMIT.Focus();
                 return false;
             }
             if (this.FormataEValidaMacAddress())
                 return true;
-            int num2 = (int)MessageBox.Show("Por favor, verifique o MAC Address informado.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Por favor, verifique o MAC Address informado.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             this.navegacao.CancelaProximaAcao = true;
             this.txtMacMIT.Focus();
             return false;
@@ -924,7 +924,7 @@ namespace MIT_MAN
             using (frDiasSemana frDiasSemana = new frDiasSemana())
             {
                 frDiasSemana.DiasExibicao = this.dgProgramacao.Rows[e.RowIndex].Cells[7].Value.ToString();
-                int num = (int)frDiasSemana.ShowDialog();
+                frDiasSemana.ShowDialog();
                 this.dgProgramacao.Rows[e.RowIndex].Cells[7].Value = (object)frDiasSemana.DiasExibicao;
             }
         }
@@ -944,7 +944,7 @@ namespace MIT_MAN
             using (frAssociarListasDeMusicas frAssociarListasDeMusicas = new frAssociarListasDeMusicas())
             {
                 frAssociarListasDeMusicas.ListaAssociadasAoPlayer = this.ListaMusicaAssociadas;
-                int num = (int)frAssociarListasDeMusicas.ShowDialog();
+                frAssociarListasDeMusicas.ShowDialog();
                 this.navegacao.EstadoInsercaoEdicao();
             }
         }
