@@ -869,12 +869,12 @@ namespace MIT_MAN
         {
             // The selected department is remembered so it can be reselected after the department
             // dialog closes and the list is reloaded.
-            int? nullable = (int?)this.cbDepto.SelectedValue;
+            int? idSelect = (int?)this.cbDepto.SelectedValue;
             using (frCadDepartamento frCadDepartamento = new frCadDepartamento())
                 frCadDepartamento.ShowDialog();
             this.PreencheDepto();
-            if (nullable.GetValueOrDefault() != -1 && nullable.HasValue)
-                this.cbDepto.SelectedValue = (object)nullable;
+            if (idSelect.GetValueOrDefault() != -1 && idSelect.HasValue)
+                this.cbDepto.SelectedValue = idSelect;
         }
 
         private bool ValidaMac()
