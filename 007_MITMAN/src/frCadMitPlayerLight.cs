@@ -270,7 +270,7 @@ namespace MIT_MAN
 
         private void btnDepartamento_Click(object sender, EventArgs e)
         {
-            int? _DeptoSelecionado_ = (int?)cbDepartamento.SelectedValue;
+            int? _DeptoSelecionado = (int?)cbDepartamento.SelectedValue;
             using (frCadDepartamento _Depto = new frCadDepartamento())
             {
                 _Depto.ShowDialog();
@@ -278,8 +278,8 @@ namespace MIT_MAN
             PreencheDepartamento();
             // The departments dialog may change the list. The previous selection is restored by
             // value after the list is reloaded.
-            if (_DeptoSelecionado_.HasValue)
-                cbDepartamento.SelectedValue = _DeptoSelecionado_;
+            if (_DeptoSelecionado.HasValue)
+                cbDepartamento.SelectedValue = _DeptoSelecionado;
         }
 
         private void PreencheDepartamento()
@@ -494,19 +494,19 @@ namespace MIT_MAN
             bool validacao = true;
             Lojas _Lojas = new Lojas();
             _Lojas.CarregaArquivoCFGLojas();
-            List<LojaVO> _Lojas_ = _Lojas.LojasCadastradas;
+            List<LojaVO> _LojasCadastradas = _Lojas.LojasCadastradas;
             
             using (CheckBanco _ChecaBanco = new CheckBanco())
             {
                 // Every store in the configuration file is searched through its own connection.
                 // The finally block closes each connection even when Localiza throws.
-                foreach (LojaVO _Loja in _Lojas_)
+                foreach (LojaVO _Loja in _LojasCadastradas)
                 {
 
                     using (MITPlayerLight _MIT = new MITPlayerLight())
                     {                        
-                        string _Conexao_ = _ChecaBanco.CarregaStringViaConfiguracaoViaStream(_Loja.Configuracao);
-                        _MIT.Conexao = new SqlConnection(_Conexao_);
+                        string _Conexao = _ChecaBanco.CarregaStringViaConfiguracaoViaStream(_Loja.Configuracao);
+                        _MIT.Conexao = new SqlConnection(_Conexao);
                         _MIT.Chave = "MPL_ENDERECO_MAC";
 
                         try
