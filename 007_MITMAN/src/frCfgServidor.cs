@@ -20,7 +20,7 @@ namespace MIT_MAN
         private CheckBox chkAplicarTodasLojas;
         private NumericUpDown txtPortaServidorLMP;
         private Label label9;
-        private Button btnCompResp;
+        private Button btnIPServidorLMP;
         private ValidacaoTextBox txtIPServidorLMP;
         private Label label3;
         private GroupBox grpEdicao;
@@ -28,7 +28,7 @@ namespace MIT_MAN
         private PictureBox pictureBox1;
         private Label label2;
         private ValidacaoTextBox txtIpCompResponsavel;
-        private Button button1;
+        private Button btnCompResp;
         private IContainer components = null;
 
         private struct CONSTANTES
@@ -94,10 +94,10 @@ namespace MIT_MAN
         }
 
         /// <summary>
-        /// Despite its name, this picker fills the licence-server address, while button1 fills the
-        /// responsible computer's address.
+        /// This picker fills the licence-server address, while btnCompResp fills the responsible
+        /// computer's address.
         /// </summary>
-        private void btnCompResp_Click(object sender, EventArgs e)
+        private void btnIPServidorLMP_Click(object sender, EventArgs e)
         {
             using (frConsultaIps consIps = new frConsultaIps())
             {
@@ -224,7 +224,7 @@ namespace MIT_MAN
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnCompResp_Click(object sender, EventArgs e)
         {
             using (frConsultaIps consIps = new frConsultaIps())
             {
@@ -252,13 +252,13 @@ namespace MIT_MAN
             this.chkAplicarTodasLojas = new CheckBox();
             this.txtPortaServidorLMP = new NumericUpDown();
             this.label9 = new Label();
-            this.btnCompResp = new Button();
+            this.btnIPServidorLMP = new Button();
             this.txtIPServidorLMP = new ValidacaoTextBox();
             this.label3 = new Label();
             this.grpEdicao = new GroupBox();
             this.label2 = new Label();
             this.txtIpCompResponsavel = new ValidacaoTextBox();
-            this.button1 = new Button();
+            this.btnCompResp = new Button();
             this.chkHabilitaEdicao = new CheckBox();
             this.pictureBox1 = new PictureBox();
             this.pBotoes.SuspendLayout();
@@ -345,17 +345,17 @@ namespace MIT_MAN
             this.label9.TabIndex = 22;
             this.label9.Text = "Porta Servidor de LMP (default: 4000)";
             // 
-            // btnCompResp
+            // btnIPServidorLMP
             // 
-            this.btnCompResp.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.btnCompResp.Location = new Point(189, 45);
-            this.btnCompResp.Name = "btnCompResp";
-            this.btnCompResp.Size = new Size(27, 22);
-            this.btnCompResp.TabIndex = 21;
-            this.btnCompResp.Text = "...";
-            this.btnCompResp.UseCompatibleTextRendering = true;
-            this.btnCompResp.UseVisualStyleBackColor = false;
-            this.btnCompResp.Click += new EventHandler(this.btnCompResp_Click);
+            this.btnIPServidorLMP.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnIPServidorLMP.Location = new Point(189, 45);
+            this.btnIPServidorLMP.Name = "btnIPServidorLMP";
+            this.btnIPServidorLMP.Size = new Size(27, 22);
+            this.btnIPServidorLMP.TabIndex = 21;
+            this.btnIPServidorLMP.Text = "...";
+            this.btnIPServidorLMP.UseCompatibleTextRendering = true;
+            this.btnIPServidorLMP.UseVisualStyleBackColor = false;
+            this.btnIPServidorLMP.Click += new EventHandler(this.btnIPServidorLMP_Click);
             // 
             // txtIPServidorLMP
             // 
@@ -378,13 +378,13 @@ namespace MIT_MAN
             // 
             this.grpEdicao.Controls.Add(this.label2);
             this.grpEdicao.Controls.Add(this.txtIpCompResponsavel);
-            this.grpEdicao.Controls.Add(this.button1);
+            this.grpEdicao.Controls.Add(this.btnCompResp);
             this.grpEdicao.Controls.Add(this.label3);
             this.grpEdicao.Controls.Add(this.txtPortaServidorLMP);
             this.grpEdicao.Controls.Add(this.chkAplicarTodasLojas);
             this.grpEdicao.Controls.Add(this.label9);
             this.grpEdicao.Controls.Add(this.txtIPServidorLMP);
-            this.grpEdicao.Controls.Add(this.btnCompResp);
+            this.grpEdicao.Controls.Add(this.btnIPServidorLMP);
             this.grpEdicao.Location = new Point(14, 99);
             this.grpEdicao.Name = "grpEdicao";
             this.grpEdicao.Size = new Size(426, 152);
@@ -408,17 +408,17 @@ namespace MIT_MAN
             this.txtIpCompResponsavel.Size = new Size(142, 20);
             this.txtIpCompResponsavel.TabIndex = 25;
             // 
-            // button1
+            // btnCompResp
             // 
-            this.button1.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.button1.Location = new Point(383, 46);
-            this.button1.Name = "button1";
-            this.button1.Size = new Size(27, 22);
-            this.button1.TabIndex = 26;
-            this.button1.Text = "...";
-            this.button1.UseCompatibleTextRendering = true;
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new EventHandler(this.button1_Click);
+            this.btnCompResp.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnCompResp.Location = new Point(383, 46);
+            this.btnCompResp.Name = "btnCompResp";
+            this.btnCompResp.Size = new Size(27, 22);
+            this.btnCompResp.TabIndex = 26;
+            this.btnCompResp.Text = "...";
+            this.btnCompResp.UseCompatibleTextRendering = true;
+            this.btnCompResp.UseVisualStyleBackColor = false;
+            this.btnCompResp.Click += new EventHandler(this.btnCompResp_Click);
             // 
             // chkHabilitaEdicao
             // 
