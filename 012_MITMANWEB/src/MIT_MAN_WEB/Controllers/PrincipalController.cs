@@ -21,10 +21,10 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult RetornaUrlMidia(string dadosSessao, int sequencialConteudo, TipoConteudoLight tipoConteudo)
         {
-            using (WCFClientFacade forms = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 int intervaloRetorno = 0;
-                string urlStreaming = forms.RetornaUrlMidia(dadosSessao, sequencialConteudo, tipoConteudo, out intervaloRetorno);
+                string urlStreaming = proxy.RetornaUrlMidia(dadosSessao, sequencialConteudo, tipoConteudo, out intervaloRetorno);
 
                 if (string.IsNullOrEmpty(urlStreaming))
                 {
@@ -49,9 +49,9 @@ namespace MIT_MAN_WEB.Controllers
         public ActionResult ObtemImagem(int sequencialConteudo, int largura, int altura, string dadosSessao)
         {
             string nomeConteudo = string.Empty;
-            using (WCFClientFacade forms = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
-                nomeConteudo = forms.ObtemCaminhoMidia(sequencialConteudo, dadosSessao);
+                nomeConteudo = proxy.ObtemCaminhoMidia(sequencialConteudo, dadosSessao);
             }
 
             byte[] dadosImagem = null;
@@ -81,10 +81,10 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult ObtemListaLojas(string macAddress)
         {
-            using (WCFClientFacade forms = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 bool isMitPlayerAWS;
-                string[] lojas = forms.ObtemListaLojas(macAddress, out isMitPlayerAWS);
+                string[] lojas = proxy.ObtemListaLojas(macAddress, out isMitPlayerAWS);
 
                 if (lojas == null || lojas.Length == 0 )
                 {
@@ -138,11 +138,11 @@ namespace MIT_MAN_WEB.Controllers
             try
             {
                 ModeloMITLightVO modeloDeGrade = null;
-                using (WCFClientFacade form = new WCFClientFacade())
+                using (WCFClientFacade proxy = new WCFClientFacade())
                 {
                     try
                     {
-                        string informacoesLicenca = form.InformacoesHardKey();
+                        string informacoesLicenca = proxy.InformacoesHardKey();
 
                         if (!string.IsNullOrEmpty(informacoesLicenca))
                         {
@@ -154,7 +154,7 @@ namespace MIT_MAN_WEB.Controllers
                                 {
                                     try
                                     {
-                                        modeloDeGrade = form.ObtemModeloDeGradeConfigurado(dadosSessao);
+                                        modeloDeGrade = proxy.ObtemModeloDeGradeConfigurado(dadosSessao);
                                     }
                                     catch (Exception ex)
                                     {
@@ -203,11 +203,11 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult VerificaServicoWCF()
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 try
                 {
-                    bool retorno = form.VerificaServicoWCF();
+                    bool retorno = proxy.VerificaServicoWCF();
                     return Json(new
                     {
                         sucesso = retorno,
@@ -229,13 +229,13 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult PreCadastraMITPlayerLight(string macAddress, string IP, string Versao, string Loja, int tipo = 0)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 try
                 {
                     int sequencialRede;
                     string identificadorEquipamento;
-                    bool registradoComSucesso = form.PreCadastraMITPlayerLight(macAddress, IP, Versao, Loja, out sequencialRede, out identificadorEquipamento, tipo) ;
+                    bool registradoComSucesso = proxy.PreCadastraMITPlayerLight(macAddress, IP, Versao, Loja, out sequencialRede, out identificadorEquipamento, tipo) ;
 
                     string mensagemRetorno = registradoComSucesso ? string.Empty : "Erro ao executar método WCF";
 
@@ -270,7 +270,7 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult PreCadastraMITCastProV1(string dadosSessao, string IP, string Versao, string Loja)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 try
                 {
@@ -280,7 +280,7 @@ namespace MIT_MAN_WEB.Controllers
                     int larguraResolucao;
                     int alturaResolucao;
 
-                    bool registradoComSucesso = form.PreCadastraMITPlayerCast(dadosSessao, IP, Versao, Loja, out sequencialRede,
+                    bool registradoComSucesso = proxy.PreCadastraMITPlayerCast(dadosSessao, IP, Versao, Loja, out sequencialRede,
                                         out numeroAmbiente, out nomeAmbiente, out larguraResolucao, out alturaResolucao);
 
                     string mensagemRetorno = registradoComSucesso ? string.Empty : "Erro ao executar método WCF";
@@ -318,13 +318,13 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult LicencasExcedidas()
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 try
                 {
                     int licencasExcedidas;
                     int licencasExcedidasPassthru;
-                    bool licencasExcedidasTotal = form.LicencasExcedidas(out licencasExcedidas, out licencasExcedidasPassthru);
+                    bool licencasExcedidasTotal = proxy.LicencasExcedidas(out licencasExcedidas, out licencasExcedidasPassthru);
                     
                     return Json(
                         new
@@ -351,11 +351,11 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult MitPossuiLicenca(string macAddress)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 try
                 {
-                    bool possuiLicenca = form.MitPossuiLicenca(macAddress);
+                    bool possuiLicenca = proxy.MitPossuiLicenca(macAddress);
 
                     return Json(new
                         {
@@ -378,14 +378,14 @@ namespace MIT_MAN_WEB.Controllers
         [HttpGet]
         public ActionResult ConfiguracoesGeraisMIT(string ultimaDataRecebida)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 try
                 {
                     DateTime dataHoraUltimaAlteracao = new DateTime(Convert.ToInt64(ultimaDataRecebida));
                     bool existeAlteracoes = false;
                     DateTime novaDataHoraAlteracao = DateTime.MinValue;
-                    string[] configuracoes = form.ConfiguracoesGeraisMIT(dataHoraUltimaAlteracao, out existeAlteracoes, out novaDataHoraAlteracao);
+                    string[] configuracoes = proxy.ConfiguracoesGeraisMIT(dataHoraUltimaAlteracao, out existeAlteracoes, out novaDataHoraAlteracao);
                     if (existeAlteracoes)
                     {
                         return Json(new
@@ -435,9 +435,9 @@ namespace MIT_MAN_WEB.Controllers
             {                
                 string[] formatterLogs = Newtonsoft.Json.JsonConvert.DeserializeObject<string[]>(logs);
 
-                using (WCFClientFacade form = new WCFClientFacade())
+                using (WCFClientFacade proxy = new WCFClientFacade())
                 {
-                    form.RegistrarLogPlayer(dadosSessao, versaoJS, formatterLogs);
+                    proxy.RegistrarLogPlayer(dadosSessao, versaoJS, formatterLogs);
 
                     return Json(new
                                 {
@@ -469,9 +469,9 @@ namespace MIT_MAN_WEB.Controllers
             {
                 string[] infosVideos = Newtonsoft.Json.JsonConvert.DeserializeObject<string[]>(infoVideos);
 
-                using (WCFClientFacade form = new WCFClientFacade())
+                using (WCFClientFacade proxy = new WCFClientFacade())
                 {
-                    form.RegistrarInfoVideo(dadosSessao, versaoJS, infosVideos);
+                    proxy.RegistrarInfoVideo(dadosSessao, versaoJS, infosVideos);
 
                     return Json(new
                     {
@@ -525,9 +525,9 @@ namespace MIT_MAN_WEB.Controllers
         {
             try
             {
-                using (WCFClientFacade form = new WCFClientFacade())
+                using (WCFClientFacade proxy = new WCFClientFacade())
                 {
-                    form.TrataTerminoConteudo(dadosSessao, zona, ordem);
+                    proxy.TrataTerminoConteudo(dadosSessao, zona, ordem);
                 }
             }
             catch (Exception ex)

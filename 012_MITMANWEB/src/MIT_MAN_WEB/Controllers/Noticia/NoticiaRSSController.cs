@@ -25,10 +25,10 @@ namespace MIT_MAN_WEB.Controllers.Noticia
                 });
             }
 
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 int beginOffset = 0;
-                string item = form.ObtemNoticia(sequencialNoticia, dadosSessao, TipoMITPlayer.MitPlayerLight);
+                string item = proxy.ObtemNoticia(sequencialNoticia, dadosSessao, TipoMITPlayer.MitPlayerLight);
 
                 if (string.IsNullOrEmpty(item))
                 {
@@ -56,9 +56,9 @@ namespace MIT_MAN_WEB.Controllers.Noticia
             try
             {
                 string retorno;
-                using (WCFClientFacade form = new WCFClientFacade())
+                using (WCFClientFacade proxy = new WCFClientFacade())
                 {
-                    retorno = form.ObtemNoticiasV1(listaConteudosSerializada, dadosSessao);
+                    retorno = proxy.ObtemNoticiasV1(listaConteudosSerializada, dadosSessao);
                 }
 
                 resultado.Sucesso = true;

@@ -29,11 +29,11 @@ namespace MIT_MAN_WEB.Controllers.PrevisaoTempo
             int altura = Convert.ToInt32(alturaF);
             string dados = string.Empty;
 
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 try
                 {
-                    dados = form.ObtemNoticia(sequencialNoticia, dadosSessao, tipoMit); 
+                    dados = proxy.ObtemNoticia(sequencialNoticia, dadosSessao, tipoMit); 
                 }
                 catch
                 {
@@ -59,12 +59,12 @@ namespace MIT_MAN_WEB.Controllers.PrevisaoTempo
         [HttpGet]
         public ActionResult ObtemIntervaloPrevisaoTempo(int sequencialNoticia, string dadosSessao, TipoMITPlayer tipoMit = TipoMITPlayer.MitPlayerLight)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 int intervalo = 0;
                 try
                 {
-                    intervalo = form.ObtemIntervaloNoticia(sequencialNoticia, dadosSessao, tipoMit);
+                    intervalo = proxy.ObtemIntervaloNoticia(sequencialNoticia, dadosSessao, tipoMit);
                 }
                 catch
                 {

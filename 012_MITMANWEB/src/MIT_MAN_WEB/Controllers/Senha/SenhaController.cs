@@ -18,13 +18,13 @@ namespace MIT_MAN_WEB.Controllers.Senha
                 ipAdress = ipAdress.Remove(0, ipAdress.IndexOf(":") + 1);
             }
 
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 ControleSenhasVO[] listaSenhas = null;
 
                 try
                 {
-                    listaSenhas = form.ObtemSenhasDisponiveis(dadosSessao, ipAdress, versao, tipoAtendimento);
+                    listaSenhas = proxy.ObtemSenhasDisponiveis(dadosSessao, ipAdress, versao, tipoAtendimento);
                 }
                 catch (Exception ex)
                 {
@@ -43,13 +43,13 @@ namespace MIT_MAN_WEB.Controllers.Senha
         [HttpGet]
         public ActionResult ObtemDeptos(string dadosSessao, string listaDeptos)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 int[] sequenciais = Newtonsoft.Json.JsonConvert.DeserializeObject<int[]>(listaDeptos);
                 Dictionary<int, string> deptos;
                 try
                 {
-                    deptos = form.ObtemDepartamentos(dadosSessao, sequenciais);
+                    deptos = proxy.ObtemDepartamentos(dadosSessao, sequenciais);
                 }
                 catch (Exception ex)
                 {
@@ -68,27 +68,27 @@ namespace MIT_MAN_WEB.Controllers.Senha
         [HttpGet]
         public void LimpaSenhasAntigas(string dadosSessao)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
-                form.LimpaSenhasAntigas(dadosSessao);
+                proxy.LimpaSenhasAntigas(dadosSessao);
             }
         }
         
         [HttpGet]
         public void SolicitaSenha(string dadosSessao, TipoSolicitacaoSenha tipoSolicitacaoSenha, string senhaDigitada)
         {
-            using (WCFClientFacade form = new WCFClientFacade())
+            using (WCFClientFacade proxy = new WCFClientFacade())
             {
                 switch (tipoSolicitacaoSenha)
                 {
                     case TipoSolicitacaoSenha.RepetirSenha:
-                        form.SolicitaRepetirUltimaSenha(dadosSessao);
+                        proxy.SolicitaRepetirUltimaSenha(dadosSessao);
                         break;
                     case TipoSolicitacaoSenha.IncrementarSenha:
-                        form.SolicitaIncrementoDeSenha(dadosSessao);
+                        proxy.SolicitaIncrementoDeSenha(dadosSessao);
                         break;
                     case TipoSolicitacaoSenha.SenhaEspecifica:
-                        form.SolicitaSenhaEspefica(dadosSessao, senhaDigitada);
+                        proxy.SolicitaSenhaEspefica(dadosSessao, senhaDigitada);
                         break;
                 }
             }
