@@ -58,48 +58,48 @@ namespace MIT_MAN_WEB.ClientWCF
 
                 if (endpointAddressW.ToLower().StartsWith("http://"))
                 {
-                    WSHttpBinding basicHttpBinding = new WSHttpBinding();
+                    WSHttpBinding wsHttpBinding = new WSHttpBinding();
                     // Send and receive timeouts are both 8 seconds. A service call that takes
                     // longer throws TimeoutException, and the channel may then be Faulted, so this
                     // instance cannot be reused.
-                    basicHttpBinding.SendTimeout = TimeSpan.FromSeconds(8);
-                    basicHttpBinding.ReceiveTimeout = TimeSpan.FromSeconds(8);
+                    wsHttpBinding.SendTimeout = TimeSpan.FromSeconds(8);
+                    wsHttpBinding.ReceiveTimeout = TimeSpan.FromSeconds(8);
                     // UTF8 text encoding applies only to the HTTP binding; NetTcpBinding uses its
                     // own binary encoding.
-                    basicHttpBinding.TextEncoding = System.Text.Encoding.UTF8;
+                    wsHttpBinding.TextEncoding = System.Text.Encoding.UTF8;
                     // Same mode as the service's HTTP endpoint (009).
-                    basicHttpBinding.Security.Mode = SecurityMode.None;
-                    basicHttpBinding.MaxReceivedMessageSize = intBufferSizeP;
+                    wsHttpBinding.Security.Mode = SecurityMode.None;
+                    wsHttpBinding.MaxReceivedMessageSize = intBufferSizeP;
 
-                    basicHttpBinding.ReaderQuotas.MaxStringContentLength = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxArrayLength = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxNameTableCharCount = intBufferSizeP;
+                    wsHttpBinding.ReaderQuotas.MaxStringContentLength = intBufferSizeP;
+                    wsHttpBinding.ReaderQuotas.MaxArrayLength = intBufferSizeP;
+                    wsHttpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
+                    wsHttpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
+                    wsHttpBinding.ReaderQuotas.MaxNameTableCharCount = intBufferSizeP;
 
-                    cliente = new MitWcfClient(basicHttpBinding, endpointAddress);
+                    cliente = new MitWcfClient(wsHttpBinding, endpointAddress);
                 }
                 else
                 {
-                    NetTcpBinding basicHttpBinding = new NetTcpBinding();
+                    NetTcpBinding netTcpBinding = new NetTcpBinding();
                     // Same 8 second limits as the HTTP branch. Keep both branches in step when
                     // changing timeouts or quotas.
-                    basicHttpBinding.SendTimeout = TimeSpan.FromSeconds(8);
-                    basicHttpBinding.ReceiveTimeout = TimeSpan.FromSeconds(8);
-                    basicHttpBinding.MaxReceivedMessageSize = intBufferSizeP;
+                    netTcpBinding.SendTimeout = TimeSpan.FromSeconds(8);
+                    netTcpBinding.ReceiveTimeout = TimeSpan.FromSeconds(8);
+                    netTcpBinding.MaxReceivedMessageSize = intBufferSizeP;
 
-                    basicHttpBinding.ReaderQuotas.MaxStringContentLength = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxArrayLength = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
-                    basicHttpBinding.ReaderQuotas.MaxNameTableCharCount = intBufferSizeP;
+                    netTcpBinding.ReaderQuotas.MaxStringContentLength = intBufferSizeP;
+                    netTcpBinding.ReaderQuotas.MaxArrayLength = intBufferSizeP;
+                    netTcpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
+                    netTcpBinding.ReaderQuotas.MaxBytesPerRead = intBufferSizeP;
+                    netTcpBinding.ReaderQuotas.MaxNameTableCharCount = intBufferSizeP;
                     // The binding gets a fresh NetTcpSecurity with mode None, so the channel
                     // carries neither transport nor message security. The service endpoint must
                     // use the same mode, or the connection handshake fails.
-                    basicHttpBinding.Security = new NetTcpSecurity();
-                    basicHttpBinding.Security.Mode = SecurityMode.None;
+                    netTcpBinding.Security = new NetTcpSecurity();
+                    netTcpBinding.Security.Mode = SecurityMode.None;
 
-                    cliente = new MitWcfClient(basicHttpBinding, endpointAddress);
+                    cliente = new MitWcfClient(netTcpBinding, endpointAddress);
                 }
             }
         }
