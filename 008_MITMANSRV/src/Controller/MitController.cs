@@ -877,8 +877,8 @@ namespace MIT_MAN_SRV.Controller
         {
           var _inCached = _dicMITSCached[ipCorrigido];
           var agora = DateTime.Now;
-          var a = agora.Subtract(_inCached.DataUltimoAcessoRegistro);
-          if (a.Minutes > 2)
+          var dif = agora.Subtract(_inCached.DataUltimoAcessoRegistro);
+          if (dif.Minutes > 2)
           {
             mitEncontrado = this.ObtemLojaController(_inCached.Loja.Codigo).EncontraBalancaPorIP(ip);
 
@@ -1234,8 +1234,8 @@ namespace MIT_MAN_SRV.Controller
       {
         dadosLojaMIT = this._dicMITSCached[chaveCacheLojaMIT];
         var agora = DateTime.Now;
-        var a = agora.Subtract(dadosLojaMIT.DataUltimoAcessoRegistro);
-        if (a.Minutes > 2)
+        var dif = agora.Subtract(dadosLojaMIT.DataUltimoAcessoRegistro);
+        if (dif.Minutes > 2)
         {
           dadosLojaMIT = this.ObtemDadosMitPlayerECast(codigoMit, codigoLoja, TipoMITPlayer.CastPro);
           dadosLojaMIT.DataUltimoAcessoRegistro = DateTime.Now;
