@@ -69,16 +69,14 @@ namespace Alnolor.MIT.Player
         {
             Boolean ret = false;
 
-            ConfiguracaoMITTO configuracao = new ConfiguracaoMITTO();
             // This is the live object, not a copy; Serealiza encrypts its sensitive fields in
             // place.
-            configuracao = ConfiguracaoMIT;
+            ConfiguracaoMITTO configuracao = ConfiguracaoMIT;
 
             ret = Serealiza(configuracao);
 
             // Reads the file back so ConfiguracaoMIT again holds plain values after Criptografa
             // overwrote them on the shared object.
-            configuracao = new ConfiguracaoMITTO();
             Deserealiza(out configuracao);
             if (!ReferenceEquals(configuracao, null))
                 ConfiguracaoMIT = configuracao;
@@ -88,7 +86,7 @@ namespace Alnolor.MIT.Player
 
         private ConfiguracaoController()
         {
-            ConfiguracaoMITTO configuracao = new ConfiguracaoMITTO();
+            ConfiguracaoMITTO configuracao;
             // Deserealiza leaves the out value null when the folder or file is missing or reading
             // throws.
             Deserealiza(out configuracao);
