@@ -1551,8 +1551,7 @@ namespace Alnolor.MIT.Player
                 if (!ObtemProgramacao(midiaInfo.Programacao).ConteudoZonas.Contains(midiaInfo.Zona))
                     ObtemProgramacao(midiaInfo.Programacao).ConteudoZonas.Add(midiaInfo.Zona, new List<MidiaInfo>());
 
-                MidiaInfo midiaEncontrada = new MidiaInfo();
-                midiaEncontrada = null;
+                MidiaInfo midiaEncontrada = null;
 
                 if (midiaInfo.TipoConteudo == TipoConteudo.TabelaPreco)
                 {

@@ -1910,8 +1910,7 @@ namespace Alnolor.MIT.Player
                 if (!ObtemProgramacao(midiaInfo.Programacao).ConteudoZonas.Contains(midiaInfo.Zona))
                     ObtemProgramacao(midiaInfo.Programacao).ConteudoZonas.Add(midiaInfo.Zona, new List<MidiaInfo>());
 
-                MidiaInfo midiaExistente = new MidiaInfo();
-                midiaExistente = null;
+                MidiaInfo midiaExistente = null;
                 // apenas tabela de preços e Noticias de tel1 cheia que serão atualizados dinâmicamente
                 if (midiaInfo.TipoConteudo == TipoConteudo.TabelaPreco)
                 {
