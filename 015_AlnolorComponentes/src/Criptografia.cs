@@ -278,7 +278,7 @@ namespace Alnolor.Componentes
         }
 
        // Descriptografa (hex text, via StringParaHex/Hexa_Decimal/Decripta) is built once, in the
-       // form callers use: bool Descriptografa() in Criptografia.2.cs.
+       // form callers use: bool Descriptografa() in Criptografia.Emb.cs.
 
 
        private int StringParaHex(byte[] HexString, out int Retorno)
