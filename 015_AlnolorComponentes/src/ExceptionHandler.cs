@@ -192,7 +192,7 @@ namespace Alnolor.Componentes
             //Indica se o erro foi tratado
             bool ExecaoTratada = false;
             // The original message is kept on every call, handled or not.
-            ExcecaoNaoTratada = ex.Message.ToString();
+            ExcecaoNaoTratada = ex.Message;
 
             if (exceptionHandled != ErrosEnumExceptionHandler.Desconhecido)
             {
