@@ -50,7 +50,7 @@ namespace Alnolor.Componentes
             {
                 if (bytesDado < MAX_DATA_FIELD_TIRIS)
                 {
-                    this.msgRec[bytesDado] = (byte)valByte;
+                    this.msgRec[bytesDado] = valByte;
                     bytesDado++;
                 }
                 else
