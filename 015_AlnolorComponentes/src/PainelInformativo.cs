@@ -113,14 +113,14 @@ namespace Alnolor.Componentes
 					break;
 			}			
 		}
-		public void TextoEstatico( bool Tee )
+		public void TextoEstatico( bool sobreposicao )
 		{
 			switch ( Padraoprotocolo )
 			{
 				case ProtocoloPainelInf.Spider:
 					if ( ProtocoloComunicacao == null )
 						ProtocoloComunicacao = new PainelSpider();
-					((PainelSpider)ProtocoloComunicacao).Sobreposicao =Tee;
+					((PainelSpider)ProtocoloComunicacao).Sobreposicao =sobreposicao;
 					break;
 				case ProtocoloPainelInf.DDR500:
 					break;
