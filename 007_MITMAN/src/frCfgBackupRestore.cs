@@ -346,9 +346,9 @@ namespace MIT_MAN
                 String versaoBkp = infos[0].Split(':')[1].Trim();
                 String versaoSQLBkp = infos[1].Split(':')[1].Trim();
 
-                // A backup whose app version is newer than "7.0.97" is refused. The same literal
+                // A backup whose app version is newer than VERSAO_BANCO is refused. The same version
                 // is the target in AtualizaBases, so these must change together.
-                if (Metodos.ComparaVersoesApp(versaoBkp, "7.0.97") > 0)
+                if (Metodos.ComparaVersoesApp(versaoBkp, BackupNegocio.VERSAO_BANCO) > 0)
                 {
                     Mensagem.Exclamacao(this, "Não será possível efetuar o restore pois a versão do backup [" + versaoBkp +
                                      "] é mais atual que a versão deste MIT 7 [" + "7.0.97" + "].");
@@ -447,7 +447,7 @@ namespace MIT_MAN
                         try
                         {
                             FuncoesInstalador.AtualizaBancoDeDados(InfoProduto.AreaSalvacaoDadosComum(),
-                                                                    sCon, "7.0.97", true, loja.Codigo, true);
+                                                                    sCon, BackupNegocio.VERSAO_BANCO, true, loja.Codigo, true);
                         }
                         catch (Exception ex)
                         {

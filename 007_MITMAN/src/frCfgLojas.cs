@@ -221,13 +221,13 @@ namespace MIT_MAN
                             // An existing one goes through it only when the version check fails.
                             if (CheckBanco.BancoNovoFoiCriado)
                             {
-                                FuncoesInstalador.AtualizaBancoDeDados(InfoProduto.AreaSalvacaoDadosComum(), configuracaoEscolhida, "7.0.97", false, codigoLoja, true);
+                                FuncoesInstalador.AtualizaBancoDeDados(InfoProduto.AreaSalvacaoDadosComum(), configuracaoEscolhida, Alnolor.MIT.Comuns.Negocio.BackupNegocio.VERSAO_BANCO, false, codigoLoja, true);
                             }
                             else if (FuncoesGerais.VersaoBancoValida() == false)
                             {
                                 try
                                 {
-                                    FuncoesInstalador.AtualizaBancoDeDados(InfoProduto.AreaSalvacaoDadosComum(), configuracaoEscolhida, "7.0.97", true, codigoLoja, true);
+                                    FuncoesInstalador.AtualizaBancoDeDados(InfoProduto.AreaSalvacaoDadosComum(), configuracaoEscolhida, Alnolor.MIT.Comuns.Negocio.BackupNegocio.VERSAO_BANCO, true, codigoLoja, true);
                                     SincronizaMidiasDasLojas = true;
                                 }
                                 catch

@@ -206,7 +206,7 @@ namespace MIT_MAN
                         CheckBanco check = new CheckBanco();
                         string ConfiguracaoAtual = check.ConfiguracaoAtual();
                         this.AtualizaStatus(String.Format("Atualizando loja {0}...", lLojaEscolhida.Nome));
-                        FuncoesInstalador.AtualizaBancoDeDados(Alnolor.Componentes.InfoProduto.AreaSalvacaoDadosComum(), ConfiguracaoAtual, "7.0.97", true, lLojaEscolhida.Codigo, true);
+                        FuncoesInstalador.AtualizaBancoDeDados(Alnolor.Componentes.InfoProduto.AreaSalvacaoDadosComum(), ConfiguracaoAtual, Alnolor.MIT.Comuns.Negocio.BackupNegocio.VERSAO_BANCO, true, lLojaEscolhida.Codigo, true);
                         lLojaCompativel = true;
                     }
                     else
@@ -637,7 +637,7 @@ namespace MIT_MAN
                             // A result of -1 sets ExecutaMatC and stops the check without touching
                             // the database. Other invalid versions are left for
                             // VerificaLojasCadastradas to update.
-                            if (Alnolor.Componentes.Metodos.ComparaVersoesApp("7.0.97", FuncoesBanco.VersaoBanco(configuracaoAtual)) == -1)
+                            if (Alnolor.Componentes.Metodos.ComparaVersoesApp(Alnolor.MIT.Comuns.Negocio.BackupNegocio.VERSAO_BANCO, FuncoesBanco.VersaoBanco(configuracaoAtual)) == -1)
                             {
                                 _ExecutaMatC = true;
                                 lRetorno = false;
