@@ -768,8 +768,6 @@ namespace MIT_MAN
                 // Tabela de preço não pode ter o tempo inferior a 15 segundos.
                 if (tipoConteudo == (int)TipoConteudoLight.TAB_PRECO)
                     item.Tempo = Math.Max(item.Tempo, 15);
-                if (!TipoDeConteudoPermiteAssociacao(tipoConteudo))
-                    RoteiroContemItemExclusivo = true;
                 AddRoteiro(item);           
             }                                  
         }
@@ -815,10 +813,13 @@ namespace MIT_MAN
         
         /// <summary>
         /// Appends one row. Cells are addressed by name, and the weekday and schedule cells are
-        /// written only while the weekday filter is on.
+        /// written only while the weekday filter is on. A row of a type that allows no other rows
+        /// marks the roteiro as exclusive.
         /// </summary>
         void AddRoteiro(ConteudoCustomizado conteudo)
         {
+            if (!TipoDeConteudoPermiteAssociacao(conteudo.TipoConteudo))
+                RoteiroContemItemExclusivo = true;
             dgRoteiro.Rows.Add();
             int indexUltimoRow = dgRoteiro.Rows.Count - 1;
             dgRoteiro.Rows[indexUltimoRow].Cells[CONSTANTES.ROT_TIPO].Value = conteudo.TipoConteudo;
@@ -1152,8 +1153,6 @@ namespace MIT_MAN
                     if (!string.IsNullOrEmpty(tempDescricao))
                         item.DescricaoConteudo = tempDescricao;
 
-                    if (!TipoDeConteudoPermiteAssociacao(item.TipoConteudo))
-                        RoteiroContemItemExclusivo = true;
                     AddRoteiro(item);
                 }
             }
