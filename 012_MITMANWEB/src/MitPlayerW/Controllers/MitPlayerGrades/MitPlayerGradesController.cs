@@ -16,6 +16,11 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
     {
         #region Controller
 
+        /// <summary>
+        /// The only error text sent to the player; the exception itself is not returned.
+        /// </summary>
+        private const string MSG_ERRO_GENERICA = "Não foi possível processar a solicitação.";
+
         public MitPlayerGradesController() { }
 
 
@@ -51,7 +56,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
                 // Only a generic message is returned in the JSON response body.
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
                 return Json(result);
             }
         }
@@ -79,7 +84,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
                 return Json(result);
             }
         }
@@ -102,7 +107,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             catch (Exception e)
             {
                 // On failure only a generic message is returned, not the exception's details.
-                return Json(new { sucesso = false, excecao = "Não foi possível processar a solicitação." });
+                return Json(new { sucesso = false, excecao = MSG_ERRO_GENERICA });
             }
         }
 
@@ -125,7 +130,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             }
             catch (Exception e)
             {
-                return Json(new { sucesso = false, exception = "Não foi possível processar a solicitação.", url = retorno });
+                return Json(new { sucesso = false, exception = MSG_ERRO_GENERICA, url = retorno });
             }
         }
 
@@ -154,7 +159,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
             }
             return Json(result);
         }
@@ -180,7 +185,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
             }
             return Json(result);
         }
@@ -206,7 +211,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
             }
             return Json(result);
         }
@@ -247,7 +252,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
             }
             return Json(result);
         }
@@ -274,7 +279,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
             }
             return Json(result);
         }
@@ -355,7 +360,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
             }
             return Json(result);
         }
@@ -384,7 +389,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
                 return Json(result);
             }
         }
@@ -411,7 +416,7 @@ namespace MitPlayerW.Controllers.MitPlayerGrades
             {
                 result.Sucesso = false;
                 result.IsSuccessStatusCode = false;
-                result.MsgErro = "Não foi possível processar a solicitação.";
+                result.MsgErro = MSG_ERRO_GENERICA;
                 return Json(result);
             }
         }
