@@ -140,10 +140,9 @@ namespace Alnolor.Componentes
             // random digits. For example, "1230451" is 7 characters and gets 7 random digits.
             // Next(0, 9) gives digits from 0 to 8.
             string HashInicial = System.DateTime.Now.ToString("HHmmssFFFF");
-            Random Ale = this._Aleatorio;
             int i = HashInicial.Length;
             for (; i < TAMANHO_HASHCODE; i++)
-                HashInicial += Ale.Next(0, 9).ToString();
+                HashInicial += this._Aleatorio.Next(0, 9).ToString();
             return HashInicial;
         }
         
