@@ -14,13 +14,12 @@ namespace Alnolor.Componentes.Controls
         private static AlnolorValidacaoCustomizada alnolorValidacao;
 
         /// <summary>
-        /// Returns one shared instance, created on the first call. TipoDeValidacao and MinLength
-        /// set through it are seen by every caller that uses it.
+        /// Returns a new rule on each call, so the TipoDeValidacao and MinLength set on it apply
+        /// only to the control that it is given to.
         /// </summary>
         public static AlnolorValidacaoCustomizada ObtemInstancia()
         {
-            if (alnolorValidacao == null)
-                alnolorValidacao = new AlnolorValidacaoCustomizada();
+            alnolorValidacao = new AlnolorValidacaoCustomizada();
 
             return alnolorValidacao;
         }
