@@ -40,6 +40,13 @@ namespace Alnolor.Componentes.Tests
         }
 
         [Fact]
+        public void ArquivoParaByteDeArquivoInexistenteDevolveVazio()
+        {
+            var arquivo = new FileInfo(Path.Combine(PastaTemp(), "nao_existe.bin"));
+            Assert.Empty(Alnolor.Componentes.Utils.ArquivoUtils.ArquivoParaByte(arquivo));
+        }
+
+        [Fact]
         public void ZipUtilCompactaEDescompactaPasta()
         {
             string origem = Path.Combine(PastaTemp(), "midias");

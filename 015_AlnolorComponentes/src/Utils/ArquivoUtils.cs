@@ -65,9 +65,10 @@ namespace Alnolor.Componentes.Utils
             FileStream stream;
             byte[] resultado = null;
             string caminhoCompleto = arquivo.FullName;
-            long tamanho = arquivo.Length;
             if (System.IO.File.Exists(arquivo.FullName))
             {
+                // FileInfo.Length throws for a missing file, so it is read only here.
+                long tamanho = arquivo.Length;
                 // Convert.ToInt32 throws OverflowException for files larger than int.MaxValue
                 // bytes.
                 resultado = new byte[Convert.ToInt32(tamanho)];
