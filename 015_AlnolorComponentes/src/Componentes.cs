@@ -29,16 +29,18 @@ namespace Alnolor.Componentes
         }
 
         public event DadosProtocoloEventHandler OnDadosProntos;
+        DadosProtocoloEventHandler _FuncaoAssociada;
 
         /// <summary>
-        /// "OnDadosProntos -= OnDadosProntos" removes every handler attached so far, including the
-        /// one the Dosador constructor installs. Afterwards only funcao receives data.
+        /// funcao replaces the function associated by the previous call; handlers attached
+        /// otherwise, such as the one the Dosador constructor installs, keep receiving data.
         /// </summary>
         public void AssociaFuncaoAoEventoOnDadosProntos(DadosProtocoloEventHandler funcao)
         {
-            if (OnDadosProntos != null)
-                OnDadosProntos -= OnDadosProntos;
+            if (_FuncaoAssociada != null)
+                OnDadosProntos -= _FuncaoAssociada;
 
+            _FuncaoAssociada = funcao;
             OnDadosProntos += funcao;
         }
 

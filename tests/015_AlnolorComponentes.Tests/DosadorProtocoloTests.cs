@@ -1,5 +1,8 @@
 using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Alnolor.Componentes;
 using Xunit;
 
@@ -13,6 +16,21 @@ namespace Alnolor.Componentes.Tests
             dosador.OnMensagemPronta += (s, e) => mensagens.Add(e);
             dosador.TrataDados(Encoding.ASCII.GetBytes(linhas));
             return mensagens;
+        }
+
+        // Opens the Dosador on its TCP client path to the listener and has the controller send one message.
+        static bool AbreERecebe(Dosador dosador, TcpListener controlador, BlockingCollection<DosadorEventArgs> mensagens)
+        {
+            dosador.IP = "127.0.0.1";
+            dosador.PortaEthernet = ((IPEndPoint)controlador.LocalEndpoint).Port;
+            Assert.True(dosador.Abre());
+            using (var conexao = controlador.AcceptTcpClient())
+            {
+                Thread.Sleep(100); // the worker stopped by the reopen's Fecha has ended by now
+                conexao.GetStream().Write(Encoding.ASCII.GetBytes("LFOK\r\n"), 0, 6);
+                DosadorEventArgs resposta;
+                return mensagens.TryTake(out resposta, 5000);
+            }
         }
 
         [Fact]
@@ -32,6 +50,24 @@ namespace Alnolor.Componentes.Tests
             Assert.Equal("A", resposta.MensagemPronta);
             Assert.True(mensagens.TryTake(out resposta, 5000));
             Assert.Equal(3, resposta.Status);
+        }
+
+        [Fact]
+        public void FuncaoAssociadaAoDosadorNaoTiraOTratamentoDoProtocolo()
+        {
+            var controlador = new TcpListener(IPAddress.Loopback, 0);
+            controlador.Start();
+            var dosador = new Dosador();
+            var mensagens = new BlockingCollection<DosadorEventArgs>();
+            dosador.OnMensagemPronta += (s, e) => mensagens.Add(e);
+            int blocos = 0;
+            dosador.AssociaFuncaoAoEventoOnDadosProntos((s, e) => blocos++);
+            try
+            {
+                Assert.True(AbreERecebe(dosador, controlador, mensagens));
+                Assert.True(blocos > 0);
+            }
+            finally { dosador.Fecha(); controlador.Stop(); }
         }
     }
 }
