@@ -992,18 +992,19 @@ namespace Alnolor.Componentes
 
 
         /// <summary>
-        /// Queues the block and starts the worker only on the first call. The thread name uses
-        /// Remetente as it was at that moment. The returned count is the queued length, not the
-        /// bytes processed.
+        /// Queues the block and starts the worker on the first call, and again once the previous
+        /// worker has ended (stopped by PararTratamento, as Fecha does, or by an exception). The
+        /// thread name uses Remetente as it was at that moment. The returned count is the queued
+        /// length, not the bytes processed.
         /// </summary>
         public int TrataDados(byte[] Dados)
         {
             lock (dadosFila)
                 dadosFila.Add(Dados);
 
-            if (ThreadProtocolo == null)
+            if (ThreadProtocolo == null || !ThreadProtocolo.IsAlive)
             {
-                //           Começa a thread somente quando chega o primeiro dado.
+                //           Começa a thread quando chega o primeiro dado, e de novo se a anterior terminou.
                 ThreadProtocolo = new System.Threading.Thread(ExecutaTratamentoDados);
                 // A background thread does not keep the process alive on exit.
                 ThreadProtocolo.IsBackground = true;

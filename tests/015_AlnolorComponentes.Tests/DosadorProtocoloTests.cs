@@ -53,6 +53,22 @@ namespace Alnolor.Componentes.Tests
         }
 
         [Fact]
+        public void DosadorReabertoContinuaTratandoAsMensagens()
+        {
+            var controlador = new TcpListener(IPAddress.Loopback, 0);
+            controlador.Start();
+            var dosador = new Dosador();
+            var mensagens = new BlockingCollection<DosadorEventArgs>();
+            dosador.OnMensagemPronta += (s, e) => mensagens.Add(e);
+            try
+            {
+                Assert.True(AbreERecebe(dosador, controlador, mensagens));
+                Assert.True(AbreERecebe(dosador, controlador, mensagens));
+            }
+            finally { dosador.Fecha(); controlador.Stop(); }
+        }
+
+        [Fact]
         public void FuncaoAssociadaAoDosadorNaoTiraOTratamentoDoProtocolo()
         {
             var controlador = new TcpListener(IPAddress.Loopback, 0);
