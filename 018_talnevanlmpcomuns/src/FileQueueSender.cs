@@ -344,11 +344,12 @@ internal sealed class FileQueueSender : LicenseBase
                 try
                 {
                     filaArquivoNegocio.StringConexao = connectionString;
-                    filaArquivoNegocio.ExcluiRegistro(Convert.ToInt64(item.Codigo));
+                    long oldKey = Convert.ToInt64(item.Codigo);
                     filaArquivoNegocio.Entidade = item;
-                    // The row is deleted and saved again as a new record stamped with the current
-                    // time. This restarts the retry wait and may give the row a new key. If Salva
-                    // fails, the old row is already gone and only the error is logged.
+                    // The row is saved again as a new record stamped with the current time, and the
+                    // old row is deleted only once that save succeeded. This restarts the retry wait
+                    // and gives the row a new key. If Salva fails, the old row stays and the error
+                    // is logged.
                     item.DataUltimaTentativa = DateTime.Now;
                     filaArquivoNegocio.NovoRegistro = true;
                     bool saveFailed = !filaArquivoNegocio.Salva();
@@ -356,6 +357,10 @@ internal sealed class FileQueueSender : LicenseBase
                     {
                         Exception error = new Exception(StringDecoder.dw(265680346) + filaArquivoNegocio.MensagemErroCadastro);
                         LoggerLMP.GeraLog(Alnolor.Componentes.Logger.CategoriaLogAplicacao.Erro, error, GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    }
+                    else
+                    {
+                        filaArquivoNegocio.ExcluiRegistro(oldKey);
                     }
                 }
                 finally

@@ -139,6 +139,26 @@ namespace talnevan.lmp.comuns.Tests
         }
 
         [Fact]
+        public void MensagemReenfileiradaFicaNaFilaQuandoARegravacaoFalha()
+        {
+            // A queue table from before SegundosValidade: the requeue's new row cannot be saved, and the
+            // pending message must still be in the table afterwards.
+            string conexao = CriaBanco(TabelaFilaArquivos.Replace(", SegundosValidade int", ""),
+                "INSERT INTO tbFilaArquivos (DataAdd, DataUltimaTentativa, QtdeTentativasEnvio, Enviada, Unidade, CHAVE_NOME_CLOUD, DEVICE_NOME_CLOUD, MENSAGEM_JSON_NOME_CLOUD) VALUES (GETDATE(), GETDATE(), 1, 0, 0, 'k', 'dev', '{\"arq\":1}')");
+            var item = new FilaArquivo { Codigo = "1", Msg = new IoTMsg { DeviceId = "dev", SharedKey = "k", MensagemJson = "{\"arq\":1}" } };
+            Type tipo = typeof(FilaArquivoNegocio).Assembly.GetType("FileQueueSender");
+            tipo.GetMethod("RequeueItem", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Activator.CreateInstance(tipo, true), new object[] { item, conexao });
+
+            using (var cn = new SqlConnection(conexao))
+            using (var cmd = new SqlCommand("SELECT COUNT(*) FROM tbFilaArquivos WHERE MENSAGEM_JSON_NOME_CLOUD = '{\"arq\":1}'", cn))
+            {
+                cn.Open();
+                Assert.Equal(1, Convert.ToInt32(cmd.ExecuteScalar()));
+            }
+        }
+
+        [Fact]
         public void ConfiguracaoFeedbackEMonitoramentoCriamSuasTabelas()
         {
             string conexao = CriaBanco();
