@@ -380,6 +380,18 @@ namespace MIT_MAN_SRV.Tests
         }
 
         [Fact]
+        public void LojaComBancoSemTabelasNaoDerrubaOServico()
+        {
+            // banco que abre mas ainda não tem as tabelas: a leitura da configuração falha no laço da loja, que
+            // registra o erro e termina sem levar a exceção para a thread (o que encerraria o serviço)
+            string banco = "MIT_7_SEM_TABELAS_" + DateTime.Now.ToString("HHmmssfff");
+            FServico.Executa("CREATE DATABASE " + banco);
+            System.Data.SqlClient.SqlConnectionStringBuilder semTabelas = new System.Data.SqlClient.SqlConnectionStringBuilder(FServico.Conexao) { InitialCatalog = banco };
+            LojaController loja = new LojaController { Loja = 8, Conexao = semTabelas.ConnectionString };
+            ServicoFixture.Chama(loja, "ControleThread");
+        }
+
+        [Fact]
         public void NoticiaRSSAtualizadaComOFeedAtual()
         {
             // notícia RSS gravada ontem, com 60 s de intervalo: a verificação da loja a regrava com os itens do feed

@@ -2266,7 +2266,6 @@ namespace MIT_MAN_SRV.Controller
             catch (Exception ex)
             {
                 LoggerApp.GeraLogBD(this.Conexao, this.Loja, MethodBase.GetCurrentMethod().Name, ex.Message, Logger.CategoriaLogAplicacao.erro);
-                throw ex;
             }
         }
 
