@@ -26,7 +26,7 @@ namespace Alnolor.Componentes
                 while (i < clientesConectados.Count - 1)
                 {
                     if (clientesConectados[i].TcpClientAlnolor.IP == endereco)
-                        RemoveDaListaConexoes(i);
+                        RemoveDaListaConexoes(clientesConectados[i]);
                     else
                         i++;
                 }

@@ -147,20 +147,15 @@ namespace Alnolor.Componentes
             }
         }
 
-        private void RemoveDaListaConexoes(int Indice)
+        private void RemoveDaListaConexoes(DadosCliente cliente)
         {
-            DadosCliente cliente = null;
             lock (locker)
             {
-                // The index may have become stale since the caller read the list, so an
-                // out-of-range index is ignored instead of throwing.
-                if (Indice < clientesConectados.Count)
-                {
-                    // Out of the list first, so the client is never checked again, even when
-                    // closing it fails.
-                    cliente = clientesConectados[Indice];
-                    clientesConectados.Remove(cliente);
-                }
+                // Removed by reference, so a client another thread already removed is left alone
+                // and no other client is taken in its place. Out of the list first, so the client
+                // is never checked again, even when closing it fails.
+                if (!clientesConectados.Remove(cliente))
+                    cliente = null;
             }
             if (cliente != null)
             {
@@ -190,13 +185,19 @@ namespace Alnolor.Componentes
             while (i < clientesConectados.Count)
             {
                 // While ServerTransmitindo is true this loop neither advances nor removes, so it
-                // spins until the send finishes. It never takes the lock itself; each removal
-                // locks on its own.
+                // spins until the send finishes. Another thread may check at the same time, so the
+                // entry is read under the lock and the same client, not the index, is removed.
                 if (!ServerTransmitindo)
                 {
+                    DadosCliente cliente = null;
                     try
                     {
-                        DadosCliente cliente = clientesConectados[i];
+                        lock (locker)
+                        {
+                            if (i >= clientesConectados.Count)
+                                break;
+                            cliente = clientesConectados[i];
+                        }
                         if (cliente.ClienteConectado())
                         {
                             TimeSpan t = DateTime.Now.Subtract(cliente.UltimaComunicacaoCliente);
@@ -204,19 +205,19 @@ namespace Alnolor.Componentes
                             // no unread bytes are waiting and nothing was sent or received within
                             // TimeoutCliente ms (30000 when left at 0).
                             if (UtilizaTimeoutCliente && (cliente.TcpClientAlnolor.ClienteTCP.Client.Available == 0) && (t.TotalMilliseconds > TimeoutCliente))
-                                RemoveDaListaConexoes(i);
+                                RemoveDaListaConexoes(cliente);
                             else
                                 i++;
                         }
                         else
-                            RemoveDaListaConexoes(i);
+                            RemoveDaListaConexoes(cliente);
                     }
                     catch (SocketException ex)
                     {
                         GeraErroServer("VerificaConexoesFechadas: " + ex.Message);
-                        // On a socket error the client at this index is removed, which also lets
+                        // On a socket error the client just read is removed, which also lets
                         // the loop move on instead of failing on the same entry again.
-                        RemoveDaListaConexoes(i);
+                        RemoveDaListaConexoes(cliente);
                     }
                 }
             }

@@ -104,6 +104,50 @@ namespace Alnolor.Componentes.Tests
         }
 
         [Fact]
+        public void VerificacoesSimultaneasRemovemSoAsConexoesFechadas()
+        {
+            // Several threads ask for a client at once while 40 closed connections wait to be purged;
+            // the open one, last in the list, must stay.
+            int porta = PTOLTests.PortaLivre();
+            var server = new TCPServerAlnolor { UtilizaTimeoutCliente = false, TimeOutParaDesconectarCliente = 1 };
+            int conexoes = 0, desconexoes = 0;
+            server.OnConexaoClient += (s, e) => Interlocked.Increment(ref conexoes);
+            server.OnDesconexaoClient += (s, e) => Interlocked.Increment(ref desconexoes);
+            server.Inicializa(porta);
+            var fechadas = new TcpClient[40];
+            try
+            {
+                for (int i = 0; i < fechadas.Length; i++)
+                    fechadas[i] = new TcpClient("127.0.0.1", porta);
+                using (var viva = new TcpClient("127.0.0.1", porta))
+                {
+                    while (conexoes < fechadas.Length + 1) Thread.Sleep(10);
+                    foreach (var c in fechadas) c.Close();
+                    Thread.Sleep(100);
+                    Exception erro = null;
+                    var threads = new Thread[4];
+                    for (int t = 0; t < threads.Length; t++)
+                    {
+                        threads[t] = new Thread(() =>
+                        {
+                            try { for (int n = 0; n < 20; n++) server.VerificaClienteConectado("127.0.0.1"); }
+                            catch (Exception ex) { erro = ex; }
+                        });
+                        threads[t].Start();
+                    }
+                    foreach (var t in threads) t.Join();
+                    Assert.Null(erro);
+                    Assert.Equal(fechadas.Length, desconexoes);
+                    Assert.True(server.VerificaClienteConectado("127.0.0.1"));
+                }
+            }
+            finally
+            {
+                server.Para();
+            }
+        }
+
+        [Fact]
         public void LetreiroCurtoECompletadoComEspacosUmaVezSo()
         {
             var letreiro = new ScrollingText { Width = 600, Font = new Font(FontFamily.GenericSansSerif, 20), TextToScroll = "Pao quentinho" };
