@@ -23,6 +23,7 @@ namespace Alnolor.Componentes.Protocolos
 
         private string FCaminhoImagem;
         private string FMarcaDagua;
+        private Thread FThreadCaptura;
 
         #endregion
 
@@ -179,6 +180,8 @@ namespace Alnolor.Componentes.Protocolos
             string caminhoVideo = GravaArquivoVideo();
             if (caminhoVideo != null)
             {
+                // The file is read and deleted only once its recording thread has ended.
+                FThreadCaptura.Join();
                 Stream video = ArquivoUtils.ArquivoParaStream(caminhoVideo);
                 File.Delete(caminhoVideo);
                 return video;
@@ -212,10 +215,12 @@ namespace Alnolor.Componentes.Protocolos
             mjpegSource.OnCapturaPronta += new EventHandler(mjpegSource_OnCapturaPronta);
 
             // Recording runs on its own thread, named after the target file, so the returned path
-            // may not yet hold a finished file. Completion comes through OnCapturaPronta.
+            // may not yet hold a finished file. Completion comes through OnCapturaPronta;
+            // ObtemStreamVideo waits for the thread, kept in FThreadCaptura.
             Thread captureThread = new Thread(mjpegSource.IniciaCaptura);
             captureThread.Name = arquivoDestino;
             captureThread.Start();
+            FThreadCaptura = captureThread;
 
             return arquivoDestino;
         }
