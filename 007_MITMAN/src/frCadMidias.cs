@@ -426,8 +426,12 @@ namespace MIT_MAN
 
                     if (midia.Entidade.Tipo == TipoMidia.Video || midia.Entidade.Tipo == TipoMidia.Musica)
                     {
-                        midia.Entidade.Duracao = CalculaTempoMidia(caminhoArquivoASalvar, midia.Entidade.Tipo);
-                        ConfiguraResolucaoVideoEntidade(caminhoArquivoASalvar);
+                        // An existing record saved without a new file keeps its stored duration and size.
+                        if (!String.IsNullOrEmpty(caminhoArquivoASalvar))
+                        {
+                            midia.Entidade.Duracao = CalculaTempoMidia(caminhoArquivoASalvar, midia.Entidade.Tipo);
+                            ConfiguraResolucaoVideoEntidade(caminhoArquivoASalvar);
+                        }
                     }
                     else
                         midia.Entidade.Duracao = 0;

@@ -133,6 +133,39 @@ namespace MIT_MAN.Tests
                 tela.Close();
             }
         }
+
+        [Fact]
+        public void AlterarSoADescricaoDoVideoMantemDuracaoEResolucao()
+        {
+            using (frCadMidias tela = new frCadMidias())
+            {
+                tela.Show();
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                IncluiMidia(tela, navegacao, "3", "Abertura", 1, Fixture("teste.avi"));
+                navegacao.FazSalvar();
+
+                tela.PesquisaCodigo("000003");
+                Chama(tela, "ModificacaoKey", null, new KeyPressEventArgs('a'));
+                Campo<TextBox>(tela, "txtDescricaoMidia").Text = "Abertura da loja";
+                // sem arquivo novo não há o que sondar; uma espera que não termina é interrompida aos 20 s (o timer do
+                // Mono não volta a disparar depois de uma exceção no Tick, daí um timer para cada uma das duas esperas)
+                Timer[] limites = { new Timer { Interval = 20000 }, new Timer { Interval = 20000 } };
+                foreach (Timer limite in limites)
+                {
+                    limite.Tick += delegate { throw new TimeoutException("a sondagem não terminou"); };
+                    limite.Start();
+                }
+                navegacao.FazSalvar();
+                foreach (Timer limite in limites)
+                    limite.Dispose();
+                Assert.Equal("Abertura da loja", banco.Consulta("select MID_DESCRICAO from tbMidia where MID_CODIGO = '000003'"));
+                Assert.Equal(2, Convert.ToInt32(banco.Consulta("select MID_DURACAO from tbMidia where MID_CODIGO = '000003'")));
+                Assert.Equal(160, Convert.ToInt32(banco.Consulta("select MID_LARGURA from tbMidia where MID_CODIGO = '000003'")));
+                Assert.Equal(120, Convert.ToInt32(banco.Consulta("select MID_ALTURA from tbMidia where MID_CODIGO = '000003'")));
+                tela.Close();
+            }
+        }
+
         [Fact]
         public void ExtracaoGravaNaPastaDeMidiasOArquivoDaMidiaDoBanco()
         {
