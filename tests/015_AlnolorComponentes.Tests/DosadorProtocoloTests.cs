@@ -53,24 +53,10 @@ namespace Alnolor.Componentes.Tests
         }
 
         [Fact]
-        public void DosadorReabertoContinuaTratandoAsMensagens()
+        public void DosadorComFuncaoAssociadaTrataAsMensagensTambemDepoisDeReaberto()
         {
-            var controlador = new TcpListener(IPAddress.Loopback, 0);
-            controlador.Start();
-            var dosador = new Dosador();
-            var mensagens = new BlockingCollection<DosadorEventArgs>();
-            dosador.OnMensagemPronta += (s, e) => mensagens.Add(e);
-            try
-            {
-                Assert.True(AbreERecebe(dosador, controlador, mensagens));
-                Assert.True(AbreERecebe(dosador, controlador, mensagens));
-            }
-            finally { dosador.Fecha(); controlador.Stop(); }
-        }
-
-        [Fact]
-        public void FuncaoAssociadaAoDosadorNaoTiraOTratamentoDoProtocolo()
-        {
+            // the associated function does not take the Dosador's own parser off the event, and a
+            // reopen (Abre calls Fecha, which stops the worker) does not leave the messages unparsed
             var controlador = new TcpListener(IPAddress.Loopback, 0);
             controlador.Start();
             var dosador = new Dosador();
@@ -82,6 +68,7 @@ namespace Alnolor.Componentes.Tests
             {
                 Assert.True(AbreERecebe(dosador, controlador, mensagens));
                 Assert.True(blocos > 0);
+                Assert.True(AbreERecebe(dosador, controlador, mensagens));
             }
             finally { dosador.Fecha(); controlador.Stop(); }
         }
