@@ -132,6 +132,24 @@ namespace MIT_MAN_SRV.Tests
             AssertMsg(disp.Resposta(), OpcodeBalanca.SENHAINCREMENTAV7, "010002");
         }
 
+        [Fact]
+        public void RepeticaoComSequencialSemUltimaSenhaRespondeFalhaNoBalcao()
+        {
+            // senhas zeradas (a última senha do departamento fica vazia): o pedido de repetição com sequencial
+            // (dispositivo 01, pedido 0028, IP) não tem senha a repetir e quem pediu recebe pedido + falha no balcão (2)
+            object ultima = FServico.Escalar("SELECT DPT_ULTIMA_SENHA_GERADA FROM tbDepartamento WHERE DPT_SEQUENCIAL = 1");
+            FServico.Executa("UPDATE tbDepartamento SET DPT_ULTIMA_SENHA_GERADA = ''");
+            try
+            {
+                disp.Pede(OpcodeBalanca.SolicitarPediddoRepetirSenhaPreferencial, "010028" + "127.0.0.1".PadRight(16));
+                AssertMsg(disp.Resposta(), OpcodeBalanca.SolicitarPediddoRepetirSenhaPreferencial, "0028" + "2");
+            }
+            finally
+            {
+                FServico.Executa("UPDATE tbDepartamento SET DPT_ULTIMA_SENHA_GERADA = @ultima", "@ultima", ultima);
+            }
+        }
+
         private static string AtualizaSenhaCompartilhada(LojaController loja, int senha, bool inicial, string chave)
         {
             return (string)ServicoFixture.Chama(loja, "AtualizaSenha", senha, inicial, 2, TipoEnvioSenhaEnum.CompartilhadaComTodos, null, chave, 0);

@@ -3071,7 +3071,7 @@ namespace MIT_MAN_SRV.Controller
 
                     MetodosShared.SeparaSenhaString(senha.Trim(), this.Loja, this.Conexao, out string prefSenha, out int numSenha);
 
-                    if (numSenha != 0)
+                    if (numSenha > 0)
                     {
                         DadosSenha dadosSenha = new DadosSenha();
 
