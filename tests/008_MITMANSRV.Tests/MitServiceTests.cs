@@ -553,6 +553,36 @@ namespace MIT_MAN_SRV.Tests
         }
 
         [Fact]
+        public void UltimaSenhaDoCastProNaoEhADoPlayerWDeMesmoNumero()
+        {
+            // uma por MIT Player: o Player W tem a última senha 42; um Cast Pro com o mesmo número interno (cada cadastro
+            // numera os seus) não guarda última senha e não leva a do Player W
+            int sequencial;
+            using (MITPlayerLight playerW = new MITPlayerLight { StringConexao = FServico.Conexao })
+            {
+                playerW.Novo();
+                playerW.Codigo = "000070";
+                playerW.Entidade.Descricao = "Player W acougue";
+                playerW.Entidade.EnderecoMAC = "00:1A:2B:3C:50:70";
+                playerW.Entidade.UltimaSenha = "42";
+                Assert.True(playerW.Salva(), playerW.UltimaExcecao?.ToString());
+                sequencial = playerW.Entidade.Sequencial;
+            }
+            FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 1);
+            ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+            try
+            {
+                DadosLoja cast = new DadosLoja { Dispositivo = new MitCastProVO { Sequencial = sequencial, CodigoDepartamento = 1 } };
+                Assert.Equal("-1", ServicoFixture.Chama(FServico.Loja, "ObtemUltimaSenha", cast));
+            }
+            finally
+            {
+                FServico.Executa("UPDATE tbConfiguracao SET CFG_TIPO_ENVIO_SENHA = @tipo", "@tipo", 0);
+                ((System.Diagnostics.Stopwatch)ServicoFixture.Campo(FServico.Loja, "swCfgCached")).Reset();
+            }
+        }
+
+        [Fact]
         public void PosicaoNaFilaDaSenhaDoTotemPeloMitWcf()
         {
             // senha preferencial emitida pelo totem (departamento 1) pelo MitWcf, e a posição dela pedida como a página da fila

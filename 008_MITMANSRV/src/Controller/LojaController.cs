@@ -1305,7 +1305,7 @@ namespace MIT_MAN_SRV.Controller
                     }
                 }
             }
-            else
+            else if (mit is MitPlayerLightVO)
             {
                 // Se o dispositivo conectado na balança for um MIT-Player W.
 
