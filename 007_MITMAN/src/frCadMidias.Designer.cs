@@ -313,7 +313,9 @@ namespace MIT_MAN
             this.txtURL.Name = "txtURL";
             this.txtURL.Size = new System.Drawing.Size(165, 20);
             this.txtURL.TabIndex = 11;
-            this.txtURL.TextChanged += new System.EventHandler(this.txtURL_TextChanged);
+            this.txtURL.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ModificacaoKeyDown);
+            this.txtURL.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ModificacaoKey);
+            this.txtURL.Leave += new System.EventHandler(this.txtURL_Leave);
             // 
             // lblPreview
             // 

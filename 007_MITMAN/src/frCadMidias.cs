@@ -612,14 +612,17 @@ namespace MIT_MAN
             }                        
         }
 
-        private void txtURL_TextChanged(object sender, EventArgs e)
+        private void txtURL_Leave(object sender, EventArgs e)
         {
+            // The URL the user typed (his keys put the screen in edit state) is previewed once he leaves the box. A
+            // loaded record's URL is previewed by the load itself.
+            if (navegacao.StatusNavegacao == StatusNavegacao.Visualizacao)
+                return;
+
             if (cbTipoMidia.SelectedIndex == (int)TipoMidia.VideoUrl)
                 AtualizaPreviewVideo(txtURL.Text);
             else if (cbTipoMidia.SelectedIndex == (int)TipoMidia.ImagemUrl)
                 AtualizaPreviewImagem(txtURL.Text);
-
-            navegacao.EstadoInsercaoEdicao();
         }
 
         private void AtualizaPreviewVideo(string url)

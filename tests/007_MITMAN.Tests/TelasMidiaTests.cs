@@ -167,6 +167,40 @@ namespace MIT_MAN.Tests
         }
 
         [Fact]
+        public void UrlCarregadaNaoPoeATelaEmEdicaoEADigitadaVaiAPreviaAoSairDoCampo()
+        {
+            Midia midia = new Midia { StringConexao = banco.Conexao };
+            midia.Novo();
+            midia.Codigo = "000060";
+            midia.Entidade.Descricao = "Vinheta da rede";
+            midia.Entidade.Tipo = Alnolor.MIT.MobileLib.Enumerates.TipoMidia.VideoUrl;
+            midia.Entidade.Local = "http://127.0.0.1:9/vinheta.mp4";
+            Assert.True(midia.Salva(), midia.UltimaExcecao?.ToString());
+
+            using (frCadMidias tela = new frCadMidias())
+            {
+                Navegacao navegacao = Campo<Navegacao>(tela, "navegacao");
+                bool passouPorEdicao = false;
+                navegacao.OnAlteracaoEstadoNavegacao += delegate { passouPorEdicao |= navegacao.StatusNavegacao == StatusNavegacao.snInsercaoEdicao; };
+                tela.Show();
+
+                // a navegação põe o endereço no campo e na prévia sem pôr a tela em edição
+                tela.PesquisaCodigo("000060");
+                Assert.Equal("http://127.0.0.1:9/vinheta.mp4", Campo<TextBox>(tela, "txtURL").Text);
+                Assert.NotNull(Campo<VideoView>(tela, "videoPreview").MediaPlayer.Media);
+                Assert.False(passouPorEdicao);
+
+                // o endereço digitado põe a tela em edição, vai à prévia ao sair do campo e é o que se grava
+                Chama(tela, "ModificacaoKey", null, new KeyPressEventArgs('h'));
+                Campo<TextBox>(tela, "txtURL").Text = "http://127.0.0.1:9/abertura.mp4";
+                Chama(tela, "txtURL_Leave", null, EventArgs.Empty);
+                navegacao.FazSalvar();
+                Assert.Equal("http://127.0.0.1:9/abertura.mp4", banco.Consulta("select MID_LOCAL from tbMidia where MID_CODIGO = '000060'"));
+                tela.Close();
+            }
+        }
+
+        [Fact]
         public void ExtracaoGravaNaPastaDeMidiasOArquivoDaMidiaDoBanco()
         {
             string origem = Path.Combine(Path.GetTempPath(), "midia_" + Guid.NewGuid().ToString("N") + ".avi");
