@@ -189,6 +189,24 @@ namespace talnevan.lmp.comuns.Tests
         }
 
         [Fact]
+        public void ProcuraEncontraOPedidoDeFirmwareDaBalanca()
+        {
+            string conexao = CriaBanco();
+            using (var lmp = LMPFactory.FabricaLMPService(conexao))
+            {
+                Assert.Null(lmp.GetAllSoftwareBancoOK(5, true));
+                Assert.True(lmp.InserirPedidoDownloadFirmwareCloud(12, "CRC1", 5, priralix.iot.cloud.prix.core.Enums.EnumProdutoTALNEVAN.DMF, 77, 2));
+            }
+
+            using (var monitoramento = new MonitoramentoVersaoSoftwareNegocio(conexao))
+            {
+                var achado = monitoramento.ProcuraSoftwaresMonitoradosVersaoEspecifica(5, 77, 2, talnevan.lmp.comuns.Enums.EnumStatusMonitoramentoDonwloadSoftware.VersaoEncontradaNaCloud);
+                Assert.NotNull(achado);
+                Assert.Equal(2, achado.EnderecoBalancaLoja);
+            }
+        }
+
+        [Fact]
         public void ValidaLicencaRecusaQuandoOServidorNaoConcedeNada()
         {
             string conexao = CriaBanco(TabelaDispositivo);

@@ -242,7 +242,7 @@ namespace talnevan.lmp.comuns.Negocio
             // The verificaIntegridadeTabela parameter is not read in this method.
             var ds = this.ListaRegistros(string.Format(@"Select * From tbMonitoramentoDownload 
                                                                 WHERE TipoMonitoramento = {0} and Loja = {1} and Assinatura = {2} and EnderecoBalancaLoja = {3} and StatusMonitoramento = {4}",
-            (int)EnumProdutoTALNEVAN.DMF, loja, assinatura, enderecoBalanca, (int)status), false);
+            (int)EnumTipoMonitoramentoDonwloadSoftware.VersaoEspecifica, loja, assinatura, enderecoBalanca, (int)status), false);
             return ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0 ? MapRow(ds.Tables[0].Rows[0]) : null;
         }
 
