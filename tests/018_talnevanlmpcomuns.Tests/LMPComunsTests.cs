@@ -207,6 +207,32 @@ namespace talnevan.lmp.comuns.Tests
         }
 
         [Fact]
+        public void PedidoDeFirmwareRepetidoAtualizaOPendenteDaBalanca()
+        {
+            string conexao = CriaBanco();
+            var pedido = new cloud.zalvivik.comuns.TO.RequisicaoAttAutomaticaFirmwareTO { NumeroLoja = 5, Assinatura = 77, EnderecoBalanca = 2, DMP_Atual = "DMP1" };
+            using (var lmp = LMPFactory.FabricaLMPService(conexao))
+            {
+                Assert.Null(lmp.GetAllSoftwareBancoOK(5, true));
+                Assert.True(lmp.RegistraPedidoSolicitacaoVerificacaoFirmware(pedido, priralix.iot.cloud.prix.core.Enums.EnumProdutoTALNEVAN.DMF));
+                pedido.DMP_Atual = "DMP2";
+                Assert.True(lmp.RegistraPedidoSolicitacaoVerificacaoFirmware(pedido, priralix.iot.cloud.prix.core.Enums.EnumProdutoTALNEVAN.DMF));
+            }
+
+            using (var cn = new SqlConnection(conexao))
+            using (var cmd = new SqlCommand("SELECT DadosMonitoramento FROM tbMonitoramentoDownload", cn))
+            {
+                cn.Open();
+                using (var leitor = cmd.ExecuteReader())
+                {
+                    Assert.True(leitor.Read());
+                    Assert.Equal("DMP2", leitor.GetString(0));
+                    Assert.False(leitor.Read());
+                }
+            }
+        }
+
+        [Fact]
         public void ValidaLicencaRecusaQuandoOServidorNaoConcedeNada()
         {
             string conexao = CriaBanco(TabelaDispositivo);

@@ -279,7 +279,7 @@ namespace talnevan.lmp.comuns.Negocio
                 var query = string.Format(@"Select * From tbMonitoramentoDownload 
                                                            WHERE TipoMonitoramento = {0} and Loja = {1} and Assinatura = {2} and EnderecoBalancaLoja = {3} and " +
                                                            "(StatusMonitoramento = " + filtro + ")",
-                (int)EnumProdutoTALNEVAN.DMF, loja, assinatura, enderecoBalanca);
+                (int)EnumTipoMonitoramentoDonwloadSoftware.VersaoEspecifica, loja, assinatura, enderecoBalanca);
 
                 var ds = ListaRegistros(query, false);
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
