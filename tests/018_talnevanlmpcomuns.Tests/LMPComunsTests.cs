@@ -200,9 +200,13 @@ namespace talnevan.lmp.comuns.Tests
 
             using (var monitoramento = new MonitoramentoVersaoSoftwareNegocio(conexao))
             {
-                var achado = monitoramento.ProcuraSoftwaresMonitoradosVersaoEspecifica(5, 77, 2, talnevan.lmp.comuns.Enums.EnumStatusMonitoramentoDonwloadSoftware.VersaoEncontradaNaCloud);
+                var status = talnevan.lmp.comuns.Enums.EnumStatusMonitoramentoDonwloadSoftware.VersaoEncontradaNaCloud;
+                var achado = monitoramento.ProcuraSoftwaresMonitoradosVersaoEspecifica(5, 77, 2, status);
                 Assert.NotNull(achado);
                 Assert.Equal(2, achado.EnderecoBalancaLoja);
+                Assert.Single(monitoramento.EncontraSoftwaresMonitoradosVersaoEspecifica(status) ?? new List<MonitoramentoDownloadTO>());
+                Assert.Single(monitoramento.EncontraSoftwaresMonitoradosVersaoEspecifica(status, 5) ?? new List<MonitoramentoDownloadTO>());
+                Assert.Single(monitoramento.EncontraSoftwaresMonitoradosVersaoEspecifica(77, 5, status) ?? new List<MonitoramentoDownloadTO>());
             }
         }
 

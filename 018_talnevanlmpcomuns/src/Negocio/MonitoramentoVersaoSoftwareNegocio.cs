@@ -166,7 +166,7 @@ namespace talnevan.lmp.comuns.Negocio
             var ListaRetorno = new List<MonitoramentoDownloadTO>();
             ds = this.ListaRegistros(string.Format(@"Select * From tbMonitoramentoDownload 
                                                               WHERE TipoMonitoramento = {0} and StatusMonitoramento = {1}",
-               (int)EnumProdutoTALNEVAN.SoftwareTALNEVAN, (int)status), false);
+               (int)EnumTipoMonitoramentoDonwloadSoftware.VersaoEspecifica, (int)status), false);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow lin in ds.Tables[0].Rows)
@@ -190,7 +190,7 @@ namespace talnevan.lmp.comuns.Negocio
             var ListaRetorno = new List<MonitoramentoDownloadTO>();
             ds = this.ListaRegistros(string.Format(@"Select * From tbMonitoramentoDownload 
                                                               WHERE TipoMonitoramento = {0} and StatusMonitoramento = {1} AND Loja = " + loja,
-               (int)EnumProdutoTALNEVAN.SoftwareTALNEVAN, (int)status), false);
+               (int)EnumTipoMonitoramentoDonwloadSoftware.VersaoEspecifica, (int)status), false);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow lin in ds.Tables[0].Rows)
@@ -216,7 +216,7 @@ namespace talnevan.lmp.comuns.Negocio
             var ListaRetorno = new List<MonitoramentoDownloadTO>();
             ds = ListaRegistros(string.Format(@"Select * From tbMonitoramentoDownload 
                                                               WHERE TipoMonitoramento = {0} and StatusMonitoramento = {3} AND Loja = {1} and Assinatura = {2}",
-                (int)EnumProdutoTALNEVAN.SoftwareTALNEVAN, loja.ToString(), assinatura.ToString(), ((int)status).ToString()), false);                                                     
+                (int)EnumTipoMonitoramentoDonwloadSoftware.VersaoEspecifica, loja.ToString(), assinatura.ToString(), ((int)status).ToString()), false);                                                     
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow lin in ds.Tables[0].Rows)
