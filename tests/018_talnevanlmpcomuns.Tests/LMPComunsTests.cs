@@ -211,6 +211,25 @@ namespace talnevan.lmp.comuns.Tests
         }
 
         [Fact]
+        public void MonitoramentoLeLinhaSemDataDaUltimaVerificacao()
+        {
+            string conexao = CriaBanco();
+            using (var lmp = LMPFactory.FabricaLMPService(conexao))
+            {
+                Assert.Null(lmp.GetAllSoftwareBancoOK(5, true));
+                Assert.True(lmp.InserirPedidoDownloadFirmwareCloud(12, "CRC1", 5, priralix.iot.cloud.prix.core.Enums.EnumProdutoTALNEVAN.DMF, 77, 2));
+            }
+            Executa(conexao, "INSERT INTO tbMonitoramentoDownload (Produto, TipoMonitoramento, StatusMonitoramento, Loja) VALUES (5, 2, 3, 6)");
+
+            using (var monitoramento = new MonitoramentoVersaoSoftwareNegocio(conexao))
+            {
+                Assert.True(monitoramento.Localiza("Loja", "6", false), "" + monitoramento.UltimaExcecao);
+                Assert.True(monitoramento.Localiza("Loja", "5", false));
+                Assert.Equal(DateTime.Today, monitoramento.Entidade.DataUltimaVefificacao.Date);
+            }
+        }
+
+        [Fact]
         public void PedidoDeFirmwareRepetidoAtualizaOPendenteDaBalanca()
         {
             string conexao = CriaBanco();

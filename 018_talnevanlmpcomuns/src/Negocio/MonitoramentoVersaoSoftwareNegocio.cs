@@ -389,7 +389,7 @@ namespace talnevan.lmp.comuns.Negocio
             var entNegociacao = new MonitoramentoDownloadTO
                                    {
                                        Codigo = linha[MonitoramentoDownloadTO.CH_CODIGO].ToString(),
-                                       DataUltimaVefificacao = Convert.ToDateTime(linha[MonitoramentoDownloadTO.CH_DATAULTIMAVEFIFICACAO]),                                                                              
+                                       DataUltimaVefificacao = Metodos.DBNullAsDateTime(linha[MonitoramentoDownloadTO.CH_DATAULTIMAVEFIFICACAO]),                                                                              
                                        Produto = (EnumProdutoTALNEVAN)Convert.ToInt32(linha[MonitoramentoDownloadTO.CH_PRODUTO]),
                                        Sequencial = Convert.ToInt32(linha[MonitoramentoDownloadTO.CH_CODIGO]),
                                        UltimaVersaoDownload = linha[MonitoramentoDownloadTO.CH_ULTIMAVERSAODOWNLOAD].ToString(),
