@@ -320,8 +320,8 @@ namespace talnevan.lmp.comuns.Tests
         [Fact]
         public void TranslateTraduzAsTagsDoFormulario()
         {
-            // The language files are read from the working folder.
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            // The language files are read beside the library, whatever the working folder.
+            Environment.CurrentDirectory = System.IO.Path.GetTempPath();
             using (var form = new FormTeste { ShowInTaskbar = false })
             {
                 form.Show();

@@ -134,8 +134,8 @@ namespace talnevan.lmp.comuns.Translate
         /// <summary>
         /// Returns the cached text list and loads it on first use. valueLanguageFile must be set
         /// first. idioma is used only when valueLanguageFile matches none of the three names, and
-        /// it is zero-based, unlike EnumIdioma; a value outside 0..2 throws. Files are read by bare
-        /// name, relative to the current working directory.
+        /// it is zero-based, unlike EnumIdioma; a value outside 0..2 throws. Files are read from the
+        /// files folder beside this assembly.
         /// </summary>
         public static List<TextTranslate> loadTextsTranslate(int idioma = 0)
         {
@@ -148,21 +148,22 @@ namespace talnevan.lmp.comuns.Translate
             else
             {
                 string arquivo = NomeArquivoIdioma(valueLanguageFile);
+                string pasta = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "files");
                 if (arquivo.Equals(@"arrayTextPT_BR.json") && valueTextsTranslate == null)
                 {
-                    valueTextsTranslate = System.IO.File.ReadAllText($"{arrayFiles[0]}");
+                    valueTextsTranslate = System.IO.File.ReadAllText(System.IO.Path.Combine(pasta, arrayFiles[0]));
                 }
                 else if (arquivo.Equals(@"arrayTextEN.json") && valueTextsTranslate == null)
                 {
-                    valueTextsTranslate = System.IO.File.ReadAllText($"{arrayFiles[1]}");
+                    valueTextsTranslate = System.IO.File.ReadAllText(System.IO.Path.Combine(pasta, arrayFiles[1]));
                 }
                 else if (arquivo.Equals(@"arrayTextES.json") && valueTextsTranslate == null)
                 {
-                    valueTextsTranslate = System.IO.File.ReadAllText($"{arrayFiles[2]}");
+                    valueTextsTranslate = System.IO.File.ReadAllText(System.IO.Path.Combine(pasta, arrayFiles[2]));
                 }
                 else
                 {
-                    valueTextsTranslate = System.IO.File.ReadAllText($"{arrayFiles[idioma]}");
+                    valueTextsTranslate = System.IO.File.ReadAllText(System.IO.Path.Combine(pasta, arrayFiles[idioma]));
                 }
 
                 arrayTextTranslate = JsonConvert.DeserializeObject<List<TextTranslate>>(valueTextsTranslate);
