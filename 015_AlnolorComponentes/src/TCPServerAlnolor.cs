@@ -212,11 +212,12 @@ namespace Alnolor.Componentes
                         else
                             RemoveDaListaConexoes(cliente);
                     }
-                    catch (SocketException ex)
+                    catch (Exception ex)
                     {
                         GeraErroServer("VerificaConexoesFechadas: " + ex.Message);
-                        // On a socket error the client just read is removed, which also lets
-                        // the loop move on instead of failing on the same entry again.
+                        // On a socket error, or a client that another check closed meanwhile, the
+                        // client just read is removed (when still listed), which also lets the
+                        // loop move on instead of failing on the same entry again.
                         RemoveDaListaConexoes(cliente);
                     }
                 }

@@ -148,6 +148,54 @@ namespace Alnolor.Componentes.Tests
         }
 
         [Fact]
+        public void ClienteFechadoPorOutraVerificacaoNaoParaAAceitacao()
+        {
+            // As MitService7: devices silent for TimeoutCliente are dropped, checked on the accept
+            // thread and on threads asking for a device at once; a client that another thread closed
+            // meanwhile must not end the accept thread.
+            int porta = PTOLTests.PortaLivre();
+            var server = new TCPServerAlnolor { TimeoutCliente = 200, TimeOutEmMsParaVerificarConexoesFechadas = 0 };
+            int conexoes = 0;
+            server.OnConexaoClient += (s, e) => Interlocked.Increment(ref conexoes);
+            server.Inicializa(porta);
+            bool verificando = true;
+            Exception erro = null;
+            var threads = new Thread[3];
+            for (int t = 0; t < threads.Length; t++)
+            {
+                threads[t] = new Thread(() =>
+                {
+                    while (verificando)
+                    {
+                        try { server.VerificaClienteConectado("127.0.0.1"); }
+                        catch (Exception ex) { erro = ex; }
+                    }
+                });
+                threads[t].Start();
+            }
+            var clientes = new System.Collections.Generic.List<TcpClient>();
+            try
+            {
+                for (int i = 0; i < 1000; i += 10)
+                {
+                    for (int n = 0; n < 10; n++)
+                        clientes.Add(new TcpClient("127.0.0.1", porta));
+                    for (int espera = 0; conexoes < i + 10 && espera < 500; espera++)
+                        Thread.Sleep(1);
+                    Assert.True(conexoes >= i + 10, (i + 10 - conexoes) + " cliente(s) sem aceitação depois de " + i);
+                }
+                Assert.Null(erro);
+            }
+            finally
+            {
+                verificando = false;
+                foreach (var t in threads) t.Join();
+                server.Para();
+                foreach (var c in clientes) c.Close();
+            }
+        }
+
+        [Fact]
         public void LetreiroCurtoECompletadoComEspacosUmaVezSo()
         {
             var letreiro = new ScrollingText { Width = 600, Font = new Font(FontFamily.GenericSansSerif, 20), TextToScroll = "Pao quentinho" };
