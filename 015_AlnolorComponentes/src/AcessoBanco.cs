@@ -77,13 +77,17 @@ namespace Alnolor.Componentes
                 // Neste caso trabalhar desconectado é falso, porque o usuário
                 // determinou antes uma conexão para trabalho
                 TrabalharDesconectado = false;
+                // Sem StringConexao, a conexão informada ainda fechada abre com o seu próprio texto
+                if (string.IsNullOrEmpty(FStringConexao) && value != null && value.State != System.Data.ConnectionState.Open)
+                    FStringConexao = value.ConnectionString;
             }
         }
 
         private string FStringConexao;
         /// <summary>
         /// Texto de conexão com o banco de dados. Caso esta propriedade esteja vazia
-        /// então é usada a configuração atual do banco (CheckBanco)
+        /// então é usada a configuração atual do banco (CheckBanco). Uma conexão informada
+        /// fechada (Conexao) traz para ela o seu próprio texto
         /// </summary>
         public string StringConexao
         {

@@ -61,6 +61,21 @@ namespace Alnolor.Componentes.Tests
         }
 
         [Fact]
+        public void ConexaoInformadaFechadaAbreNoSeuProprioBanco()
+        {
+            // A closed connection handed over with its own connection string and no StringConexao.
+            var acesso = new AcessoBanco();
+            acesso.Conexao = new SqlConnection(BaseNova(
+                "CREATE TABLE tbNome (NOM_CODIGO int NOT NULL, NOM_NOME varchar(50))",
+                "INSERT INTO tbNome (NOM_CODIGO, NOM_NOME) VALUES (1, 'A')"));
+
+            DataSet registros = acesso.ListaRegistros("*", "tbNome", "", "NOM_CODIGO");
+
+            Assert.Equal(1, registros.Tables.Count);
+            Assert.Equal("A", registros.Tables[0].Rows[0]["NOM_NOME"]);
+        }
+
+        [Fact]
         public void ErroSqlForaDaListaNaoContaComoTratado()
         {
             string conexao = BaseNova("CREATE TABLE tbFila (Codigo int NOT NULL)");
