@@ -11,17 +11,13 @@ namespace Alnolor.Componentes.Controls
     /// </summary>
     public class AlnolorValidacaoCustomizada : ValidationRule
     {
-        private static AlnolorValidacaoCustomizada alnolorValidacao;
-
         /// <summary>
         /// Returns a new rule on each call, so the TipoDeValidacao and MinLength set on it apply
         /// only to the control that it is given to.
         /// </summary>
         public static AlnolorValidacaoCustomizada ObtemInstancia()
         {
-            alnolorValidacao = new AlnolorValidacaoCustomizada();
-
-            return alnolorValidacao;
+            return new AlnolorValidacaoCustomizada();
         }
 
         public EnumAlnolorTipoValidacao TipoDeValidacao { get; set; }
