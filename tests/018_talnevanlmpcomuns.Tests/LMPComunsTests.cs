@@ -188,8 +188,8 @@ namespace talnevan.lmp.comuns.Tests
             }
         }
 
-        [Fact]
-        public void ProcuraEncontraOPedidoDeFirmwareDaBalanca()
+        /// <summary>A database with the monitoring table and the firmware request of scale 2 of store 5 (signature 77).</summary>
+        static string CriaBancoComPedidoDaBalanca()
         {
             string conexao = CriaBanco();
             using (var lmp = LMPFactory.FabricaLMPService(conexao))
@@ -197,6 +197,13 @@ namespace talnevan.lmp.comuns.Tests
                 Assert.Null(lmp.GetAllSoftwareBancoOK(5, true));
                 Assert.True(lmp.InserirPedidoDownloadFirmwareCloud(12, "CRC1", 5, priralix.iot.cloud.prix.core.Enums.EnumProdutoTALNEVAN.DMF, 77, 2));
             }
+            return conexao;
+        }
+
+        [Fact]
+        public void ProcuraEncontraOPedidoDeFirmwareDaBalanca()
+        {
+            string conexao = CriaBancoComPedidoDaBalanca();
 
             using (var monitoramento = new MonitoramentoVersaoSoftwareNegocio(conexao))
             {
@@ -213,12 +220,7 @@ namespace talnevan.lmp.comuns.Tests
         [Fact]
         public void MonitoramentoLeLinhaSemDataDaUltimaVerificacao()
         {
-            string conexao = CriaBanco();
-            using (var lmp = LMPFactory.FabricaLMPService(conexao))
-            {
-                Assert.Null(lmp.GetAllSoftwareBancoOK(5, true));
-                Assert.True(lmp.InserirPedidoDownloadFirmwareCloud(12, "CRC1", 5, priralix.iot.cloud.prix.core.Enums.EnumProdutoTALNEVAN.DMF, 77, 2));
-            }
+            string conexao = CriaBancoComPedidoDaBalanca();
             Executa(conexao, "INSERT INTO tbMonitoramentoDownload (Produto, TipoMonitoramento, StatusMonitoramento, Loja) VALUES (5, 2, 3, 6)");
 
             using (var monitoramento = new MonitoramentoVersaoSoftwareNegocio(conexao))
